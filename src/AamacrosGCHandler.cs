@@ -1,0 +1,9 @@
+/// <summary>
+/// Handler holder with no message handlers of its own.
+/// </summary>
+public class AamacrosGCHandler
+{
+    public AamacrosGCHandler()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+public class AamacrosGCMessage : GCMessage
+{
+    /// <summary>
+    /// Registers no reply ids, so this handler receives no messages.
+    /// </summary>
+    protected override void CollectObservers()
+    {
+
+    }
+
+}

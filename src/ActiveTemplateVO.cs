@@ -1,0 +1,22 @@
+using System;
+using FengBao_StaticData;
+
+/// <summary>
+/// One row of the activity score reward table: two thresholds and three reward triples.
+/// </summary>
+[Serializable]
+public class ActiveTemplateVO
+{
+	public Int32 id;
+	public Int32 activeNum1;
+	public Int32 activeNum2;
+	public Int32 itemRewardType1;
+	public Int32 itemRewardID1;
+	public Int32 itemRewardAmount1;
+	public Int32 itemRewardType2;
+	public Int32 itemRewardID2;
+	public Int32 itemRewardAmount2;
+	public Int32 itemRewardType3;
+	public Int32 itemRewardID3;
+	public Int32 itemRewardAmount3;
+}

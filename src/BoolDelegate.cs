@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback taking one bool.
+/// </summary>
+public delegate void BoolDelegate(bool b);

@@ -1,0 +1,4 @@
+public class BrilaNoPayConstants {
+	public const string CALLBACKTYPE_InitSDK = "InitSDK";
+	public const string CALLBACKTYPE_Pay = "Pay";
+}

@@ -1,0 +1,32 @@
+/// <summary>
+/// Same empty layout as CG_Buy_BattleCount_Msg: only the optional trailer.
+/// </summary>
+public class CG_Buy_EliteWaveTimes_Msg
+{
+
+    public short optionalSize;
+    public byte[] optionalData;
+
+    public void Read(MsgReader reader)
+    {
+        optionalSize = reader.readShort();
+        if (optionalSize > 0)
+        {
+            optionalData = reader.readBytes(optionalSize);
+        }
+    }
+
+    public void Write(MsgWriter writer)
+    {
+        
+        if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+        {
+            writer.writeShort(0);
+        }
+        else
+        {
+            writer.writeShort(optionalSize);
+            writer.writeBytes(optionalData);
+        }
+    }
+}

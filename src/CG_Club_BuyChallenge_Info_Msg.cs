@@ -1,0 +1,34 @@
+/// <summary>
+/// Wire order is clubId, then castleId, then the optional block.
+/// </summary>
+public class CG_Club_BuyChallenge_Info_Msg
+{
+	public int clubId;
+	public int castleId;
+	public short optionalSize;
+	public byte[] optionalData;
+
+	
+	public void Read(MsgReader reader)
+	{
+		clubId = reader.readInt();
+		castleId = reader.readInt();
+		optionalSize = reader.readShort();
+		if (optionalSize > 0) {
+			optionalData = reader.readBytes (optionalSize);
+		}
+	}
+
+	public void Write(MsgWriter writer)
+	{
+		writer.writeInt(clubId);
+		writer.writeInt(castleId);
+		// A missing or mismatched block is sent as length 0 with no bytes after it.
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize) {
+			writer.writeShort((short)0);
+		} else {
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+/// <summary>
+/// Carries only the optional block and no fields of its own.
+/// </summary>
+public class CG_Commentary_Reward_Msg
+{
+	public short optionalSize;
+	public byte[] optionalData;
+
+	
+	public void Read(MsgReader reader)
+	{
+		optionalSize = reader.readShort();
+		if (optionalSize > 0) {
+			optionalData = reader.readBytes (optionalSize);
+		}
+	}
+
+	public void Write(MsgWriter writer)
+	{
+		// A null or mismatched block is written as the short 0.
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize) {
+			writer.writeShort((short)0);
+		} else {
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+	}
+}

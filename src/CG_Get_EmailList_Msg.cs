@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Field-free request. The body is just the optional block.
+/// </summary>
+public class CG_Get_EmailList_Msg
+{
+    public short optionalSize; public byte[] optionalData;
+
+
+    public CG_Get_EmailList_Msg()
+    { }
+
+    public void Read(MsgReader reader)
+    {
+        this.optionalSize = reader.readShort();
+        // A size of zero or less reads nothing.
+        if (this.optionalSize > 0)
+        {
+            this.optionalData = reader.readBytes((int) this.optionalSize);
+        }
+    }
+    public void Write(MsgWriter writer)
+    {
+        // Null data or a size mismatch writes a zero length.
+        if (this.optionalSize == 0 || this.optionalData == null || this.optionalData.Length != this.optionalSize)
+        {
+            writer.writeShort(0);
+        }
+        else
+        {
+            writer.writeShort(this.optionalSize);
+            writer.writeBytes(this.optionalData);
+        }
+    }
+
+}

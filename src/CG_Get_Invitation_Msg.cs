@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Field-free request with only the optional block.
+/// </summary>
+public class CG_Get_Invitation_Msg
+{
+    public short optionalSize; public byte[] optionalData;
+
+
+    public CG_Get_Invitation_Msg()
+    { }
+
+    public void Read(MsgReader reader)
+    {
+        this.optionalSize = reader.readShort();
+        // A size of zero or less leaves optionalData as it was.
+        if (this.optionalSize > 0)
+        {
+            this.optionalData = reader.readBytes((int) this.optionalSize);
+        }
+    }
+    public void Write(MsgWriter writer)
+    {
+        // A mismatch between size and data writes a zero length on the wire.
+        if (this.optionalSize == 0 || this.optionalData == null || this.optionalData.Length != this.optionalSize)
+        {
+            writer.writeShort(0);
+        }
+        else
+        {
+            writer.writeShort(this.optionalSize);
+            writer.writeBytes(this.optionalData);
+        }
+    }
+
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// One UTF string followed by the optional block.
+/// </summary>
+public class CG_Invitation_Msg
+{
+	public string invitationnum;
+	//---------可选字段----------//
+	public short optionalSize; //可选字段的总长度
+	public byte[] optionalData; //可选数据的字节流
+	
+	public CG_Invitation_Msg()
+	{
+		
+	}
+    public void Read(MsgReader reader)
+    {
+		invitationnum = reader.readUTF();
+		optionalSize = reader.readShort();
+        // A size of zero or below skips the bytes and leaves optionalData as it was.
+        if(optionalSize > 0){optionalData = reader.readBytes(optionalSize);}
+    }
+
+    public void Write(MsgWriter writer)
+    {
+		writer.writeUTF(invitationnum);
+		// A null array or one whose length differs from optionalSize is written as size 0.
+		if(optionalSize == 0||optionalData==null||optionalData.Length!=optionalSize){
+        writer.writeShort(0);}else{
+        writer.writeShort(optionalSize);
+        writer.writeBytes(optionalData);   }
+    }
+}

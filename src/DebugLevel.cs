@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Ordered from least to most verbose.
+/// </summary>
+public enum DebugLevel
+{
+    Error,
+    Warning,
+    Info,
+    Detail
+}

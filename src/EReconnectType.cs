@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Chooses whether reconnecting shows the login UI.
+/// </summary>
+public enum EReconnectType
+{
+    ReconnectWithoutLoginUI,
+    ReconnectWithLoginUI
+}

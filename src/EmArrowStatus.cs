@@ -1,0 +1,8 @@
+/// <summary>
+/// Up is 0, Down is 1.
+/// </summary>
+public enum EmArrowStatus
+{
+    Up,
+    Down
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of change to an item list.
+/// </summary>
+public enum EmDataOperate
+{
+    RemoveItem,
+    AddItem,
+    CountChange
+}

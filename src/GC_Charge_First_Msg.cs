@@ -1,0 +1,46 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Reply carrying a feedback code and the chargeFirst int, followed by the trailing block.
+/// </summary>
+public class GC_Charge_First_Msg
+{
+	public int feedback;
+	
+	public int chargeFirst;
+	
+	public short optionalSize;
+	public byte[] optionalData ;
+
+	public void Read(MsgReader reader)
+	{
+		feedback = reader.readInt();
+		chargeFirst = reader.readInt();
+		// A zero or negative size reads no bytes and leaves optionalData unchanged.
+		optionalSize = reader.readShort();
+		if (optionalSize > 0)
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+		
+	}
+
+	public void Write(MsgWriter writer)
+	{
+		writer.writeInt(feedback);
+		writer.writeInt(chargeFirst);
+		// The block is only written when the array length matches optionalSize. Otherwise 0 is
+		// written.
+		if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize )
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+
+	}
+}

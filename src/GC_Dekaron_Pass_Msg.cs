@@ -1,0 +1,42 @@
+/// <summary>
+/// Carries only the result code and the trailing block.
+/// </summary>
+public class GC_Dekaron_Pass_Msg
+{
+	public int feedback ;
+
+	//---------------
+	public short optionalSize ;
+	public byte[] optionalData ;
+
+	//---------------
+	public void Read(MsgReader reader)
+	{
+		feedback = reader.readInt() ;
+
+		//---------------
+		optionalSize = reader.readShort() ;
+		// Only a positive size is followed by data bytes.
+		if( optionalSize > 0 )
+		{
+			optionalData = reader.readBytes(optionalSize);
+		}
+	}
+
+	//---------------
+	public void Write(MsgWriter writer)
+	{
+		writer.writeInt(feedback) ;
+
+		//---------------
+		if(optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize)
+		{
+			writer.writeShort(0);
+		}
+		else
+		{
+			writer.writeShort(optionalSize);
+			writer.writeBytes(optionalData);
+		}
+	}
+}

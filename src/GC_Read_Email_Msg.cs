@@ -1,0 +1,34 @@
+using UnityEngine;
+using StaticDataManager;
+
+/// <summary>
+/// Reply to reading mail. key is an 8-byte long identifying the mail.
+/// </summary>
+public class GC_Read_Email_Msg {
+    public int feedback;
+    public long key;
+    public short optionalSize;
+    public byte[] optionalData;
+    public GC_Read_Email_Msg() {
+    }
+    public void Read(MsgReader reader) {
+        feedback = reader.readInt();
+        key = reader.readLong();
+        // The length is read as a short. Zero or a negative length leaves optionalData unset.
+        optionalSize = reader.readShort();
+        if (optionalSize > 0) {
+            optionalData = reader.readBytes(optionalSize);
+        }
+    }
+    public void Write(MsgWriter writer) {
+        writer.writeInt(feedback);
+        writer.writeLong(key);
+        // A missing or wrong-length trailer is written as length zero.
+        if (optionalSize == 0 || optionalData == null || optionalData.Length != optionalSize) {
+            writer.writeShort(0);
+        } else {
+            writer.writeShort(optionalSize);
+            writer.writeBytes(optionalData);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class IOSIntraction {
+
+	public static void CopyToClipboard(string input) {
+	}
+
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// One spare ornament row in the upgrade material list; its toggle mirrors
+/// OrnamentStrengthChooseItemData.have.
+/// </summary>
+public class UIOrnamentStrengthChooseItem : UISuperGridItemCtrl 
+{
+    public UILabel lblName;
+    public UILabel lblExp;
+    public UIIconCtrl iconctrl;
+    public UILabel lblEnhanceLev;
+    public UILabel lblStarLev;
+    public UIToggle toggle;
+
+    public OrnamentStrengthChooseItemData ornamentData;
+
+    public override void SetInfo(UISuperGridItemInfo data)
+    {
+        ornamentData = (OrnamentStrengthChooseItemData)data.mDataBase;
+
+        lblName.text = string.Format("{0}{1}[-]", MUtils.GetHeroQualityColor(ornamentData.data.ornamentsTempVO.grade), StormLocalization.Get(ornamentData.data.ornamentsTempVO.nameID));
+        lblEnhanceLev.text = string.Format("Lv.{0}", ornamentData.data.OrnamentBagInfo.lv);
+        lblStarLev.text = ornamentData.data.OrnamentBagInfo.refinelv.ToString();
+        lblExp.text = ornamentData.data.provideExp.ToString();
+        iconctrl.SetOrnamentWithOutName(ornamentData.data);
+        toggle.value = ornamentData.have;
+    }
+
+    public void OnChecked()
+    {
+        ornamentData.have = toggle.value;
+        // The owning list checks the five-item cap on receipt and may turn the toggle back off.
+        handleObject.SendMessage("CalculateChoosedItemCount", this, SendMessageOptions.DontRequireReceiver);
+    }
+
+    public override void OnClick()
+    {
+        // Clicking anywhere on the row flips the toggle and goes through the same path as a direct
+        // check.
+        toggle.value = !toggle.value;
+        OnChecked();
+    }
+}

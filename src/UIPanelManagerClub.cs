@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class UIPanelManagerClub : UIPanelManagerBase
+{
+    static UIPanelManagerClub _instance;
+
+    public static UIPanelManagerClub GetInstance()
+    {
+        return _instance;
+    }
+
+    // Use this for initialization
+    protected void Awake()
+    {
+        _instance = this;
+        resourcePath = "PanelPrefab/Club/";
+    }
+
+    //释放资源
+    public void Release()
+    {
+        ReleasePanelMap();
+
+    }
+
+    public static void SetUIActive(bool tf)
+    {
+        // Assumes Awake has already run; before that GetInstance returns null and this call
+        // throws.
+        GetInstance()._root.SetActive(tf);
+    }
+
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Reuses UIShareFundItem on the same GameObject to show one share.
+/// </summary>
+public class UIShareJumpPanel : UIPanelCtrlBase
+{
+    protected override void _OnOpen(params object[] obj)
+    {
+        base._OnOpen(obj);
+    }
+
+    protected override void _OnClose()
+    {
+        base._OnClose();
+    }
+
+    public void SetInfo(Share share)
+    {
+        // Requires a UIShareFundItem component on this GameObject; without one, ctrl is null.
+        var ctrl = gameObject.GetComponent<UIShareFundItem>();
+        ctrl.SetData(share);
+    }
+}

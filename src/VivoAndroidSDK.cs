@@ -1,0 +1,101 @@
+using UnityEngine;
+
+public class VivoAndroidSDK : BasePlatform
+{	
+	/// <summary>
+	/// 平台SDK初始化
+	/// </summary>
+	public override void pxPlatformInit()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			VivoGameSdk.initSDK (VivoConfig.appid, VivoConfig.appKey, 0, string.Empty);
+		}
+	}
+	
+	/// <summary>
+	/// 弹出登陆窗
+	/// </summary>
+	public override void pxPlatformLogin()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{	
+			VivoGameSdk.login();
+		}
+	}
+	
+	/// <summary>
+	/// 调用平台SDK的个人中心
+	/// </summary>
+	public override void pxPlatformCenter()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+		}
+	}
+	
+	/// <summary>
+	/// 如果平台需要游戏客户端注销，则需要重写
+	/// </summary>
+	public override void pxPlatformLogout()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+		}
+
+	}
+	
+	/// <summary>
+	/// 如果平台需要游戏客户端平台用户ID，则需要重写
+	/// </summary>
+	public override void pxPlatformUserID()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+		}
+		
+	}
+	
+	/// <summary>
+	/// 如果平台需要游戏客户端平台用户名则需要重写
+	/// </summary>
+	public override void pxPlatformUserName()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{			
+		}
+	}
+	
+	/// <summary>
+	/// 如果平台需要游戏客户端平台判定用户是否登陆，则需要重写
+	/// </summary>
+	public override void pxPlatformIsLog()
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{		
+		}
+	}
+	
+	/// <summary>
+	/// 如果平台需要游戏客户端平台用户充值则需重写
+	/// </summary>
+	/// <param name="amount">充值金额</param>
+	/// <param name="paramBillNo">账单编号</param>
+	/// <param name="paramBillTitle">账单标题</param>
+	/// <param name="paramRoleId">角色ID</param>
+	/// <param name="zoneID">服务器ID</param>
+	public override void pxPlatformPayRMB(int amount, string paramBillNo, string paramBillTitle, 
+	                                      string paramRoleId, int zoneID, string productID, int awardYuanBao, int monthCard)
+	{
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			Debug.Log("Vivo pxPlatformPayRMB " + amount + " " + paramBillNo);
+			string strRoleIdResult = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
+			string strRoleNameResult = RoleDataCenter.roleInfoData.roleInfoBean.name;
+			VivoGameSdk.pay("1222", amount.ToString(), 1000,
+			                          paramBillNo, "paramBillTitle", "productId",strRoleIdResult, strRoleNameResult, "appName", string.Empty);
+		}
+		
+	}
+	
+}

@@ -1,0 +1,64 @@
+using System;
+
+/// <summary>
+/// Obtain row with six numbered way slots of type, target, argument and picture.
+/// </summary>
+[Serializable]
+public class obtainTemplateVO
+{
+	public int ID;
+
+	public int itmeType;
+
+	public int itmeID;
+
+	public string wayOfObtaining;
+
+	public string obtainType1;
+
+	public string goTo1;
+
+	public string goTo1Argument;
+
+	public int picture1;
+
+	public string obtainType2;
+
+	public string goTo2;
+
+	public string goTo2Argument;
+
+	public int picture2;
+
+	public string obtainType3;
+
+	public string goTo3;
+
+	public string goTo3Argument;
+
+	public int picture3;
+
+	public string obtainType4;
+
+	public string goTo4;
+
+	public string goTo4Argument;
+
+	public int picture4;
+
+	public string obtainType5;
+
+	public string goTo5;
+
+	public string goTo5Argument;
+
+	public int picture5;
+
+	public string obtainType6;
+
+	public string goTo6;
+
+	public string goTo6Argument;
+
+	public int picture6;
+}
