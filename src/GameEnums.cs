@@ -87,18 +87,6 @@ public enum ExchangeType
 	ClubContribute = 1,
 }
 
-public enum ExpItemName
-{
-	/// <summary>
-	/// Numbering starts at 2, not 0; default(ExpItemName) is 0, which is not a named member.
-	/// </summary>
-	Ginseng = 2,
-	FlatPeach = 3,
-	FruitOfLife = 4,
-	BloodOfGod = 5,
-	HeroExp = 6,
-}
-
 public enum FBWaveOpenState
 {
 	CLOSE = 0,
@@ -180,16 +168,6 @@ public enum LoadAssetType
 	Resource = 0,
 	Sound = 1,
 	Level = 2,
-}
-
-public enum LoadState
-{
-	LS_IDLE = 0,
-	LS_DESTROY_OLD = 1,
-	LS_LOAD_LEVEL = 2,
-	LS_LOAD_ASSETS = 3,
-	LS_FINISH = 4,
-	LS_FASTLOAD = 5,
 }
 
 public enum LoginState
@@ -416,13 +394,6 @@ public enum SkillType
 	Active = 1,
 	Passive = 2,
 	Buff = 3,
-}
-
-public enum StarAwardLevel
-{
-	Level1 = 1,
-	Level2 = 2,
-	Level3 = 3,
 }
 
 public enum TerminalTypeEnum

@@ -154,12 +154,3 @@ public class ImpressBallotResultPanel : MonoBehaviour
     }
 
 }
-
-/// <summary>
-/// Row data for the multi-result grid: the bean plus its display index.
-/// </summary>
-public class BallotBeanItemData
-{
-    public int ballotTime;
-    public BallotBean data;
-}

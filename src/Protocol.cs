@@ -517,6 +517,7 @@ public class LLXORHelper
 
 #region Reader
 
+namespace com.game.module.net {
 public class MsgReader
 {
     public MemoryStream ms;
@@ -678,6 +679,7 @@ public class MsgWriter
         writer.Write(Converter.GetBigEndian(bytelist.Length));
         writer.Write(bytelist);
     }
+}
 }
 
 #endregion Writer
