@@ -101,6 +101,7 @@ namespace com.game.data { }
 namespace com.game.manager { }
 namespace com.game.module { }
 namespace com.game.module.effect { }
+namespace com.game.module.net { }
 namespace com.game.utils { }
 namespace com.game.vo { }
 namespace com.net.MsgType { }
