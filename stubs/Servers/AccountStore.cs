@@ -1,0 +1,54 @@
+// Stand-in for the login server's account database: accounts kept in memory for the life of the
+// process. Guests are keyed by their device id, registered accounts by name and password.
+using System.Collections.Generic;
+
+namespace Servers
+{
+    public class AccountStore
+    {
+        public class Account
+        {
+            public long UserId;
+            public string Name;
+            public string Password;
+            public string UserCode;
+        }
+
+        private readonly Dictionary<string, Account> byName = new Dictionary<string, Account>();
+        private readonly Dictionary<string, Account> byDevice = new Dictionary<string, Account>();
+        private long nextUserId = 10001;
+
+        private Account Create(string name, string password)
+        {
+            long id = nextUserId++;
+            return new Account { UserId = id, Name = name, Password = password, UserCode = "code" + id };
+        }
+
+        /// <summary>The guest account of a device, made on its first visit.</summary>
+        public Account Guest(string device)
+        {
+            if (!byDevice.TryGetValue(device, out Account account))
+            {
+                account = Create(device, string.Empty);
+                byDevice[device] = account;
+            }
+            return account;
+        }
+
+        /// <summary>A new named account, or null when the name is taken.</summary>
+        public Account Register(string name, string password)
+        {
+            if (byName.ContainsKey(name))
+                return null;
+            Account account = Create(name, password);
+            byName[name] = account;
+            return account;
+        }
+
+        /// <summary>The account when name and password match, else null.</summary>
+        public Account Login(string name, string password)
+        {
+            return byName.TryGetValue(name, out Account account) && account.Password == password ? account : null;
+        }
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for the game's login server (the centre server): the centre reply with the other
+// servers' addresses, the game-server list, guest and account login, registration, the notice,
+// the client config, and the mark-point and error-report URLs, which it only records.
+// Every reply is in the plain-text format the client's parsers read (DownloadManager,
+// LoginManager, Main, SetUpInfoManager). The request signatures (safeMd5) are not checked.
+using System.Collections.Generic;
+using FengBao.Static;
+
+namespace Servers
+{
+    public class LoginServer : HttpStandIn
+    {
+        /// <summary>The centre URL's file name, as the setting file's centerServerAddress names it.</summary>
+        public const string CenterName = "clientCenterData.py";
+
+        public AccountStore Accounts { get; } = new AccountStore();
+
+        /// <summary>The game servers in the list, as "id,name,host,port,state,working".</summary>
+        public List<string> GameServers { get; } = new List<string>();
+
+        public string Notice = "Welcome to the test server.";
+
+        public LoginServer(int port) : base(port)
+        {
+        }
+
+        private string Base => "http://127.0.0.1:" + Port;
+
+        protected override Reply Handle(string name, Dictionary<string, string> query, byte[] body)
+        {
+            if (name.StartsWith("MD5/") || name.StartsWith("Res/"))
+                return Reply.NotFound();
+            switch (name)
+            {
+                case CenterName:
+                    // code; login server (ends in "/"); resource server; statistics server;
+                    // resource branch (empty: nothing newer to download); app version (empty: no update);
+                    // unused; download URL; package size.
+                    return Reply.Text("100;" + Base + "/;" + Base + ";" + Base + ";;;;;0");
+                case "clientGameServerData.py":
+                    return Reply.Text("200;" + string.Join(";", GameServers));
+                case "newQuickerData.py":
+                    {
+                        string device = Get(query, "IDFA");
+                        if (device.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.QUICKER_DEVICEUNIQUEID_CANNOT_NULL));
+                        return Success(Accounts.Guest(device));
+                    }
+                case "login.py":
+                    {
+                        string user = Get(query, "userName"), password = Get(query, "passWord");
+                        if (user.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.LOGIN_USERNAME_CANNOT_NULL));
+                        if (password.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.LOGIN_PASSWORD_CANNOT_NULL));
+                        AccountStore.Account account = Accounts.Login(user, password);
+                        return account == null ? Reply.Text(Code(EmErrorNotice.LOGIN_PASSWORD_ERROR)) : Success(account);
+                    }
+                case "registered.py":
+                    {
+                        string user = Get(query, "userName"), password = Get(query, "passWord");
+                        if (user.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.REGISTER_USERNAME_CANNOT_NULL));
+                        if (password.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.REGISTER_PASSWORD_CANNOT_NULL));
+                        if (password != Get(query, "confirmPassWord"))
+                            return Reply.Text(Code(EmErrorNotice.REGISTER_CONFIRMPASSWORD_DIFFERENT));
+                        AccountStore.Account account = Accounts.Register(user, password);
+                        return account == null ? Reply.Text(Code(EmErrorNotice.REGISTER_USENAME_USED)) : Success(account);
+                    }
+                case "clientNotice.py":
+                    return Reply.Text(Notice);
+                case "clientConfigEx.py":
+                    // code (7500: settings follow) | QQ group | forum | bug report address
+                    return Reply.Text("7500|" + "0|" + Base + "/bbs|" + Base + "/bug");
+                default:
+                    // activeIDFA.py, flowUser.py, exceptionInfo.py, clientTimeout.py: recorded only.
+                    return Reply.Text(string.Empty);
+            }
+        }
+
+        private static string Get(Dictionary<string, string> query, string key)
+        {
+            return query.TryGetValue(key, out string value) ? value : string.Empty;
+        }
+
+        private static string Code(EmErrorNotice code) => ((int)code).ToString();
+
+        /// <summary>code&amp;userID&amp;userCode, with no servers played before.</summary>
+        private static Reply Success(AccountStore.Account account)
+        {
+            return Reply.Text(Code(EmErrorNotice.LOGIN_SUCC) + "&" + account.UserId + "&" + account.UserCode);
+        }
+    }
+}
