@@ -1,0 +1,174 @@
+// Stand-in for the phone's screen and touch input: the active UI printed as an indented tree of
+// object names with label texts, input values and toggle states, and taps and typing given as
+// commands, one a line. Taps go through the NGUI replacement's click dispatch (UICamera).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+namespace Player
+{
+    public class Commands
+    {
+        public const int FramesPerSecond = 30;
+
+        private readonly GameBoot boot;
+        private readonly TextWriter output;
+
+        public Commands(GameBoot boot, TextWriter output)
+        {
+            this.boot = boot;
+            this.output = output;
+        }
+
+        public const string Help =
+            "frames N            run N frames (1/30 s of game time each)\n" +
+            "seconds S           run S seconds of game time\n" +
+            "until NAME [S]      run frames until NAME is on screen (at most S seconds, default 30)\n" +
+            "tree                print the active UI\n" +
+            "click NAME|PATH     tap an object\n" +
+            "type NAME|PATH TEXT type TEXT into an input\n" +
+            "quit                end";
+
+        /// <summary>Runs one command line; false when it was quit.</summary>
+        public bool Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+                return true;
+            string[] parts = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            string arg = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0].ToLowerInvariant())
+            {
+                case "frames":
+                    Frames(int.Parse(arg, CultureInfo.InvariantCulture));
+                    break;
+                case "seconds":
+                    Frames((int)Math.Ceiling(double.Parse(arg, CultureInfo.InvariantCulture) * FramesPerSecond));
+                    break;
+                case "until":
+                    {
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        double seconds = a.Length > 1 ? double.Parse(a[1], CultureInfo.InvariantCulture) : 30;
+                        if (!Until(a[0], seconds))
+                            output.WriteLine("not on screen: " + a[0]);
+                        break;
+                    }
+                case "tree":
+                    output.Write(Tree());
+                    break;
+                case "click":
+                    {
+                        GameObject go = Find(arg);
+                        if (go == null)
+                            output.WriteLine("not on screen: " + arg);
+                        else
+                            UICamera.Click(go);
+                        break;
+                    }
+                case "type":
+                    {
+                        string[] a = arg.Split(new[] { ' ' }, 2);
+                        GameObject go = Find(a[0]);
+                        if (go == null || !UICamera.Type(go, a.Length > 1 ? a[1] : string.Empty))
+                            output.WriteLine("no input on screen: " + a[0]);
+                        break;
+                    }
+                case "quit":
+                case "exit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command: " + line);
+                    output.WriteLine(Help);
+                    break;
+            }
+            return true;
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Frame();
+        }
+
+        /// <summary>
+        /// One frame. The servers answer on other threads, so a frame also gives them a moment of
+        /// real time, as a phone's frames do.
+        /// </summary>
+        private static void Frame()
+        {
+            PlayerLoop.RunFrame();
+            System.Threading.Thread.Sleep(1);
+        }
+
+        /// <summary>Runs frames until the object is active, at most the given seconds of game time.</summary>
+        public bool Until(string nameOrPath, double seconds = 30)
+        {
+            for (int i = 0; i < seconds * FramesPerSecond; i++)
+            {
+                if (Find(nameOrPath) != null)
+                    return true;
+                Frame();
+            }
+            return Find(nameOrPath) != null;
+        }
+
+        /// <summary>
+        /// The active object with this name, or whose path ends with these names ("a/b/c"); where
+        /// several match, the last one in the tree, which is the most recently opened.
+        /// </summary>
+        public GameObject Find(string nameOrPath)
+        {
+            string[] names = nameOrPath.Trim('/').Split('/');
+            GameObject found = null;
+            Walk(boot.UIRoot.transform, t =>
+            {
+                Transform at = t;
+                for (int i = names.Length - 1; i >= 0; i--, at = at.parent)
+                    if (at == null || at.gameObject.name != names[i])
+                        return;
+                found = t.gameObject;
+            });
+            return found;
+        }
+
+        private static void Walk(Transform t, Action<Transform> visit)
+        {
+            if (!t.gameObject.activeInHierarchy)
+                return;
+            visit(t);
+            for (int i = 0; i < t.childCount; i++)
+                Walk(t.GetChild(i), visit);
+        }
+
+        /// <summary>The active UI as an indented tree.</summary>
+        public string Tree()
+        {
+            var text = new StringBuilder();
+            Print(boot.UIRoot.transform, 0, text);
+            return text.ToString();
+        }
+
+        private static void Print(Transform t, int depth, StringBuilder text)
+        {
+            GameObject go = t.gameObject;
+            if (!go.activeInHierarchy)
+                return;
+            text.Append(' ', depth * 2).Append(go.name);
+            UILabel label = go.GetComponent<UILabel>();
+            if (label != null && !string.IsNullOrEmpty(label.text))
+                text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+            UIInput input = go.GetComponent<UIInput>();
+            if (input != null)
+                text.Append(" [input: ").Append(input.value).Append(']');
+            UIToggle toggle = go.GetComponent<UIToggle>();
+            if (toggle != null)
+                text.Append(toggle.value ? " [on]" : " [off]");
+            text.Append('\n');
+            for (int i = 0; i < t.childCount; i++)
+                Print(t.GetChild(i), depth + 1, text);
+        }
+    }
+}

@@ -1,0 +1,145 @@
+// Stand-in for the Unity player's start of the game: it starts the stand-in servers, registers the
+// Java plug-in stand-ins and builds the boot scene "Game" (the objects the scene file holds in the
+// original) in code. Both the console player and the tests boot through here.
+using System;
+using System.Reflection;
+using Player.Plugins;
+using Servers;
+using UnityEngine;
+
+namespace Player
+{
+    public class GameBoot
+    {
+        /// <summary>The login server's port, as the setting file's centerServerAddress names it.</summary>
+        public const int LoginPort = 18081;
+        public const int DefaultGamePort = 18082;
+
+        public LoginServer Login { get; private set; }
+        public GameServer Game { get; private set; }
+
+        /// <summary>The root of every UI object: the panel managers' roots and the loading panel.</summary>
+        public GameObject UIRoot { get; private set; }
+
+        /// <summary>Starts the servers and builds the scene; frames run from the first RunFrame on.</summary>
+        public static GameBoot Start(string persistentDataPath, int gamePort = DefaultGamePort)
+        {
+            var boot = new GameBoot();
+            boot.Login = new LoginServer(LoginPort);
+            boot.Game = new GameServer(gamePort);
+            // id, name, host, port, state (index into the tag images), working (0 or 1)
+            boot.Login.GameServers.Add("1,Stand-in," + "127.0.0.1," + gamePort + ",1,1");
+
+            System.IO.Directory.CreateDirectory(persistentDataPath);
+            Host.persistentDataPath = persistentDataPath;
+            Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler());
+            Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, new EFUNFUNGameSdk());
+            Host.RegisterJavaClass(NotificationUtil.JavaClass, new NotificationUtil());
+
+            boot.BuildScene();
+            return boot;
+        }
+
+        /// <summary>
+        /// The boot scene. Everything is built under inactive roots so that each component has its
+        /// inspector fields set before its Awake runs, as a scene file gives them.
+        /// </summary>
+        private void BuildScene()
+        {
+            // Main, with the prefabs it instantiates and the object the level managers go on.
+            GameObject mainGo = new GameObject("Main");
+            mainGo.SetActive(false);
+            Main main = mainGo.AddComponent<Main>();
+            main.BundleVersion = "2.5.0";
+            main.loadingMgrPrefab = Resources.Load("GameCtrl/LoadingMgr") as GameObject;
+            main.downloadMgrPrefab = Resources.Load("GameCtrl/DownloadMgr") as GameObject;
+            main.inputMgrPrefab = Resources.Load("GameCtrl/InputMgr") as GameObject;
+            main.atlasTextureCenterPrefab = Resources.Load("GameCtrl/effectPool") as GameObject;
+            main.audioMgrPrefab = Resources.Load("GameCtrl/AudioMgrPrefab") as GameObject;
+            main.levelManagerGo = Child(mainGo, "LevelManager");
+
+            // The network objects and the loaders.
+            GameObject services = new GameObject("Services");
+            services.SetActive(false);
+            Child(services, "NetService").AddComponent<NetService>();   // brings RegisterService
+            Child(services, "AssetBundleLoader").AddComponent<AssetBundleLoader>();
+            Child(services, "ResourceManager").AddComponent<ResourceManager>();
+
+            // The UI: a root with the UI camera, one manager per UI group, each with its panel root.
+            UIRoot = new GameObject("UI Root");
+            UIRoot.SetActive(false);
+            UIRoot.AddComponent<UIRoot>();
+            GameObject cameraGo = Child(UIRoot, "Camera");
+            cameraGo.AddComponent<Camera>();
+            cameraGo.AddComponent<UICamera>();
+
+            UIPanelManagerLogin login = Manager<UIPanelManagerLogin>("UIPanelManagerLogin");
+            login.lblBundleVersion = Child(login.gameObject, "lblBundleVersion").AddComponent<UILabel>();
+            login.nameTexture = Child(login.gameObject, "nameTexture");
+
+            UIPanelManagerGlobal global = Manager<UIPanelManagerGlobal>("UIPanelManagerGlobal");
+            global.systemBroadCactRoot = Child(global._root, "systemBroadCactRoot");
+            global.forceInputPanel = Filled(Child(global._root, "ForceInputPanel").AddComponent<ForceInputPanel>());
+            global.forceInputPanel.gameObject.SetActive(false);
+            global.flowerPanel = Filled(Child(global._root, "LoadingFlowerPanel").AddComponent<LoadingFlowerPanel>());
+            global.flowerPanel.gameObject.SetActive(false);
+            global.yuanBaoEffect = Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>();
+            global.yinLiangEffect = Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>();
+
+            Manager<UIPanelManagerMainCity>("UIPanelManagerMainCity");
+            Manager<UIPanelManagerBattle>("UIPanelManagerBattle");
+            Manager<UIPanelManagerClub>("UIPanelManagerClub");
+            Manager<UIPanelManagerWarhighest>("UIPanelManagerWarhighest");
+
+            Filled(Child(UIRoot, "UILoadingPanel").AddComponent<UILoadingPanel>());
+
+            // Awake runs now, in scene order; Start and Update with the first frame.
+            services.SetActive(true);
+            UIRoot.SetActive(true);
+            mainGo.SetActive(true);
+        }
+
+        private T Manager<T>(string name) where T : UIPanelManagerBase
+        {
+            T manager = Child(UIRoot, name).AddComponent<T>();
+            manager._root = Child(manager.gameObject, "Root");
+            return manager;
+        }
+
+        private static GameObject Child(GameObject parent, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            go.layer = parent.layer;
+            return go;
+        }
+
+        /// <summary>
+        /// Gives each unset public reference field of the component (a GameObject or a component)
+        /// a child object named after the field, holding a component of the field's type: the
+        /// parts a scene panel is made of (labels, sliders, textures).
+        /// </summary>
+        private static T Filled<T>(T component) where T : Component
+        {
+            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (field.GetValue(component) != null)
+                    continue;
+                if (field.FieldType == typeof(GameObject))
+                    field.SetValue(component, Child(component.gameObject, field.Name));
+                else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
+                {
+                    GameObject go = Child(component.gameObject, field.Name);
+                    field.SetValue(component, field.FieldType == typeof(Transform) ? go.transform : go.AddComponent(field.FieldType));
+                }
+            }
+            return component;
+        }
+
+        public void Stop()
+        {
+            Login.Dispose();
+            Game.Dispose();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+// Stand-in for the Unity player on an Android phone, as a console program: it boots the game with
+// the stand-in servers in this process and reads commands, one a line, from a file given as an
+// argument or from stdin.
+//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N]]
+using System;
+using System.IO;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string script = null;
+            string data = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
+            int gamePort = GameBoot.DefaultGamePort;
+            for (int i = 0; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "--data": data = args[++i]; break;
+                    case "--game-port": gamePort = int.Parse(args[++i]); break;
+                    case "--help":
+                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N]\n" + Commands.Help);
+                        return 0;
+                    default: script = args[i]; break;
+                }
+            }
+
+            GameBoot boot = GameBoot.Start(data, gamePort);
+            var commands = new Commands(boot, Console.Out);
+            TextReader input = script != null ? new StreamReader(script) : Console.In;
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                if (script != null)
+                    Console.WriteLine("> " + line);
+                if (!commands.Run(line))
+                    break;
+            }
+            boot.Stop();
+            return 0;
+        }
+    }
+}
