@@ -59,7 +59,7 @@ public class EquipFragmentListItemCtrl : UISuperGridItemCtrl
                 return;
             }
 
-            Games.UIOperHandle.BagInfoCGMessage.CG_Compose_BagInfo(equipFragmentData.fragmentBagInfo.key, true);
+            BagInfoCGMessage.CG_Compose_BagInfo(equipFragmentData.fragmentBagInfo.key, true);
         }
     }
 

@@ -8,13 +8,13 @@ using wProtocol;
 public class GC_Update_WavePvp_Msg
 {
 	public int	feedback; //反馈错误码
-	public FengBao_StaticData.WaveInfo	WaveInfo;
+	public WaveInfo	WaveInfo;
 	public short	optionalSize; //可选包长度
 	public byte[]	optionalData; //可选包
 
 	public GC_Update_WavePvp_Msg(){			
 		// Created up front because Read fills the existing object in place.
-		WaveInfo = new FengBao_StaticData.WaveInfo();
+		WaveInfo = new WaveInfo();
 	}
 
 	public void Read(MsgReader reader)        //读数据

@@ -1,5 +1,5 @@
 using System;
-using StaticDataCenter;
+using static StaticDataCenter;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-using StaticDataCenter;
+using static StaticDataCenter;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1406,7 +1406,7 @@ public static class MUtils
     /// <param name="str">待解析的字符串</param>
     /// <param name="defValue">解析失败时返回的默认值</param>
     /// </summary>
-    public static int PraseInt(string str, int defValue)
+    public static int PraseInt(this string str, int defValue)
     {
         try
         {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using StaticDataCenter;
+using static StaticDataCenter;
 
 /// <summary>
 /// Header strip showing diamonds, stamina and mine currency, kept current through data-center

@@ -1,5 +1,5 @@
 using UnityEngine;
-using StaticDataCenter;
+using static StaticDataCenter;
 
 /// <summary>
 /// Horizontal strip of page buttons with left and right arrows that dim at the scroll ends.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StaticDataCenter;
+using static StaticDataCenter;
 
 /// <summary>
 /// Shows the player's normal and gold mines, one of each, with a status label, and opens the detail

@@ -132,7 +132,7 @@ public class OperateExchagePrefab : UISuperGridItemCtrl
                     text = "[ff0000]{0}/{1}[-]";
                 }
 
-                materialLabelList[i].text = string.Format(text, cmInfo.ownCount.FormatNumberless(), rewardList[i].rewardCount.FormatNumberless());
+                materialLabelList[i].text = string.Format(text, MUtils.FormatNumberless(cmInfo.ownCount), MUtils.FormatNumberless(rewardList[i].rewardCount));
             }
             else
             {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using SG;
-using Config;
+using static Config;
 using PelsaVia_StaticData;
 
 public class OperationActiviyData : IComparable

@@ -534,7 +534,7 @@ public class MsgReader
         ms.SetLength(0);
     }
 
-    public byte[] readBytes(short len)
+    public byte[] readBytes(int len)
     {
         return reader.ReadBytes(len);
     }

@@ -98,14 +98,14 @@ public class ShopUtil
             case EItemType.herosoul:
             case EItemType.vipnumber:
                 // Assumes a coin template keyed by the enum's integer value; a missing one throws.
-                SC.coinTemplateVO coinTmpl = coinTemplateVODataCenter.GetTemplateVO((int)itemType);
+                coinTemplateVO coinTmpl = coinTemplateVODataCenter.GetTemplateVO((int)itemType);
                 nameID = coinTmpl.nameID;
                 grade = coinTmpl.trait;
                 picture = coinTmpl.piture;
                 break;
 
             case EItemType.NormalItem:
-                SC.ItemTemplateVO itemTmpl = ItemTemplateVODataCenter.GetTemplateVO(itemID);
+                ItemTemplateVO itemTmpl = ItemTemplateVODataCenter.GetTemplateVO(itemID);
                 if (itemTmpl == null)
                 {
                     Debug.LogError("shop item is null");
@@ -133,7 +133,7 @@ public class ShopUtil
                 break;
 
             case EItemType.HeroDebris:
-                SC.HeroFragmentTemplateVO heroDebrisTmpl = HeroFragmentTemplateVODataCenter.GetTemplateVO(itemID);
+                HeroFragmentTemplateVO heroDebrisTmpl = HeroFragmentTemplateVODataCenter.GetTemplateVO(itemID);
                 if (heroDebrisTmpl == null)
                 {
                     Debug.LogError("shop item is null");
@@ -145,7 +145,7 @@ public class ShopUtil
                     picture = heroDebrisTmpl.piture;
                     // Hero id for a fragment is the fragment's heroID divided by 100, e.g. 123405
                     // gives 1234.
-                    SC.HeroTemplateVO heroTmpl = HeroTemplateVODataCenter.GetTemplateVO(heroDebrisTmpl.heroID / 100);
+                    HeroTemplateVO heroTmpl = HeroTemplateVODataCenter.GetTemplateVO(heroDebrisTmpl.heroID / 100);
                     if (heroTmpl != null)
                     {
                         isGoldPurpleHero = heroTmpl.reincarnation == 1;
@@ -154,7 +154,7 @@ public class ShopUtil
                 break;
 
             case EItemType.Hero:
-                SC.HeroTemplateVO heroTmpl1 = HeroTemplateVODataCenter.GetTemplateVO(itemID);
+                HeroTemplateVO heroTmpl1 = HeroTemplateVODataCenter.GetTemplateVO(itemID);
                 if (heroTmpl1 == null)
                 {
                     Debug.LogError("shop item is null");
@@ -168,7 +168,7 @@ public class ShopUtil
                 break;
 
 			case EItemType.GoodieBag:
-				SC.ItemTemplateVO itemTmpl1 = ItemTemplateVODataCenter.GetTemplateVO(itemID);
+				ItemTemplateVO itemTmpl1 = ItemTemplateVODataCenter.GetTemplateVO(itemID);
 				if (itemTmpl1 == null)
 				{
 					Debug.LogError("shop item is null");
@@ -182,7 +182,7 @@ public class ShopUtil
 				break;
 
 			case EItemType.ExpItem:
-				SC.ItemTemplateVO itemTmpl2 = ItemTemplateVODataCenter.GetTemplateVO(itemID);
+				ItemTemplateVO itemTmpl2 = ItemTemplateVODataCenter.GetTemplateVO(itemID);
 				if (itemTmpl2 == null)
 				{
 					Debug.LogError("shop item is null");
@@ -297,7 +297,7 @@ public class ShopUtil
     /// </summary>
     public static int GetCostImageId(int coinType)
     {
-        SC.coinTemplateVO coinTmpl = coinTemplateVODataCenter.GetTemplateVO(coinType);
+        coinTemplateVO coinTmpl = coinTemplateVODataCenter.GetTemplateVO(coinType);
         return coinTmpl.piture;
     }
 

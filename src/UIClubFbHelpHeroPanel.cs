@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StaticDataCenter = StaticDataCenter;
 
 /// <summary>
 /// 社团战-助战界面。

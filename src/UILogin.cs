@@ -2,13 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 using StaticData;
-using GUIPolicy = GUICommon.GUIPolicy;
-using GUILoading = GUICommon.GUILoading;
-using GUIMessageBoxManager = GUICommon.GUIMessageBoxManager;
-using GUIMessageBoxSetting = GUICommon.GUIMessageBoxSetting;
-using GUIMessageBoxButtonInfo = GUICommon.GUIMessageBoxButtonInfo;
-using GUIGameServerBrief = GUICommon.GUIGameServerBrief;
-using GUIGameServerSelectResult = GUICommon.GUIGameServerSelectResult;
 using UnityEngine.UI;
 
 public  class GameServerVO

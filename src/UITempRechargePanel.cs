@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Config;
+using static Config;
 using FengBao_StaticData;
 
 
