@@ -301,7 +301,7 @@ public static class BeginnersGuideLogic
         TDDebug.LogNewGuide("发送 GroupId=" + curGroup.groupID+" Step="+guideData.detailedStep, DebugLevel.Info);
     }
 
-    public static void ProcessEvent(EmGuideEvent e, int arg) {
+    public static void ProcessEvent(EmGuideEvent e, int arg = 0) {
 
         if (!isInited)
             return;

@@ -136,7 +136,7 @@ public class LoginManager : MonoBehaviour {
         }
     }
 
-    public static void SetLoginInfo(bool isYK,string account,string password,string loginIDFA = "")
+    public static void SetLoginInfo(bool isYK,string account = "",string password = "",string loginIDFA = "")
     {
         isYKLogin = isYK;
         loginAccount = account;

@@ -148,7 +148,7 @@ public class MaterialOriginPanel : UIPanelCtrlBase
     /// the next call; copy any values that must be kept.
     /// </summary>
     private static CommonItemInfoBundle workBundle = new CommonItemInfoBundle();
-    public static CommonItemInfoBundle GetCommonItemInfo(int itemType, int itemId, bool getOwnCount)
+    public static CommonItemInfoBundle GetCommonItemInfo(int itemType, int itemId, bool getOwnCount = true)
 	{
 		// Fields that not every branch sets are reset here; iconID, name, grade, desc and nameID
 		// are not, so a failed template lookup returns them from the previous call.
