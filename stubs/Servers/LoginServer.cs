@@ -18,7 +18,8 @@ namespace Servers
         /// <summary>The game servers in the list, as "id,name,host,port,state,working".</summary>
         public List<string> GameServers { get; } = new List<string>();
 
-        public string Notice = "Welcome to the test server.";
+        /// <summary>The notices: title&amp;text&amp;order&amp;type, several split by "|".</summary>
+        public string Notice = "Welcome&The stand-in server is running.&1&0";
 
         public LoginServer(int port) : base(port)
         {
