@@ -5,13 +5,20 @@ using UnityEngine;
 
 namespace Player.Plugins
 {
-    public class EFUNFUNGameSdk
+    public class EFUNFUNGameSdk : IJavaPlugin
     {
         public const string JavaClass = "com.dratavo.fblx.efunfun.EFUNFUNGameSdk";
 
-        public void GameServerLogin()
+        public object Call(string methodName, object[] args)
         {
-            Host.UnitySendMessage("Main", "OnEFunFunGameSdkCallback", "{\"callbackType\":\"LoginGameServer\",\"code\":0}");
+            switch (methodName)
+            {
+                case "GameServerLogin":
+                    Host.UnitySendMessage("Main", "OnEFunFunGameSdkCallback", "{\"callbackType\":\"LoginGameServer\",\"code\":0}");
+                    return null;
+                default:
+                    throw new UnityException("java.lang.NoSuchMethodError: " + JavaClass + "." + methodName);
+            }
         }
     }
 }
