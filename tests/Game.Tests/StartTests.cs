@@ -52,10 +52,10 @@ public class StartTests : IClassFixture<StartTests.Booted>
     {
         game.Boot.Login.Accounts.Register("player1", "secret1");
         Click("ChooseLoginTypePanel/btnAccountLogin");
-        Click("LoginAndRegistpanel/tabLogin");
+        Click("uiTab/tabLogin");
 
         // Too short: the panel's own notice, and nothing goes to the login server.
-        UICamera.Type(screen.Find("normalLoginPanel/inputAccount"), "abc");
+        UICamera.Type(screen.Find("popupListAccount/inputAccount"), "abc");
         UICamera.Type(screen.Find("normalLoginPanel/inputPassword"), "secret1");
         Click("normalLoginPanel/btnLogin");
         screen.Frames(30);
@@ -63,7 +63,7 @@ public class StartTests : IClassFixture<StartTests.Booted>
         Assert.DoesNotContain(game.Boot.Login.Requests, r => r.Contains("login.py"));
 
         // Wrong password: the login server refuses and the panel shows its refusal.
-        UICamera.Type(screen.Find("normalLoginPanel/inputAccount"), "player1");
+        UICamera.Type(screen.Find("popupListAccount/inputAccount"), "player1");
         UICamera.Type(screen.Find("normalLoginPanel/inputPassword"), "wrong12");
         Click("normalLoginPanel/btnLogin");
         string refusal = StormLocalization.Get("LOGIN_PASSWORD_ERROR");
@@ -80,7 +80,8 @@ public class StartTests : IClassFixture<StartTests.Booted>
         Click("ChooseLoginTypePanel/btnQuickLogin");
         Click("GuestRegistNotice/btnContinue");
         Click("LoginGamePanel/btnChooseServer");
-        Click("ChooseServerPanel/Stand-in");
+        Click("gridServerArea/1");
+        Click("gridServerDetail/0");
         Click("LoginGamePanel/btnEnterGame");
 
         Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
