@@ -296,6 +296,10 @@
         /// </summary>
         MainCity=0,
         /// <summary>
+        /// 城镇(主城)
+        /// </summary>
+        Town = MainCity,
+        /// <summary>
         /// 战斗场景
         /// </summary>
         Battle,
@@ -456,6 +460,14 @@
         /// 神器
         /// </summary>
         SHENQI,
+        /// <summary>
+        /// 饰品(第一个饰品位)
+        /// </summary>
+        SHIPIN = FABAO,
+        /// <summary>
+        /// 玩具(第二个饰品位)
+        /// </summary>
+        WANJU = HUFU,
     }
     /// <summary>
     /// 开服时间差类型
