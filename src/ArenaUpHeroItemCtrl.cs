@@ -159,7 +159,7 @@ public class ArenaUpHeroItemCtrl : MonoBehaviour
 		
 		int containerWidth = 8;
 		int heightCount = 1;
-		if (lineUpPanel.upHeroAlignment != UIControlAlignment.Left)
+		if (lineUpPanel.upHeroAlignment != ArenaLineUpPanel.EmUpHeroAlignment.OneByEight)
 		{
 			containerWidth = 4;
 			heightCount = 2;

@@ -71,7 +71,7 @@ public class BeginnersGuidePanel : UIPanelCtrlBase {
         }
         curGuideTmpl = tmpl;
 
-        if (tmpl.presentation == (int)EmGuidePresentation.tip) {
+        if (tmpl.presentation == (int)EmGuidePresentation.Tip) {
             // openArgument2 is a delay in milliseconds, e.g. 1500 gives a 1.5 s countdown.
             if (tmpl.openArgument2 > 0) {
                 countdown = tmpl.openArgument2 / 1000f;

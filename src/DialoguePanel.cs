@@ -43,7 +43,7 @@ public class DialoguePanel : UIPanelCtrlBase {
             Main.Pause();
         }
 
-        if (tmpl.position == (int)EmDialogueShowPosition.left) {
+        if (tmpl.position == (int)FengBao.Static.EmDialogueShowAlignment.left) {
             // The flag is true on every line except the last, whatever the parameter is called in
             // DialogueShowCtrl.
             leftVersion.SetData(tmpl, dialogue.curContentIndex != dialogue.lastContentIndex);

@@ -586,7 +586,7 @@ public static class BeginnersGuideLogic
         if (tmpl == null)
             return;
 
-        if (tmpl.presentation == (int)EmGuidePresentaion.None) {
+        if (tmpl.presentation == (int)EmGuidePresentation.Empty) {
             UIPanelManagerGlobal.GetInstance().ClosePanel("BeginnersGuidePanel", false);
             return;
         }
@@ -786,7 +786,7 @@ public static class BeginnersGuideLogic
         if (tmpl == null)
             return false;
 
-        return tmpl.presentation == (int)EmGuidePresentaion.None;
+        return tmpl.presentation == (int)EmGuidePresentation.Empty;
     }
 
     public static bool IsPlaying() {

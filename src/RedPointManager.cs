@@ -841,7 +841,7 @@ public class RedPointManager
         List<DailyTaskData> dailyData = DailyTaskDatacenter.GetDailyTaskList();
         foreach (DailyTaskData info in dailyData)
         {
-            if (info.GetTaskStatus() != EmDailyTaskStatus.CannotDo)
+            if (info.GetTaskStatus() != DailyTaskData.DailyTaskStatus.unfinish)
             {
                 isHave = true;
                 break;

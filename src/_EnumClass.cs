@@ -143,6 +143,10 @@
         /// 纯文字
         /// </summary>
         Tip,
+        /// <summary>
+        /// 对话
+        /// </summary>
+        dialog,
     }
     /// <summary>
     /// 导引Tip文本位置枚举

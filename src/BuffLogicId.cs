@@ -1,0 +1,7 @@
+/// <summary>
+/// Buff逻辑ID
+/// </summary>
+public enum BuffLogicId
+{
+    Invulnerable = 1, //无敌
+}

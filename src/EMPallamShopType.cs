@@ -1,0 +1,13 @@
+/// <summary>
+/// 商城类型
+/// </summary>
+public enum EMPallamShopType
+{
+    PlatformShqangop = 1,
+    PeakArenaShop = 2,
+    GoldShop = 3,
+    SpecialPriceShop = 4,
+    ClubShop = 5,
+    ClubWarShop = 6,
+    LevelShop = 7,
+}

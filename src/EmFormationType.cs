@@ -1,0 +1,7 @@
+/// <summary>
+/// 阵容类型
+/// </summary>
+public enum EmFormationType
+{
+    Club = 1, //军团
+}

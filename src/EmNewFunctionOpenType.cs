@@ -1,0 +1,7 @@
+/// <summary>
+/// 功能开启ID (the function table ids of EmFunctionID)
+/// </summary>
+public enum EmNewFunctionOpenType
+{
+    Recharge = 7, //充值
+}
