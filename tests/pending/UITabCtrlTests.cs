@@ -19,22 +19,25 @@ public class UITabCtrlTests
         }
     }
 
+    // Built like a prefab: the clone's tab bar wakes with its cells already set.
     private static UITabCtrl MakeTabs(out TabOwner owner, out GameObject cell1)
     {
         GameObject panel = new GameObject("Panel");
-        owner = panel.AddComponent<TabOwner>();
+        TabOwner templateOwner = panel.AddComponent<TabOwner>();
         GameObject bar = new GameObject("Tabs");
         bar.transform.parent = panel.transform;
         GameObject cell0 = new GameObject("Tab0");
-        cell1 = new GameObject("Tab1");
+        GameObject templateCell1 = new GameObject("Tab1");
         cell0.transform.parent = bar.transform;
-        cell1.transform.parent = bar.transform;
-        bar.SetActive(false);
-        UITabCtrl tabs = bar.AddComponent<UITabCtrl>();
-        tabs.cellList = new List<GameObject> { cell0, cell1 };
-        bar.SetActive(true);
-        owner.tabCtrl = tabs;
-        return tabs;
+        templateCell1.transform.parent = bar.transform;
+        UITabCtrl templateTabs = bar.AddComponent<UITabCtrl>();
+        templateTabs.cellList = new List<GameObject> { cell0, templateCell1 };
+        templateOwner.tabCtrl = templateTabs;
+
+        GameObject clone = (GameObject)Object.Instantiate(panel);
+        owner = clone.GetComponent<TabOwner>();
+        cell1 = owner.tabCtrl.cellList[1];
+        return owner.tabCtrl;
     }
 
     [Fact]
