@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine: AsyncOperation, what a coroutine waits on for a background load.
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+    }
+}
