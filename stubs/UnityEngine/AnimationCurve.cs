@@ -1,0 +1,94 @@
+// Stands in for the Unity engine: AnimationCurve and Keyframe. Evaluate is a cubic Hermite spline
+// through the keys with their tangents, clamped to the first and last key outside their range.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+        public float inTangent;
+        public float outTangent;
+
+        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            this.time = time;
+            this.value = value;
+            this.inTangent = inTangent;
+            this.outTangent = outTangent;
+        }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        /// <summary>The keys, sorted by time (a prefab file sets this field).</summary>
+        public Keyframe[] keys = new Keyframe[0];
+
+        public AnimationCurve() { }
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys ?? new Keyframe[0];
+        }
+
+        public int length { get { return keys == null ? 0 : keys.Length; } }
+
+        public Keyframe this[int index] { get { return keys[index]; } }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
+        }
+
+        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
+        }
+
+        public float Evaluate(float time)
+        {
+            if (keys == null || keys.Length == 0)
+            {
+                return 0f;
+            }
+            Keyframe first = keys[0];
+            Keyframe last = keys[keys.Length - 1];
+            if (keys.Length == 1 || time <= first.time)
+            {
+                return first.value;
+            }
+            if (time >= last.time)
+            {
+                return last.value;
+            }
+            int i = 1;
+            while (keys[i].time < time)
+            {
+                i++;
+            }
+            Keyframe k0 = keys[i - 1];
+            Keyframe k1 = keys[i];
+            float dt = k1.time - k0.time;
+            if (dt <= 0f)
+            {
+                return k1.value;
+            }
+            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent))
+            {
+                return k0.value;
+            }
+            float s = (time - k0.time) / dt;
+            float s2 = s * s;
+            float s3 = s2 * s;
+            float m0 = k0.outTangent * dt;
+            float m1 = k1.inTangent * dt;
+            return (2f * s3 - 3f * s2 + 1f) * k0.value + (s3 - 2f * s2 + s) * m0 + (-2f * s3 + 3f * s2) * k1.value + (s3 - s2) * m1;
+        }
+    }
+}

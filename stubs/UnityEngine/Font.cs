@@ -1,0 +1,9 @@
+// Stands in for the Unity engine: Font, a font asset; nothing is rendered with it.
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public Material material { get; set; }
+        public bool dynamic { get { return true; } }
+    }
+}
