@@ -6,3 +6,4 @@ namespace Spine { }
 namespace FingerGestures { }
 namespace ArabicSupport { }
 namespace Google.ProtocolBuffers { }
+namespace UnityEngine.UI { } // Unity's UI package: only imported, never called
