@@ -6,4 +6,3 @@ namespace Spine { }
 namespace FingerGestures { }
 namespace ArabicSupport { }
 namespace Google.ProtocolBuffers { }
-namespace UnityEngine.UI { } // Unity's UI package: only imported, never called
