@@ -1,0 +1,199 @@
+// Replaces the NGUI plug-in's EventDelegate: a callback kept in a list (a button's onClick, a
+// toggle's onChange, an input's onSubmit...), given either as a delegate or as a target component
+// and a method name that is found by reflection when it runs.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+[System.Serializable]
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
+
+	public bool oneShot = false;
+
+	[System.NonSerialized] Callback mCachedCallback;
+
+	public EventDelegate() { }
+
+	public EventDelegate(Callback call)
+	{
+		Set(call);
+	}
+
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		Set(target, methodName);
+	}
+
+	public MonoBehaviour target
+	{
+		get { return mTarget; }
+		set { mTarget = value; mCachedCallback = null; }
+	}
+
+	public string methodName
+	{
+		get { return mMethodName; }
+		set { mMethodName = value; mCachedCallback = null; }
+	}
+
+	public bool isValid
+	{
+		get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
+	}
+
+	void Set(Callback call)
+	{
+		mCachedCallback = call;
+		mTarget = call != null ? call.Target as MonoBehaviour : null;
+		mMethodName = call != null ? call.Method.Name : null;
+	}
+
+	public void Set(MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+		mCachedCallback = null;
+	}
+
+	/// <summary>Runs the callback; false when there is nothing to run.</summary>
+	public bool Execute()
+	{
+		if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
+		{
+			MethodInfo method = FindMethod(mTarget.GetType(), mMethodName);
+			if (method == null)
+			{
+				Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
+				return false;
+			}
+			mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+		}
+		if (mCachedCallback == null) return false;
+		mCachedCallback();
+		return true;
+	}
+
+	static MethodInfo FindMethod(System.Type type, string name)
+	{
+		for (System.Type t = type; t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			if (m != null && m.ReturnType == typeof(void)) return m;
+		}
+		return null;
+	}
+
+	public override bool Equals(object obj)
+	{
+		if (obj == null) return !isValid;
+		if (obj is Callback)
+		{
+			Callback call = (Callback)obj;
+			if (call.Equals(mCachedCallback)) return true;
+			return mTarget != null && ReferenceEquals(call.Target, mTarget) && call.Method.Name == mMethodName;
+		}
+		EventDelegate del = obj as EventDelegate;
+		if (del == null) return false;
+		if (mCachedCallback != null && del.mCachedCallback != null) return mCachedCallback.Equals(del.mCachedCallback);
+		return ReferenceEquals(mTarget, del.mTarget) && mMethodName == del.mMethodName;
+	}
+
+	public override int GetHashCode()
+	{
+		return mMethodName != null ? mMethodName.GetHashCode() : 0;
+	}
+
+	public override string ToString()
+	{
+		return mTarget != null ? mTarget.GetType() + "/" + mMethodName : mMethodName;
+	}
+
+	/// <summary>Runs every delegate of the list in order; one-shot delegates are dropped after they run.</summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		for (int i = 0; i < list.Count; )
+		{
+			EventDelegate del = list[i];
+			if (del == null)
+			{
+				list.RemoveAt(i);
+				continue;
+			}
+			del.Execute();
+			if (i >= list.Count) break;
+			if (list[i] != del) continue;
+			if (del.oneShot)
+			{
+				list.RemoveAt(i);
+				continue;
+			}
+			i++;
+		}
+	}
+
+	/// <summary>Replaces the list's contents with the one callback.</summary>
+	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return null;
+		EventDelegate del = new EventDelegate(callback);
+		list.Clear();
+		list.Add(del);
+		return del;
+	}
+
+	public static void Set(List<EventDelegate> list, EventDelegate del)
+	{
+		if (list == null) return;
+		list.Clear();
+		list.Add(del);
+	}
+
+	/// <summary>Adds the callback unless the list already holds it.</summary>
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	{
+		return Add(list, callback, false);
+	}
+
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		if (list == null) return null;
+		foreach (EventDelegate d in list)
+		{
+			if (d != null && d.Equals(callback)) return d;
+		}
+		EventDelegate del = new EventDelegate(callback);
+		del.oneShot = oneShot;
+		list.Add(del);
+		return del;
+	}
+
+	public static void Add(List<EventDelegate> list, EventDelegate ev)
+	{
+		if (list == null || ev == null) return;
+		foreach (EventDelegate d in list)
+		{
+			if (d != null && d.Equals(ev)) return;
+		}
+		list.Add(ev);
+	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return false;
+		for (int i = 0; i < list.Count; i++)
+		{
+			if (list[i] != null && list[i].Equals(callback))
+			{
+				list.RemoveAt(i);
+				return true;
+			}
+		}
+		return false;
+	}
+}

@@ -1,0 +1,69 @@
+// Replaces the NGUI plug-in's UIButtonColor: tints the target widget by button state (normal,
+// hover, pressed, disabled). The colour is set at once; nothing is animated.
+using UnityEngine;
+
+public class UIButtonColor : UIWidgetContainer
+{
+	public enum State
+	{
+		Normal,
+		Hover,
+		Pressed,
+		Disabled,
+	}
+
+	public GameObject tweenTarget;
+	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
+	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
+	public Color disabledColor = Color.grey;
+
+	[System.NonSerialized] protected State mState = State.Normal;
+	[System.NonSerialized] protected Color mDefaultColor;
+	[System.NonSerialized] protected bool mInitDone = false;
+	[System.NonSerialized] protected UIWidget mWidget;
+
+	public State state
+	{
+		get { return mState; }
+		set { SetState(value, false); }
+	}
+
+	public virtual bool isEnabled
+	{
+		get { return enabled; }
+		set { enabled = value; }
+	}
+
+	protected virtual void OnInit()
+	{
+		mInitDone = true;
+		if (tweenTarget == null) tweenTarget = gameObject;
+		mWidget = tweenTarget.GetComponent<UIWidget>();
+		mDefaultColor = mWidget != null ? mWidget.color : Color.white;
+	}
+
+	protected virtual void Start()
+	{
+		if (!mInitDone) OnInit();
+		if (!isEnabled) SetState(State.Disabled, true);
+	}
+
+	protected virtual void OnPress(bool isPressed)
+	{
+		if (isEnabled && UICamera.currentTouch != null) SetState(isPressed ? State.Pressed : State.Normal, false);
+	}
+
+	public virtual void SetState(State state, bool instant)
+	{
+		if (!mInitDone) OnInit();
+		mState = state;
+		if (mWidget == null) return;
+		switch (state)
+		{
+			case State.Hover: mWidget.color = hover; break;
+			case State.Pressed: mWidget.color = pressed; break;
+			case State.Disabled: mWidget.color = disabledColor; break;
+			default: mWidget.color = mDefaultColor; break;
+		}
+	}
+}

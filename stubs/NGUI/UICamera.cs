@@ -1,0 +1,148 @@
+// Replaces the NGUI plug-in's UICamera: the UI's event dispatcher. There is no screen to touch, so
+// the host calls Click, Type and Submit with the GameObject it means; UICamera sets currentTouch
+// and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick, by SendMessage to
+// every component of the object (UIEventListener, UIButton, UIToggle and the game's own handlers).
+// It also raises onScreenResize when the screen size changes.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 delta;
+		public GameObject current;
+		public GameObject pressed;
+	}
+
+	public delegate void OnScreenResize();
+
+	public static List<UICamera> list = new List<UICamera>();
+	public static OnScreenResize onScreenResize;
+	public static MouseOrTouch currentTouch;
+	public static int currentTouchID = -100;
+	public static Camera currentCamera;
+	public static UICamera current;
+
+	[System.NonSerialized] Camera mCam;
+	static int mLastWidth = -1;
+	static int mLastHeight = -1;
+
+	public Camera cachedCamera
+	{
+		get
+		{
+			if (mCam == null) mCam = GetComponent<Camera>();
+			return mCam;
+		}
+	}
+
+	void Awake()
+	{
+		mLastWidth = Screen.width;
+		mLastHeight = Screen.height;
+	}
+
+	void OnEnable()
+	{
+		if (!list.Contains(this)) list.Add(this);
+	}
+
+	void OnDisable()
+	{
+		list.Remove(this);
+	}
+
+	void Update()
+	{
+		if (list.Count == 0 || list[0] != this) return;
+		if (Screen.width != mLastWidth || Screen.height != mLastHeight)
+		{
+			mLastWidth = Screen.width;
+			mLastHeight = Screen.height;
+			if (onScreenResize != null) onScreenResize();
+		}
+	}
+
+	/// <summary>Sends the event to every component of an active object.</summary>
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		if (obj == null) go.SendMessage(funcName, SendMessageOptions.DontRequireReceiver);
+		else go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void BeginTouch(GameObject go)
+	{
+		current = list.Count > 0 ? list[0] : null;
+		foreach (UICamera cam in list)
+		{
+			if (cam.cachedCamera != null && (cam.cachedCamera.cullingMask & (1 << go.layer)) != 0)
+			{
+				current = cam;
+				break;
+			}
+		}
+		currentCamera = current != null ? current.cachedCamera : null;
+		currentTouchID = -1;
+		currentTouch = new MouseOrTouch();
+		currentTouch.current = go;
+		currentTouch.pressed = go;
+		if (currentCamera != null)
+		{
+			Vector3 p = currentCamera.WorldToScreenPoint(go.transform.position);
+			currentTouch.pos = new Vector2(p.x, p.y);
+		}
+	}
+
+	static void EndTouch()
+	{
+		currentTouch = null;
+		currentTouchID = -100;
+		current = null;
+	}
+
+	/// <summary>Taps the object: OnPress(true), OnPress(false), OnClick. False when it is missing or inactive.</summary>
+	public static bool Click(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return false;
+		BeginTouch(go);
+		try
+		{
+			Notify(go, "OnPress", true);
+			Notify(go, "OnPress", false);
+			Notify(go, "OnClick", null);
+		}
+		finally
+		{
+			EndTouch();
+		}
+		return true;
+	}
+
+	/// <summary>Types the text into the object's UIInput, as if it had been selected and the keys pressed. False without an input.</summary>
+	public static bool Type(GameObject go, string text)
+	{
+		UIInput input = FindInput(go);
+		if (input == null) return false;
+		input.value = text;
+		return true;
+	}
+
+	/// <summary>Submits the object's UIInput (the return key): runs its onSubmit delegates. False without an input.</summary>
+	public static bool Submit(GameObject go)
+	{
+		UIInput input = FindInput(go);
+		if (input == null) return false;
+		input.Submit();
+		return true;
+	}
+
+	static UIInput FindInput(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy) return null;
+		foreach (UIInput input in go.GetComponents<UIInput>()) return input;
+		return NGUITools.FindInParents<UIInput>(go);
+	}
+}
