@@ -8,6 +8,7 @@ public class UILabel : UIWidget
 	[SerializeField] protected string mText = "";
 	[SerializeField] protected int mFontSize = 20;
 	[SerializeField] protected UIFont mFont;
+	[SerializeField] protected Font mTrueTypeFont;
 
 	public Color effectColor = Color.black;
 	public Color gradientTop = Color.white;
@@ -29,6 +30,12 @@ public class UILabel : UIWidget
 	{
 		get { return mFont; }
 		set { mFont = value; }
+	}
+
+	public Font trueTypeFont
+	{
+		get { return mTrueTypeFont; }
+		set { mTrueTypeFont = value; }
 	}
 
 	public Vector2 printedSize

@@ -60,6 +60,43 @@ public class UIScrollView : MonoBehaviour
 
 	bool canMoveVertically { get { return movement != Movement.Horizontal; } }
 
+	/// <summary>Content lies beyond the clip region's right edge, so the content can move left (this game's addition, as are the next three).</summary>
+	public bool shouldLeftMove { get { float l, r, b, t; Bounds c; return Edges(out c, out l, out r, out b, out t) && c.max.x > r + 1f; } }
+
+	public bool shouldRightMove { get { float l, r, b, t; Bounds c; return Edges(out c, out l, out r, out b, out t) && c.min.x < l - 1f; } }
+
+	public bool shouldUpMove { get { float l, r, b, t; Bounds c; return Edges(out c, out l, out r, out b, out t) && c.min.y < b - 1f; } }
+
+	public bool shouldDownMove { get { float l, r, b, t; Bounds c; return Edges(out c, out l, out r, out b, out t) && c.max.y > t + 1f; } }
+
+	/// <summary>The content's bounds and the clip region's edges, both in the scroll view's space; false without a panel or content.</summary>
+	bool Edges(out Bounds content, out float left, out float right, out float bottom, out float top)
+	{
+		content = bounds;
+		left = right = bottom = top = 0f;
+		if (panel == null || (content.size.x == 0f && content.size.y == 0f)) return false;
+		Vector4 clip = panel.finalClipRegion;
+		left = clip.x - clip.z * 0.5f;
+		right = clip.x + clip.z * 0.5f;
+		bottom = clip.y - clip.w * 0.5f;
+		top = clip.y + clip.w * 0.5f;
+		return true;
+	}
+
+	/// <summary>Moves the content back so that it covers the clip region along the movement axes (content smaller than the clip goes to its top left). True when it moved.</summary>
+	public bool RestrictWithinBounds(bool instant)
+	{
+		Bounds c;
+		float l, r, b, t;
+		if (!Edges(out c, out l, out r, out b, out t)) return false;
+		float x = 0f, y = 0f;
+		if (canMoveHorizontally) x = r - c.max.x <= l - c.min.x ? Mathf.Clamp(0f, r - c.max.x, l - c.min.x) : l - c.min.x;
+		if (canMoveVertically) y = t - c.max.y <= b - c.min.y ? Mathf.Clamp(0f, t - c.max.y, b - c.min.y) : t - c.max.y;
+		if (Mathf.Abs(x) < 0.001f && Mathf.Abs(y) < 0.001f) return false;
+		MoveRelative(new Vector3(x, y, 0f));
+		return true;
+	}
+
 	public void MoveRelative(Vector3 relative)
 	{
 		transform.localPosition = transform.localPosition + relative;
@@ -118,16 +155,14 @@ public class UIScrollView : MonoBehaviour
 
 	Vector3 Restrict(Vector3 rel)
 	{
-		if (panel == null) return rel;
-		Bounds b = bounds;
-		Vector4 clip = panel.finalClipRegion;
-		float left = clip.x - clip.z * 0.5f, right = clip.x + clip.z * 0.5f;
-		float bottom = clip.y - clip.w * 0.5f, top = clip.y + clip.w * 0.5f;
+		Bounds c;
+		float left, right, bottom, top;
+		if (!Edges(out c, out left, out right, out bottom, out top)) return rel;
+		// After a move by rel the clip region lies rel further back in the content's space.
 		if (rel.x != 0f)
 		{
-			// After the move the clip region lies rel.x further left in the content's space.
-			float minRel = Mathf.Min(0f, right - b.max.x);
-			float maxRel = Mathf.Max(0f, left - b.min.x);
+			float minRel = Mathf.Min(0f, right - c.max.x);
+			float maxRel = Mathf.Max(0f, left - c.min.x);
 			if (rel.x <= minRel)
 			{
 				rel.x = minRel;
@@ -139,10 +174,7 @@ public class UIScrollView : MonoBehaviour
 				if (onDragMovingToTheEnd != null) onDragMovingToTheEnd(false);
 			}
 		}
-		if (rel.y != 0f)
-		{
-			rel.y = Mathf.Clamp(rel.y, Mathf.Min(0f, top - b.max.y), Mathf.Max(0f, bottom - b.min.y));
-		}
+		if (rel.y != 0f) rel.y = Mathf.Clamp(rel.y, Mathf.Min(0f, top - c.max.y), Mathf.Max(0f, bottom - c.min.y));
 		return rel;
 	}
 }

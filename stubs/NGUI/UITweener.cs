@@ -127,7 +127,7 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	/// <summary>Runs on from the current factor in the direction; a tween that was not running starts over its delay.</summary>
-	public void Play(bool forward)
+	public void Play(bool forward = true)
 	{
 		mSign = forward ? 1f : -1f;
 		if (!enabled) mStarted = false;
