@@ -38,7 +38,7 @@ public class UIButtonColor : UIWidgetContainer
 	{
 		mInitDone = true;
 		if (tweenTarget == null) tweenTarget = gameObject;
-		mWidget = tweenTarget.GetComponent<UIWidget>();
+		mWidget = NGUITools.Find<UIWidget>(tweenTarget);
 		mDefaultColor = mWidget != null ? mWidget.color : Color.white;
 	}
 

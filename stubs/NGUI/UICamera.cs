@@ -33,7 +33,7 @@ public class UICamera : MonoBehaviour
 	{
 		get
 		{
-			if (mCam == null) mCam = GetComponent<Camera>();
+			if (mCam == null) mCam = NGUITools.Find<Camera>(gameObject);
 			return mCam;
 		}
 	}
@@ -142,7 +142,6 @@ public class UICamera : MonoBehaviour
 	static UIInput FindInput(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return null;
-		foreach (UIInput input in go.GetComponents<UIInput>()) return input;
 		return NGUITools.FindInParents<UIInput>(go);
 	}
 }

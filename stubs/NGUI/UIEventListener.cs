@@ -23,12 +23,7 @@ public class UIEventListener : MonoBehaviour
 	/// <summary>The listener of the GameObject, added when it has none.</summary>
 	public static UIEventListener Get(GameObject go)
 	{
-		UIEventListener listener = null;
-		foreach (UIEventListener l in go.GetComponents<UIEventListener>())
-		{
-			listener = l;
-			break;
-		}
+		UIEventListener listener = NGUITools.Find<UIEventListener>(go);
 		return listener != null ? listener : go.AddComponent<UIEventListener>();
 	}
 }
