@@ -143,6 +143,10 @@
         /// 纯文字
         /// </summary>
         Tip,
+        /// <summary>
+        /// 对话
+        /// </summary>
+        dialog,
     }
     /// <summary>
     /// 导引Tip文本位置枚举
@@ -295,6 +299,10 @@
         /// 主城
         /// </summary>
         MainCity=0,
+        /// <summary>
+        /// 城镇(主城)
+        /// </summary>
+        Town = MainCity,
         /// <summary>
         /// 战斗场景
         /// </summary>
@@ -456,6 +464,14 @@
         /// 神器
         /// </summary>
         SHENQI,
+        /// <summary>
+        /// 饰品(第一个饰品位)
+        /// </summary>
+        SHIPIN = FABAO,
+        /// <summary>
+        /// 玩具(第二个饰品位)
+        /// </summary>
+        WANJU = HUFU,
     }
     /// <summary>
     /// 开服时间差类型
