@@ -204,7 +204,7 @@ public static class ChargeDataCenter
     /// </summary>
     public static bool canContinueCharge(this MonthCardInfo monthCardInfo)
     {
-        ConstantTemplateVO constantData = constantTemplateVODataCenter.GetTemplateVO(1, true);
+        constantTemplateVO constantData = constantTemplateVODataCenter.GetTemplateVO(1, true);
         int maxMonthCardBuyNum = constantData.monthCardBuyNum;
         // Integer division: with 65 days left and a limit of 4, 65/30 + 2 = 4, so buying is still
         // allowed.

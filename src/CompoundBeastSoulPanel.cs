@@ -342,11 +342,11 @@ public class CompoundBeastSoulPanel : UIPanelCtrlBase
             {
                 if (data == null)
                 {
-                    CommonRewardPanel.NewItem((int)ItemCenterDefine.EItemType.EitFlag, flag.id, flag.count);
+                    CommonRewardPanel.NewItem((int)EItemType.flag, flag.id, flag.count);
                 }
                 else
                 {
-                   CommonRewardPanel.NewItem((int)ItemCenterDefine.EItemType.EitFlag, flag.id, flag.count - data.svrData.count);
+                   CommonRewardPanel.NewItem((int)EItemType.flag, flag.id, flag.count - data.svrData.count);
                 }
             }
         }

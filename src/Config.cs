@@ -87,4 +87,22 @@ public class Config
 
     public static int limitMemory = 600;
     public static int limitProcessorCount = 2;
+
+    /// <summary>
+    /// Main.platformType values (ints, compared with and without a cast). 0 is the plain build with
+    /// no platform SDK. 8, 24 and 31 are the numbers the code tests for the App Store recharge, the
+    /// ZhangQu SDK and QuickSDK; the others are numbers no literal in the code uses.
+    /// </summary>
+    public static class EmPlatformType
+    {
+        public const int UC_PLATFORM = 1;
+        public const int QIHOO = 2;
+        public const int AppStoreGameIOS = 8;
+        public const int EFUN = 20;
+        public const int EFUN_THAILAND = 21;
+        public const int TEN_CENT_MY = 22;
+        public const int ZHANGQU = 24;
+        public const int JuHeSdk = 25;
+        public const int TWQUICKSDK = 31;
+    }
 }

@@ -4,6 +4,9 @@ using UnityEngine;
 
 public class DownloadManager : MonoBehaviour
 {
+	// The one state number the STATE_ constants leave free.
+	public static class DownloadState { public const int NET_ERROR = 3; }
+
 	[HideInInspector]
 	public static int state;
 

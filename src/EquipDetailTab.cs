@@ -272,7 +272,7 @@ public class EquipDetailTab : UnityEngine.MonoBehaviour
             if (equipDataInfo != null)
             {
                 UIPanelManagerMainCity.GetInstance().OpenPanel("EquipEnhanceAndRefiningPanel",
-                    (int)EquipEnhanceAndRefiningPanel.PanelType.Enhance, equipDataInfo);
+                    (int)UIEquipEnhanceAndRefiningPanel.PanelType.Enhance, equipDataInfo);
             }
             if (uiequipDetailPanel != null)
             { uiequipDetailPanel.CloseClick(); }
@@ -299,7 +299,7 @@ public class EquipDetailTab : UnityEngine.MonoBehaviour
                 if (equipDataInfo.equipTemplateVO.grade >= 3)
                 {
                     UIPanelManagerMainCity.GetInstance().OpenPanel("EquipEnhanceAndRefiningPanel",
-                                                                   (int)EquipEnhanceAndRefiningPanel.PanelType.Refine, equipDataInfo);
+                                                                   (int)UIEquipEnhanceAndRefiningPanel.PanelType.Refine, equipDataInfo);
                 }
                 else
                 {

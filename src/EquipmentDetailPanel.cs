@@ -309,7 +309,7 @@ public class EquipmentDetailPanel : UIPanelCtrlBase
             if (equipDataInfo != null)
             {
                 UIPanelManagerMainCity.GetInstance().OpenPanel("EquipEnhanceAndRefiningPanel", 
-                    (int)EquipEnhanceAndRefiningPanel.PanelType.Enhance, equipDataInfo);
+                    (int)UIEquipEnhanceAndRefiningPanel.PanelType.Enhance, equipDataInfo);
             }
             // The panel closes even when no item was set.
             CloseClick();
@@ -333,7 +333,7 @@ public class EquipmentDetailPanel : UIPanelCtrlBase
                 if (equipDataInfo.equipTemplateVO.grade >=3 )
                 {
                     UIPanelManagerMainCity.GetInstance().OpenPanel("EquipEnhanceAndRefiningPanel",
-                                                               (int)EquipEnhanceAndRefiningPanel.PanelType.Refine, equipDataInfo);
+                                                               (int)UIEquipEnhanceAndRefiningPanel.PanelType.Refine, equipDataInfo);
                 }
                 else
                 {

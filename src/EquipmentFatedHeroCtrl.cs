@@ -29,7 +29,7 @@ public class EquipmentFatedHeroCtrl : UISuperGridItemCtrl
         }
         else
         {
-            UIPanelManagerGlobal.GetInstance().OpenPanel("MaterialOriginPanel", myData.heroID, (int)UIMaterialOriginPanel.MaterialFrom.MaterialFromHero);
+            UIPanelManagerGlobal.GetInstance().OpenPanel("MaterialOriginPanel", myData.heroID, (int)EItemType.Hero);
         }
         UIPanelManagerGlobal.GetInstance().ClosePanel("EquipDetailPanel",false);
         UIPanelManagerGlobal.GetInstance().ClosePanel("OrnamentDetailPanel",false);

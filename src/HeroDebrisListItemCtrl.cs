@@ -59,6 +59,6 @@ public class HeroDebrisListItemCtrl : UISuperGridItemCtrl
 
     public void OnAcquireBtnClicked()
     {
-        UIPanelManagerGlobal.GetInstance().OpenPanel(UIPanelManager.PanelType.MaterialOriginPanel, fragmentID, (int)MaterialType.HeroFragment);
+        UIPanelManagerGlobal.GetInstance().OpenPanel(UIPanelDefine.MaterialOriginPanel, fragmentID, (int)MaterialType.HeroFragment);
     }
 }

@@ -233,7 +233,7 @@ public class HeroPortraitCtrl : MonoBehaviour
 	{
 		string typeName = MUtils.GetHeroTypeName(heroTypeValue % 10);
 		string typeContent = MUtils.GetHeroTypeContent(heroTypeValue % 10);
-		UIItemDetailTipsPanel panel = UIPanelManagerGlobal.GetInstance().OpenPanel(UIPanelManager.PanelType.ItemDetailTipsPanel) as UIItemDetailTipsPanel;
+		UIItemDetailTipsPanel panel = UIPanelManagerGlobal.GetInstance().OpenPanel(UIPanelDefine.ITEMPOPTIPS) as UIItemDetailTipsPanel;
 		panel.SetContent(typeName,typeContent, heroType.transform);
 	}
 	

@@ -96,7 +96,7 @@ public class LoginManager : MonoBehaviour {
     private void Awake()
     {
         instance = this;
-        if (FengBao.Main.Main.CheckDevicesSupport())
+        if (Main.CheckDevicesSupport())
         {
             GetPlayerPrefs();
         }
@@ -107,13 +107,13 @@ public class LoginManager : MonoBehaviour {
     {
         float autoCloseTime = 0;
 
-        if (FengBao.Main.Main.platformType == 24)
+        if (Main.platformType == 24)
         {
             autoCloseTime = 3;
         }
 
         BasePlatform curPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
-        if (curPlatformController != null && FengBao.Main.Main.platformType != (int)FBLX_PlatformType.CHINAMOBILE && FengBao.Main.Main.platformType != (int)FBLX_PlatformType.EFUN)
+        if (curPlatformController != null && Main.platformType != (int)FBLX_PlatformType.CHINAMOBILE && Main.platformType != (int)FBLX_PlatformType.EFUN)
         {
             ForceInputPanel.ShowForceInputPanel(true, StormLocalization.Get("Call_Platform_login"), false, autoCloseTime);
             curPlatformController.pxPlatformLogin();
@@ -259,7 +259,7 @@ public class LoginManager : MonoBehaviour {
             case EmErrorNotice.LOGIN_PASSWORD_ERROR:
                 if (UINormalLoginpanel.UiPhone != null)
                 {
-                    UINormalLoginpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UINormalLoginpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 else
                 {
@@ -273,7 +273,7 @@ public class LoginManager : MonoBehaviour {
             default:
                 SetLoginInfo(false, loginAccount, string.Empty, string.Empty);
                 SetLoginState(curLoginState);
-                MUtils.ShowNotice(StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString()));
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()));
                 break;
         }
     }
@@ -294,7 +294,7 @@ public class LoginManager : MonoBehaviour {
             case EmErrorNotice.LOGIN_SUCC:
                 SetLoginInfo(false, loginAccount, string.Empty, string.Empty);
                 SavePlayerPrefs();
-                MUtils.ShowNotice(StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString()));
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()));
                 Invoke("CloseLogPanel", 2f);
                 LoginLoginServerOK(returns);
                 ReyunUtil.RegisterAccount(returns[1]);
@@ -315,7 +315,7 @@ public class LoginManager : MonoBehaviour {
             case EmErrorNotice.REGISTER_USENAME_USED:
                 if (UINormalRegistpanel.UiPhone != null)
                 {
-                    UINormalRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UINormalRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 break;
             case EmErrorNotice.NEWPHONEREGISTERED_BINDPHONE_CANNOT_NULL:
@@ -340,13 +340,13 @@ public class LoginManager : MonoBehaviour {
             case EmErrorNotice.PHONEREGISTERED_FAILED:
                 if (UIPhoneRegistpanel.UiPhone != null)
                 {
-                    UIPhoneRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UIPhoneRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 break;
             default:
                 SetLoginInfo(false, loginAccount, string.Empty, string.Empty);
                 SetLoginState(curLoginState);
-                MUtils.ShowNotice(StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString()));
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()));
                 break;
         }
     }
@@ -358,7 +358,7 @@ public class LoginManager : MonoBehaviour {
 
     private void LoginLoginServerOK(string[] returns)
     {
-        if (FengBao.Main.Main.curState == GameState.GS_LOGIN)
+        if (Main.curState == GameState.GS_LOGIN)
         {
             Main.GetInstance().OpenGameNotice();
         }
@@ -423,7 +423,7 @@ public class LoginManager : MonoBehaviour {
         {
             UIPanelManagerLogin.SetUIActive(false);
             UIPanelManagerMainCity.SetUIActive(true);
-            FengBao.RoleCGMessage.CG_Role_Bind(long.Parse(userID), userCode, true);
+            RoleCGMessage.CG_Role_Bind(long.Parse(userID), userCode, true);
             isBindAccountIng = false;
 
         }
@@ -433,7 +433,7 @@ public class LoginManager : MonoBehaviour {
         }
     }
 
-    private void LoginLoginServerFail(string[] returns, FengBao.PROTOCAL.EmErrorNotice statusCode)
+    private void LoginLoginServerFail(string[] returns, EmErrorNotice statusCode)
     {
         SetLoginState(LoginState.LS_CHOOSE_LOGIN_TYPE);
         MUtils.ShowNotice(returns[1]);
@@ -561,9 +561,9 @@ public class LoginManager : MonoBehaviour {
     public static GameServerVO GetEffectServerInfo()
     {
         BasePlatform iPlatForm = PlatformManager.GetInstance().GetCurrentPlatformController();
-        if (FengBao.Main.Main.platformType == (int)FBLX_PlatformType.SZVIGOUR ||
-            FengBao.Main.Main.platformType == (int)FBLX_PlatformType.EOOR ||
-            FengBao.Main.Main.platformType == (int)FBLX_PlatformType.MEIZU4399)
+        if (Main.platformType == (int)FBLX_PlatformType.SZVIGOUR ||
+            Main.platformType == (int)FBLX_PlatformType.EOOR ||
+            Main.platformType == (int)FBLX_PlatformType.MEIZU4399)
         {
             if (iPlatForm != null)
             {
@@ -631,7 +631,7 @@ public class LoginManager : MonoBehaviour {
         }
         float autoCloseTime = 0;
 
-        if (FengBao.Main.Main.platformType == 24)
+        if (Main.platformType == 24)
         {
             autoCloseTime = 3;
         }
@@ -699,7 +699,7 @@ public class LoginManager : MonoBehaviour {
                 break;
             case EmErrorNotice.PLATFORM_FAIL:
                 // 渠道登录失败，重新登录
-                MUtils.ShowNotice(StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString()), Main.GetInstance().gameObject, "SendMessageCallReturnTOLogin");
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()), Main.GetInstance().gameObject, "SendMessageCallReturnTOLogin");
                 Main.GetInstance().SendMarkPointInfo(Config.EmMarkPoint.enterGameServerFail);
                 break;
             case EmErrorNotice.PLATFORM_WHITE:
@@ -711,7 +711,7 @@ public class LoginManager : MonoBehaviour {
                 break;
             default:
                 Debug.Log("AUTHEN_FAIL");
-                MUtils.ShowNotice(StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString()));
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()));
                 break;
         }
         ForceInputPanel.ShowForceInputPanel(false, null);
@@ -843,10 +843,10 @@ public class LoginManager : MonoBehaviour {
         macAddress = AndroidIntraction.getMacAddress();
 #endif
         string serviceId="0";
-        if(FengBao.Main.Main.platformType == 24)
+        if(Main.platformType == 24)
         {
             serviceId = ZhangQuGameSdk.getServiceId();
-        }else if(FengBao.Main.Main.platformType == (int)FBLX_PlatformType.QUICK)
+        }else if(Main.platformType == (int)FBLX_PlatformType.QUICK)
         {
             serviceId =  QuickSDKGameSdk.getServiceId();
         }
@@ -1037,7 +1037,7 @@ public class LoginManager : MonoBehaviour {
                 if (UIPhoneRegistpanel.UiPhone != null)
                 {
                     UIPhoneRegistpanel.UiPhone.ResetSendVarifyCodeButton();
-                    UIPhoneRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UIPhoneRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 break;
         }
@@ -1113,7 +1113,7 @@ public class LoginManager : MonoBehaviour {
             default:
                 if (UIFindPasswordpanel.UiPhone != null)
                 {
-                    UIFindPasswordpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UIFindPasswordpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 break;
         }
@@ -1162,7 +1162,7 @@ public class LoginManager : MonoBehaviour {
             default:
                 if (UIFindPasswordpanel.UiPhone != null)
                 {
-                    UIFindPasswordpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((FengBao.PROTOCAL.EmErrorNotice)int.Parse(returns[0])).ToString());
+                    UIFindPasswordpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString());
                 }
                 break;
         }

@@ -90,7 +90,7 @@ public class ShareDataCenter
         List<Share> shares = GetSharePromptList();
         if (shares.Count > 0)
         {
-            UIShareJumpPanel panel = UIPanelManagerMainCity.GetInstance().OpenPanel(UIInGamePath.ShareJumpPanelPath).GetComponent<UIShareJumpPanel>();
+            UIShareJumpPanel panel = UIPanelManagerMainCity.GetInstance().OpenPanel(UIPanelDefine.UIShareJumpPanel).GetComponent<UIShareJumpPanel>();
             panel.init(shares);
         }
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using PCustomDataType;
+using Stage.InfiniteTower;
 
 public class UIClimbRankingPanel : UIPanelCtrlBase
 {

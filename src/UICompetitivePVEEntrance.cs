@@ -63,7 +63,7 @@ public class UICompetitivePVEEntrance : UIPanelCtrlBase
 		//判断入口功能是否开启开启，因为类型为帮派的不需要判断主角配表功能，其他的类型是主角的PVE入口，需要判断功能
 		foreach (var item in CompetiveEntranceTemplateVODataCenter.instance.array)
 		{
-			if (item.type != (int)CompetitiveButtonType.MenPai)
+			if (item.type != (int)EntranceType.MenPai)
 			{
 				if (RoleDataCenter.IsFunctionOpened(item.functionId) && item.type == type)
 				{
@@ -138,7 +138,7 @@ public class UICompetitivePVEEntrance : UIPanelCtrlBase
 		if (itemDetail.competiveEntranceData != null)
 		{
 			//先分清类型是否为帮派
-			if (itemDetail.competiveEntranceData.type == (int)CompetitiveButtonType.MenPai)
+			if (itemDetail.competiveEntranceData.type == (int)EntranceType.MenPai)
 			{
 				switch ((EmFunctionID)itemDetail.competiveEntranceData.functionId)
 				{

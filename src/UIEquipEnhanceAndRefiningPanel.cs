@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 public class UIEquipEnhanceAndRefiningPanel : UIPanelCtrlBase
 {
+    public enum PanelType { Enhance = 1, Refine = 2 }
     public static UIEquipEnhanceAndRefiningPanel instance;
 
     public UIEquipEnhanceAttPanel enquipAttPanel;

@@ -94,9 +94,9 @@ public class UIMoneyPanel : UIPanelCtrlBase
     {
         // When the recharge function is still locked, the unlock hint is shown and the panel
         // closes instead of jumping.
-        if (!RoleDataCenter.IsFunctionOpened(EmFunctionID.Vip))
+        if (!RoleDataCenter.IsFunctionOpened((int)EmFunctionID.Vip))
         {
-            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO(EmFunctionID.Vip);
+            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO((int)EmFunctionID.Vip);
             MUtils.ShowNotice(StormLocalization.Get(vo.clickTips), null, null);
             CloseMoneyPanel();
             return;
@@ -109,9 +109,9 @@ public class UIMoneyPanel : UIPanelCtrlBase
     void GoToColectCoin()
     {
         // Unlike Recharge, the panel stays open here when the function is locked.
-        if (!RoleDataCenter.IsFunctionOpened(EmFunctionID.GetCopperjar))
+        if (!RoleDataCenter.IsFunctionOpened((int)EmFunctionID.GetCopperjar))
         {
-            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO(EmFunctionID.GetCopperjar);
+            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO((int)EmFunctionID.GetCopperjar);
             MUtils.ShowNotice(StormLocalization.Get(vo.clickTips), null, null);
             return;
         }

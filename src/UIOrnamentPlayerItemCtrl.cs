@@ -270,7 +270,7 @@ public class UIOrnamentPlayerItemCtrl : UISuperGridItemCtrl
         {
             int ornamentsID = panel.pickChoosePlayerPanel.curOrnamentChipsTemVO.ornamentsID;
 
-            StaticConstTemplateVO vo = StaticDataCenter.GetConstVO();
+            constantTemplateVO vo = StaticDataCenter.GetConstVO();
             // Energy is only compared here, not subtracted; on success the PvP context is recorded
             // for the fight that follows.
             if (RoleDataCenter.strengthEnergyInfo.energy >= vo.energyConsumption)
@@ -304,7 +304,7 @@ public class UIOrnamentPlayerItemCtrl : UISuperGridItemCtrl
         UIOrnamentPickPanel panel = UIPanelManagerMainCity.GetInstance().GetPanelCtrl<UIOrnamentPickPanel>("OrnamentPickPanel");
         if (panel != null)
         {
-            StaticConstTemplateVO vo = StaticDataCenter.GetConstVO();
+            constantTemplateVO vo = StaticDataCenter.GetConstVO();
             // Unlike QiangDuo, neither early return here re-enables the button.
             if (RoleDataCenter.strengthEnergyInfo.energy < vo.energyConsumption)
             {

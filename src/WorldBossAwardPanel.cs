@@ -40,7 +40,7 @@ public class WorldBossAwardPanel : MonoBehaviour
         //奖励预览
 
         RewardData data = new RewardData();
-        data.rewardKind = (int)EmItem.ITEM_TYPE.PROPS;
+        data.rewardKind = (int)EItemType.NormalItem;
         data.rewardId = StaticDataCenter.GetConstVO().worldBossKillgift;
         // Count zero is passed for the preview item.
         data.rewardCount = 0;

@@ -477,6 +477,12 @@ namespace FengBao.Static
         JUHE_IOS_CHARGE = 10001,//接入苹果充值
         JUHE_PANEL_OPEN = 10002,//在引导期不显示聚合面板的按钮
         JUHE_IOS_TEMPCHARGE = 20000,
+        Vip = VIP,
+        GetCopperjar = 98,
+        ShengCaiStore = 99,
+        GM_2NDPARTYCHECKOUT = 10003,
+        GM_DEVELOPER_2NDPARTYCHECKOUT = 10004,
+        GM_RECHARGERECOMEND = 10005,
     }
     /// <summary>
     /// 复制的Enum类，请大家严格遵守开闭原则，在
@@ -546,5 +552,7 @@ namespace FengBao.Static
         failed_justwalkable,
         failed_unsupported,
         failed_outOfRoad,
+        Successful = success,
+        emPathfindingError_OK = success,
     }
 }
