@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using TDLib.Model;
+using TDLib.Data;
+public class AttributeBonusTemplateVODataCenter : StaticDataCenterBase
+{
+	
+	public AttributeBonusTemplateVO[] array;
+	
+	private static Dictionary<System.Int32,AttributeBonusTemplateVO> dict;
+		
+	public static AttributeBonusTemplateVODataCenter instance;
+
+	public override	object[] CreateArray(int arrayNum){
+		array = new AttributeBonusTemplateVO[arrayNum];
+		return array;
+	}
+	
+	public override void Clear(){
+		if(dict != null){
+			dict.Clear();
+			dict = null;
+		}
+	}
+	
+	public override void Init(){
+		instance = this;
+		if(dict == null){
+			dict = new Dictionary<System.Int32,AttributeBonusTemplateVO>();
+        }else{
+			dict.Clear();
+		}
+		
+		foreach(AttributeBonusTemplateVO element in array){
+			if(dict.ContainsKey(element.ID))
+			{
+				UnityEngine.Debug.LogError(typeof(AttributeBonusTemplateVO).ToString() + " 出现重复的ID " + element.ID);
+			}
+			else
+			{
+				//加入字典中
+				dict.Add(element.ID , element);
+			}                
+		}
+	}
+	
+	
+	public static AttributeBonusTemplateVO GetTemplateVO(System.Int32 id, bool must = true){
+		if(dict == null){
+			instance.Init();
+        }
+		
+		if(dict.ContainsKey(id))
+		{
+			return dict[id];
+		}else
+		{
+            if (must)
+			    UnityEngine.Debug.LogError("Id=" + id + " isn't found in " + typeof(AttributeBonusTemplateVO).ToString());
+			
+            return null;
+		}                
+	}
+}

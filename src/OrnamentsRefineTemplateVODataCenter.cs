@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using TDLib.Model;
+using TDLib.Data;
+public class OrnamentsRefineTemplateVODataCenter : StaticDataCenterBase
+{
+	
+	public OrnamentsRefineTemplateVO[] array;
+	
+	private static Dictionary<System.Int32,OrnamentsRefineTemplateVO> dict;
+		
+	public static OrnamentsRefineTemplateVODataCenter instance;
+
+	public override	object[] CreateArray(int arrayNum){
+		array = new OrnamentsRefineTemplateVO[arrayNum];
+		return array;
+	}
+	
+	public override void Clear(){
+		if(dict != null){
+			dict.Clear();
+			dict = null;
+		}
+	}
+	
+	public override void Init(){
+		instance = this;
+		if(dict == null){
+			dict = new Dictionary<System.Int32,OrnamentsRefineTemplateVO>();
+        }else{
+			dict.Clear();
+		}
+		
+		foreach(OrnamentsRefineTemplateVO element in array){
+			if(dict.ContainsKey(element.id))
+			{
+				UnityEngine.Debug.LogError(typeof(OrnamentsRefineTemplateVO).ToString() + " 出现重复的ID " + element.id);
+			}
+			else
+			{
+				//加入字典中
+				dict.Add(element.id , element);
+			}                
+		}
+	}
+	
+	
+	public static OrnamentsRefineTemplateVO GetTemplateVO(System.Int32 id, bool must = true){
+		if(dict == null){
+			instance.Init();
+        }
+		
+		if(dict.ContainsKey(id))
+		{
+			return dict[id];
+		}else
+		{
+            if (must)
+			    UnityEngine.Debug.LogError("Id=" + id + " isn't found in " + typeof(OrnamentsRefineTemplateVO).ToString());
+			
+            return null;
+		}                
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using TDLib.Model;
+using TDLib.Data;
+public class TreasureTemplateVODataCenter : StaticDataCenterBase
+{
+	
+	public TreasureTemplateVO[] array;
+	
+	private static Dictionary<System.Int32,TreasureTemplateVO> dict;
+		
+	public static TreasureTemplateVODataCenter instance;
+
+	public override	object[] CreateArray(int arrayNum){
+		array = new TreasureTemplateVO[arrayNum];
+		return array;
+	}
+	
+	public override void Clear(){
+		if(dict != null){
+			dict.Clear();
+			dict = null;
+		}
+	}
+	
+	public override void Init(){
+		instance = this;
+		if(dict == null){
+			dict = new Dictionary<System.Int32,TreasureTemplateVO>();
+        }else{
+			dict.Clear();
+		}
+		
+		foreach(TreasureTemplateVO element in array){
+			if(dict.ContainsKey(element.ID))
+			{
+				UnityEngine.Debug.LogError(typeof(TreasureTemplateVO).ToString() + " 出现重复的ID " + element.ID);
+			}
+			else
+			{
+				//加入字典中
+				dict.Add(element.ID , element);
+			}                
+		}
+	}
+	
+	
+	public static TreasureTemplateVO GetTemplateVO(System.Int32 id, bool must = true){
+		if(dict == null){
+			instance.Init();
+        }
+		
+		if(dict.ContainsKey(id))
+		{
+			return dict[id];
+		}else
+		{
+            if (must)
+			    UnityEngine.Debug.LogError("Id=" + id + " isn't found in " + typeof(TreasureTemplateVO).ToString());
+			
+            return null;
+		}                
+	}
+}
