@@ -96,7 +96,7 @@ public class UIMoneyPanel : UIPanelCtrlBase
         // closes instead of jumping.
         if (!RoleDataCenter.IsFunctionOpened(EmFunctionID.Vip))
         {
-            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO(EmFunctionID.Vip);
+            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO((int)EmFunctionID.Vip);
             MUtils.ShowNotice(StormLocalization.Get(vo.clickTips), null, null);
             CloseMoneyPanel();
             return;
@@ -111,7 +111,7 @@ public class UIMoneyPanel : UIPanelCtrlBase
         // Unlike Recharge, the panel stays open here when the function is locked.
         if (!RoleDataCenter.IsFunctionOpened(EmFunctionID.GetCopperjar))
         {
-            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO(EmFunctionID.GetCopperjar);
+            NewFunctionTemplateVO vo = NewFunctionTemplateVODataCenter.GetTemplateVO((int)EmFunctionID.GetCopperjar);
             MUtils.ShowNotice(StormLocalization.Get(vo.clickTips), null, null);
             return;
         }
