@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public float length;
         public WrapMode wrapMode;
-        public bool legacy = true;
     }
 
     public class AnimationState
@@ -28,33 +27,13 @@ namespace UnityEngine
         }
 
         public AnimationClip clip { get; }
-        public string name { get; set; }
-        public WrapMode wrapMode { get; set; }
-        public float weight { get; set; }
-        public float length { get { return clip != null ? clip.length : 0f; } }
+        public string name { get; }
+        private float length { get { return clip != null ? clip.length : 0f; } }
 
         public float speed
         {
             get { return m_Speed; }
             set { Advance(); m_Speed = value; }
-        }
-
-        public float time
-        {
-            get { Advance(); return m_Time; }
-            set { Advance(); m_Time = value; }
-        }
-
-        public float normalizedTime
-        {
-            get { return length > 0f ? time / length : 1f; }
-            set { time = value * length; }
-        }
-
-        public bool enabled
-        {
-            get { Advance(); return m_Enabled; }
-            set { Advance(); m_Enabled = value; }
         }
 
         internal WrapMode owningWrapMode;
@@ -63,7 +42,7 @@ namespace UnityEngine
         {
             get
             {
-                WrapMode mode = wrapMode != WrapMode.Default ? wrapMode : owningWrapMode != WrapMode.Default ? owningWrapMode : clip != null ? clip.wrapMode : WrapMode.Default;
+                WrapMode mode = owningWrapMode != WrapMode.Default ? owningWrapMode : clip != null ? clip.wrapMode : WrapMode.Default;
                 return mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever;
             }
         }
@@ -78,14 +57,12 @@ namespace UnityEngine
             m_Time = 0f;
             m_SampledAt = Time.time;
             m_Enabled = true;
-            weight = 1f;
         }
 
         internal void Stop()
         {
             m_Enabled = false;
             m_Time = 0f;
-            weight = 0f;
         }
 
         private void Advance()
@@ -194,12 +171,6 @@ namespace UnityEngine
             }
         }
 
-        public bool IsPlaying(string name)
-        {
-            AnimationState s = this[name];
-            return s != null && s.playing;
-        }
-
         public bool Play()
         {
             return clip != null && Play(clip.name, PlayMode.StopSameLayer);
@@ -234,11 +205,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation)
-        {
-            Play(animation);
-        }
-
         /// <summary>Starts the state at once without stopping the others.</summary>
         public AnimationState PlayQueued(string animation)
         {
@@ -258,32 +224,22 @@ namespace UnityEngine
             }
         }
 
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null)
-            {
-                s.Stop();
-            }
-        }
     }
 
     /// <summary>Holds the state the game sets; nothing is animated.</summary>
     public class Animator : Behaviour
     {
-        public float speed { get; set; } = 1f;
+        /// <summary>The hash of the state the game last asked to play; -1 when stopped.</summary>
+        public int playingStateHash { get; private set; } = -1;
 
-        /// <summary>The last state the game asked to play.</summary>
-        public string playingState { get; private set; }
-
-        public void Play(string stateName)
+        public void Play(int stateNameHash)
         {
-            playingState = stateName;
+            playingStateHash = stateNameHash;
         }
 
         public void Stop()
         {
-            playingState = null;
+            playingStateHash = -1;
         }
     }
 }

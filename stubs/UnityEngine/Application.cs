@@ -29,13 +29,7 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return true; } }
 
-        public static bool isMobilePlatform { get { return true; } }
-
-        public static string version { get; set; } = "1.0";
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         public static NetworkReachability internetReachability { get { return Host.internetReachability; } }
 

@@ -15,10 +15,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public int priority { get; set; } = 128;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
 
         public bool isPlaying
         {
@@ -28,7 +25,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                return loop || (Time.time - m_StartedAt) * pitch < clip.length;
+                return Time.time - m_StartedAt < clip.length;
             }
         }
 
@@ -58,14 +55,6 @@ namespace UnityEngine
         {
             m_Started = false;
             m_PausedAfter = -1f;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
         }
     }
 }

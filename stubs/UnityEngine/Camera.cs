@@ -18,23 +18,20 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
+        private const float nearClipPlane = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 
         /// <summary>The viewport rect, in 0..1 of the screen.</summary>
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
-        public Rect pixelRect
+        private Rect pixelRect
         {
             get { Rect r = rect; return new Rect(r.x * Screen.width, r.y * Screen.height, r.width * Screen.width, r.height * Screen.height); }
         }
 
-        public int pixelWidth { get { return (int)pixelRect.width; } }
-        public int pixelHeight { get { return (int)pixelRect.height; } }
-        public float aspect { get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; } }
+        private float aspect { get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; } }
 
         private static IEnumerable<Camera> Live()
         {
@@ -66,8 +63,6 @@ namespace UnityEngine
 
         public static Camera[] allCameras { get { return new List<Camera>(Live()).ToArray(); } }
 
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
         // Half the view's height and width at a distance along the view direction.
         private void HalfExtents(float distance, out float halfWidth, out float halfHeight)
         {
@@ -75,7 +70,7 @@ namespace UnityEngine
             halfWidth = halfHeight * aspect;
         }
 
-        public Vector3 WorldToViewportPoint(Vector3 position)
+        private Vector3 WorldToViewportPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             float halfWidth, halfHeight;
@@ -84,7 +79,7 @@ namespace UnityEngine
                                halfHeight != 0f ? (local.y / halfHeight + 1f) * 0.5f : 0.5f, local.z);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 position)
+        private Vector3 ViewportToWorldPoint(Vector3 position)
         {
             float halfWidth, halfHeight;
             HalfExtents(position.z, out halfWidth, out halfHeight);
@@ -92,13 +87,13 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
-        public Vector3 ViewportToScreenPoint(Vector3 position)
+        private Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect p = pixelRect;
             return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position)
+        private Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect p = pixelRect;
             return new Vector3(p.width != 0f ? (position.x - p.x) / p.width : 0f, p.height != 0f ? (position.y - p.y) / p.height : 0f, position.z);

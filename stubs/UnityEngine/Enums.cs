@@ -5,13 +5,10 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        Android = 11
     }
 
     public enum NetworkReachability
@@ -64,15 +61,6 @@ namespace UnityEngine
         DontRequireReceiver = 1
     }
 
-    public enum ScreenOrientation
-    {
-        Unknown = 0,
-        Portrait = 1,
-        PortraitUpsideDown = 2,
-        LandscapeLeft = 3,
-        LandscapeRight = 4,
-        AutoRotation = 5
-    }
 }
 
 namespace UnityEngine.Rendering

@@ -3,7 +3,5 @@ namespace UnityEngine
 {
     public class Font : Object
     {
-        public Material material { get; set; }
-        public bool dynamic { get { return true; } }
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine
     {
         public static GUIContent none { get { return new GUIContent(""); } }
 
-        public GUIContent() : this("") { }
         public GUIContent(string text) { this.text = text; }
 
         public string text { get; set; }
@@ -15,7 +14,6 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Texture2D background { get; set; }
-        public Color textColor { get; set; }
     }
 
     public class GUIStyle
@@ -26,8 +24,6 @@ namespace UnityEngine
     public class GUISkin : Object
     {
         public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
     }
 
     public class GUI
@@ -35,8 +31,6 @@ namespace UnityEngine
         public static GUISkin skin { get; set; } = new GUISkin();
 
         public static bool Button(Rect position, string text) { return false; }
-
-        public static void Box(Rect position, string text) { }
 
         public static void Box(Rect position, GUIContent content) { }
     }

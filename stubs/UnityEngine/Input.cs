@@ -16,34 +16,14 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        Delete = 127,
-        KeypadEnter = 271,
-        UpArrow = 273,
-        DownArrow = 274,
-        RightArrow = 275,
-        LeftArrow = 276,
-        Home = 278,
-        End = 279,
-        LeftShift = 304,
-        RightShift = 303,
-        LeftControl = 306,
-        RightControl = 305,
         Mouse0 = 323,
         Mouse1 = 324,
         Mouse2 = 325
@@ -60,9 +40,7 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get; internal set; }
-        public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount { get { return s_Touches.Count; } }
-        public static Touch[] touches { get { return s_Touches.ToArray(); } }
 
         public static Touch GetTouch(int index)
         {
@@ -75,12 +53,8 @@ namespace UnityEngine
             return s_Axes.TryGetValue(axisName, out v) ? v : 0f;
         }
 
-        public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return Happened(s_Down, key); }
-        public static bool GetKeyUp(KeyCode key) { return Happened(s_Up, key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return Happened(s_Up, KeyCode.Mouse0 + button); }
 
         // An event is seen in the first frame that asks for it, and through that frame only.
         private static bool Happened(Dictionary<KeyCode, int> events, KeyCode key)

@@ -23,22 +23,10 @@ namespace UnityEngine
             }
         }
 
-        private int m_Mask;
-
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int value) { LayerMask m = default; m.m_Mask = value; return m; }
-
         /// <summary>The layer's index, or -1 when no layer has that name.</summary>
         public static int NameToLayer(string layerName)
         {
             return Array.IndexOf(s_Names, layerName);
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
         }
 
         public static int GetMask(params string[] layerNames)

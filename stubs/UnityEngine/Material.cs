@@ -48,13 +48,10 @@ namespace UnityEngine
 
         public int renderQueue { get; set; } = -1;
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-        public bool HasProperty(string name)
+        public Texture mainTexture
         {
-            return m_Colors.ContainsKey(name) || m_Floats.ContainsKey(name) || m_Textures.ContainsKey(name);
+            get { Texture t; return m_Textures.TryGetValue("_MainTex", out t) ? t : null; }
+            set { m_Textures["_MainTex"] = value; }
         }
 
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
@@ -71,14 +68,6 @@ namespace UnityEngine
         {
             float f;
             return m_Floats.TryGetValue(name, out f) ? f : 0f;
-        }
-
-        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
-
-        public Texture GetTexture(string name)
-        {
-            Texture t;
-            return m_Textures.TryGetValue(name, out t) ? t : null;
         }
     }
 }

@@ -5,24 +5,14 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         private bool m_Playing;
-        private bool m_Paused;
-        private float m_StartedAt;
 
-        public bool isPlaying { get { return m_Playing && !m_Paused; } }
-        public bool isPaused { get { return m_Paused; } }
-        public bool isStopped { get { return !m_Playing; } }
-        public float time { get { return m_Playing ? Time.time - m_StartedAt : 0f; } }
+        public bool isPlaying { get { return m_Playing; } }
 
         public void Play() { Play(true); }
 
         public void Play(bool withChildren)
         {
-            if (!m_Playing)
-            {
-                m_StartedAt = Time.time;
-            }
             m_Playing = true;
-            m_Paused = false;
             if (withChildren)
             {
                 foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())
@@ -35,14 +25,11 @@ namespace UnityEngine
             }
         }
 
-        public void Pause() { m_Paused = true; }
-
         public void Stop() { Stop(true); }
 
         public void Stop(bool withChildren)
         {
             m_Playing = false;
-            m_Paused = false;
             if (withChildren)
             {
                 foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())

@@ -1,26 +1,13 @@
-// Stands in for the Unity engine: Random, the engine's seeded generator. It starts from a fixed
-// seed so that runs repeat; Random.seed / InitState reseed it.
+// Stands in for the Unity engine: Random, the engine's generator. It starts from a fixed seed so
+// that runs repeat.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static int s_Seed = 12345;
-        private static System.Random s_Rng = new System.Random(s_Seed);
-
-        public static int seed
-        {
-            get { return s_Seed; }
-            set { InitState(value); }
-        }
-
-        public static void InitState(int seed)
-        {
-            s_Seed = seed;
-            s_Rng = new System.Random(seed);
-        }
+        private static readonly System.Random s_Rng = new System.Random(12345);
 
         /// <summary>A float in [0, 1], both ends included.</summary>
-        public static float value
+        private static float value
         {
             get { return (float)(s_Rng.Next(0, 16777217) / 16777216.0); }
         }

@@ -14,9 +14,8 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
-        public int sortingOrder { get; set; }
 
-        public Material[] sharedMaterials
+        private Material[] sharedMaterials
         {
             get { return (Material[])m_Materials.Clone(); }
             set { m_Materials = value ?? new Material[0]; m_Instanced = false; }

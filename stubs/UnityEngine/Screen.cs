@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         public static int width { get; internal set; } = 1280;
         public static int height { get; internal set; } = 720;
-        public static float dpi { get { return 320f; } }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; } = true;
         public static bool autorotateToPortraitUpsideDown { get; set; } = true;
         public static bool autorotateToLandscapeLeft { get; set; } = true;

@@ -33,10 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public static string deviceModel { get { return "Stand-in Android phone"; } }
-
-        public static string deviceName { get { return Environment.MachineName; } }
-
         public static string operatingSystem { get { return "Android OS 9 / API-28"; } }
     }
 }
