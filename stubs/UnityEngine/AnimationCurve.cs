@@ -36,21 +36,6 @@ namespace UnityEngine
             this.keys = keys ?? new Keyframe[0];
         }
 
-        public int length { get { return keys == null ? 0 : keys.Length; } }
-
-        public Keyframe this[int index] { get { return keys[index]; } }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
         public float Evaluate(float time)
         {
             if (keys == null || keys.Length == 0)
