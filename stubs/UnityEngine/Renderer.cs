@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Renderer and its kinds (MeshRenderer, SkinnedMeshRenderer,
-// TrailRenderer, ParticleSystemRenderer). Nothing is drawn: a renderer keeps its materials and
+// TrailRenderer). Nothing is drawn: a renderer keeps its materials and
 // flags. Like the engine, "material"/"materials" hand out the renderer's own copies of the shared
 // materials; a renderer starts with one default material.
 using UnityEngine.Rendering;
@@ -67,9 +67,5 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-    }
-
-    public class ParticleSystemRenderer : Renderer
-    {
     }
 }
