@@ -59,7 +59,7 @@ namespace UnityEngine
         {
             angle %= 360f;
             if (angle < 0f) angle += 360f;
-            return angle >= 360f ? 0f : angle;
+            return angle >= 360f ? 0f : angle + 0f;
         }
 
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);

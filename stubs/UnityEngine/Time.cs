@@ -6,9 +6,11 @@ namespace UnityEngine
     {
         public const float frameStep = 1f / 30f;
 
-        public static float time { get; private set; }
+        private static double scaledTotal, unscaledTotal;
+
+        public static float time => (float)scaledTotal;
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
+        public static float unscaledTime => (float)unscaledTotal;
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
         public static float timeSinceLevelLoad => time - levelLoadTime;
@@ -24,14 +26,15 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = frameStep;
-            unscaledTime += frameStep;
+            unscaledTotal += 1.0 / 30.0;
             deltaTime = frameStep * timeScale;
-            time += deltaTime;
+            scaledTotal += 1.0 / 30.0 * timeScale;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0f;
+            scaledTotal = unscaledTotal = 0.0;
+            deltaTime = unscaledDeltaTime = levelLoadTime = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
