@@ -16,11 +16,22 @@ namespace UnityEngine
 
         public static Object Load(string path, Type systemTypeInstance)
         {
-            string key = path + "|" + systemTypeInstance.FullName;
-            if (loaded.TryGetValue(key, out Object cached) && !cached.isDestroyed) return cached;
-            Object asset = Read(path, systemTypeInstance);
-            if (!ReferenceEquals(asset, null)) loaded[key] = asset;
-            return asset;
+            bool prefab = systemTypeInstance.IsAssignableFrom(typeof(GameObject)) || typeof(Component).IsAssignableFrom(systemTypeInstance);
+            string key = prefab ? path : path + "|" + systemTypeInstance.FullName;
+            if (!loaded.TryGetValue(key, out Object asset) || asset.isDestroyed)
+            {
+                asset = prefab ? ReadPrefab(path) : Read(path, systemTypeInstance);
+                if (ReferenceEquals(asset, null)) return null;
+                loaded[key] = asset;
+            }
+            if (!prefab || systemTypeInstance.IsInstanceOfType(asset)) return asset;
+            return ((GameObject)asset).GetComponent(systemTypeInstance);
+        }
+
+        private static GameObject ReadPrefab(string path)
+        {
+            string file = Path.Combine(Application.dataPath, "Resources", path + ".json");
+            return File.Exists(file) ? PrefabReader.ReadGameObject(File.ReadAllText(file)) : Placeholders.NewPrefab(Path.GetFileName(path));
         }
 
         private static Object Read(string path, Type type)
@@ -32,11 +43,6 @@ namespace UnityEngine
                 foreach (string ext in new[] { ".txt", ".bytes", ".json", ".xml", ".csv" })
                     if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
                 return null;
-            }
-            if (type.IsAssignableFrom(typeof(GameObject)) || typeof(Component).IsAssignableFrom(type))
-            {
-                GameObject prefab = File.Exists(file + ".json") ? PrefabReader.ReadGameObject(File.ReadAllText(file + ".json")) : Placeholders.NewPrefab(name);
-                return type.IsInstanceOfType(prefab) ? prefab : prefab.GetComponent(type);
             }
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             Object blank = (Object)Activator.CreateInstance(type);
