@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine: the scene-loading part of Application, and the raising of
-// logMessageReceived for Debug. Scenes are not shipped: the host registers the code that builds each
-// scene (PlayerLoop.RegisterScene); a load takes effect at the end of the frame, when every root
+// Stand-in for the Unity engine: the scene-loading part of Application. Scenes are not shipped:
+// the host registers the code that builds each scene (PlayerLoop.RegisterScene); a load takes effect at the end of the frame, when every root
 // object not kept by DontDestroyOnLoad is destroyed and the scene's builder runs.
 namespace UnityEngine
 {
@@ -12,8 +11,5 @@ namespace UnityEngine
         public static void LoadLevel(string name) => PlayerLoop.RequestScene(name);
 
         public static AsyncOperation LoadLevelAsync(string levelName) => PlayerLoop.RequestScene(levelName);
-
-        internal static void RaiseLog(string condition, string stackTrace, LogType type)
-            => logMessageReceived?.Invoke(condition, stackTrace, type);
     }
 }

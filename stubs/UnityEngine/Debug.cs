@@ -17,7 +17,7 @@ namespace UnityEngine
         public static void LogError(object message) => Write(message, LogType.Error);
         public static void LogError(object message, Object context) => Write(message, LogType.Error);
         public static void LogErrorFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Error);
-        public static void LogException(Exception exception) => Application.RaiseLog(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
+        public static void LogException(Exception exception) => Application.CallLogCallback(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
         public static void LogException(Exception exception, Object context) => LogException(exception);
 
         public static void Assert(bool condition)
@@ -31,6 +31,6 @@ namespace UnityEngine
         }
 
         private static void Write(object message, LogType type)
-            => Application.RaiseLog(message == null ? "Null" : message.ToString(), "", type);
+            => Application.CallLogCallback(message == null ? "Null" : message.ToString(), "", type);
     }
 }
