@@ -60,13 +60,18 @@ namespace UnityEngine
                && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(Object).Assembly && IsSerializableType(t);
 
         // What Unity's serialization puts in a field that holds null (null where it puts nothing).
-        internal static object EmptyValue(Type t)
+        internal static object EmptyValue(Type t) => EmptyValue(t, 0);
+
+        private static object EmptyValue(Type t, int depth)
         {
             if (t == typeof(string)) return "";
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
-            if (IsSerializableClass(t)) return New(t);
-            return null;
+            if (!IsSerializableClass(t) || depth >= 7) return null;
+            object value = New(t);
+            foreach (FieldInfo f in Fields(t))
+                if (f.GetValue(value) == null) f.SetValue(value, EmptyValue(f.FieldType, depth + 1));
+            return value;
         }
 
         internal static object New(Type t)
