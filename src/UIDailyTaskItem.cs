@@ -1,3 +1,4 @@
+using UnityEngine;
 public class UIDailyTaskItem : UISuperGridItemCtrl
 {
     public DailyTaskData taskData;
