@@ -944,7 +944,12 @@ public static class MUtils
         ul.SetClickFunc(okfunc, cancelfunc);
     }
 
-    public static void ShowNoticeWithoutCancel(string info, UILogPanel.handlefunc okfunc)
+    public static void ShowNotice(string info, UILogPanel.handlefunc okfunc = null)
+    {
+        ShowNoticeWithoutCancel(info, okfunc);
+    }
+
+    public static void ShowNoticeWithoutCancel(string info, UILogPanel.handlefunc okfunc = null)
     {
         UILogPanel ul = (UIPanelManagerGlobal.GetInstance().OpenPanel("UILogPanel", info, null, string.Empty, string.Empty)) as UILogPanel;
         ul.SetClickFunc(okfunc, null);
