@@ -65,6 +65,7 @@ namespace UnityEngine
         private static object EmptyValue(Type t, int depth)
         {
             if (t == typeof(string)) return "";
+            if (t == typeof(AnimationCurve)) return new AnimationCurve();
             if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
             if (!IsSerializableClass(t) || depth >= 7) return null;
