@@ -1,6 +1,6 @@
-// Replaces the NGUI plug-in's UIToggle: a checkbox or radio button. A click flips it; toggles of
-// the same non-zero group are switched off when one is switched on. Each change shows or hides the
-// active sprite and runs onChange with UIToggle.current set.
+// Replaces the NGUI plug-in's UIToggle: a checkbox or radio button. It starts in startsActive; a
+// click flips it, and toggles of the same non-zero group are switched off when one is switched on.
+// Each change shows or hides the active sprite and runs onChange with UIToggle.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -43,8 +43,8 @@ public class UIToggle : UIWidgetContainer
 	{
 		if (mStarted) return;
 		mStarted = true;
-		mIsActive = !startsActive;
-		Set(startsActive);
+		mIsActive = startsActive;
+		if (activeSprite != null) activeSprite.alpha = mIsActive ? 1f : 0f;
 	}
 
 	void OnClick()
@@ -55,11 +55,7 @@ public class UIToggle : UIWidgetContainer
 	/// <summary>Sets the state; a change updates the active sprite, switches the group's others off and runs onChange.</summary>
 	public void Set(bool state)
 	{
-		if (!mStarted)
-		{
-			mStarted = true;
-			mIsActive = !state;
-		}
+		if (!mStarted) Start();
 		if (mIsActive == state) return;
 		if (state && group != 0)
 		{
