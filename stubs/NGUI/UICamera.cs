@@ -11,7 +11,6 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 delta;
 		public GameObject current;
 		public GameObject pressed;
 	}
