@@ -36,6 +36,8 @@ namespace Player
             Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, new EFUNFUNGameSdk());
             Host.RegisterJavaClass(NotificationUtil.JavaClass, new NotificationUtil());
 
+            // The scene the intro loads by name ("Game"), and the scene the phone starts in.
+            PlayerLoop.RegisterScene("Game", boot.BuildScene);
             boot.BuildScene();
             return boot;
         }
