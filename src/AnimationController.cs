@@ -31,7 +31,7 @@ public class AnimationController : MonoBehaviour
     //play specific ani and return playtime for limit by speed
     //default speed is 1.f        if speed is 1.5,then playtime = clip.length / speed
     //if speed is 0.5, clip length = 1.0, playtime is 2.0
-    AniType curAniType = AniType.NONE;
+    AniType curAniType = AniType.None;
     /// <summary>
     /// Returns the real playing time. The speed must be nonzero, or the division gives infinity.
     /// </summary>

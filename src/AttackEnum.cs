@@ -14,5 +14,6 @@ public enum AttackProperty
 {
     Physical,
     Magic,
-    Real
+    Real,
+    None
 }

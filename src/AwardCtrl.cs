@@ -64,7 +64,7 @@ public class AwardCtrl : MonoBehaviour
         }
     }
 
-    public void SetData(int itemType, int itemId, int itemCount, bool isShowItemName = true)
+    public void SetData(int itemType, int itemId, int itemCount = 0, bool isShowItemName = true)
     {
         this.curitemType = itemType;
         this.curitemId = itemId;

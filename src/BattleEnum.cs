@@ -17,6 +17,7 @@ public enum BattleType
     DAILY_BATTLE = 1,
     CLUB_BATTLE = 2,
     WARHIGHEST_BATTLE = 3,
+    Omni = 4,
 }
 
 
@@ -71,7 +72,11 @@ public enum BuffType
     Confusion = 26,
     Temptation = 27,
     DamAddition = 28,
-    Banish = 29
+    Banish = 29,
+    Convert = 30,
+    Defend = 31,
+    MDefend = 32,
+    CutDamage = 33
 
 }
 
@@ -79,7 +84,11 @@ public enum CampType
 {
     Hero = 1,
     Enemy = 2,
-    SceneInteractive = 3
+    SceneInteractive = 3,
+    Red = 4,
+    Camp1 = 5,
+    Camp_Monster = 6,
+    WEAK = 7
 }
 
 public enum DamageType

@@ -114,7 +114,7 @@ public static class DialogueLogic
     /// <summary>
     /// 播放剧情
     /// </summary>
-    public static bool PlayDialog(int dialogID, bool _pauseGame, VoidDelegate endCallback)
+    public static bool PlayDialog(int dialogID, bool _pauseGame = false, VoidDelegate endCallback = null)
     {
         if (!isInited)
         {

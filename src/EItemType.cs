@@ -35,5 +35,6 @@ public enum EItemType
     RouletteScore = 27,                       //幸运大转盘积分
     Mineral = 28,                            //矿石
 	Exchange = 29,                           //兑换券
+    JiFeng = 30,                             //积分
 
 }

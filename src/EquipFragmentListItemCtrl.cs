@@ -40,7 +40,7 @@ public class EquipFragmentListItemCtrl : UISuperGridItemCtrl
 
 
         RewardData reward = new RewardData();
-        reward.rewardKind = (int)EItemType.Equip;
+        reward.rewardKind = (int)EItemType.EquipmentAndDebris;
         reward.rewardId = equipFragmentData.fragmentTemplateVO.equipID;
         // A count of 0 is passed so the preview shows the target equipment alone.
         reward.rewardCount = 0;

@@ -38,7 +38,7 @@ public class EquipListItemCtrl : UISuperGridItemCtrl
         this.lblLevel.text = "Lv." + equipData.equipBagInfo.lv;
 
         RewardData rewardData = new RewardData();
-        rewardData.rewardKind = (int)EItemType.Equip;
+        rewardData.rewardKind = (int)EItemType.EquipmentAndDebris;
         rewardData.rewardId = equipData.equipTemplateVO.equipID;
         rewardData.rewardCount = 0;
         awardctrl.SetRewardData(rewardData,false);

@@ -55,13 +55,10 @@ public class FbJieSuanWinBtnAnimation : MonoBehaviour
         myStatus = newStatus;
     }
 
-    /// <summary>
-    /// isshow is ignored, and the object is always activated.
-    /// </summary>
-    public void Play(bool isshow, AnimationPlayEndDelegate del)
+    public void Play(bool isshow, AnimationPlayEndDelegate del = null)
     {
         callBackDel = del;
-        this.gameObject.SetActive(true);
+        this.gameObject.SetActive(isshow);
         // The scale is set to zero until the first Update applies startScale.
         this.transform.localScale = Vector3.zero;
 

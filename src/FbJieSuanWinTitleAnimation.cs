@@ -30,7 +30,7 @@ public class FbJieSuanWinTitleAnimation : MonoBehaviour
 
                 float curPosition = startposition + (endposition - startposition) * positionRatio;
 
-                if (direction == EmDirection.Vertical)
+                if (direction == EmDirection.UpDown)
                 {
                     this.transform.localPosition = new Vector3(0, curPosition, 0);
                 }

@@ -259,8 +259,6 @@ public class FbJieSuanWinUIPanel : MonoBehaviour
 
         if (Main.battleType == BattleType.DAILY_BATTLE)
         {
-            // The flag is passed on, but the button animation ignores it, so the retry button
-            // still appears for daily battles.
             isContinueBtnShow = false;
         }
         else

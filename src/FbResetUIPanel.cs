@@ -92,7 +92,7 @@ public class FbResetUIPanel : UIPanelCtrlBase
                 title = StormLocalization.Get("FB_InstanceResetting");
                 buyTip = StormLocalization.Get("FB_ResetInstanceTip");
                 surplus = StormLocalization.Get("FB_RemainResetTimes");
-                this.vipPrivilegeCtrl.vipPrivilege = this.isElite ? EmVipPriVilege.EliteInstanceResetTimes : (this.isNightmare ? EmVipPriVilege.NightmareInstanceResetTimes : EmVipPriVilege.InstanceResetTimes);
+                this.vipPrivilegeCtrl.vipPrivilege = this.isElite ? EmVipPriVilege.EliteInstanceResetTimes : (this.isNightmare ? EmVipPriVilege.NightmareInstanceResetTimes : EmVipPriVilege.NormalInsanceResetTimes);
                 this.vipPrivilegeCtrl.tipTextTemplateID = "FB_HigherVIPMoreResetTimes";
             }
             else

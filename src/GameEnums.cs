@@ -190,6 +190,9 @@ public enum NoticeType
 	NORMAL = 0,
 	HOT = 1,
 	END = 2,
+	PLAYER_NOTICE = 1,
+	SYSTEM_NOTICE = 2,
+	SYSTEM_REDPACket_NOTICE = 3,
 }
 
 public enum OperationStatusType

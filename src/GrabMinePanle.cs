@@ -57,8 +57,8 @@ public class GrabMinePanle : UIPanelCtrlBase
         currmineData.InitialMineInfo(null, CurrentPageNum, (int)CurrentAreaType);
         RegistBtnClickEvent();
         // Page counts are read by area id, 1 for normal and 2 for gold.
-        MaxNormalPage = StaticDataCenter.StaticDataCenter.GetMinePageCount(1);
-        MaxGoldPage = StaticDataCenter.StaticDataCenter.GetMinePageCount(2);
+        MaxNormalPage = StaticDataCenter.GetMinePageCount(1);
+        MaxGoldPage = StaticDataCenter.GetMinePageCount(2);
     }
 
     protected override void _OnOpen(params object[] obj)

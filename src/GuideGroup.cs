@@ -65,6 +65,8 @@ public static class BeginnersGuideLogic
     public const int MAX_GUIDE_WAVE_ID = 505;
     public const int NEWBE_WAVE_ID = 100000;
 
+    public enum EmRestrictModule { LoseVip }
+
     public static GuideGroup curGroup;
 
     public static GuideGroup interruptRecoveryGroup;
@@ -925,7 +927,7 @@ public static class BeginnersGuideLogic
         return msg;
     }
 
-    public static void BattleFailed(int n) {
+    public static void BattleFailed(int n = 0) {
         // The 502 function event is raised only on the first battle loss on this device.
         if (PlayerPrefs.GetInt("HasBattleFailed", -1) != 1) {
             ProcessEvent(EmGuideEvent.NewFunctionOpened, 502);

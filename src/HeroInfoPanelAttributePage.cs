@@ -263,7 +263,7 @@ public class HeroInfoPanelAttributePage : MonoBehaviour
 
         //  跳出物品来源界面
         int itemId = GetPretermissionEquipment((EmEquipPosition)slot.slotPosition, herodata);
-        EItemType systemType = (int)slot.slotPosition < (int)EmEquipPosition.SHIPIN ? EItemType.Equipment : EItemType.Ornament;
+        EItemType systemType = (int)slot.slotPosition < (int)EmEquipPosition.SHIPIN ? EItemType.EquipmentAndDebris : EItemType.ornaments;
         systemType = ((int)slot.slotPosition) >= ((int)EmEquipPosition.SHENQI) ? EItemType.Artifact : systemType;
         // -1 means no artifact template belongs to this hero, so a tip is shown instead of a
         // source panel.
@@ -361,6 +361,6 @@ public class HeroInfoPanelAttributePage : MonoBehaviour
 
     public void OnFateListClicked()
     {
-        UIHeroInfoPanel.instance.SelectPage(UIHeroInfoPanel.PageIndex.FATE);
+        UIHeroInfoPanel.instance.SelectPage(UIHeroInfoPanel.TAB_INDEX_FATE_PAGE);
     }
 }

@@ -57,39 +57,39 @@ public class InfiniteTowerPanelAdditionalAttributesPage : MonoBehaviour {
         {
             hp.text = content;
         }
-        else if (type == (int)EmHeroAttributes.ATTACK)
+        else if (type == (int)EmHeroAttributes.Attack)
         {
             attack.text = content;
         }
-        else if (type == (int)EmHeroAttributes.MAX_M_DEFENCE)
+        else if (type == (int)EmHeroAttributes.MagDefense)
         {
             magDefense.text = content;
         }
-        else if (type == (int)EmHeroAttributes.MAX_P_DEFENCE)
+        else if (type == (int)EmHeroAttributes.PhyDefense)
         {
             phyDefense.text = content;
         }
-        else if (type == (int)EmHeroAttributes.DODGE)
+        else if (type == (int)EmHeroAttributes.Dodge)
         {
             dodge.text = content;
         }
-        else if (type == (int)EmHeroAttributes.CRIT)
+        else if (type == (int)EmHeroAttributes.Critical)
         {
             critical.text = content;
         }
-        else if (type == (int)EmHeroAttributes.Hitrate)
+        else if (type == (int)EmHeroAttributes.HitRate)
         {
             hitRate.text = content;
         }
-        else if (type == (int)EmHeroAttributes.TENACITY)
+        else if (type == (int)EmHeroAttributes.Tenacity)
         {
             tinacity.text = content;
         }
-        else if (type == (int)EmHeroAttributes.PARRY)
+        else if (type == (int)EmHeroAttributes.Parry)
         {
             parry.text = content;
         }
-        else if (type == (int)EmHeroAttributes.STORM)
+        else if (type == (int)EmHeroAttributes.Storm)
         {
             storm.text = content;
         }

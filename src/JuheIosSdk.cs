@@ -15,7 +15,7 @@
         {
             string roleId = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
             string roleName = RoleDataCenter.roleInfoData.roleInfoBean.name;
-            if (!FunctionOpenMgr.CheckFunctionOffByGM((uint)GmCmdOpenId.DOWN_JUHE_ON))
+            if (!FunctionOpenMgr.CheckFunctionOffByGM((int)GmCmdOpenId.DOWN_JUHE_ON))
             {
             }
         }

@@ -931,7 +931,7 @@ public static class MUtils
     /// <param name="HandleObj">系统弹窗的操作对象</param>
     /// <param name="okfunc">确定按钮调用的方法</param>
     /// <param name="cancelfunc">取消按钮调用的方法</param>
-    public static void ShowNotice(string info, GameObject HandleObj, string OkFuncName, string CancelFuncName, string okbtnText = "", string cancelText = "")
+    public static void ShowNotice(string info, GameObject HandleObj, string OkFuncName = "", string CancelFuncName = "", string okbtnText = "", string cancelText = "")
     {
         UIPanelManagerGlobal.GetInstance().OpenPanel("UILogPanel", info, HandleObj, OkFuncName, CancelFuncName, okbtnText, cancelText);
     }

@@ -1336,7 +1336,7 @@ public class Main : MonoBehaviour
     /// <summary>
     /// 点击“返回登录界面”按钮返回到开始场景
     /// </summary>
-    public static void ReturnTOLogin(bool sendToServer , bool clearPreUser)
+    public static void ReturnTOLogin(bool sendToServer = false, bool clearPreUser = false)
     {
         if (LoadingManager.IsLoading())
         {

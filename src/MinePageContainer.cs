@@ -42,7 +42,7 @@ public class MinePageContainer : MonoBehaviour
 
     public void SetPageInfo(GrabMineDataCenter.MineAreaType gm, int pageNum)
     {
-        MaxCount = StaticDataCenter.StaticDataCenter.GetMinePageCount((int)gm);
+        MaxCount = StaticDataCenter.GetMinePageCount((int)gm);
         InitialStatus(pageNum);
     }
 

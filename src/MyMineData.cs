@@ -81,8 +81,8 @@ public class MyMineData : MonoBehaviour
             secondMineId = mineinfo[1].mineId;
         }
 
-        mineTemplateVO firstmineVo = StaticDataCenter.StaticDataCenter.GetMineDataByID(firstMineId);
-        mineTemplateVO secondmineVo = StaticDataCenter.StaticDataCenter.GetMineDataByID(secondMineId);
+        mineTemplateVO firstmineVo = StaticDataCenter.GetMineDataByID(firstMineId);
+        mineTemplateVO secondmineVo = StaticDataCenter.GetMineDataByID(secondMineId);
         mineTemplateVO normalmine = null;
         mineTemplateVO goldmine = null;
 

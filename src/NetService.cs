@@ -685,7 +685,7 @@ public class NetService : MonoBehaviour
         }
     }
 
-    public void StartNewCoroutine(string url, RequestServerCallBack callBack, bool saveSession = false)
+    public void StartNewCoroutine(string url, RequestServerCallBack callBack = null, bool saveSession = false)
     {
         // When saveSession is set, the stored cookie is removed before the request, so it is not
         // sent again. The response can then set a new one.

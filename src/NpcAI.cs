@@ -425,7 +425,7 @@ public class NpcAI : ActorAIBase
 			{
 				skillAnimType = AniType.None;
 				isInSkillCastScreenEffect = false;
-				LevelManagerBattle.instance.CastSkillScreenEffects(this, state: false);
+				LevelManagerBattle.instance.CastSkillScreenEffects(this, show: false);
 			}
 		}
 		else
@@ -451,7 +451,7 @@ public class NpcAI : ActorAIBase
 		{
 			skillAnimType = AniType.None;
 			isInSkillCastScreenEffect = false;
-			LevelManagerBattle.instance.CastSkillScreenEffects(this, state: false);
+			LevelManagerBattle.instance.CastSkillScreenEffects(this, show: false);
 		}
 	}
 
@@ -573,7 +573,7 @@ public class NpcAI : ActorAIBase
 			// see it; other skill types never interrupt a cast already running.
 			isInSkillCastScreenEffect = true;
 			EffectData effectData = EffectController.PlayEffectRelease(50001, base.transform.position);
-			LevelManagerBattle.instance.CastSkillScreenEffects(this, state: true);
+			LevelManagerBattle.instance.CastSkillScreenEffects(this, show: true);
 			LevelManagerBattle.instance.SetCastSkillEffects(effectData.transform);
 		}
 		else if (curState != ActorStatus.CastSkill)

@@ -75,7 +75,7 @@ public class OperateExchagePrefab : UISuperGridItemCtrl
                 needMaterialList[i].gameObject.SetActive(true);
                 needMaterialList[i].SetRewardData(rewardList[i]);
                 CommonItemInfoBundle cmInfo = MaterialOriginPanel.GetCommonItemInfo(rewardList[i].rewardKind, rewardList[i].rewardId);
-                if (rewardList[i].rewardKind == (int)EItemType.Equip)
+                if (rewardList[i].rewardKind == (int)EItemType.EquipmentAndDebris)
                 {
                     EquipTemplateVO equipItemInfo = EquipTemplateVODataCenter.GetTemplateVO(rewardList[i].rewardId);
                     // An equip with fragment above 0 counts whole copies not worn by heroes;
@@ -99,7 +99,7 @@ public class OperateExchagePrefab : UISuperGridItemCtrl
                         cmInfo.ownCount = pieceNum;
                     }
                 }
-                else if (rewardList[i].rewardKind == (int)EItemType.Ornament)
+                else if (rewardList[i].rewardKind == (int)EItemType.ornaments)
                 {
                     OrnamentsTemplateVO alikeOrnament = OrnamentsTemplateVODataCenter.GetTemplateVO(rewardList[i].rewardId);
                     // Same rule for ornaments; with no chips in the bag the count is 0.

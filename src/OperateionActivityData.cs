@@ -86,7 +86,7 @@ public static class OperationActivityDataCenter
             }
             // This checks activityType, not type, and runs for every matching entry whatever its
             // operType, so several matches send several requests.
-            if (activityData.activityType == (int)ActivityType.DiamondDraw)
+            if (activityData.activityType == (int)ActivityType.EXCHANGE_ACTIVITY)
             {
                 ActivityCGMessage.CG_Exchange_Data();
             }

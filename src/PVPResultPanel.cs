@@ -496,7 +496,7 @@ public class PVPResultPanel : UIPanelCtrlBase
 				if(BattleFieldDataCenter.CurPVPCheckWaveID / 100 == 100)
 					Main.battleType = BattleType.Omni;
 				else
-					Main.battleType = BattleType.Normal;
+					Main.battleType = BattleType.NORMAL_BATTLE;
 				
 				Main.StartLevelMapScene(BattleFieldDataCenter.CurPVPCheckWaveID, BattleFieldDataCenter.CurPVPCheckWaveID);
 			}

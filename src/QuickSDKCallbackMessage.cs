@@ -40,7 +40,7 @@ public class QuickSDKCallbackMessage : MonoBehaviour
 	private void OnSwitchUserResult (int code, string msg)
 	{
 		log (string.Format ("QuickSDKCallbackMessage - OnSwitchUserResult: code={0}, msg={1}", code, msg));
-		if (Main.curState != GameState.GS_LOGIN && Main.curState != GameState.GS_START) {
+		if (Main.curState != GameState.GS_LOGIN && Main.curState != GameState.GS_NONE) {
 	        LoginManager.GetInstance().SetLoginState(LoginState.LS_SWITCH_USER);
 			Main.ReturnTOLogin(true, true);
 		} else {
@@ -83,7 +83,7 @@ public class QuickSDKCallbackMessage : MonoBehaviour
 		}
 
 		//登陆情况下进行游戏1区信息获取
-		if (Main.curState != GameState.GS_LOGIN && Main.curState !=GameState.GS_START) {
+		if (Main.curState != GameState.GS_LOGIN && Main.curState !=GameState.GS_NONE) {
 			RoleDataCenter.setGameInfo(2);
 		}
 	}

@@ -3,6 +3,7 @@
 /// </summary>
 public class RankingDataCenter
 {
+    public const ERankingType CompetitionKey = ERankingType.CompetitionRanking;
     public static GC_Self_Rank_Msg pvpRankingSelfData = null;
     public static GC_Self_Rank_Msg powerRankingSelfData;
     public static GC_Self_Rank_Msg fuBenRankingSelfData;

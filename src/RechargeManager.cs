@@ -122,6 +122,19 @@ public class RechargeManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Adds the oldest order number still waiting in orderNumLst, if any.
+	/// </summary>
+	public void AddOrder()
+	{
+		if (this.orderNumLst != null && this.orderNumLst.Count > 0)
+		{
+			int order = this.orderNumLst.First.Value;
+			this.orderNumLst.RemoveFirst();
+			this.AddOrder((long)order);
+		}
+	}
+
 	public void AddOrder(long order)
 	{
 		ChargeStateInfo chargeStateInfo = new ChargeStateInfo();

@@ -11,6 +11,8 @@ public class SignIn30DaysData
 
 public class SignInLogic
 {
+    public const int SEVEN_DAYS_SIGN_IN = 1;  // 新手签到
+    public const int NORMAL_SIGN_IN = 2;      // 普通签到 (3 充值签到)
     public static List<SignInInfo> signInDataList = new List<SignInInfo>();
 
     public static void OnPanelOpened()

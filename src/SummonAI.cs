@@ -113,7 +113,7 @@ public class SummonAI : ActorAIBase{
     }
 
     protected override void InitAtt() {
-        CreateShadow(0f);
+        CreateShadow(0);
         ChangeState(ActorStatus.Born);
 
         // The life timer starts counting only once the summon is set up.

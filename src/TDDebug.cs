@@ -95,13 +95,13 @@ public class TDDebug : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Exception goes to LogError, Warning to LogWarning, every other level to Log. Time.time is
+	/// Error goes to LogError, Warning to LogWarning, every other level to Log. Time.time is
 	/// right-aligned in six places with two decimals, e.g. "NET" at 12.3456 s gives "[NET]   12.35
 	/// text".
 	/// </summary>
 	public static void Log(string title, object text, DebugLevel level)
 	{
-		if (level == DebugLevel.Exception)
+		if (level == DebugLevel.Error)
 			Debug.LogError(string.Format ("[{0}]  {1,6:N2}  {2}", title, Time.time, text));
 		else if (level == DebugLevel.Warning)
 			Debug.LogWarning(string.Format ("[{0}]  {1,6:N2}  {2}", title, Time.time, text));

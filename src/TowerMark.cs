@@ -9,5 +9,5 @@ public class TowerMark : ActorMark
     public Transform point;
 
     //推荐英雄类型
-    public EmRecommendHeroType recommendHeroType = EmRecommendHeroType.NONE;
+    public EmRecommendHeroType recommendHeroType = EmRecommendHeroType.None;
 }

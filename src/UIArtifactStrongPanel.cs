@@ -146,7 +146,7 @@ public class UIArtifactStrongPanel : MonoBehaviour  {
         // OnOpen sets the two to the same object.
         DisplayModelManager.ShowBackground(7);
         //选中后显示模型和对应的深度
-        DisplayModelManager.ShowModel(defaultOpenArtifact.GetModelID(), useSetLayer: false);
+        DisplayModelManager.ShowModel(defaultOpenArtifact.GetModelID());
 
         // While the change animation plays it owns the number labels, so neither the delta labels
         // nor the current values are touched here.

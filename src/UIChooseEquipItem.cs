@@ -12,6 +12,7 @@ public class ItemInfo : System.IComparable
         Pvp, //不可以吃伙伴
         UnSplit
     }
+    public const int EQUIP = 9, HEROFRAGMENT = 10, HERO = 11, ORNAMENT = 14; // EItemType values
     public long key;
     public int itemType; 
     public int itemId; 

@@ -21,7 +21,7 @@ public class UIClubContributeCtrl : MonoBehaviour
     {
         // Contribution is looked up as an item type with id 0, so the count shown is the owned
         // amount of that currency.
-        CommonItemInfoBundle commonItemInfoBundle = MaterialOriginPanel.GetCommonItemInfo((int)EItemType.Contribution, 0, true);
+        CommonItemInfoBundle commonItemInfoBundle = MaterialOriginPanel.GetCommonItemInfo((int)EItemType.ClubContribute, 0, true);
         contributeNum.text = commonItemInfoBundle.ownCount.ToString();
         icon.SetImage(commonItemInfoBundle.iconID);
     }

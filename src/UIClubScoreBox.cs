@@ -17,7 +17,7 @@ public class UIClubScoreBox : MonoBehaviour {
 		redpoint.SetActive (false);
 
 		this.data = data;
-		if (data.state == ClubScoreRewardState.Unreached) {
+		if (data.state == ClubScoreRewardState.UnReach) {
 			openBoxGo.SetActive(false);
 			closeBoxGo.SetActive(true);
 		}

@@ -68,7 +68,7 @@ public class UICountDownTimer : MonoBehaviour
     }
 
     //开启倒计时功能:time为倒计时毫秒数，endfunc为倒计时结束所调用的func
-    public void StartCountDown(long time, GameObject handler, string endfunc, TimerType type, long warningTime = 0, string warningFunc = null)
+    public void StartCountDown(long time, GameObject handler, string endfunc, TimerType type = TimerType.SystemTime, long warningTime = 0, string warningFunc = null)
     {
         m_time = time;
         m_handler = handler;

@@ -91,7 +91,7 @@ public class UIIconCtrl : MonoBehaviour {
 	}
 
     #region 道具 宝石 坐骑等
-    public void SetInfo(int id, int type, int count, object[] _userDataArray = null)
+    public void SetInfo(int id, int type, int count = -1, object[] _userDataArray = null)
     {
         itemType = type;
         itemId = id;

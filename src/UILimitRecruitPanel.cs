@@ -93,7 +93,7 @@ public class UILimitRecruitPanel : UIPanelCtrlBase
     // Remaining time is end time minus server time, in the same unit ShowTimeLabel splits as
     // milliseconds.
     long time = this.showLimitRecruitDetailMsg.endTime - SystemDataCenter.GetServerTime();
-    this.countDownTimer.StartCountDown(time, this.gameObject, "endTimer", UICountDownTimer.TimerType.SystemTime, 0L, (object) null);
+    this.countDownTimer.StartCountDown(time, this.gameObject, "endTimer", UICountDownTimer.TimerType.SystemTime, 0L, null);
     this.countDownTimer.SetShowTimeFunc(new UICountDownTimer.ShowTimeFunc(this.ShowTimeLabel));
     this.SelectHero();
   }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,6 +14,14 @@ public class UIShareJumpPanel : UIPanelCtrlBase
     protected override void _OnClose()
     {
         base._OnClose();
+    }
+
+    /// <summary>
+    /// The panel shows one share: the first of the prompted ones.
+    /// </summary>
+    public void init(List<Share> shares)
+    {
+        SetInfo(shares[0]);
     }
 
     public void SetInfo(Share share)

@@ -103,6 +103,7 @@
         /// 背景图滑动提示动画结束
         /// </summary>
         BgDragTipAnimationFinished = 25,
+        UiButtonClicked = 26,
     }
     /// <summary>
     /// 导引指引线类型

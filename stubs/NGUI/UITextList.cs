@@ -16,10 +16,10 @@ public class UITextList : MonoBehaviour
 		UpdateLabel();
 	}
 
-	public void Insert(string text)
+	public void Insert(string text, int index)
 	{
-		mParagraphs.Add(text);
-		while (paragraphHistory > 0 && mParagraphs.Count > paragraphHistory) mParagraphs.RemoveAt(0);
+		mParagraphs.Insert(index, text);
+		while (paragraphHistory > 0 && mParagraphs.Count > paragraphHistory) mParagraphs.RemoveAt(mParagraphs.Count - 1);
 		UpdateLabel();
 	}
 

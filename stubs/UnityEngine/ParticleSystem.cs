@@ -8,6 +8,10 @@ namespace UnityEngine
 
         public bool isPlaying { get { return m_Playing; } }
 
+        public float startSize { get; set; } = 1f;
+
+        public float startSpeed { get; set; } = 5f;
+
         public void Play() { Play(true); }
 
         public void Play(bool withChildren)
