@@ -15,10 +15,10 @@ public class DynamicDataCenter
     private static Dictionary<EmDataType, List<DataReceiveDelegate>> callBackMap = new Dictionary<EmDataType, List<DataReceiveDelegate>>();
 
     /// <summary>
-    /// Subscribes callBack to the type. With requestNow, a type that already holds data calls it
+    /// Subscribes callBack to the type. With forceRefresh, a type that already holds data calls it
     /// back at once with that data.
     /// </summary>
-    public static void RequestData(EmDataType type, DataReceiveDelegate callBack, bool requestNow = false)
+    public static void RequestData(EmDataType type, DataReceiveDelegate callBack, bool forceRefresh = false)
     {
         List<DataReceiveDelegate> callBacks;
         if (!callBackMap.TryGetValue(type, out callBacks))
@@ -31,7 +31,7 @@ public class DynamicDataCenter
             callBacks.Add(callBack);
         }
         object[] data;
-        if (requestNow && dataMap.TryGetValue(type, out data))
+        if (forceRefresh && dataMap.TryGetValue(type, out data))
         {
             callBack(data);
         }
