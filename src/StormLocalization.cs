@@ -78,6 +78,7 @@ public class StormLocalization
         if (loadedBinaryTextAsset != null)
         {
             languageTexts = new ByteReader(loadedBinaryTextAsset.text).ReadDictionary();
+            Localization.Load(languageTexts);
         }
     }
 

@@ -1,5 +1,5 @@
 // Replaces the NGUI plug-in's Localization: a key to text table. It holds whatever text the game
-// loads into it (Load or Set); Get gives the key back when the key has no text.
+// loads into it (Load); Get gives the key back when the key has no text.
 using System.Collections.Generic;
 
 public static class Localization
@@ -11,11 +11,6 @@ public static class Localization
 	{
 		if (entries == null) return;
 		foreach (KeyValuePair<string, string> kv in entries) mDictionary[kv.Key] = kv.Value;
-	}
-
-	public static void Set(string key, string value)
-	{
-		mDictionary[key] = value;
 	}
 
 	public static bool Exists(string key)
