@@ -127,11 +127,17 @@ namespace Player
             {
                 Transform at = t;
                 for (int i = names.Length - 1; i >= 0; i--, at = at.parent)
-                    if (at == null || at.gameObject.name != names[i])
+                    if (at == null || !SameName(at.gameObject.name, names[i]))
                         return;
                 found = t.gameObject;
             });
             return found;
+        }
+
+        /// <summary>An instantiated panel is named "X(Clone)" and answers to X as well.</summary>
+        private static bool SameName(string name, string wanted)
+        {
+            return name == wanted || name == wanted + "(Clone)";
         }
 
         private static void Walk(Transform t, Action<Transform> visit)

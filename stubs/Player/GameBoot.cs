@@ -66,6 +66,8 @@ namespace Player
             Child(services, "NetService").AddComponent<NetService>();   // brings RegisterService
             Child(services, "AssetBundleLoader").AddComponent<AssetBundleLoader>();
             Child(services, "ResourceManager").AddComponent<ResourceManager>();
+            TDDebug log = Child(services, "TDDebug").AddComponent<TDDebug>();
+            log.debugNet = log.debugLoad = log.debugNewGuide = DebugLevel.Info;
 
             // The UI: a root with the UI camera, one manager per UI group, each with its panel root.
             UIRoot = new GameObject("UI Root");

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player on an Android phone, as a console program: it boots the game with
 // the stand-in servers in this process and reads commands, one a line, from a file given as an
 // argument or from stdin.
-//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N]]
+//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N] [--log]]
 using System;
 using System.IO;
 
@@ -14,19 +14,27 @@ namespace Player
             string script = null;
             string data = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
             int gamePort = GameBoot.DefaultGamePort;
+            bool log = false;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
                 {
                     case "--data": data = args[++i]; break;
                     case "--game-port": gamePort = int.Parse(args[++i]); break;
+                    case "--log": log = true; break;
                     case "--help":
-                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N]\n" + Commands.Help);
+                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N] [--log]\n" + Commands.Help);
                         return 0;
                     default: script = args[i]; break;
                 }
             }
 
+            // The phone's log: errors always, everything with --log.
+            UnityEngine.Application.logMessageReceived += (message, stackTrace, type) =>
+            {
+                if (log || type == UnityEngine.LogType.Error || type == UnityEngine.LogType.Exception)
+                    Console.Error.WriteLine("[" + type + "] " + message + (type == UnityEngine.LogType.Exception ? "\n" + stackTrace : ""));
+            };
             GameBoot boot = GameBoot.Start(data, gamePort);
             var commands = new Commands(boot, Console.Out);
             TextReader input = script != null ? new StreamReader(script) : Console.In;
