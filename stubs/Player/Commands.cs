@@ -140,16 +140,26 @@ namespace Player
             return name == wanted || name == wanted + "(Clone)";
         }
 
+        /// <summary>
+        /// Whether the object can be seen: active, and not moved out of the camera's view (the game
+        /// hides a panel by moving it 20000 units aside, MUtils.SetActive).
+        /// </summary>
+        private static bool OnScreen(Transform t)
+        {
+            Vector3 p = t.localPosition;
+            return t.gameObject.activeInHierarchy && Math.Abs(p.x) < 10000 && Math.Abs(p.y) < 10000;
+        }
+
         private static void Walk(Transform t, Action<Transform> visit)
         {
-            if (!t.gameObject.activeInHierarchy)
+            if (!OnScreen(t))
                 return;
             visit(t);
             for (int i = 0; i < t.childCount; i++)
                 Walk(t.GetChild(i), visit);
         }
 
-        /// <summary>The active UI as an indented tree.</summary>
+        /// <summary>The UI on screen as an indented tree.</summary>
         public string Tree()
         {
             var text = new StringBuilder();
@@ -160,7 +170,7 @@ namespace Player
         private static void Print(Transform t, int depth, StringBuilder text)
         {
             GameObject go = t.gameObject;
-            if (!go.activeInHierarchy)
+            if (!OnScreen(t))
                 return;
             text.Append(' ', depth * 2).Append(go.name);
             UILabel label = go.GetComponent<UILabel>();

@@ -56,7 +56,7 @@ namespace Player
             main.loadingMgrPrefab = Resources.Load("GameCtrl/LoadingMgr") as GameObject;
             main.downloadMgrPrefab = Resources.Load("GameCtrl/DownloadMgr") as GameObject;
             main.inputMgrPrefab = Resources.Load("GameCtrl/InputMgr") as GameObject;
-            main.atlasTextureCenterPrefab = Resources.Load("GameCtrl/effectPool") as GameObject;
+            main.atlasTextureCenterPrefab = Resources.Load("GameCtrl/AtlasTextureCenter") as GameObject;
             main.audioMgrPrefab = Resources.Load("GameCtrl/AudioMgrPrefab") as GameObject;
             main.levelManagerGo = Child(mainGo, "LevelManager");
 
@@ -119,13 +119,13 @@ namespace Player
         }
 
         /// <summary>
-        /// Gives each unset public reference field of the component (a GameObject or a component)
+        /// Gives each unset public reference field that the component's class declares (a GameObject or a component)
         /// a child object named after the field, holding a component of the field's type: the
         /// parts a scene panel is made of (labels, sliders, textures).
         /// </summary>
         private static T Filled<T>(T component) where T : Component
         {
-            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
                 if (field.GetValue(component) != null)
                     continue;

@@ -13,7 +13,7 @@ namespace Servers
     public class GameServer : HttpStandIn
     {
         /// <summary>The role every user of this server plays.</summary>
-        public RoleInfoBean Role { get; } = new RoleInfoBean { roleKey = 1, name = "Stand-in", image = 1, lv = 12, curExp = 30 };
+        public RoleInfoBean Role { get; } = new RoleInfoBean { roleKey = 1, name = "Stand-in", image = 1, lv = 5, curExp = 30 };
         public RoleResBean Resources { get; } = new RoleResBean { diamond = 100, gold = 5000 };
         public RoleWarBean War { get; } = new RoleWarBean { curMapId = 1, curWaveId = 1 };
 
