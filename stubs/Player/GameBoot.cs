@@ -66,6 +66,7 @@ namespace Player
             Child(services, "NetService").AddComponent<NetService>();   // brings RegisterService
             Child(services, "AssetBundleLoader").AddComponent<AssetBundleLoader>();
             Child(services, "ResourceManager").AddComponent<ResourceManager>();
+            Child(services, "ServerTimer").AddComponent<ServerTimer>();
             TDDebug log = Child(services, "TDDebug").AddComponent<TDDebug>();
             log.debugNet = log.debugLoad = log.debugNewGuide = DebugLevel.Info;
 
