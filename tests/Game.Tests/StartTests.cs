@@ -14,10 +14,22 @@ using Xunit.Sdk;
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class StartTests : IClassFixture<StartTests.Booted>
 {
-    public class Booted
+    public class Booted : IDisposable
     {
-        public readonly GameBoot Boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N")));
+        public readonly GameBoot Boot;
         public Commands Screen => new Commands(Boot, TextWriter.Null);
+
+        public Booted()
+        {
+            PlayerLoop.Reset();
+            Boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N")));
+        }
+
+        public void Dispose()
+        {
+            PlayerLoop.Reset();
+            Boot.Stop();
+        }
     }
 
     public class ByName : ITestCaseOrderer
@@ -35,9 +47,13 @@ public class StartTests : IClassFixture<StartTests.Booted>
         screen = game.Screen;
     }
 
+    // A tap as a player makes it: once the object is on screen and the wait overlay, which takes
+    // every touch while it is up, is gone.
     private void Click(string path)
     {
         Assert.True(screen.Until(path), path + " is not on screen:\n" + screen.Tree());
+        for (int i = 0; i < 300 && screen.Find("ForceInputPanel") != null; i++)
+            screen.Frames(1);
         UICamera.Click(screen.Find(path));
     }
 
