@@ -26,7 +26,7 @@ namespace Player
         {
             var boot = new GameBoot();
             boot.Login = new LoginServer(LoginPort);
-            boot.Game = new GameServer(gamePort);
+            boot.Game = new GameServer(gamePort, boot.Login.Accounts);
             // id, name, host, port, state (index into the tag images), working (0 or 1)
             boot.Login.GameServers.Add("1,Stand-in," + "127.0.0.1," + gamePort + ",1,1");
 

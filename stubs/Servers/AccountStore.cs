@@ -12,16 +12,20 @@ namespace Servers
             public string Name;
             public string Password;
             public string UserCode;
+            public bool IsGuest;
         }
 
         private readonly Dictionary<string, Account> byName = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> byDevice = new Dictionary<string, Account>();
+        private readonly Dictionary<long, Account> byId = new Dictionary<long, Account>();
         private long nextUserId = 10001;
 
         private Account Create(string name, string password)
         {
             long id = nextUserId++;
-            return new Account { UserId = id, Name = name, Password = password, UserCode = "code" + id };
+            Account account = new Account { UserId = id, Name = name, Password = password, UserCode = "code" + id };
+            byId[id] = account;
+            return account;
         }
 
         /// <summary>The guest account of a device, made on its first visit.</summary>
@@ -30,6 +34,7 @@ namespace Servers
             if (!byDevice.TryGetValue(device, out Account account))
             {
                 account = Create(device, string.Empty);
+                account.IsGuest = true;
                 byDevice[device] = account;
             }
             return account;
@@ -43,6 +48,12 @@ namespace Servers
             Account account = Create(name, password);
             byName[name] = account;
             return account;
+        }
+
+        /// <summary>The account the login server gave this user id and code (the game server's check), else null.</summary>
+        public Account Admit(string userId, string userCode)
+        {
+            return long.TryParse(userId, out long id) && byId.TryGetValue(id, out Account account) && account.UserCode == userCode ? account : null;
         }
 
         /// <summary>The account when name and password match, else null.</summary>

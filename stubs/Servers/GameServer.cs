@@ -1,5 +1,5 @@
-// Stand-in for the game server: /checkLogin, which admits a user of the login server and turns the
-// wire compression and encoding off, and /hr, the message channel. Each /hr POST holds one request
+// Stand-in for the game server: /checkLogin, which admits a user the login server signed in (it
+// shares the login server's accounts) and turns the wire compression and encoding off, and /hr, the message channel. Each /hr POST holds one request
 // message and the CG_Aync_Request trailer; the reply is one block for the request's serial number
 // with the answer messages and an acknowledgement of the trailer's serials. Requests are read with
 // the game's own CG_*_Msg.Read and replies written with its GC_*_Msg.Write. It keeps one role.
@@ -24,9 +24,11 @@ namespace Servers
         public List<short> Received { get; } = new List<short>();
 
         private int sessions;
+        private readonly AccountStore accounts;
 
-        public GameServer(int port) : base(port)
+        public GameServer(int port, AccountStore accounts) : base(port)
         {
+            this.accounts = accounts;
         }
 
         protected override Reply Handle(string name, Dictionary<string, string> query, byte[] body)
@@ -35,11 +37,15 @@ namespace Servers
             {
                 case "checkLogin":
                     {
-                        string uid = query.TryGetValue("uid", out string u) ? u : "0";
+                        string uid = query.TryGetValue("uid", out string u) ? u : string.Empty;
                         string code = query.TryGetValue("usercode", out string c) ? c : string.Empty;
+                        AccountStore.Account account;
+                        lock (accounts) account = accounts.Admit(uid, code);
+                        if (account == null)
+                            return Reply.Text(((int)FengBao.Static.EmErrorNotice.PLATFORM_FAIL).ToString());
                         sessions++;
                         // code & uid & usercode & isYK & uniqueId & compress & encode
-                        Reply reply = Reply.Text("0&" + uid + "&" + code + "&0&" + uid + "&0&0");
+                        Reply reply = Reply.Text("0&" + uid + "&" + code + "&" + (account.IsGuest ? 1 : 0) + "&" + uid + "&0&0");
                         reply.Headers["Set-Cookie"] = "JSESSIONID=s" + sessions + "; Path=/";
                         return reply;
                     }

@@ -29,6 +29,12 @@ namespace Servers
 
         protected override Reply Handle(string name, Dictionary<string, string> query, byte[] body)
         {
+            lock (Accounts)
+                return Answer(name, query);
+        }
+
+        private Reply Answer(string name, Dictionary<string, string> query)
+        {
             if (name.StartsWith("MD5/") || name.StartsWith("Res/"))
                 return Reply.NotFound();
             switch (name)
