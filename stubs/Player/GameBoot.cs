@@ -18,6 +18,8 @@ namespace Player
         public LoginServer Login { get; private set; }
         public GameServer Game { get; private set; }
 
+        private Main main;
+
         /// <summary>The root of every UI object: the panel managers' roots and the loading panel.</summary>
         public GameObject UIRoot { get; private set; }
 
@@ -51,7 +53,7 @@ namespace Player
             // Main, with the prefabs it instantiates and the object the level managers go on.
             GameObject mainGo = new GameObject("Main");
             mainGo.SetActive(false);
-            Main main = mainGo.AddComponent<Main>();
+            main = mainGo.AddComponent<Main>();
             main.BundleVersion = "2.5.0";
             main.loadingMgrPrefab = Resources.Load("GameCtrl/LoadingMgr") as GameObject;
             main.downloadMgrPrefab = Resources.Load("GameCtrl/DownloadMgr") as GameObject;
@@ -141,8 +143,15 @@ namespace Player
             return component;
         }
 
+        /// <summary>
+        /// Closes the game, as the phone ends its process: the servers stop, and Main's log
+        /// listener (subscribed in Main.Start) goes with the game.
+        /// </summary>
         public void Stop()
         {
+            if (main != null)
+                Application.logMessageReceived -= (Application.LogCallback)Delegate.CreateDelegate(typeof(Application.LogCallback), main,
+                    typeof(Main).GetMethod("ProgressExceptionReport", BindingFlags.Instance | BindingFlags.NonPublic));
             Login.Dispose();
             Game.Dispose();
         }

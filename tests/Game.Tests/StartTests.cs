@@ -27,8 +27,8 @@ public class StartTests : IClassFixture<StartTests.Booted>
 
         public void Dispose()
         {
-            PlayerLoop.Reset();
             Boot.Stop();
+            PlayerLoop.Reset();
         }
     }
 
