@@ -30,9 +30,8 @@ namespace Player
             boot.Login = new LoginServer(LoginPort);
             boot.Game = new GameServer(gamePort, boot.Login.Accounts);
             // id, name, host, port, state (index into the tag images), working (0 or 1)
-            boot.Login.GameServers.Add("1,Stand-in," + "127.0.0.1," + gamePort + ",1,1");
+            boot.Login.GameServers.Add("1,Stand-in,127.0.0.1," + gamePort + ",1,1");
 
-            System.IO.Directory.CreateDirectory(persistentDataPath);
             Host.persistentDataPath = persistentDataPath;
             Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler());
             Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, new EFUNFUNGameSdk());
