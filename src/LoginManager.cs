@@ -699,7 +699,7 @@ public class LoginManager : MonoBehaviour {
                 break;
             case EmErrorNotice.PLATFORM_FAIL:
                 // 渠道登录失败，重新登录
-                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()), Main.GetInstance().gameObject, "SendMessageCallReturnTOLogin", string.Empty);
+                MUtils.ShowNotice(StormLocalization.Get(((EmErrorNotice)int.Parse(returns[0])).ToString()), Main.GetInstance().gameObject, "SendMessageCallReturnTOLogin");
                 Main.GetInstance().SendMarkPointInfo(Config.EmMarkPoint.enterGameServerFail);
                 break;
             case EmErrorNotice.PLATFORM_WHITE:

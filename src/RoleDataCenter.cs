@@ -96,7 +96,7 @@ public class RoleDataCenter
         {
             if (Main.curState == GameState.GS_CLUB)
             {
-                MUtils.ShowNotice(StormLocalization.Get("Club_You_Exited_Club"), Main.GetInstance().gameObject, "ReturnToCityScene", string.Empty);
+                MUtils.ShowNotice(StormLocalization.Get("Club_You_Exited_Club"), Main.GetInstance().gameObject, "ReturnToCityScene");
             }
         }
 
