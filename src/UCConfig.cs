@@ -8,6 +8,4 @@ public static class UCConfig
 	public static int logLevel = 0;
 	public static bool enablePayHistory = true;
 	public static bool enableLogout = true;
-
-	public static string loginMethod = "loginAndroidUC.py?sid={0}&gameCode={1}&safeMd5={2}";
 }
