@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: Application, as on an Android phone. dataPath is the
 // repository's src folder, streamingAssetsPath its StreamingAssets folder, persistentDataPath
-// the folder the host gives (Host.persistentDataPath). Quit and OpenURL are recorded in Host.
+// the folder the host gives (Host.persistentDataPath). The phone is on a local network; there is no
+// app to quit or browser to open here.
 // (Level loading is in the engine's other part.)
 using System;
 using System.IO;
@@ -31,7 +32,7 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        public static NetworkReachability internetReachability { get { return Host.internetReachability; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         /// <summary>The folder that holds src/Game.csproj, found upwards from the program's folder.</summary>
         public static string dataPath
@@ -58,12 +59,10 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            Host.quitRequested = true;
         }
 
         public static void OpenURL(string url)
         {
-            Host.openedUrls.Add(url);
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stands in for the Unity player on the phone: the host's side of the device. The program that
 // runs the game (or a test) sets the persistent folder, registers the stand-ins of the Java
-// plug-ins, delivers the plug-ins' UnitySendMessage calls, injects input and reads back what the
-// game asked of the device (quit, opened URLs).
+// plug-ins and delivers the plug-ins' UnitySendMessage calls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,14 +30,6 @@ namespace UnityEngine
                 s_PersistentDataPath = value.Replace('\\', '/').TrimEnd('/');
             }
         }
-
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        /// <summary>Set when the game called Application.Quit.</summary>
-        public static bool quitRequested { get; set; }
-
-        /// <summary>Each URL the game opened with Application.OpenURL, in order.</summary>
-        public static readonly List<string> openedUrls = new List<string>();
 
         /// <summary>Registers the stand-in of a Java class (null removes it).</summary>
         public static void RegisterJavaClass(string javaClassName, IJavaPlugin plugin)
@@ -70,52 +61,6 @@ namespace UnityEngine
                 return;
             }
             go.SendMessage(methodName, arg);
-        }
-
-        public static void SetScreenSize(int width, int height)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
-
-        /// <summary>The fingers on the screen now (none when empty or null).</summary>
-        public static void SetTouches(params Touch[] touches)
-        {
-            Input.SetTouches(touches);
-        }
-
-        public static void SetMousePosition(Vector3 position)
-        {
-            Input.mousePosition = position;
-        }
-
-        /// <summary>Presses (true) or releases (false) a mouse button.</summary>
-        public static void SetMouseButton(int button, bool down)
-        {
-            Input.SetKey(KeyCode.Mouse0 + button, down);
-        }
-
-        /// <summary>Presses (true) or releases (false) a key.</summary>
-        public static void SetKey(KeyCode key, bool down)
-        {
-            Input.SetKey(key, down);
-        }
-
-        /// <summary>A key pressed and let go: GetKeyDown and GetKeyUp see it.</summary>
-        public static void PressKey(KeyCode key)
-        {
-            Input.SetKey(key, true);
-            Input.SetKey(key, false);
-        }
-
-        public static void SetAxis(string axisName, float value)
-        {
-            Input.SetAxis(axisName, value);
-        }
-
-        public static void SetAcceleration(Vector3 acceleration)
-        {
-            Input.acceleration = acceleration;
         }
     }
 }
