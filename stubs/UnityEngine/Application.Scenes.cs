@@ -5,11 +5,6 @@ namespace UnityEngine
 {
     public partial class Application
     {
-        public static string loadedLevelName => PlayerLoop.loadedSceneName;
-        public static bool isLoadingLevel => PlayerLoop.pendingScene != null;
-
         public static void LoadLevel(string name) => PlayerLoop.RequestScene(name);
-
-        public static AsyncOperation LoadLevelAsync(string levelName) => PlayerLoop.RequestScene(levelName);
     }
 }

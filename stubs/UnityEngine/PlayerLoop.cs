@@ -12,37 +12,27 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, System.Action> sceneBuilders = new Dictionary<string, System.Action>();
         internal static bool endOfFramePassed = true;
-        internal static string loadedSceneName = "";
         internal static string pendingScene;
-        private static AsyncOperation pendingLoad;
 
         // The code that builds a scene (its root objects) when the game loads it by name.
         public static void RegisterScene(string sceneName, System.Action build) => sceneBuilders[sceneName] = build;
 
-        internal static AsyncOperation RequestScene(string sceneName)
+        internal static void RequestScene(string sceneName)
         {
             if (!sceneBuilders.ContainsKey(sceneName))
             {
                 Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
-                return null;
+                return;
             }
             pendingScene = sceneName;
-            pendingLoad = new AsyncOperation();
-            return pendingLoad;
         }
 
         private static void LoadPendingScene()
         {
             string sceneName = pendingScene;
-            AsyncOperation op = pendingLoad;
             pendingScene = null;
-            pendingLoad = null;
             UnloadScene();
-            loadedSceneName = sceneName;
-            Time.levelLoadTime = Time.time;
             sceneBuilders[sceneName]();
-            op.progress = 1f;
-            op.isDone = true;
         }
 
         public static void RunFrame()
@@ -70,11 +60,6 @@ namespace UnityEngine
             behaviours.RemoveAll(mb => mb.isDestroyed);
         }
 
-        public static void RunFrames(int n)
-        {
-            for (int i = 0; i < n; i++) RunFrame();
-        }
-
         // Destroys every object of the scene and clears time, coroutines and invokes (a fresh start for tests).
         public static void Reset()
         {
@@ -87,7 +72,6 @@ namespace UnityEngine
             Invoker.Clear();
             Time.Reset();
             pendingScene = null;
-            loadedSceneName = "";
             endOfFramePassed = true;
         }
 

@@ -50,10 +50,6 @@ namespace UnityEngine
             return blank;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true, progress = 1f };
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
     }
 }

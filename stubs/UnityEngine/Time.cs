@@ -13,14 +13,8 @@ namespace UnityEngine
         public static float unscaledTime => (float)unscaledTotal;
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time - levelLoadTime;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
-        public static float smoothDeltaTime => deltaTime;
-
-        internal static float levelLoadTime;
 
         internal static void Advance()
         {
@@ -34,7 +28,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scaledTotal = unscaledTotal = 0.0;
-            deltaTime = unscaledDeltaTime = levelLoadTime = 0f;
+            deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
