@@ -38,12 +38,6 @@ namespace UnityEngine
             return w != 0f && w != 1f ? r / w : r;
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 p)
-            => new Vector3(
-                m00 * p.x + m01 * p.y + m02 * p.z + m03,
-                m10 * p.x + m11 * p.y + m12 * p.z + m13,
-                m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
         public Vector3 MultiplyVector(Vector3 v)
             => new Vector3(
                 m00 * v.x + m01 * v.y + m02 * v.z,
