@@ -55,12 +55,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active
-        {
-            get => activeInHierarchy;
-            set => SetActive(value);
-        }
-
         public void SetActive(bool value)
         {
             if (selfActive == value) return;
@@ -87,8 +81,6 @@ namespace UnityEngine
             foreach (Transform child in ownTransform.children.ToArray())
                 child.attachedTo.ApplyActive();
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         // ---- components ----
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -273,19 +265,11 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (GameObject go in PlayerLoop.SceneObjects())
                 if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in PlayerLoop.SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 }

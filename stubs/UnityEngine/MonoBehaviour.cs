@@ -96,7 +96,6 @@ namespace UnityEngine
 
         // ---- coroutines ----
         public Coroutine StartCoroutine(IEnumerator routine) => Coroutine.Start(this, routine, null);
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) => Coroutine.Start(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
@@ -113,8 +112,6 @@ namespace UnityEngine
             return Coroutine.Start(this, routine, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(this, c => c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Coroutine.Stop(this, c => c == routine);
         public void StopCoroutine(string methodName) => Coroutine.Stop(this, c => c.methodName == methodName);
         public void StopAllCoroutines() => Coroutine.StopAll(this);
 
@@ -127,8 +124,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() => Invoker.Cancel(this, null);
         public void CancelInvoke(string methodName) => Invoker.Cancel(this, methodName);
-        public bool IsInvoking() => Invoker.IsInvoking(this, null);
-        public bool IsInvoking(string methodName) => Invoker.IsInvoking(this, methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

@@ -18,7 +18,6 @@ namespace UnityEngine
             set => objectName = value;
         }
 
-        public int GetInstanceID() => instanceID;
 
         internal Object ShallowClone()
         {
@@ -55,13 +54,8 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
             => Cloner.Clone(original, parent, false, position, rotation, true);
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-            => (T)Instantiate((Object)original, parent, worldPositionStays);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)Instantiate((Object)original, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-            => (T)Instantiate((Object)original, position, rotation, parent);
 
         // ---- Destroy: takes effect at the end of the frame ----
         public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -71,8 +65,6 @@ namespace UnityEngine
             PlayerLoop.ScheduleDestroy(obj, t);
         }
         public static void DestroyImmediate(Object obj) => PlayerLoop.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => PlayerLoop.DestroyNow(obj);
-        public static void DestroyObject(Object obj) => Destroy(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -85,14 +77,6 @@ namespace UnityEngine
         {
             foreach (Object o in FindAll(type)) return o;
             return null;
-        }
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object[] FindObjectsOfType(Type type) => new List<Object>(FindAll(type)).ToArray();
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Object o in FindAll(typeof(T))) list.Add((T)o);
-            return list.ToArray();
         }
 
         private static IEnumerable<Object> FindAll(Type type)
