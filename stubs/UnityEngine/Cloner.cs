@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3 position, Quaternion rotation, bool setPose)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation, bool setPose)
         {
             if (ReferenceEquals(original, null) || original.isDestroyed)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -39,26 +39,16 @@ namespace UnityEngine
             }
 
             Transform rt = root.transform;
-            if (worldSpace || (!setPose && source.transform.parentInternal != null && parent == null))
-            {
-                rt.localPosition = source.transform.position;
-                rt.localRotation = source.transform.rotation;
-                rt.localScale = source.transform.lossyScale;
-            }
-            if (parent != null)
-            {
-                rt.parentInternal = parent;
-                parent.children.Add(rt);
-                if (worldSpace)
-                {
-                    rt.position = source.transform.position;
-                    rt.rotation = source.transform.rotation;
-                }
-            }
             if (setPose)
             {
                 rt.position = position;
                 rt.rotation = rotation;
+            }
+            else if (source.transform.parentInternal != null)
+            {
+                rt.localPosition = source.transform.position;
+                rt.localRotation = source.transform.rotation;
+                rt.localScale = source.transform.lossyScale;
             }
             root.ApplyActive();
             return original is GameObject ? root : map[original];

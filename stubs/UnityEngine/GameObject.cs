@@ -121,19 +121,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetOrAdd(typeof(T));
         public Component GetComponent(Type type) => GetOrAdd(type);
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.isDestroyed && c.GetType().Name == type) return c;
-            return null;
-        }
 
         public T[] GetComponents<T>() => ToArray<T>(Collect(typeof(T), false, true, false));
-        public Component[] GetComponents(Type type) => Collect(type, false, true, false).ToArray();
 
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             List<Component> found = Collect(type, true, includeInactive, true);
@@ -144,8 +136,6 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() => ToArray<T>(Collect(typeof(T), true, false, false));
         public T[] GetComponentsInChildren<T>(bool includeInactive) => ToArray<T>(Collect(typeof(T), true, includeInactive, false));
-        public Component[] GetComponentsInChildren(Type type) => Collect(type, true, false, false).ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => Collect(type, true, includeInactive, false).ToArray();
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
         public Component GetComponentInParent(Type type)
@@ -159,7 +149,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
         public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             List<Component> list = new List<Component>();
@@ -215,9 +204,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
         {
             if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
@@ -232,8 +218,6 @@ namespace UnityEngine
             return received;
         }
 
-        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -265,11 +249,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in PlayerLoop.SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
     }
 }

@@ -30,13 +30,6 @@ namespace UnityEngine
             entries.RemoveAll(e => e.cancelled);
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            foreach (Entry e in entries)
-                if (!e.cancelled && ReferenceEquals(e.target, target) && (method == null || e.method == method)) return true;
-            return false;
-        }
-
         internal static void RunDue()
         {
             foreach (Entry e in entries.ToArray())

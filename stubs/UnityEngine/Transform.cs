@@ -85,16 +85,6 @@ namespace UnityEngine
             return current;
         }
 
-
-        public void SetSiblingIndex(int index)
-        {
-            if (parentInternal == null) return;
-            List<Transform> list = parentInternal.children;
-            list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-
         public IEnumerator GetEnumerator()
         {
             for (int i = 0; i < children.Count; i++) yield return children[i];
