@@ -28,16 +28,6 @@ namespace UnityEngine
             }
         }
 
-        public void Call(string methodName, params object[] args)
-        {
-            m_Plugin.Call(methodName, args ?? new object[0]);
-        }
-
-        public T Call<T>(string methodName, params object[] args)
-        {
-            return Convert<T>(m_Plugin.Call(methodName, args ?? new object[0]));
-        }
-
         public void CallStatic(string methodName, params object[] args)
         {
             m_Plugin.Call(methodName, args ?? new object[0]);

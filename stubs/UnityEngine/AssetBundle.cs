@@ -30,12 +30,8 @@ namespace UnityEngine
         }
 
         public static AssetBundle LoadFromMemory(byte[] binary) => PrefabReader.ReadBundle(Encoding.UTF8.GetString(binary));
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => LoadFromMemory(binary);
 
-        public bool Contains(string name) => assets.ContainsKey(name);
 
-        public Object Load(string name) => LoadAsset(name, typeof(Object));
-        public Object Load(string name, Type type) => LoadAsset(name, type);
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
 
@@ -52,8 +48,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Object[] LoadAll() => LoadAllAssets();
-        public Object[] LoadAll(Type type) => LoadAllAssets(type);
         public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
         public Object[] LoadAllAssets(Type type)
         {
@@ -63,7 +57,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(o) && !ReferenceEquals(o, main)) list.Add(o);
             return list.ToArray();
         }
-        public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
 
         public void Unload(bool unloadAllLoadedObjects)
         {

@@ -10,7 +10,5 @@ namespace UnityEngine
 
         public string[] GetAllDependencies(string assetBundleName)
             => dependencies.TryGetValue(assetBundleName, out string[] deps) ? (string[])deps.Clone() : new string[0];
-
-        public string[] GetAllAssetBundles() => new List<string>(dependencies.Keys).ToArray();
     }
 }

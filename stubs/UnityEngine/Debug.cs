@@ -6,29 +6,12 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-
         public static void Log(object message) => Write(message, LogType.Log);
-        public static void Log(object message, Object context) => Write(message, LogType.Log);
         public static void LogFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Log);
         public static void LogWarning(object message) => Write(message, LogType.Warning);
-        public static void LogWarning(object message, Object context) => Write(message, LogType.Warning);
-        public static void LogWarningFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Warning);
         public static void LogError(object message) => Write(message, LogType.Error);
-        public static void LogError(object message, Object context) => Write(message, LogType.Error);
         public static void LogErrorFormat(string format, params object[] args) => Write(string.Format(format, args), LogType.Error);
         public static void LogException(Exception exception) => Application.CallLogCallback(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
-
-        public static void Assert(bool condition)
-        {
-            if (!condition) Write("Assertion failed", LogType.Assert);
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition) Write(message, LogType.Assert);
-        }
 
         private static void Write(object message, LogType type)
             => Application.CallLogCallback(message == null ? "Null" : message.ToString(), "", type);

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Shader and Material. Nothing is drawn: a material keeps its
-// shader and the properties the game sets, and hands them back.
+// shader, render queue and main texture; the colours and numbers the game sets go nowhere.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,10 +24,6 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        private Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        private Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-
         public Material(Shader shader)
         {
             this.shader = shader;
@@ -39,35 +35,17 @@ namespace UnityEngine
             shader = source.shader;
             renderQueue = source.renderQueue;
             name = source.name;
-            m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_Floats = new Dictionary<string, float>(source.m_Floats);
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
+            mainTexture = source.mainTexture;
         }
 
         public Shader shader { get; set; }
 
         public int renderQueue { get; set; } = -1;
 
-        public Texture mainTexture
-        {
-            get { Texture t; return m_Textures.TryGetValue("_MainTex", out t) ? t : null; }
-            set { m_Textures["_MainTex"] = value; }
-        }
+        public Texture mainTexture { get; set; }
 
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
+        public void SetColor(string name, Color value) { }
 
-        public Color GetColor(string name)
-        {
-            Color c;
-            return m_Colors.TryGetValue(name, out c) ? c : Color.white;
-        }
-
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-
-        public float GetFloat(string name)
-        {
-            float f;
-            return m_Floats.TryGetValue(name, out f) ? f : 0f;
-        }
+        public void SetFloat(string name, float value) { }
     }
 }

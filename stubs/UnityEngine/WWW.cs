@@ -3,39 +3,25 @@
 // file:// URLs and plain paths are read from disk. A coroutine that yields a WWW waits until it
 // is done. error is null on success; a bad URL gives an error, never an exception.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 
 namespace UnityEngine
 {
     /// <summary>A yield instruction of its own: a coroutine waits on it while keepWaiting is true.</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public virtual void Reset()
-        {
-        }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         private static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { UseCookies = false });
 
         private readonly string m_Url;
         private readonly string m_FilePath;
-        private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         private volatile bool m_IsDone;
         private string m_Error;
         private byte[] m_Bytes = new byte[0];
@@ -87,8 +73,6 @@ namespace UnityEngine
 
         public bool isDone { get { return m_IsDone; } }
 
-        public float progress { get { return m_IsDone ? 1f : 0f; } }
-
         public override bool keepWaiting { get { return !m_IsDone; } }
 
         /// <summary>null on success, otherwise what went wrong (an HTTP status such as "404 Not Found").</summary>
@@ -119,11 +103,6 @@ namespace UnityEngine
                 }
                 return m_AssetBundle;
             }
-        }
-
-        public void Dispose()
-        {
-            m_Cancel.Cancel();
         }
 
         private void ReadFile()
@@ -165,7 +144,7 @@ namespace UnityEngine
                             }
                         }
                     }
-                    using (HttpResponseMessage response = await s_Client.SendAsync(request, m_Cancel.Token).ConfigureAwait(false))
+                    using (HttpResponseMessage response = await s_Client.SendAsync(request).ConfigureAwait(false))
                     {
                         Dictionary<string, string> received = new Dictionary<string, string>();
                         received["STATUS"] = "HTTP/" + response.Version.ToString(2) + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
@@ -178,7 +157,7 @@ namespace UnityEngine
                             received[header.Key.ToUpperInvariant()] = string.Join(", ", header.Value);
                         }
                         m_ResponseHeaders = received;
-                        m_Bytes = await response.Content.ReadAsByteArrayAsync(m_Cancel.Token).ConfigureAwait(false);
+                        m_Bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                         Finish(response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase);
                     }
                 }

@@ -17,11 +17,6 @@ namespace UnityEngine
             m_Body.Append(System.Uri.EscapeDataString(fieldName)).Append('=').Append(System.Uri.EscapeDataString(value ?? ""));
         }
 
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
         public byte[] data { get { return Encoding.UTF8.GetBytes(m_Body.ToString()); } }
 
         public Dictionary<string, string> headers
