@@ -12,7 +12,6 @@ namespace UnityEngine
         public float inTangent;
         public float outTangent;
 
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
 
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
@@ -28,13 +27,6 @@ namespace UnityEngine
     {
         /// <summary>The keys, sorted by time (a prefab file sets this field).</summary>
         public Keyframe[] keys = new Keyframe[0];
-
-        public AnimationCurve() { }
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys ?? new Keyframe[0];
-        }
 
         public float Evaluate(float time)
         {

@@ -22,10 +22,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool asset)
         {
@@ -90,8 +86,8 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return ownTransform;
             foreach (RequireComponent req in componentType.GetCustomAttributes<RequireComponent>(true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (t != null && FindComponent(t) == null && !t.IsAbstract) AddComponent(t);
+                Type t = req.m_Type0;
+                if (FindComponent(t) == null && !t.IsAbstract) AddComponent(t);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.attachedTo = this;

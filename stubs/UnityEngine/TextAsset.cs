@@ -12,7 +12,6 @@ namespace UnityEngine
         internal TextAsset(byte[] bytes) { data = bytes; }
 
         public string text => Encoding.UTF8.GetString(data);
-        public byte[] bytes => data;
 
         public override string ToString() => text;
     }
