@@ -226,20 +226,15 @@ namespace UnityEngine
 
     }
 
-    /// <summary>Holds the state the game sets; nothing is animated.</summary>
+    /// <summary>Nothing is animated.</summary>
     public class Animator : Behaviour
     {
-        /// <summary>The hash of the state the game last asked to play; -1 when stopped.</summary>
-        public int playingStateHash { get; private set; } = -1;
-
         public void Play(int stateNameHash)
         {
-            playingStateHash = stateNameHash;
         }
 
         public void Stop()
         {
-            playingStateHash = -1;
         }
     }
 }

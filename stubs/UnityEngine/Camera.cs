@@ -18,7 +18,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        private const float nearClipPlane = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
@@ -111,14 +110,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            Vector3 viewport = ScreenToViewportPoint(position);
-            if (orthographic)
-            {
-                Vector3 origin = ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, nearClipPlane));
-                return new Ray(origin, transform.rotation * new Vector3(0f, 0f, 1f));
-            }
-            Vector3 near = ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, nearClipPlane));
-            return new Ray(transform.position, near - transform.position);
+            return new Ray();
         }
     }
 }
