@@ -11,15 +11,6 @@ namespace UnityEngine
         public float value;
         public float inTangent;
         public float outTangent;
-
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
     }
 
     [Serializable]

@@ -31,7 +31,6 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromMemory(byte[] binary) => PrefabReader.ReadBundle(Encoding.UTF8.GetString(binary));
 
-
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
 

@@ -145,18 +145,6 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            for (Transform t = ownTransform; t != null; t = t.parentInternal)
-            {
-                if (!includeInactive && !t.attachedTo.activeInHierarchy) continue;
-                foreach (Component c in t.attachedTo.components)
-                    if (c is T && !c.isDestroyed) list.Add(c);
-            }
-            return ToArray<T>(list);
-        }
-
         private List<Component> Collect(Type type, bool deep, bool includeInactive, bool firstOnly)
         {
             List<Component> list = new List<Component>();
@@ -200,29 +188,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        private bool Broadcast(string methodName, object parameter)
-        {
-            bool received = Messages.Send(this, methodName, parameter);
-            foreach (Transform child in ownTransform.children.ToArray())
-                received |= child.attachedTo.Broadcast(methodName, parameter);
-            return received;
-        }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = ownTransform; t != null; t = t.parentInternal)
-                received |= Messages.Send(t.attachedTo, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
         // ---- finding objects in the scene ----
         public static GameObject Find(string name)
         {
@@ -244,6 +209,5 @@ namespace UnityEngine
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
-
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
             set => objectName = value;
         }
 
-
         internal Object ShallowClone()
         {
             Object copy = (Object)MemberwiseClone();

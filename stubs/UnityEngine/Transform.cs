@@ -22,7 +22,6 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             if (ReferenceEquals(parent, parentInternal)) return;
@@ -139,7 +138,6 @@ namespace UnityEngine
             Vector3 p = m_LocalRotation * Vector3.Scale(m_LocalScale, position) + m_LocalPosition;
             return parentInternal == null ? p : parentInternal.TransformPoint(p);
         }
-
 
         public Vector3 InverseTransformPoint(Vector3 position)
         {
