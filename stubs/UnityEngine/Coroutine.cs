@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Coroutine, and the runner that steps coroutines once a frame.
 // A yielded null (or any other value) waits a frame; WaitForSeconds waits on game time;
-// WaitForEndOfFrame resumes at the end of the frame; a yielded Coroutine or IEnumerator (run nested)
-// is waited for; a CustomYieldInstruction (WWW) or AsyncOperation is waited on until done.
+// a yielded Coroutine or IEnumerator (run nested) is waited for; a CustomYieldInstruction (WWW) is
+// waited on until done; an AsyncOperation is done already.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,10 +18,8 @@ namespace UnityEngine
         internal bool done;
         private int readyFrame;
         private float resumeAt;
-        private bool atEndOfFrame;
         private Coroutine waitingFor;
         private CustomYieldInstruction custom;
-        private AsyncOperation operation;
 
         private Coroutine() { }
 
@@ -55,18 +53,12 @@ namespace UnityEngine
                 object y = routine.Current;
                 readyFrame = Time.frameCount + 1;
                 resumeAt = 0f;
-                atEndOfFrame = false;
                 waitingFor = null;
                 custom = null;
-                operation = null;
                 switch (y)
                 {
                     case WaitForSeconds w:
                         resumeAt = Time.time + w.m_Seconds;
-                        return;
-                    case WaitForEndOfFrame _:
-                        atEndOfFrame = true;
-                        readyFrame = PlayerLoop.endOfFramePassed ? Time.frameCount + 1 : Time.frameCount;
                         return;
                     case Coroutine other:
                         if (other.done) continue;
@@ -75,10 +67,8 @@ namespace UnityEngine
                     case CustomYieldInstruction cy:
                         custom = cy;
                         return;
-                    case AsyncOperation op:
-                        if (op.isDone) continue;
-                        operation = op;
-                        return;
+                    case AsyncOperation _:
+                        continue;
                     case IEnumerator nested:
                         Coroutine child = Start(owner, nested, null);
                         if (child == null || child.done) continue;
@@ -97,23 +87,22 @@ namespace UnityEngine
                 if (c.waitingFor == this && !c.done) c.Step();
         }
 
-        private bool Ready(bool endOfFrame)
+        private bool Ready()
         {
-            if (waitingFor != null) return !endOfFrame && waitingFor.done;
-            if (custom != null) return !endOfFrame && !custom.keepWaiting;
-            if (operation != null) return !endOfFrame && operation.isDone;
-            if (atEndOfFrame != endOfFrame || Time.frameCount < readyFrame) return false;
+            if (waitingFor != null) return waitingFor.done;
+            if (custom != null) return !custom.keepWaiting;
+            if (Time.frameCount < readyFrame) return false;
             return Time.time >= resumeAt;
         }
 
-        // Steps every coroutine that is due in this phase of the frame.
-        internal static void RunPhase(bool endOfFrame)
+        // Steps every coroutine that is due.
+        internal static void RunDue()
         {
             foreach (Coroutine c in running.ToArray())
             {
                 if (c.done) continue;
                 if (c.owner.isDestroyed) { c.done = true; continue; }
-                if (c.Ready(endOfFrame)) c.Step();
+                if (c.Ready()) c.Step();
             }
             running.RemoveAll(c => c.done);
         }
@@ -137,9 +126,5 @@ namespace UnityEngine
     {
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. The host (stubs/Player, tests) calls RunFrame to
 // advance one frame: Time advances, then Start for new scripts, FixedUpdate, Update, due invokes,
-// coroutines, LateUpdate, end-of-frame coroutines, and the destroys that are due.
+// coroutines, LateUpdate, and the destroys that are due.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,7 +11,6 @@ namespace UnityEngine
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         private static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, System.Action> sceneBuilders = new Dictionary<string, System.Action>();
-        internal static bool endOfFramePassed = true;
         internal static string pendingScene;
 
         // The code that builds a scene (its root objects) when the game loads it by name.
@@ -38,7 +37,6 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.Advance();
-            endOfFramePassed = false;
             MonoBehaviour[] snapshot = behaviours.ToArray();
             foreach (MonoBehaviour mb in snapshot)
             {
@@ -51,10 +49,8 @@ namespace UnityEngine
             CallAll(snapshot, "FixedUpdate");
             CallAll(snapshot, "Update");
             Invoker.RunDue();
-            Coroutine.RunPhase(false);
+            Coroutine.RunDue();
             CallAll(snapshot, "LateUpdate");
-            Coroutine.RunPhase(true);
-            endOfFramePassed = true;
             RunDestroys();
             if (pendingScene != null) LoadPendingScene();
             behaviours.RemoveAll(mb => mb.isDestroyed);
@@ -72,7 +68,6 @@ namespace UnityEngine
             Invoker.Clear();
             Time.Reset();
             pendingScene = null;
-            endOfFramePassed = true;
         }
 
         private static void CallAll(MonoBehaviour[] snapshot, string message)

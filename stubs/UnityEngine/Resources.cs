@@ -50,6 +50,6 @@ namespace UnityEngine
             return blank;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { isDone = true };
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
     }
 }
