@@ -14,34 +14,20 @@ namespace UnityEngine
 
         public void Play() { Play(true); }
 
-        public void Play(bool withChildren)
-        {
-            m_Playing = true;
-            if (withChildren)
-            {
-                foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())
-                {
-                    if (child != this)
-                    {
-                        child.Play(false);
-                    }
-                }
-            }
-        }
+        public void Play(bool withChildren) { SetPlaying(true, withChildren); }
 
         public void Stop() { Stop(true); }
 
-        public void Stop(bool withChildren)
+        public void Stop(bool withChildren) { SetPlaying(false, withChildren); }
+
+        private void SetPlaying(bool playing, bool withChildren)
         {
-            m_Playing = false;
+            m_Playing = playing;
             if (withChildren)
             {
                 foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>())
                 {
-                    if (child != this)
-                    {
-                        child.Stop(false);
-                    }
+                    child.m_Playing = playing;
                 }
             }
         }
