@@ -1,7 +1,6 @@
-// Stands in for the Unity engine: AndroidJavaObject and AndroidJavaClass, the bridge to the
-// phone's Java plug-ins. A call goes to the stand-in registered for that Java class with
-// Host.RegisterJavaClass; a class with no stand-in throws UnityException, as on a phone
-// without that plug-in.
+// Stands in for the Unity engine: AndroidJavaClass, the bridge to the phone's Java plug-ins. A
+// call goes to the stand-in registered for that Java class with Host.RegisterJavaClass; a class
+// with no stand-in throws UnityException, as on a phone without that plug-in.
 using System;
 
 namespace UnityEngine
@@ -13,12 +12,12 @@ namespace UnityEngine
         object Call(string methodName, object[] args);
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaClass : IDisposable
     {
         private readonly string m_ClassName;
         private readonly IJavaPlugin m_Plugin;
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaClass(string className)
         {
             m_ClassName = className;
             m_Plugin = Host.GetJavaClass(className);
@@ -58,13 +57,6 @@ namespace UnityEngine
         public override string ToString()
         {
             return m_ClassName;
-        }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className) : base(className)
-        {
         }
     }
 }
