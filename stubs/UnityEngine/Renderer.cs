@@ -15,16 +15,9 @@ namespace UnityEngine
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
         public bool receiveShadows { get; set; } = true;
 
-        private Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value ?? new Material[0]; m_Instanced = false; }
-        }
-
         public Material sharedMaterial
         {
             get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set { sharedMaterials = new Material[] { value }; }
         }
 
         public Material[] materials
@@ -46,7 +39,7 @@ namespace UnityEngine
                 }
                 return (Material[])m_Materials.Clone();
             }
-            set { sharedMaterials = value; m_Instanced = true; }
+            set { m_Materials = value ?? new Material[0]; m_Instanced = true; }
         }
 
         public Material material

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Texture and Texture2D. Nothing is drawn: a Texture2D keeps its
-// size and the pixels the game sets.
+// size; the pixels the game sets go nowhere.
 namespace UnityEngine
 {
     public class Texture : Object
@@ -10,21 +10,14 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        private Color[] m_Pixels;
-
         public Texture2D(int width, int height)
         {
             base.width = width;
             base.height = height;
-            m_Pixels = new Color[width * height];
         }
 
         public void SetPixel(int x, int y, Color color)
         {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                m_Pixels[y * width + x] = color;
-            }
         }
 
         public void Apply()
