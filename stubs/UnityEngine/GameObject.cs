@@ -22,10 +22,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool asset)
         {
@@ -55,12 +51,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active
-        {
-            get => activeInHierarchy;
-            set => SetActive(value);
-        }
-
         public void SetActive(bool value)
         {
             if (selfActive == value) return;
@@ -88,8 +78,6 @@ namespace UnityEngine
                 child.attachedTo.ApplyActive();
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         // ---- components ----
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -98,8 +86,8 @@ namespace UnityEngine
             if (componentType == typeof(Transform)) return ownTransform;
             foreach (RequireComponent req in componentType.GetCustomAttributes<RequireComponent>(true))
             {
-                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-                    if (t != null && FindComponent(t) == null && !t.IsAbstract) AddComponent(t);
+                Type t = req.m_Type0;
+                if (FindComponent(t) == null && !t.IsAbstract) AddComponent(t);
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.attachedTo = this;
@@ -129,19 +117,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() => (T)(object)GetOrAdd(typeof(T));
         public Component GetComponent(Type type) => GetOrAdd(type);
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.isDestroyed && c.GetType().Name == type) return c;
-            return null;
-        }
 
         public T[] GetComponents<T>() => ToArray<T>(Collect(typeof(T), false, true, false));
-        public Component[] GetComponents(Type type) => Collect(type, false, true, false).ToArray();
 
         public T GetComponentInChildren<T>() => (T)(object)GetComponentInChildren(typeof(T), false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             List<Component> found = Collect(type, true, includeInactive, true);
@@ -152,8 +132,6 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>() => ToArray<T>(Collect(typeof(T), true, false, false));
         public T[] GetComponentsInChildren<T>(bool includeInactive) => ToArray<T>(Collect(typeof(T), true, includeInactive, false));
-        public Component[] GetComponentsInChildren(Type type) => Collect(type, true, false, false).ToArray();
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => Collect(type, true, includeInactive, false).ToArray();
 
         public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
         public Component GetComponentInParent(Type type)
@@ -165,19 +143,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return null;
-        }
-
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            for (Transform t = ownTransform; t != null; t = t.parentInternal)
-            {
-                if (!includeInactive && !t.attachedTo.activeInHierarchy) continue;
-                foreach (Component c in t.attachedTo.components)
-                    if (c is T && !c.isDestroyed) list.Add(c);
-            }
-            return ToArray<T>(list);
         }
 
         private List<Component> Collect(Type type, bool deep, bool includeInactive, bool firstOnly)
@@ -223,34 +188,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        private bool Broadcast(string methodName, object parameter)
-        {
-            bool received = Messages.Send(this, methodName, parameter);
-            foreach (Transform child in ownTransform.children.ToArray())
-                received |= child.attachedTo.Broadcast(methodName, parameter);
-            return received;
-        }
-
-        public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = ownTransform; t != null; t = t.parentInternal)
-                received |= Messages.Send(t.attachedTo, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
         // ---- finding objects in the scene ----
         public static GameObject Find(string name)
         {
@@ -271,21 +208,6 @@ namespace UnityEngine
             foreach (GameObject go in PlayerLoop.SceneObjects())
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;
-        }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in PlayerLoop.SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> list = new List<GameObject>();
-            foreach (GameObject go in PlayerLoop.SceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-            return list.ToArray();
         }
     }
 }
