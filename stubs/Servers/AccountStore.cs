@@ -9,7 +9,6 @@ namespace Servers
         public class Account
         {
             public long UserId;
-            public string Name;
             public string Password;
             public string UserCode;
             public bool IsGuest;
@@ -20,10 +19,10 @@ namespace Servers
         private readonly Dictionary<long, Account> byId = new Dictionary<long, Account>();
         private long nextUserId = 10001;
 
-        private Account Create(string name, string password)
+        private Account Create(string password)
         {
             long id = nextUserId++;
-            Account account = new Account { UserId = id, Name = name, Password = password, UserCode = "code" + id };
+            Account account = new Account { UserId = id, Password = password, UserCode = "code" + id };
             byId[id] = account;
             return account;
         }
@@ -33,7 +32,7 @@ namespace Servers
         {
             if (!byDevice.TryGetValue(device, out Account account))
             {
-                account = Create(device, string.Empty);
+                account = Create(string.Empty);
                 account.IsGuest = true;
                 byDevice[device] = account;
             }
@@ -45,7 +44,7 @@ namespace Servers
         {
             if (byName.ContainsKey(name))
                 return null;
-            Account account = Create(name, password);
+            Account account = Create(password);
             byName[name] = account;
             return account;
         }

@@ -5,7 +5,6 @@
 // the game's own CG_*_Msg.Read and replies written with its GC_*_Msg.Write. It keeps one role.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using com.game.module.net;
 
 namespace Servers
@@ -19,9 +18,6 @@ namespace Servers
 
         /// <summary>The guide step at login: 600 and above means the newbie battle is done.</summary>
         public int GuideStep = 600;
-
-        /// <summary>Every message id received on /hr, in order.</summary>
-        public List<short> Received { get; } = new List<short>();
 
         private int sessions;
         private readonly AccountStore accounts;
@@ -69,7 +65,6 @@ namespace Servers
             reader.readShort();                             // CG_Aync_Request
             CG_Aync_Request_Msg trailer = new CG_Aync_Request_Msg();
             trailer.Read(reader);
-            Received.Add(id);
 
             var replies = new List<KeyValuePair<short, MsgWriter>>();
             void Add(short gcId, Action<MsgWriter> write)
