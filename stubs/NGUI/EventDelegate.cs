@@ -13,55 +13,25 @@ public class EventDelegate
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
 
-	public bool oneShot = false;
-
 	[System.NonSerialized] Callback mCachedCallback;
 
 	public EventDelegate() { }
 
 	public EventDelegate(Callback call)
 	{
-		Set(call);
-	}
-
-	public EventDelegate(MonoBehaviour target, string methodName)
-	{
-		Set(target, methodName);
-	}
-
-	public MonoBehaviour target
-	{
-		get { return mTarget; }
-		set { mTarget = value; mCachedCallback = null; }
-	}
-
-	public string methodName
-	{
-		get { return mMethodName; }
-		set { mMethodName = value; mCachedCallback = null; }
-	}
-
-	public bool isValid
-	{
-		get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
-	}
-
-	void Set(Callback call)
-	{
 		mCachedCallback = call;
 		mTarget = call != null ? call.Target as MonoBehaviour : null;
 		mMethodName = call != null ? call.Method.Name : null;
 	}
 
-	public void Set(MonoBehaviour target, string methodName)
+	public EventDelegate(MonoBehaviour target, string methodName)
 	{
 		mTarget = target;
 		mMethodName = methodName;
-		mCachedCallback = null;
 	}
 
-	/// <summary>Runs the callback; false when there is nothing to run.</summary>
-	public bool Execute()
+	/// <summary>Runs the callback, if there is one.</summary>
+	public void Execute()
 	{
 		if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
@@ -69,13 +39,11 @@ public class EventDelegate
 			if (method == null)
 			{
 				Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
-				return false;
+				return;
 			}
 			mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
 		}
-		if (mCachedCallback == null) return false;
-		mCachedCallback();
-		return true;
+		if (mCachedCallback != null) mCachedCallback();
 	}
 
 	static MethodInfo FindMethod(System.Type type, string name)
@@ -90,7 +58,6 @@ public class EventDelegate
 
 	public override bool Equals(object obj)
 	{
-		if (obj == null) return !isValid;
 		if (obj is Callback)
 		{
 			Callback call = (Callback)obj;
@@ -108,12 +75,7 @@ public class EventDelegate
 		return mMethodName != null ? mMethodName.GetHashCode() : 0;
 	}
 
-	public override string ToString()
-	{
-		return mTarget != null ? mTarget.GetType() + "/" + mMethodName : mMethodName;
-	}
-
-	/// <summary>Runs every delegate of the list in order; one-shot delegates are dropped after they run.</summary>
+	/// <summary>Runs every delegate of the list in order.</summary>
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
@@ -128,72 +90,26 @@ public class EventDelegate
 			del.Execute();
 			if (i >= list.Count) break;
 			if (list[i] != del) continue;
-			if (del.oneShot)
-			{
-				list.RemoveAt(i);
-				continue;
-			}
 			i++;
 		}
 	}
 
 	/// <summary>Replaces the list's contents with the one callback.</summary>
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		EventDelegate del = new EventDelegate(callback);
-		list.Clear();
-		list.Add(del);
-		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del)
+	public static void Set(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return;
 		list.Clear();
-		list.Add(del);
+		list.Add(new EventDelegate(callback));
 	}
 
 	/// <summary>Adds the callback unless the list already holds it.</summary>
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+	public static void Add(List<EventDelegate> list, Callback callback)
 	{
-		return Add(list, callback, false);
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-	{
-		if (list == null) return null;
+		if (list == null) return;
 		foreach (EventDelegate d in list)
 		{
-			if (d != null && d.Equals(callback)) return d;
+			if (d != null && d.Equals(callback)) return;
 		}
-		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
-		list.Add(del);
-		return del;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null || ev == null) return;
-		foreach (EventDelegate d in list)
-		{
-			if (d != null && d.Equals(ev)) return;
-		}
-		list.Add(ev);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; i++)
-		{
-			if (list[i] != null && list[i].Equals(callback))
-			{
-				list.RemoveAt(i);
-				return true;
-			}
-		}
-		return false;
+		list.Add(new EventDelegate(callback));
 	}
 }
