@@ -1,5 +1,5 @@
 // Replaces the NGUI plug-in's UICamera: the UI's event dispatcher. There is no screen to touch, so
-// the host calls Click, Type and Submit with the GameObject it means; UICamera sets currentTouch
+// the host calls Click and Type with the GameObject it means; UICamera sets currentTouch
 // and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick, by SendMessage to
 // every component of the object (UIEventListener, UIButton, UIToggle and the game's own handlers).
 // It also raises onScreenResize when the screen size changes.
@@ -123,24 +123,10 @@ public class UICamera : MonoBehaviour
 	/// <summary>Types the text into the object's UIInput, as if it had been selected and the keys pressed. False without an input.</summary>
 	public static bool Type(GameObject go, string text)
 	{
-		UIInput input = FindInput(go);
+		if (go == null || !go.activeInHierarchy) return false;
+		UIInput input = NGUITools.FindInParents<UIInput>(go);
 		if (input == null) return false;
 		input.value = text;
 		return true;
-	}
-
-	/// <summary>Submits the object's UIInput (the return key): runs its onSubmit delegates. False without an input.</summary>
-	public static bool Submit(GameObject go)
-	{
-		UIInput input = FindInput(go);
-		if (input == null) return false;
-		input.Submit();
-		return true;
-	}
-
-	static UIInput FindInput(GameObject go)
-	{
-		if (go == null || !go.activeInHierarchy) return null;
-		return NGUITools.FindInParents<UIInput>(go);
 	}
 }

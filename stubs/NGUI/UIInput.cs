@@ -1,6 +1,6 @@
 // Replaces the NGUI plug-in's UIInput: a text field that holds its value, shows it (or the default
-// text while empty) on its label, runs onChange when the value changes and onSubmit when it is
-// submitted (UICamera.Type and UICamera.Submit are the host's keyboard).
+// text while empty) on its label and runs onChange when the value changes (UICamera.Type is the
+// host's keyboard). It keeps the onSubmit delegates the game adds; the host has no return key.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public class UIInput : MonoBehaviour
 	public static UIInput current;
 
 	public UILabel label;
-	public int characterLimit = 0;
 
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -49,7 +48,6 @@ public class UIInput : MonoBehaviour
 		{
 			Init();
 			string v = value ?? "";
-			if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
 			if (mValue == v)
 			{
 				UpdateLabel();
@@ -70,15 +68,5 @@ public class UIInput : MonoBehaviour
 	void UpdateLabel()
 	{
 		if (label != null) label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
-	}
-
-	/// <summary>Runs the onSubmit delegates with UIInput.current set to this input.</summary>
-	public void Submit()
-	{
-		if (!enabled || !gameObject.activeInHierarchy) return;
-		UIInput prev = current;
-		current = this;
-		try { EventDelegate.Execute(onSubmit); }
-		finally { current = prev; }
 	}
 }
