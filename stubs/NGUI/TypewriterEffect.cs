@@ -1,14 +1,12 @@
 // Replaces the NGUI plug-in's TypewriterEffect: reveals its label's text a character at a time,
 // charsPerSecond over game time ([colour] codes appear whole). It starts over when enabled or
 // reset, taking the label's text at that moment; Finish shows the rest at once. At the end it runs
-// onFinished (TypewriterEffect.current set).
+// onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class TypewriterEffect : MonoBehaviour
 {
-	public static TypewriterEffect current;
-
 	public int charsPerSecond = 20;
 
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -52,10 +50,7 @@ public class TypewriterEffect : MonoBehaviour
 
 	void Finished()
 	{
-		TypewriterEffect prev = current;
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = prev; }
+		EventDelegate.Execute(onFinished);
 	}
 
 	void Update()

@@ -12,7 +12,6 @@ public class UICamera : MonoBehaviour
 	{
 		public Vector2 pos;
 		public GameObject current;
-		public GameObject pressed;
 	}
 
 	public delegate void OnScreenResize();
@@ -22,7 +21,6 @@ public class UICamera : MonoBehaviour
 	public static MouseOrTouch currentTouch;
 	public static int currentTouchID = -100;
 	public static Camera currentCamera;
-	public static UICamera current;
 
 	[System.NonSerialized] Camera mCam;
 	static int mLastWidth = -1;
@@ -74,7 +72,7 @@ public class UICamera : MonoBehaviour
 
 	static void BeginTouch(GameObject go)
 	{
-		current = list.Count > 0 ? list[0] : null;
+		UICamera current = list.Count > 0 ? list[0] : null;
 		foreach (UICamera cam in list)
 		{
 			if (cam.cachedCamera != null && (cam.cachedCamera.cullingMask & (1 << go.layer)) != 0)
@@ -87,7 +85,6 @@ public class UICamera : MonoBehaviour
 		currentTouchID = -1;
 		currentTouch = new MouseOrTouch();
 		currentTouch.current = go;
-		currentTouch.pressed = go;
 		if (currentCamera != null)
 		{
 			Vector3 p = currentCamera.WorldToScreenPoint(go.transform.position);
@@ -99,7 +96,6 @@ public class UICamera : MonoBehaviour
 	{
 		currentTouch = null;
 		currentTouchID = -100;
-		current = null;
 	}
 
 	/// <summary>Taps the object: OnPress(true), OnPress(false), OnClick. False when it is missing or inactive.</summary>

@@ -6,8 +6,6 @@ using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public static UIInput current;
-
 	public UILabel label;
 
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
@@ -55,13 +53,7 @@ public class UIInput : MonoBehaviour
 			}
 			mValue = v;
 			UpdateLabel();
-			if (onChange.Count > 0)
-			{
-				UIInput prev = current;
-				current = this;
-				try { EventDelegate.Execute(onChange); }
-				finally { current = prev; }
-			}
+			EventDelegate.Execute(onChange);
 		}
 	}
 

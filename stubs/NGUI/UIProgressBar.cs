@@ -6,8 +6,6 @@ using UnityEngine;
 
 public class UIProgressBar : UIWidgetContainer
 {
-	public static UIProgressBar current;
-
 	public UIWidget foregroundWidget;
 	public int numberOfSteps = 0;
 
@@ -28,13 +26,7 @@ public class UIProgressBar : UIWidgetContainer
 			mValue = Mathf.Clamp01(value);
 			float after = this.value;
 			ForceUpdate();
-			if (before != after && onChange.Count > 0)
-			{
-				UIProgressBar prev = current;
-				current = this;
-				try { EventDelegate.Execute(onChange); }
-				finally { current = prev; }
-			}
+			if (before != after) EventDelegate.Execute(onChange);
 		}
 	}
 

@@ -1,13 +1,12 @@
 // Replaces the NGUI plug-in's UIToggle: a checkbox or radio button. It starts in startsActive; a
 // click flips it, and toggles of the same non-zero group are switched off when one is switched on.
-// Each change shows or hides the active sprite and runs onChange with UIToggle.current set.
+// Each change shows or hides the active sprite and runs onChange.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : UIWidgetContainer
 {
 	public static List<UIToggle> list = new List<UIToggle>();
-	public static UIToggle current;
 
 	public int group = 0;
 	public UIWidget activeSprite;
@@ -66,9 +65,6 @@ public class UIToggle : UIWidgetContainer
 		}
 		mIsActive = state;
 		if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
-		UIToggle prev = current;
-		current = this;
-		try { EventDelegate.Execute(onChange); }
-		finally { current = prev; }
+		EventDelegate.Execute(onChange);
 	}
 }

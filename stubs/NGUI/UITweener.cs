@@ -1,8 +1,7 @@
 // Replaces the NGUI plug-in's UITweener: the base of the tweens. A tween runs its factor from 0 to
 // 1 (forward) or 1 to 0 (reverse) over `duration` seconds of game time (Time.deltaTime, or the
 // unscaled time when ignoreTimeScale), after `delay`, and samples its subclass at each frame. A
-// tween played once disables itself at the end and then runs onFinished (UITweener.current set)
-// and sends callWhenFinished to eventReceiver.
+// tween played once disables itself at the end and then runs onFinished and sends callWhenFinished to eventReceiver.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
@@ -15,8 +14,6 @@ public abstract class UITweener : MonoBehaviour
 		Loop,
 		PingPong,
 	}
-
-	public static UITweener current;
 
 	public Style style = Style.Once;
 	public float delay = 0f;
@@ -89,19 +86,10 @@ public abstract class UITweener : MonoBehaviour
 
 	void Finished()
 	{
-		UITweener prev = current;
-		current = this;
-		try
+		EventDelegate.Execute(onFinished);
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
 		{
-			EventDelegate.Execute(onFinished);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-			{
-				eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
-			}
-		}
-		finally
-		{
-			current = prev;
+			eventReceiver.SendMessage(callWhenFinished, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
