@@ -1,21 +1,13 @@
 // Replaces the NGUI plug-in's UITweener: the base of the tweens. A tween runs its factor from 0 to
 // 1 (forward) or 1 to 0 (reverse) over `duration` seconds of game time (Time.deltaTime, or the
-// unscaled time when ignoreTimeScale), after `delay`, and samples its subclass at each frame. A
-// tween played once disables itself at the end and then runs onFinished and sends callWhenFinished to eventReceiver.
+// unscaled time when ignoreTimeScale), after `delay`, and samples its subclass at each frame. At
+// the end it disables itself, runs onFinished and sends callWhenFinished to eventReceiver.
 using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style
-	{
-		Once,
-		Loop,
-		PingPong,
-	}
-
-	public Style style = Style.Once;
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool ignoreTimeScale = true;
@@ -51,27 +43,7 @@ public abstract class UITweener : MonoBehaviour
 		if (time < mStartTime) return;
 
 		mFactor += amountPerDelta * delta;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-			else if (mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f)
-			{
-				mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-				mSign = -1f;
-			}
-			else if (mFactor < 0f)
-			{
-				mFactor = -mFactor;
-				mFactor -= Mathf.Floor(mFactor);
-				mSign = 1f;
-			}
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+		if (duration == 0f || mFactor > 1f || mFactor < 0f)
 		{
 			mFactor = Mathf.Clamp01(mFactor);
 			Sample(mFactor, true);
@@ -142,7 +114,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.mSign = 1f;
 		comp.duration = duration;
 		comp.delay = 0f;
-		comp.style = Style.Once;
 		comp.onFinished.Clear();
 		comp.eventReceiver = null;
 		comp.callWhenFinished = null;
