@@ -9,7 +9,6 @@ public class UIButton : UIButtonColor
 	public static UIButton current;
 
 	public string normalSprite;
-	public string hoverSprite;
 	public string pressedSprite;
 	public string disabledSprite;
 
@@ -56,7 +55,6 @@ public class UIButton : UIButtonColor
 		string name = normalSprite;
 		switch (state)
 		{
-			case State.Hover: name = string.IsNullOrEmpty(hoverSprite) ? normalSprite : hoverSprite; break;
 			case State.Pressed: name = string.IsNullOrEmpty(pressedSprite) ? normalSprite : pressedSprite; break;
 			case State.Disabled: name = string.IsNullOrEmpty(disabledSprite) ? normalSprite : disabledSprite; break;
 		}

@@ -1,5 +1,6 @@
 // Replaces the NGUI plug-in's UIButtonColor: tints the target widget by button state (normal,
-// hover, pressed, disabled). The colour is set at once; nothing is animated.
+// pressed, disabled). The colour is set at once; nothing is animated. There is no pointer to hover,
+// so the hover colour the game sets is kept unused.
 using UnityEngine;
 
 public class UIButtonColor : UIWidgetContainer
@@ -7,26 +8,18 @@ public class UIButtonColor : UIWidgetContainer
 	public enum State
 	{
 		Normal,
-		Hover,
 		Pressed,
 		Disabled,
 	}
 
 	public GameObject tweenTarget;
-	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
+	public Color hover;
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
 	public Color disabledColor = Color.grey;
 
-	[System.NonSerialized] protected State mState = State.Normal;
 	[System.NonSerialized] protected Color mDefaultColor;
 	[System.NonSerialized] protected bool mInitDone = false;
 	[System.NonSerialized] protected UIWidget mWidget;
-
-	public State state
-	{
-		get { return mState; }
-		set { SetState(value, false); }
-	}
 
 	public virtual bool isEnabled
 	{
@@ -56,11 +49,9 @@ public class UIButtonColor : UIWidgetContainer
 	public virtual void SetState(State state, bool instant)
 	{
 		if (!mInitDone) OnInit();
-		mState = state;
 		if (mWidget == null) return;
 		switch (state)
 		{
-			case State.Hover: mWidget.color = hover; break;
 			case State.Pressed: mWidget.color = pressed; break;
 			case State.Disabled: mWidget.color = disabledColor; break;
 			default: mWidget.color = mDefaultColor; break;
