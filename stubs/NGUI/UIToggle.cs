@@ -1,6 +1,6 @@
-// Replaces the NGUI plug-in's UIToggle: a checkbox or radio button. It starts in startsActive; a
-// click flips it, and toggles of the same non-zero group are switched off when one is switched on.
-// Each change shows or hides the active sprite and runs onChange.
+// Replaces the NGUI plug-in's UIToggle: a checkbox or radio button. It starts off, or in the value
+// set before its Start; a click flips it, and toggles of the same non-zero group are switched off
+// when one is switched on. Each change after Start runs onChange.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,22 +9,19 @@ public class UIToggle : UIWidgetContainer
 	public static List<UIToggle> list = new List<UIToggle>();
 
 	public int group = 0;
-	public UIWidget activeSprite;
-	public bool startsActive = false;
-	public bool optionCanBeNone = false;
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	[System.NonSerialized] bool mIsActive = true;
+	[System.NonSerialized] bool mIsActive = false;
 	[System.NonSerialized] bool mStarted = false;
 
 	public bool value
 	{
-		get { return mStarted ? mIsActive : startsActive; }
+		get { return mIsActive; }
 		set
 		{
-			if (!mStarted) startsActive = value;
-			else if (group == 0 || value || optionCanBeNone || !mIsActive) Set(value);
+			if (!mStarted) mIsActive = value;
+			else if (group == 0 || value) Set(value);
 		}
 	}
 
@@ -40,10 +37,7 @@ public class UIToggle : UIWidgetContainer
 
 	void Start()
 	{
-		if (mStarted) return;
 		mStarted = true;
-		mIsActive = startsActive;
-		if (activeSprite != null) activeSprite.alpha = mIsActive ? 1f : 0f;
 	}
 
 	void OnClick()
@@ -51,10 +45,10 @@ public class UIToggle : UIWidgetContainer
 		if (enabled) value = !value;
 	}
 
-	/// <summary>Sets the state; a change updates the active sprite, switches the group's others off and runs onChange.</summary>
+	/// <summary>Sets the state; a change switches the group's others off and runs onChange.</summary>
 	public void Set(bool state)
 	{
-		if (!mStarted) Start();
+		mStarted = true;
 		if (mIsActive == state) return;
 		if (state && group != 0)
 		{
@@ -64,7 +58,6 @@ public class UIToggle : UIWidgetContainer
 			}
 		}
 		mIsActive = state;
-		if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
 		EventDelegate.Execute(onChange);
 	}
 }
