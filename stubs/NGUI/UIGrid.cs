@@ -18,16 +18,10 @@ public class UIGrid : UIWidgetContainer
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
-	public bool repositionNow = false;
 
 	protected virtual void Start()
 	{
 		Reposition();
-	}
-
-	protected virtual void Update()
-	{
-		if (repositionNow) Reposition();
 	}
 
 	/// <summary>The children that take part in the layout, in order.</summary>
@@ -51,7 +45,6 @@ public class UIGrid : UIWidgetContainer
 
 	public void Reposition()
 	{
-		repositionNow = false;
 		List<Transform> list = GetChildList();
 		int x = 0, y = 0;
 		for (int i = 0; i < list.Count; i++)

@@ -20,12 +20,6 @@ public class UILabel : UIWidget
 		set { mText = value ?? ""; }
 	}
 
-	public int fontSize
-	{
-		get { return mFontSize; }
-		set { mFontSize = value; }
-	}
-
 	public UIFont bitmapFont
 	{
 		get { return mFont; }

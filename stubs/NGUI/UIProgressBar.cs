@@ -7,7 +7,6 @@ using UnityEngine;
 public class UIProgressBar : UIWidgetContainer
 {
 	public UIWidget foregroundWidget;
-	public int numberOfSteps = 0;
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -15,18 +14,13 @@ public class UIProgressBar : UIWidgetContainer
 
 	public float value
 	{
-		get
-		{
-			if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-			return mValue;
-		}
+		get { return mValue; }
 		set
 		{
-			float before = this.value;
+			float before = mValue;
 			mValue = Mathf.Clamp01(value);
-			float after = this.value;
 			ForceUpdate();
-			if (before != after) EventDelegate.Execute(onChange);
+			if (before != mValue) EventDelegate.Execute(onChange);
 		}
 	}
 

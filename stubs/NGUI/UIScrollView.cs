@@ -29,7 +29,6 @@ public class UIScrollView : MonoBehaviour
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool smoothDragStart = true;
-	public bool restrictWithinPanel = true;
 	public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
 
 	public OnDragNotification onDragStarted;
@@ -143,7 +142,7 @@ public class UIScrollView : MonoBehaviour
 			if (onDragStarted != null) onDragStarted();
 		}
 		Vector3 rel = new Vector3(canMoveHorizontally ? delta.x : 0f, canMoveVertically ? delta.y : 0f, 0f);
-		if (restrictWithinPanel) rel = Restrict(rel);
+		rel = Restrict(rel);
 		if (rel.x != 0f || rel.y != 0f) MoveRelative(rel);
 		if (!mPressed) Press(false);
 	}
