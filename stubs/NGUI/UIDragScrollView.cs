@@ -1,5 +1,5 @@
-// Replaces the NGUI plug-in's UIDragScrollView: passes presses and drags on its object to the
-// scroll view above it.
+// Replaces the NGUI plug-in's UIDragScrollView: passes presses on its object to the scroll view
+// above it (the host taps; it does not drag).
 using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
@@ -14,10 +14,5 @@ public class UIDragScrollView : MonoBehaviour
 	void OnPress(bool pressed)
 	{
 		if (scrollView != null && enabled) scrollView.Press(pressed);
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (scrollView != null && enabled) scrollView.Drag(delta);
 	}
 }

@@ -1,29 +1,7 @@
-// Replaces the NGUI plug-in's UILocalize: sets its label's text from Localization by key when it
-// starts and whenever it is enabled again.
+// Replaces the NGUI plug-in's UILocalize, the component that localizes a label by key. The game
+// only looks it up on a label to remove it (MUtils.SetLableLocalize), so it carries nothing.
 using UnityEngine;
 
 public class UILocalize : MonoBehaviour
 {
-	public string key;
-
-	bool mStarted = false;
-
-	void OnEnable()
-	{
-		if (mStarted) OnLocalize();
-	}
-
-	void Start()
-	{
-		mStarted = true;
-		OnLocalize();
-	}
-
-	void OnLocalize()
-	{
-		UILabel label = NGUITools.Find<UILabel>(gameObject);
-		if (label == null) return;
-		if (string.IsNullOrEmpty(key)) key = label.text;
-		if (!string.IsNullOrEmpty(key)) label.text = Localization.Get(key);
-	}
 }
