@@ -10,7 +10,6 @@ public class UIGrid : UIWidgetContainer
 	{
 		Horizontal,
 		Vertical,
-		CellSnap,
 	}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
@@ -50,17 +49,10 @@ public class UIGrid : UIWidgetContainer
 		for (int i = 0; i < list.Count; i++)
 		{
 			Transform t = list[i];
-			Vector3 pos = t.localPosition;
-			if (arrangement == Arrangement.CellSnap)
-			{
-				if (cellWidth > 0) pos.x = Mathf.Round(pos.x / cellWidth) * cellWidth;
-				if (cellHeight > 0) pos.y = Mathf.Round(pos.y / cellHeight) * cellHeight;
-				t.localPosition = pos;
-				continue;
-			}
+			float z = t.localPosition.z;
 			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, pos.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, pos.z);
+				? new Vector3(cellWidth * x, -cellHeight * y, z)
+				: new Vector3(cellWidth * y, -cellHeight * x, z);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;
