@@ -26,7 +26,7 @@ public abstract class UIBasicSprite : UIWidget
 	[SerializeField] protected float mFillAmount = 1f;
 	[SerializeField] protected bool mInvert = false;
 
-	public virtual Type type
+	public Type type
 	{
 		get { return mType; }
 		set { mType = value; }

@@ -61,7 +61,7 @@ public class UIButton : UIButtonColor
 		if (!string.IsNullOrEmpty(name)) mSprite.spriteName = name;
 	}
 
-	protected virtual void OnClick()
+	protected void OnClick()
 	{
 		if (current != null || !isEnabled) return;
 		current = this;

@@ -35,13 +35,13 @@ public class UIButtonColor : UIWidgetContainer
 		mDefaultColor = mWidget != null ? mWidget.color : Color.white;
 	}
 
-	protected virtual void Start()
+	protected void Start()
 	{
 		if (!mInitDone) OnInit();
 		if (!isEnabled) SetState(State.Disabled, true);
 	}
 
-	protected virtual void OnPress(bool isPressed)
+	protected void OnPress(bool isPressed)
 	{
 		if (isEnabled && UICamera.currentTouch != null) SetState(isPressed ? State.Pressed : State.Normal, false);
 	}

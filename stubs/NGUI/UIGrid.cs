@@ -18,7 +18,7 @@ public class UIGrid : UIWidgetContainer
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
 
-	protected virtual void Start()
+	protected void Start()
 	{
 		Reposition();
 	}

@@ -24,7 +24,7 @@ public class UIProgressBar : UIWidgetContainer
 		}
 	}
 
-	protected virtual void Start()
+	protected void Start()
 	{
 		ForceUpdate();
 	}

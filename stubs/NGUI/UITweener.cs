@@ -31,7 +31,7 @@ public abstract class UITweener : MonoBehaviour
 		get { return mSign < 0f ? Direction.Reverse : Direction.Forward; }
 	}
 
-	protected virtual void Update()
+	protected void Update()
 	{
 		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
 		float time = ignoreTimeScale ? RealTime.time : Time.time;
