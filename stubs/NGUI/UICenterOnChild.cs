@@ -13,7 +13,7 @@ public class UICenterOnChild : MonoBehaviour
 	}
 
 	/// <summary>Centres the active child nearest the centre of the clip region.</summary>
-	public void Recenter()
+	void Recenter()
 	{
 		UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
 		if (sv == null || sv.panel == null) return;

@@ -1,10 +1,8 @@
-// Replaces the NGUI plug-in's UISpriteData: one sprite's name, place and borders in its atlas.
+// Replaces the NGUI plug-in's UISpriteData: one sprite's name, size and borders in its atlas.
 [System.Serializable]
 public class UISpriteData
 {
 	public string name = "Sprite";
-	public int x = 0;
-	public int y = 0;
 	public int width = 0;
 	public int height = 0;
 	public int borderLeft = 0;
