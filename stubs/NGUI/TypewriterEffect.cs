@@ -1,15 +1,11 @@
 // Replaces the NGUI plug-in's TypewriterEffect: reveals its label's text a character at a time,
 // charsPerSecond over game time ([colour] codes appear whole). It starts over when enabled or
-// reset, taking the label's text at that moment; Finish shows the rest at once. At the end it runs
-// onFinished.
-using System.Collections.Generic;
+// reset, taking the label's text at that moment; Finish shows the rest at once.
 using UnityEngine;
 
 public class TypewriterEffect : MonoBehaviour
 {
 	public int charsPerSecond = 20;
-
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	[System.NonSerialized] UILabel mLabel;
 	[System.NonSerialized] string mFullText = "";
@@ -39,18 +35,8 @@ public class TypewriterEffect : MonoBehaviour
 	{
 		if (!mActive) return;
 		mActive = false;
-		if (!mReset && mLabel != null)
-		{
-			mCurrentOffset = mFullText.Length;
-			mLabel.text = mFullText;
-		}
+		if (!mReset && mLabel != null) mLabel.text = mFullText;
 		mReset = false;
-		Finished();
-	}
-
-	void Finished()
-	{
-		EventDelegate.Execute(onFinished);
 	}
 
 	void Update()
@@ -69,7 +55,6 @@ public class TypewriterEffect : MonoBehaviour
 		{
 			if (mLabel != null) mLabel.text = mFullText;
 			mActive = false;
-			Finished();
 			return;
 		}
 		float delay = 1f / Mathf.Max(1, charsPerSecond);
