@@ -1,14 +1,10 @@
 // Replaces the NGUI plug-in's UIProgressBar: holds a value from 0 to 1, shows it on the foreground
-// widget (the fill amount of a filled sprite, else its draw region) and runs onChange when it
-// changes.
-using System.Collections.Generic;
+// widget (the fill amount of a filled sprite, else its draw region).
 using UnityEngine;
 
 public class UIProgressBar : UIWidgetContainer
 {
 	public UIWidget foregroundWidget;
-
-	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected float mValue = 1f;
 
@@ -17,10 +13,8 @@ public class UIProgressBar : UIWidgetContainer
 		get { return mValue; }
 		set
 		{
-			float before = mValue;
 			mValue = Mathf.Clamp01(value);
 			ForceUpdate();
-			if (before != mValue) EventDelegate.Execute(onChange);
 		}
 	}
 
