@@ -1,5 +1,5 @@
 // Replaces the NGUI plug-in's UICamera: the UI's event dispatcher. There is no screen to touch, so
-// the host calls Click, Type and Submit with the GameObject it means; UICamera sets currentTouch
+// the host calls Click and Type with the GameObject it means; UICamera sets currentTouch
 // and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick, by SendMessage to
 // every component of the object (UIEventListener, UIButton, UIToggle and the game's own handlers).
 // It also raises onScreenResize when the screen size changes.
@@ -12,7 +12,6 @@ public class UICamera : MonoBehaviour
 	{
 		public Vector2 pos;
 		public GameObject current;
-		public GameObject pressed;
 	}
 
 	public delegate void OnScreenResize();
@@ -22,7 +21,6 @@ public class UICamera : MonoBehaviour
 	public static MouseOrTouch currentTouch;
 	public static int currentTouchID = -100;
 	public static Camera currentCamera;
-	public static UICamera current;
 
 	[System.NonSerialized] Camera mCam;
 	static int mLastWidth = -1;
@@ -74,7 +72,7 @@ public class UICamera : MonoBehaviour
 
 	static void BeginTouch(GameObject go)
 	{
-		current = list.Count > 0 ? list[0] : null;
+		UICamera current = list.Count > 0 ? list[0] : null;
 		foreach (UICamera cam in list)
 		{
 			if (cam.cachedCamera != null && (cam.cachedCamera.cullingMask & (1 << go.layer)) != 0)
@@ -87,7 +85,6 @@ public class UICamera : MonoBehaviour
 		currentTouchID = -1;
 		currentTouch = new MouseOrTouch();
 		currentTouch.current = go;
-		currentTouch.pressed = go;
 		if (currentCamera != null)
 		{
 			Vector3 p = currentCamera.WorldToScreenPoint(go.transform.position);
@@ -99,7 +96,6 @@ public class UICamera : MonoBehaviour
 	{
 		currentTouch = null;
 		currentTouchID = -100;
-		current = null;
 	}
 
 	/// <summary>Taps the object: OnPress(true), OnPress(false), OnClick. False when it is missing or inactive.</summary>
@@ -123,24 +119,10 @@ public class UICamera : MonoBehaviour
 	/// <summary>Types the text into the object's UIInput, as if it had been selected and the keys pressed. False without an input.</summary>
 	public static bool Type(GameObject go, string text)
 	{
-		UIInput input = FindInput(go);
+		if (go == null || !go.activeInHierarchy) return false;
+		UIInput input = NGUITools.FindInParents<UIInput>(go);
 		if (input == null) return false;
 		input.value = text;
 		return true;
-	}
-
-	/// <summary>Submits the object's UIInput (the return key): runs its onSubmit delegates. False without an input.</summary>
-	public static bool Submit(GameObject go)
-	{
-		UIInput input = FindInput(go);
-		if (input == null) return false;
-		input.Submit();
-		return true;
-	}
-
-	static UIInput FindInput(GameObject go)
-	{
-		if (go == null || !go.activeInHierarchy) return null;
-		return NGUITools.FindInParents<UIInput>(go);
 	}
 }

@@ -10,7 +10,6 @@ public class UIGrid : UIWidgetContainer
 	{
 		Horizontal,
 		Vertical,
-		CellSnap,
 	}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
@@ -18,16 +17,10 @@ public class UIGrid : UIWidgetContainer
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
-	public bool repositionNow = false;
 
-	protected virtual void Start()
+	protected void Start()
 	{
 		Reposition();
-	}
-
-	protected virtual void Update()
-	{
-		if (repositionNow) Reposition();
 	}
 
 	/// <summary>The children that take part in the layout, in order.</summary>
@@ -51,23 +44,15 @@ public class UIGrid : UIWidgetContainer
 
 	public void Reposition()
 	{
-		repositionNow = false;
 		List<Transform> list = GetChildList();
 		int x = 0, y = 0;
 		for (int i = 0; i < list.Count; i++)
 		{
 			Transform t = list[i];
-			Vector3 pos = t.localPosition;
-			if (arrangement == Arrangement.CellSnap)
-			{
-				if (cellWidth > 0) pos.x = Mathf.Round(pos.x / cellWidth) * cellWidth;
-				if (cellHeight > 0) pos.y = Mathf.Round(pos.y / cellHeight) * cellHeight;
-				t.localPosition = pos;
-				continue;
-			}
+			float z = t.localPosition.z;
 			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, pos.z)
-				: new Vector3(cellWidth * y, -cellHeight * x, pos.z);
+				? new Vector3(cellWidth * x, -cellHeight * y, z)
+				: new Vector3(cellWidth * y, -cellHeight * x, z);
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{
 				x = 0;
