@@ -167,19 +167,26 @@ namespace Player
             return text.ToString();
         }
 
+        /// <summary>The object's component of that type, if it has one: looking adds none, as GetComponent does on a placeholder.</summary>
+        private static T Own<T>(GameObject go) where T : Component
+        {
+            T[] found = go.GetComponents<T>();
+            return found.Length > 0 ? found[0] : null;
+        }
+
         private static void Print(Transform t, int depth, StringBuilder text)
         {
             GameObject go = t.gameObject;
             if (!OnScreen(t))
                 return;
             text.Append(' ', depth * 2).Append(go.name);
-            UILabel label = go.GetComponent<UILabel>();
+            UILabel label = Own<UILabel>(go);
             if (label != null && !string.IsNullOrEmpty(label.text))
                 text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
-            UIInput input = go.GetComponent<UIInput>();
+            UIInput input = Own<UIInput>(go);
             if (input != null)
                 text.Append(" [input: ").Append(input.value).Append(']');
-            UIToggle toggle = go.GetComponent<UIToggle>();
+            UIToggle toggle = Own<UIToggle>(go);
             if (toggle != null)
                 text.Append(toggle.value ? " [on]" : " [off]");
             text.Append('\n');

@@ -2,29 +2,66 @@
 // shares the login server's accounts) and turns the wire compression and encoding off, and /hr, the message channel. Each /hr POST holds one request
 // message and the CG_Aync_Request trailer; the reply is one block for the request's serial number
 // with the answer messages and an acknowledgement of the trailer's serials. Requests are read with
-// the game's own CG_*_Msg.Read and replies written with its GC_*_Msg.Write. It keeps one role.
+// the game's own CG_*_Msg.Read and replies written with its GC_*_Msg.Write. It keeps a role per
+// account; the answers live in the handler groups of Game/, each registered by request id.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using com.game.module.net;
+using Servers.Game;
 
 namespace Servers
 {
     public class GameServer : HttpStandIn
     {
-        /// <summary>The role every user of this server plays.</summary>
-        public RoleInfoBean Role { get; } = new RoleInfoBean { roleKey = 1, name = "Stand-in", image = 1, lv = 5, curExp = 30 };
-        public RoleResBean Resources { get; } = new RoleResBean { diamond = 100, gold = 5000 };
-        public RoleWarBean War { get; } = new RoleWarBean { curMapId = 1, curWaveId = 1 };
+        /// <summary>The designers' tables, read from the bundle the game ships.</summary>
+        public Tables Tables { get; } = new Tables();
 
-        /// <summary>The guide step at login: 600 and above means the newbie battle is done.</summary>
-        public int GuideStep = 600;
+        /// <summary>Each account's role, by user id, made at the account's first entry.</summary>
+        public Dictionary<string, Role> Roles { get; } = new Dictionary<string, Role>();
 
+        /// <summary>The role of the last request: the player's, where one player plays.</summary>
+        public Role Role { get; private set; }
+
+        /// <summary>Server setting: new roles start at the guide's first step instead of with it done.</summary>
+        public bool NewRolesStartTheGuide;
+
+        /// <summary>Request ids that no group answers, as they came (acknowledged only).</summary>
+        public List<short> Unanswered { get; } = new List<short>();
+
+        private readonly Dictionary<short, Action<Session, MsgReader>> handlers = new Dictionary<short, Action<Session, MsgReader>>();
+        private readonly List<Action<Session>> loginPushes = new List<Action<Session>>();
+        private readonly Dictionary<string, string> sessionUsers = new Dictionary<string, string>();
         private int sessions;
         private readonly AccountStore accounts;
 
         public GameServer(int port, AccountStore accounts) : base(port)
         {
             this.accounts = accounts;
+            // Every handler group of this assembly registers its requests.
+            foreach (Type type in typeof(Group).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Group)) && !t.IsAbstract).OrderBy(t => t.Name))
+                ((Group)Activator.CreateInstance(type)).Register(this);
+        }
+
+        /// <summary>Registers the answer to a request id.</summary>
+        public void On(short cgId, Action<Session, MsgReader> handler) => handlers[cgId] = handler;
+
+        /// <summary>Registers what a group pushes at CG_Loading_Role, for the lists the client never requests.</summary>
+        public void AtLogin(Action<Session> push) => loginPushes.Add(push);
+
+        internal void PushLogin(Session session)
+        {
+            foreach (Action<Session> push in loginPushes)
+                push(session);
+        }
+
+        /// <summary>The account's role, made at its first entry.</summary>
+        public Role RoleOf(string uid, out bool made)
+        {
+            made = !Roles.TryGetValue(uid, out Role role);
+            if (made)
+                Roles[uid] = role = new Role(this, long.Parse(uid), NewRolesStartTheGuide);
+            return role;
         }
 
         protected override Reply Handle(string name, Dictionary<string, string> query, byte[] body)
@@ -40,20 +77,27 @@ namespace Servers
                         if (account == null)
                             return Reply.Text(((int)FengBao.Static.EmErrorNotice.PLATFORM_FAIL).ToString());
                         sessions++;
+                        sessionUsers["s" + sessions] = uid;
                         // code & uid & usercode & isYK & uniqueId & compress & encode
                         Reply reply = Reply.Text("0&" + uid + "&" + code + "&" + (account.IsGuest ? 1 : 0) + "&" + uid + "&0&0");
                         reply.Headers["Set-Cookie"] = "JSESSIONID=s" + sessions + "; Path=/";
                         return reply;
                     }
                 case "hr":
-                    return new Reply { Body = Exchange(body) };
+                    {
+                        int at = Cookie.IndexOf("JSESSIONID=", StringComparison.Ordinal);
+                        string session = at < 0 ? string.Empty : Cookie.Substring(at + 11).Split(';')[0].Trim();
+                        if (!sessionUsers.TryGetValue(session, out string uid))
+                            return new Reply { Status = 403 };
+                        return new Reply { Body = Exchange(uid, body) };
+                    }
                 default:
                     return Reply.NotFound();
             }
         }
 
         /// <summary>One request of the message channel: its answer block.</summary>
-        private byte[] Exchange(byte[] request)
+        private byte[] Exchange(string uid, byte[] request)
         {
             MsgReader reader = new MsgReader(request);
             short serial = reader.readShort();
@@ -66,41 +110,22 @@ namespace Servers
             CG_Aync_Request_Msg trailer = new CG_Aync_Request_Msg();
             trailer.Read(reader);
 
-            var replies = new List<KeyValuePair<short, MsgWriter>>();
-            void Add(short gcId, Action<MsgWriter> write)
-            {
-                MsgWriter writer = new MsgWriter();
-                write(writer);
-                replies.Add(new KeyValuePair<short, MsgWriter>(gcId, writer));
-            }
-
-            switch (id)
-            {
-                case NetMessageType.CG_Key:
-                    new CG_Key_Msg().Read(message);
-                    // b1 = 0 keeps the encoding a bare prefix byte, should the client turn it on.
-                    Add(NetMessageType.GC_Key, w => new GC_Key_Msg { feedback = 1000, b1 = 0, pq = 201760, e = 2121, d = 5327 }.Write(w));
-                    break;
-                case NetMessageType.CG_Loading_Role:
-                    new CG_Loading_Role_Msg().Read(message);
-                    Add(NetMessageType.GC_Loading_Role, w => new GC_Loading_Role_Msg { feedback = 1000, roleInfoBean = Role, roleResBean = Resources, roleWarBean = War }.Write(w));
-                    Add(NetMessageType.GC_Load_OpenFunction, w => new GC_Load_OpenFunction_Msg { feedback = 1000 }.Write(w));
-                    Add(NetMessageType.GC_Load_Newguide, w => new GC_Load_Newguide_Msg { feedback = 1000, step = GuideStep }.Write(w));
-                    Add(NetMessageType.GC_Enter_Game, w => new GC_Enter_Game_Msg { feedback = 1000 }.Write(w));
-                    break;
-                case NetMessageType.CG_Sys_GetTime:
-                    new CG_Sys_GetTime_Msg().Read(message);
-                    Add(NetMessageType.GC_System_Time, w => new GC_System_Time_Msg { feedback = 1000, time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() }.Write(w));
-                    break;
-            }
+            Role = RoleOf(uid, out bool made);
+            Session s = new Session(this, Role);
+            if (handlers.TryGetValue(id, out Action<Session, MsgReader> handler))
+                handler(s, message);
+            else
+                Unanswered.Add(id);
+            // What the role's state pushed since the last request rides on this reply.
+            s.Replies.AddRange(Role.TakePushes());
             // The acknowledgement lets the client drop the serials it carries in every trailer.
-            Add(NetMessageType.GC_Aync_Request, w => new GC_Aync_Request_Msg { feedback = 1000, requestIdList = trailer.requestIdList }.Write(w));
+            s.Send(NetMessageType.GC_Aync_Request, new GC_Aync_Request_Msg { requestIdList = trailer.requestIdList });
 
             // Block: serial, message count, then each message as length (4 + body), id, body.
             MsgWriter block = new MsgWriter();
             block.writeShort(serial);
-            block.writeByte((byte)replies.Count);
-            foreach (var reply in replies)
+            block.writeByte((byte)s.Replies.Count);
+            foreach (var reply in s.Replies)
             {
                 byte[] bytes = reply.Value.ms.ToArray();
                 block.writeUShort((ushort)(4 + bytes.Length));

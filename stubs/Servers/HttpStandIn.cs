@@ -14,6 +14,9 @@ namespace Servers
 
         public int Port { get; }
 
+        /// <summary>The Cookie header of the request being handled.</summary>
+        protected string Cookie { get; private set; }
+
         /// <summary>Every request this server has answered, path and query as received.</summary>
         public List<string> Requests { get; } = new List<string>();
 
@@ -72,7 +75,11 @@ namespace Servers
                     string key = eq < 0 ? pair : pair.Substring(0, eq);
                     query[Uri.UnescapeDataString(key)] = eq < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(eq + 1));
                 }
-                lock (this) reply = Handle(name, query, body);
+                lock (this)
+                {
+                    Cookie = request.Headers["Cookie"] ?? string.Empty;
+                    reply = Handle(name, query, body);
+                }
             }
             catch (Exception e)
             {

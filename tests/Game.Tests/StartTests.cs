@@ -103,7 +103,7 @@ public class StartTests : IClassFixture<StartTests.Booted>
         Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
         for (int i = 0; i < 600 && LoadingManager.IsLoading(); i++)
             screen.Frames(1);
-        Assert.Equal(game.Boot.Game.Role.name, Text("MainCityUIPanel/labelName"));
-        Assert.Equal("Lv." + game.Boot.Game.Role.lv, Text("MainCityUIPanel/labelLevel"));
+        Assert.Equal(game.Boot.Game.Role.Info.name, Text("MainCityUIPanel/labelName"));
+        Assert.Equal("Lv." + game.Boot.Game.Role.Info.lv, Text("MainCityUIPanel/labelLevel"));
     }
 }
