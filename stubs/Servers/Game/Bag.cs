@@ -1,0 +1,110 @@
+// Stand-in for the game server: the role's bag, the one store of items, equipment fragments and
+// equipment that every job's changes go through. The whole bag goes to the client at login; each
+// change is pushed as the matching GC_UpDate_* message (add, modify or delete by key).
+using System.Collections.Generic;
+using System.Linq;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class Bag : Group
+    {
+        // Bag types and update kinds, as BagDataCenter reads them.
+        public const int EquipBag = 0, FragmentBag = 1, ItemBag = 2;
+        public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
+
+        public class State
+        {
+            public List<ItemBagInfo> Items = new List<ItemBagInfo>();
+            public List<ItemBagInfo> Fragments = new List<ItemBagInfo>();
+            public List<EquipBagInfo> Equips = new List<EquipBagInfo>();
+            public long NextKey = 1;
+        }
+
+        public static State Of(Role role) => role.State<State>();
+
+        public override void Register(GameServer server)
+        {
+            server.AtLogin(s =>
+            {
+                State bag = Of(s.Role);
+                s.Send(NetMessageType.GC_Show_EquipBagInfo_List, new GC_Show_EquipBagInfo_List_Msg { bagType = EquipBag, showEquipBagList = bag.Equips });
+                s.Send(NetMessageType.GC_Show_ItemBagInfo_List, new GC_Show_ItemBagInfo_List_Msg { bagType = ItemBag, showItemBagList = bag.Items });
+                s.Send(NetMessageType.GC_Show_ItemBagInfo_List, new GC_Show_ItemBagInfo_List_Msg { bagType = FragmentBag, showItemBagList = bag.Fragments });
+            });
+        }
+
+        /// <summary>An item row's id is an item; any other id an equipment fragment (an equipment row).</summary>
+        private static bool IsItem(Role role, int itemId) => role.Server.Tables.Rows<ItemTemplateVO>().Any(r => r.itmeID == itemId);
+
+        private static List<ItemBagInfo> ListOf(Role role, int itemId, out int bagType)
+        {
+            bagType = IsItem(role, itemId) ? ItemBag : FragmentBag;
+            return bagType == ItemBag ? Of(role).Items : Of(role).Fragments;
+        }
+
+        /// <summary>How many of an item or fragment the role holds.</summary>
+        public static int CountOf(Role role, int itemId) => ListOf(role, itemId, out _).Where(i => i.itemId == itemId).Sum(i => i.count);
+
+        /// <summary>Adds items or fragments to their stack (made when missing) and pushes the change.</summary>
+        public static void AddItem(Role role, int itemId, int count)
+        {
+            List<ItemBagInfo> list = ListOf(role, itemId, out int bagType);
+            ItemBagInfo stack = list.FirstOrDefault(i => i.itemId == itemId);
+            int kind = UpdateModify;
+            if (stack == null)
+            {
+                list.Add(stack = new ItemBagInfo { key = Of(role).NextKey++, itemId = itemId });
+                kind = UpdateAdd;
+            }
+            stack.count += count;
+            PushItem(role, bagType, stack, kind);
+        }
+
+        /// <summary>Takes items or fragments, or nothing and false when the role holds too few.</summary>
+        public static bool TakeItem(Role role, int itemId, int count)
+        {
+            List<ItemBagInfo> list = ListOf(role, itemId, out int bagType);
+            ItemBagInfo stack = list.FirstOrDefault(i => i.itemId == itemId);
+            if (count <= 0 || stack == null || stack.count < count)
+                return false;
+            stack.count -= count;
+            if (stack.count == 0)
+                list.Remove(stack);
+            PushItem(role, bagType, stack, stack.count == 0 ? UpdateDelete : UpdateModify);
+            return true;
+        }
+
+        private static void PushItem(Role role, int bagType, ItemBagInfo stack, int kind)
+        {
+            ItemBagInfo change = new ItemBagInfo { key = stack.key, itemId = stack.itemId, count = stack.count, statusType = kind };
+            role.Push(NetMessageType.GC_UpDate_ItemBagInfo_List, new GC_UpDate_ItemBagInfo_List_Msg { bagType = bagType, updateItemBagList = new List<ItemBagInfo> { change } });
+        }
+
+        /// <summary>A new piece of equipment of that row, pushed.</summary>
+        public static EquipBagInfo AddEquip(Role role, int equipId)
+        {
+            EquipBagInfo equip = new EquipBagInfo { key = Of(role).NextKey++, equipId = equipId, lv = 1 };
+            Of(role).Equips.Add(equip);
+            PushEquip(role, equip, UpdateAdd);
+            return equip;
+        }
+
+        /// <summary>Removes a piece of equipment by key, pushed; false when the role has none such.</summary>
+        public static bool RemoveEquip(Role role, long key)
+        {
+            EquipBagInfo equip = Of(role).Equips.FirstOrDefault(e => e.key == key);
+            if (equip == null)
+                return false;
+            Of(role).Equips.Remove(equip);
+            PushEquip(role, equip, UpdateDelete);
+            return true;
+        }
+
+        /// <summary>Pushes a piece of equipment whose fields a job changed.</summary>
+        public static void PushEquip(Role role, EquipBagInfo equip, int kind = UpdateModify)
+        {
+            role.Push(NetMessageType.GC_UpDate_EquipBagInfo_List, new GC_UpDate_EquipBagInfo_List_Msg { bagType = EquipBag, statusType = kind, updateEquipBagList = new List<EquipBagInfo> { equip } });
+        }
+    }
+}
