@@ -17,18 +17,22 @@ public class MallTests : IClassFixture<InCity>
     [Fact]
     public void BuyingGoodsPaysTheRowsPriceAndCountsTheLimit()
     {
-        MainCityUIPanel.instance.OnStoreBtnClicked();
+        game.Click("StoreBtn");
         game.Until(() => game.Screen.Find("tab1/ScrollView/shopItemGrid") != null);
         game.Screen.Frames(2);
-        System.Console.WriteLine(game.Screen.Tree());
         Assert.Equal("10", Goods(302).transform.Find("costNum").GetComponent<UILabel>().text);
         int diamonds = game.Role.Res.diamond;
         long gold = game.Role.Res.gold;
 
-        game.Click("ShopItem/buyBtn");
-        game.Idle();
+        // A row with a lifetime limit of one: bought once, then sold out, the header's gold risen.
+        game.Click("shopItemGrid/" + Goods(302).name + "/buyBtn");
+        game.Until(() => game.Screen.Find("shopItemGrid/" + Goods(302).name + "/buyUnableBtn") != null);
         Assert.Equal(diamonds - 10, game.Role.Res.diamond);
-        Assert.Equal(gold + 10000, game.Role.Res.gold);
-        game.Until(() => RoleDataCenter.roleInfoData.roleResBean.gold == gold + 10000);
+        Assert.Equal(gold + 10000, RoleDataCenter.roleInfoData.roleResBean.gold);
+
+        // Bought once more past the client's check: the server refuses with its notice.
+        MallCGMessage.CG_Buy_Mall(3, 302, 1);
+        game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
+        Assert.Equal(diamonds - 10, game.Role.Res.diamond);
     }
 }
