@@ -17,7 +17,7 @@ public class InCity : IDisposable
 
     public InCity()
     {
-        PlayerLoop.Reset();
+        Restart.Game();
         Boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "city-tests-" + Guid.NewGuid().ToString("N")));
         Screen = new Commands(Boot, TextWriter.Null);
         Click("ChooseLoginTypePanel/btnQuickLogin");

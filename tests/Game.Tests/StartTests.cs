@@ -21,7 +21,7 @@ public class StartTests : IClassFixture<StartTests.Booted>
 
         public Booted()
         {
-            PlayerLoop.Reset();
+            Restart.Game();
             Boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N")));
         }
 
