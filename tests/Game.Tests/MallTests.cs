@@ -34,5 +34,30 @@ public class MallTests : IClassFixture<InCity>
         MallCGMessage.CG_Buy_Mall(3, 302, 1);
         game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
         Assert.Equal(diamonds - 10, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
+    }
+
+    [Fact]
+    public void SpecialPriceOffersAreDrawnFromTheRowsAndBoughtOnce()
+    {
+        game.Click("StoreBtn");
+        game.Click("tabctrl/tabPrice");
+        UIPriceShopItem offer = game.Screen.Find("tab2/item0").GetComponent<UIPriceShopItem>();
+        game.Until(() => offer.shopData != null);
+        int diamonds = game.Role.Res.diamond;
+        Assert.Equal(offer.tmpl.stock + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        game.Click("tab2/item0/buyBtn");
+        game.Until(() => game.Screen.Find("tab2/item0/buyedBtn") != null);
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        Assert.Equal(offer.tmpl.stock - 1 + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        // The same offer again, past the client's check: refused, and the shop shown anew.
+        SpecialPriceShopCGMessage.CG_Buy_SpecialPriceShop(offer.tmpl.ID, offer.tmpl.shopType);
+        game.Until(() => game.Screen.Tree().Contains("This offer is sold out."));
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
     }
 }
