@@ -20,6 +20,8 @@ namespace Servers.Game
         public RoleInfoBean Info { get; }
         public RoleResBean Res { get; }
         public RoleWarBean War { get; }
+        /// <summary>Stamina and energy (GC_Show_Physical), full to the level's PlayerExp row at the start.</summary>
+        public PhysicalInfo Physical { get; } = new PhysicalInfo();
         public int GuideStep;
         /// <summary>Whether the role has entered the game once (GC_FirstLogin goes with the first entry).</summary>
         public bool Entered;
@@ -38,6 +40,9 @@ namespace Servers.Game
             if (startTheGuide)
                 Info.lv = 1;
             OpenFunctions.UnionWith(FunctionsMet());
+            PlayerExpTemplateVO row = server.Tables.Rows<PlayerExpTemplateVO>().FirstOrDefault(r => r.lv == Info.lv);
+            Physical.physical = row?.physical ?? 0;
+            Physical.energy = row?.energy ?? 0;
         }
 
         /// <summary>A group's own state for this role, made on first use.</summary>

@@ -1,0 +1,60 @@
+using System.Linq;
+using Xunit;
+
+// The main city: its header, the fold button, a closed building's tip and a level-up's new function.
+// The tests share one game and run in name order (the level-up last).
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class CityTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public CityTests(InCity city)
+    {
+        this.city = city;
+    }
+
+    [Fact]
+    public void A_HeaderShowsTheRole()
+    {
+        Assert.Equal(city.Role.Info.name, city.Text("MainCityUIPanel/labelName"));
+        Assert.Equal("Lv.30", city.Text("MainCityUIPanel/labelLevel"));
+        Assert.Equal("0 / 90000", city.Text("MainCityUIPanel/labelExp"));
+        Assert.Equal("130 / 130", city.Text("MainCityUIPanel/labelStrength"));
+        Assert.Equal("80 / 80", city.Text("MainCityUIPanel/labelEnergy"));
+        // VIP 0: the badge hides (UIVIPCtrl.hideV0).
+        Assert.Null(city.Screen.Find("MainCityUIPanel/vipCtrl"));
+    }
+
+    [Fact]
+    public void B_FoldButtonFoldsAndUnfoldsTheButtons()
+    {
+        city.Click("MainCityUIPanel/bottomFoldBtn");
+        city.Until(() => city.Screen.Find("bottomGroup/HeroBtn") == null && city.Screen.Find("leftGrup/MailBtn") == null);
+        city.Click("MainCityUIPanel/bottomFoldBtn");
+        city.Until(() => city.Screen.Find("bottomGroup/HeroBtn") != null && city.Screen.Find("leftGrup/MailBtn") != null);
+    }
+
+    [Fact]
+    public void C_ClosedBuildingShowsItsClickTips()
+    {
+        city.Click("SceneUIPanelCity/CityGrabField");
+        Assert.Equal("[ffffff]角色35级开启抢矿[-]", city.Text("FlyTips/noticeST"));
+        Assert.Null(city.Screen.Find("SceneUIPanelCity/CityGrabField/uiGroup"));
+    }
+
+    [Fact]
+    public void D_LevelUpShowsTheNewFunctionAndItsButton()
+    {
+        Assert.Null(city.Screen.Find("leftGrup/DailyTaskBtn"));
+        city.Role.AddExp(90000);
+        // The heartbeat carries the server's push: the level-up note, then the new function.
+        city.Click("LevelUpNotepanel/okButton");
+        Assert.Equal("Lv.31", city.Text("MainCityUIPanel/labelLevel"));
+        Assert.Equal("每日任务", city.Text("OpenNewFunctionPanel/ctrlRoot/funcName"));
+        city.Click("OpenNewFunctionPanel/ctrlRoot");
+        city.Until(() => city.Screen.Find("OpenNewFunctionPanel") == null);
+        Assert.NotNull(city.Screen.Find("leftGrup/DailyTaskBtn"));
+        Assert.Contains(38, city.Role.OpenFunctions);
+        Assert.DoesNotContain(96, city.Role.OpenFunctions);
+    }
+}
