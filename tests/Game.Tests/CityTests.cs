@@ -45,16 +45,28 @@ public class CityTests : IClassFixture<InCity>
     [Fact]
     public void D_LevelUpShowsTheNewFunctionAndItsButton()
     {
-        Assert.Null(city.Screen.Find("leftGrup/DailyTaskBtn"));
+        Assert.Null(city.Screen.Find("rightGroup/CompetitionBtn"));
         city.Role.AddExp(90000);
         // The heartbeat carries the server's push: the level-up note, then the new function.
         city.Click("LevelUpNotepanel/okButton");
         Assert.Equal("Lv.31", city.Text("MainCityUIPanel/labelLevel"));
-        Assert.Equal("每日任务", city.Text("OpenNewFunctionPanel/ctrlRoot/funcName"));
+        Assert.Equal("沙场", city.Text("OpenNewFunctionPanel/ctrlRoot/funcName"));
         city.Click("OpenNewFunctionPanel/ctrlRoot");
         city.Until(() => city.Screen.Find("OpenNewFunctionPanel") == null);
-        Assert.NotNull(city.Screen.Find("leftGrup/DailyTaskBtn"));
-        Assert.Contains(38, city.Role.OpenFunctions);
+        Assert.NotNull(city.Screen.Find("rightGroup/CompetitionBtn"));
+        Assert.Contains(93, city.Role.OpenFunctions);
         Assert.DoesNotContain(96, city.Role.OpenFunctions);
+    }
+
+    [Fact]
+    public void E_FirstRechargeGivesWayToRechargeOnceItsRewardIsTaken()
+    {
+        Assert.Null(city.Screen.Find("topGroup/RechargeBtn"));
+        city.Role.State<Servers.Game.City.FirstCharge>().Status = 2;
+        city.Click("topGroup/FirstRechargeBtn");
+        city.Until(() => city.Screen.Find("topGroup/RechargeBtn") != null && city.Screen.Find("topGroup/FirstRechargeBtn") == null);
+        city.Screen.Frames(1);   // the button shown by the reply starts with the next frame, before a tap can reach it
+        city.Click("topGroup/RechargeBtn");
+        city.Until(() => city.Screen.Find("RechargePanel") != null);
     }
 }
