@@ -60,4 +60,25 @@ public class MallTests : IClassFixture<InCity>
         game.Click("UILogPanel/OKBtn");
         game.Click("TotalShop/btnClose");
     }
+
+    [Fact]
+    public void MysteryShopSellsEachOfferOnceAndRefreshesForFree()
+    {
+        game.Click("CityMysteriousShop");
+        Assert.True(game.Screen.Until("MysteryShopPanel/itemGrid/item0"));
+        UIMysteryShopItem offer = game.Screen.Find("MysteryShopPanel/itemGrid/item0").GetComponent<UIMysteryShopItem>();
+        game.Until(() => offer.shopData?.info != null);
+        MysticalShopTemplateVO row = offer.shopData.tmpl;
+        long before = Servers.Game.Items.CountOf(game.Role, row.coinType, 0);
+
+        game.Click("itemGrid/item0/buyBtn");
+        game.Until(() => game.Screen.Find("itemGrid/item0/buyLabel") != null);
+        Assert.Equal(before - row.price, Servers.Game.Items.CountOf(game.Role, row.coinType, 0));
+
+        // A free refresh draws the offers anew, none of them bought, and uses one free refresh.
+        game.Click("MysteryShopPanel/refreshBtn");
+        game.Until(() => game.Screen.Find("itemGrid/item0/buyBtn") != null);
+        Assert.Equal(string.Format(StormLocalization.Get("MysteryShopRefreshFree"), 1, 2), game.Text("MysteryShopPanel/freerefresh"));
+        game.Click("MysteryShopPanel/btnClose");
+    }
 }
