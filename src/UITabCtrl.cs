@@ -16,6 +16,12 @@ public class UITabCtrl : MonoBehaviour
     public List<GameObject> cellList = new List<GameObject>();
 
     /// <summary>
+    /// 页面, in index order (optional): the selected tab's page is shown and the others hidden
+    /// before the owner is told
+    /// </summary>
+    public List<GameObject> pageList = new List<GameObject>();
+
+    /// <summary>
     /// 接收消息的对象
     /// </summary>
     public GameObject target;
@@ -67,6 +73,11 @@ public class UITabCtrl : MonoBehaviour
     public void SelectTab(int index)
     {
         _curSelect = index;
+        for (int i = 0; i < pageList.Count; i++)
+        {
+            if (pageList[i] != null)
+                pageList[i].SetActive(i == index);
+        }
         GameObject owner = GetTarget(functionName);
         if (owner != null)
         {

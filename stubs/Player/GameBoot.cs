@@ -105,9 +105,18 @@ namespace Player
 
             Filled(Child(UIRoot, "UILoadingPanel").AddComponent<UILoadingPanel>());
 
+            // The showcase of hero models behind the hero panels (no art: its cameras and roots are blank).
+            GameObject models = new GameObject("DisplayModelManager");
+            models.SetActive(false);
+            Filled(models.AddComponent<DisplayModelManager>()).competitionHeroModelArray = new DisplayModelController[0];
+            foreach (MonoBehaviour part in models.GetComponentsInChildren<MonoBehaviour>(true))
+                if (!(part is DisplayModelManager))
+                    Filled(part);
+
             // Awake runs now, in scene order; Start and Update with the first frame.
             services.SetActive(true);
             UIRoot.SetActive(true);
+            models.SetActive(true);
             mainGo.SetActive(true);
         }
 

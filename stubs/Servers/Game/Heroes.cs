@@ -1,6 +1,8 @@
-// Stand-in for the game server: the role's heroes, the store that the hero, recruit, equipment and
-// battle jobs share. The whole list goes to the client at login; a change is pushed as the changed
-// heroes (GC_HeroDetailedList_Show merges by key).
+// Stand-in for the game server: the role's heroes and hero fragments, the store that the hero,
+// recruit, equipment and battle jobs share. A hero's stats follow its rows: the Hero row at level 1,
+// the GrowupLv row's growth for each further level, the Growupskill row of its trait level and the
+// equipment it wears. The whole lists and each hero's skills go to the client at login; a change is
+// pushed as the changed heroes (GC_HeroDetailedList_Show merges by key) or fragments.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -9,33 +11,181 @@ namespace Servers.Game
 {
     public class Heroes : Group
     {
+        // Fragment update kinds, as HeroDataCenter.OnUpdateDebrisList reads them.
+        public const int FragmentDelete = 0, FragmentAdd = 1, FragmentModify = 2;
+
+        /// <summary>What a new role starts with: heroes, hero fragments and exp items (rows of the static data).</summary>
+        public static readonly int[] StartHeroes = { 1001, 1002, 1003 };
+        public static readonly int[][] StartFragments = { new[] { 100400, 30 }, new[] { 100100, 20 } };
+        public static readonly int[][] StartItems = { new[] { 8, 20 }, new[] { 9, 5 }, new[] { 10, 2 }, new[] { 20004, 10 } };
+
         public class State
         {
             public List<HeroAttributeBean> List = new List<HeroAttributeBean>();
+            public List<HeroFragmentMsgBean> Fragments = new List<HeroFragmentMsgBean>();
             public long NextKey = 1;
+            public bool Started;
         }
 
         public static State Of(Role role) => role.State<State>();
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_HeroDetailedList_Show, new GC_HeroDetailedList_Show_Msg { showHeroDetailedList = Of(s.Role).List }));
+            server.AtLogin(s =>
+            {
+                State state = Of(s.Role);
+                if (!state.Started)
+                    Start(s.Role);
+                s.Send(NetMessageType.GC_HeroDetailedList_Show, new GC_HeroDetailedList_Show_Msg { showHeroDetailedList = state.List });
+                s.Send(NetMessageType.GC_HeroFragment_ShowList, new GC_HeroFragment_ShowList_Msg { showHeroFragmentList = state.Fragments });
+                foreach (HeroAttributeBean hero in state.List)
+                    s.Send(NetMessageType.GC_HeroSkill_Show, new GC_HeroSkill_Show_Msg { heroKey = hero.key, heroSkillList = hero.heroSkillList });
+            });
+        }
+
+        private static void Start(Role role)
+        {
+            State state = Of(role);
+            state.Started = true;
+            foreach (int heroId in StartHeroes)
+                state.List.Add(Make(role, heroId));
+            foreach (HeroAttributeBean hero in state.List)
+                Fill(role, hero);
+            foreach (int[] f in StartFragments)
+                state.Fragments.Add(new HeroFragmentMsgBean { key = state.NextKey++, heroFragmentId = f[0], count = f[1] });
+            foreach (int[] i in StartItems)
+                Bag.AddItem(role, i[0], i[1]);
         }
 
         /// <summary>The role's hero with that key, or null.</summary>
         public static HeroAttributeBean Get(Role role, long key) => Of(role).List.FirstOrDefault(h => h.key == key);
 
-        /// <summary>A new hero of that row at level 1, pushed.</summary>
+        /// <summary>A new hero of that row at level 1, its stats filled, pushed.</summary>
         public static HeroAttributeBean Add(Role role, int heroId)
         {
-            HeroAttributeBean hero = new HeroAttributeBean { key = Of(role).NextKey++, heroId = heroId, lv = 1, traitLv = 1, finishFateIds = string.Empty };
+            HeroAttributeBean hero = Make(role, heroId);
             Of(role).List.Add(hero);
+            Fill(role, hero);
             Push(role, hero);
+            role.Push(NetMessageType.GC_HeroSkill_Show, new GC_HeroSkill_Show_Msg { heroKey = hero.key, heroSkillList = hero.heroSkillList });
+            // A new hero may finish the fates of the heroes the role holds.
+            foreach (HeroAttributeBean other in Of(role).List.Where(h => h != hero).ToList())
+                if (Fill(role, other))
+                    Push(role, other);
             return hero;
+        }
+
+        private static HeroAttributeBean Make(Role role, int heroId)
+        {
+            HeroAttributeBean hero = new HeroAttributeBean { key = Of(role).NextKey++, heroId = heroId, lv = 1, traitLv = 0, finishFateIds = string.Empty };
+            HeroTemplateVO row = Row(role, heroId);
+            if (row != null)
+                foreach (int skill in new[] { row.skill1, row.skill2, row.skill3, row.skill4 }.Where(id => id > 0))
+                    hero.heroSkillList.Add(new HeroSkill { key = hero.key, skillId = skill, lv = 1 });
+            return hero;
+        }
+
+        public static HeroTemplateVO Row(Role role, int heroId) => role.Server.Tables.Rows<HeroTemplateVO>().FirstOrDefault(r => r.heroID == heroId);
+
+        /// <summary>
+        /// Sets the hero's stats, fight power and finished fates from its rows, level, trait level and
+        /// worn equipment; pushes the fates it newly finished. True when a fate was newly finished.
+        /// </summary>
+        public static bool Fill(Role role, HeroAttributeBean hero)
+        {
+            HeroTemplateVO row = Row(role, hero.heroId);
+            if (row == null)
+                return false;
+            Tables tables = role.Server.Tables;
+            int levels = hero.lv - 1;
+            GrowupLvTemplateVO growth = tables.Rows<GrowupLvTemplateVO>().FirstOrDefault(r => r.LvID == row.grade * 100 + row.heroType % 10) ?? new GrowupLvTemplateVO();
+            GrowupskillTemplateVO trait = tables.Rows<GrowupskillTemplateVO>().FirstOrDefault(r => r.ID == row.heroID * 100 + hero.traitLv) ?? new GrowupskillTemplateVO();
+            int attack = row.attack + levels * growth.attackUp + trait.attackUp;
+            int hp = row.hp + levels * growth.hpUp + trait.hpUp;
+            int armor = row.armor + levels * growth.armorUp + trait.armorUp;
+            int magic = row.magicResistance + levels * growth.magicResistanceUp + trait.magicResistanceUp;
+            foreach (EquipBagInfo equip in Bag.Of(role).Equips.Where(e => e.heroKey == hero.key))
+            {
+                EquipTemplateVO e = tables.Rows<EquipTemplateVO>().FirstOrDefault(r => r.equipID == equip.equipId);
+                if (e == null)
+                    continue;
+                attack += e.attack + e.attackUp * equip.lv;
+                hp += e.hp + e.hpUp * equip.lv;
+                armor += e.armor + e.armorUp * equip.lv;
+                magic += e.magicResistance + e.magicResistanceUp * equip.lv;
+            }
+            hero.attack = attack;
+            hero.hp = hp;
+            hero.armor = armor;
+            hero.magicResistance = magic;
+            hero.attackSpeed = row.attackSpeed + levels * growth.attackSpeedUp + trait.attackSpeedUp;
+            hero.hit = row.hit + levels * growth.hitUp + trait.hitUp;
+            hero.dodge = row.dodge + levels * growth.dodgeUp + trait.dodgeUp;
+            hero.crit = row.crit + levels * growth.critUp + trait.critUp;
+            hero.critDamage = row.critDamage + levels * growth.critDamageUp + trait.critDamageUp;
+            hero.tenacity = row.tenacity + levels * growth.tenacityUp + trait.tenacityUp;
+            hero.block = row.block + levels * growth.blockUp + trait.blockUp;
+            hero.storm = row.storm + levels * growth.stormUp + trait.stormUp;
+            hero.fightPower = attack * 2 + hp / 5 + armor + magic + hero.hit + hero.dodge + hero.crit + hero.tenacity + hero.block + hero.storm;
+
+            List<int> done = Fates(role, hero, row);
+            List<string> had = hero.finishFateIds.Split(',').Where(id => id.Length > 0).ToList();
+            List<int> added = done.Where(id => !had.Contains(id.ToString())).ToList();
+            hero.finishFateIds = string.Join(",", done);
+            if (added.Count > 0)
+                role.Push(NetMessageType.GC_Update_HeroFate_Info, new GC_Update_HeroFate_Info_Msg { updateHeroFateList = added.Select(id => new HeroFateMsgBean { key = hero.key, fateId = id }).ToList() });
+            return added.Count > 0;
+        }
+
+        /// <summary>The hero's Story rows whose heroes the role holds (any of each "a|b" list) and whose equipment the hero wears.</summary>
+        private static List<int> Fates(Role role, HeroAttributeBean hero, HeroTemplateVO row)
+        {
+            List<int> done = new List<int>();
+            if (string.IsNullOrEmpty(row.storyID) || row.storyID == "0")
+                return done;
+            HashSet<int> held = new HashSet<int>(Of(role).List.Select(h => (int)h.heroId));
+            HashSet<int> worn = new HashSet<int>(Bag.Of(role).Equips.Where(e => e.heroKey == hero.key).Select(e => e.equipId));
+            foreach (string id in row.storyID.Split('|'))
+            {
+                StoryTemplateVO story = role.Server.Tables.Rows<StoryTemplateVO>().FirstOrDefault(r => r.ID.ToString() == id);
+                if (story == null)
+                    continue;
+                bool heroes = new[] { story.heroID1, story.heroID2, story.heroID3, story.heroID4, story.heroID5 }
+                    .Where(list => !string.IsNullOrEmpty(list) && list != "0")
+                    .All(list => list.Split('|').Any(h => int.TryParse(h, out int heroId) && held.Contains(heroId)));
+                bool equips = new[] { story.equipID1, story.equipID2, story.equipID3, story.equipID4, story.equipID5 }.Where(e => e > 0).All(worn.Contains);
+                if (heroes && equips)
+                    done.Add(story.ID);
+            }
+            return done;
         }
 
         /// <summary>Pushes heroes whose fields a job changed.</summary>
         public static void Push(Role role, params HeroAttributeBean[] heroes)
             => role.Push(NetMessageType.GC_HeroDetailedList_Show, new GC_HeroDetailedList_Show_Msg { showHeroDetailedList = heroes.ToList() });
+
+        /// <summary>How many of a hero fragment the role holds.</summary>
+        public static int FragmentCount(Role role, int fragmentId) => Of(role).Fragments.Where(f => f.heroFragmentId == fragmentId).Sum(f => f.count);
+
+        /// <summary>Adds hero fragments (a count below 0 takes them; the stack goes at 0) and pushes the change.</summary>
+        public static void AddFragment(Role role, int fragmentId, int count)
+        {
+            State state = Of(role);
+            HeroFragmentMsgBean stack = state.Fragments.FirstOrDefault(f => f.heroFragmentId == fragmentId);
+            int kind = FragmentModify;
+            if (stack == null)
+            {
+                state.Fragments.Add(stack = new HeroFragmentMsgBean { key = state.NextKey++, heroFragmentId = fragmentId });
+                kind = FragmentAdd;
+            }
+            stack.count += count;
+            if (stack.count <= 0)
+            {
+                state.Fragments.Remove(stack);
+                kind = FragmentDelete;
+            }
+            HeroFragmentMsgBean change = new HeroFragmentMsgBean { key = stack.key, heroFragmentId = fragmentId, count = stack.count, statusType = kind };
+            role.Push(NetMessageType.GC_Update_HeroFragment_Info, new GC_Update_HeroFragment_Info_Msg { updateHeroFragmentList = new List<HeroFragmentMsgBean> { change } });
+        }
     }
 }
