@@ -85,11 +85,55 @@ public class HeroTests : IClassFixture<InCity>
         city.Click("upgradeBtn");
         city.Until(() => city.Text("upgradePage/lableHp") != hp);
         Assert.Equal(1, (int)FirstHero.traitLv);
-        Assert.Equal(10, Heroes.FragmentCount(city.Role, 100100));
+        Assert.Equal(10, Heroes.FragmentCount(city.Role, 10100));
         Assert.Equal(gold - 1000, city.Role.Res.gold);
         // The next star asks for 20 fragments: 10 are held.
         HeronewCGMessage.CG_UpTrait_HeroInfo(FirstHero.key);
         Assert.Equal("升阶材料不足", Notice());
         Assert.Equal(1, (int)FirstHero.traitLv);
+    }
+
+    [Fact]
+    public void B1_ComposesAHeroFromItsFragments()
+    {
+        if (city.Screen.Find("HeroInfoPanel(Clone)") != null)
+            city.Click("HeroInfoPanel(Clone)/_CloseBtn");
+        if (city.Screen.Find("HeroPanel(Clone)") == null)
+            city.Click("bottomGroup/HeroBtn");
+        city.Click("tabFragments");
+        Assert.Equal("[5eff19]30[-]/30", city.Text("debrisListGrid/0/labelProgress"));
+        city.Click("debrisListGrid/0/goSynthesisEnableBtn");
+        city.Until(() => city.Screen.Find("HeroComposeUIPanel(Clone)/heroGo/namelabel") != null);
+        Assert.Equal("[fc62eb]关羽[-]", city.Text("HeroComposeUIPanel(Clone)/heroGo/namelabel"));
+        HeroAttributeBean composed = Heroes.Of(city.Role).List.Single(h => h.heroId == 104);
+        Assert.Equal(0, Heroes.FragmentCount(city.Role, 10400));
+        // The new hero finishes the fate it shares with the first hero.
+        Assert.Equal("2", composed.finishFateIds);
+        Assert.Equal("1,2", FirstHero.finishFateIds);
+        Assert.True(city.Screen.Until("HeroComposeUIPanel(Clone)/funcGo/_CloseBtn", 60));
+        city.Click("HeroComposeUIPanel(Clone)/funcGo/_CloseBtn");
+        // A stack short of its synthesis count composes nothing.
+        HeronewCGMessage.CG_Compose_HeroInfo(Heroes.Of(city.Role).Fragments.Single(f => f.heroFragmentId == 10100).key);
+        Assert.Equal("武将碎片不足或已拥有该武将", Notice());
+        Assert.Equal(4, Heroes.Of(city.Role).List.Count);
+    }
+
+    [Fact]
+    public void B2_TradesUniversalFragmentsForAHerosFragments()
+    {
+        OpenFirstHero("tabUpgrade");
+        Assert.Equal(101, (int)FirstHero.heroId);
+        city.Click("commonlyFragmentBtn");
+        Assert.Equal("拥有：10", city.Text("commonlyFragmentItemCtrl/lblNumber"));
+        city.Click("btnExchangeTen");
+        city.Until(() => city.Text("commonlyFragmentItemCtrl/lblNumber") == "拥有：0");
+        Assert.Equal(20, Heroes.FragmentCount(city.Role, 10100));
+        Assert.Equal(0, Bag.CountOf(city.Role, 20004));
+        // With none left the client asks for none; the server refuses a trade it can't pay.
+        city.Click("btnExchangeOnce");
+        HeronewCGMessage.CG_Convert_HeroFragment(1, 101);
+        Assert.Equal("万能碎片不足", Notice());
+        Assert.Equal(20, Heroes.FragmentCount(city.Role, 10100));
+        city.Click("UICommonlyFragmentPanel(Clone)/_CloseBtn");
     }
 }

@@ -15,8 +15,8 @@ namespace Servers.Game
         public const int FragmentDelete = 0, FragmentAdd = 1, FragmentModify = 2;
 
         /// <summary>What a new role starts with: heroes, hero fragments and exp items (rows of the static data).</summary>
-        public static readonly int[] StartHeroes = { 1001, 1002, 1003 };
-        public static readonly int[][] StartFragments = { new[] { 100400, 30 }, new[] { 100100, 20 } };
+        public static readonly int[] StartHeroes = { 101, 102, 103 };
+        public static readonly int[][] StartFragments = { new[] { 10400, 30 }, new[] { 10100, 20 } };
         public static readonly int[][] StartItems = { new[] { 8, 20 }, new[] { 9, 5 }, new[] { 10, 2 }, new[] { 20004, 10 } };
 
         public class State
