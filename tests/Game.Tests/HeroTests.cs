@@ -136,4 +136,42 @@ public class HeroTests : IClassFixture<InCity>
         Assert.Equal(20, Heroes.FragmentCount(city.Role, 10100));
         city.Click("UICommonlyFragmentPanel(Clone)/_CloseBtn");
     }
+
+    private List<EquipBagInfo> Worn => Bag.Of(city.Role).Equips.Where(e => e.heroKey == FirstHero.key).ToList();
+
+    [Fact]
+    public void C1_PutsAPieceOnASlotAndTakesItOff()
+    {
+        OpenFirstHero("tabAttribute");
+        long power = FirstHero.fightPower;
+        int attack = FirstHero.attack;
+        city.Click("equipSlotInHero0");
+        Assert.Equal("[00def2]青钢剑[-]", city.Text("equipDetailPage/equipmentName"));
+        city.Click("btnZhuangBei");
+        city.Until(() => city.Screen.Find("HeroChooseEquimentPanel(Clone)") == null);
+        Assert.Equal(new[] { 2011 }, Worn.Select(e => e.equipId));
+        Assert.Equal(attack + 88, (int)FirstHero.attack);
+        Assert.Equal(FirstHero.fightPower.ToString(), city.Text("attributePage/bigPortraitCtrl/heroPower"));
+        Assert.True(FirstHero.fightPower > power);
+        // The worn piece comes off from its slot.
+        city.Click("equipSlotInHero0");
+        city.Click("btnXieXia");
+        city.Until(() => city.Screen.Find("HeroChooseEquimentPanel(Clone)") == null);
+        Assert.Empty(Worn);
+        Assert.Equal(attack, (int)FirstHero.attack);
+    }
+
+    [Fact]
+    public void C2_EquipsTheBestPieces()
+    {
+        OpenFirstHero("tabAttribute");
+        city.Click("btnOneKeyPutOn");
+        city.Until(() => Worn.Count == 4);
+        Assert.Equal(new[] { 2002, 2003, 2004, 2011 }, Worn.Select(e => e.equipId).OrderBy(id => id));
+        city.Until(() => city.Text("attributePage/bigPortraitCtrl/heroPower") == FirstHero.fightPower.ToString());
+        // A piece the role doesn't hold goes on no one.
+        EquipCGMessage.CG_Dress_Equip(FirstHero.key, 999);
+        Assert.Equal("该装备无法穿戴", Notice());
+        Assert.Equal(4, Worn.Count);
+    }
 }

@@ -14,10 +14,11 @@ namespace Servers.Game
         // Fragment update kinds, as HeroDataCenter.OnUpdateDebrisList reads them.
         public const int FragmentDelete = 0, FragmentAdd = 1, FragmentModify = 2;
 
-        /// <summary>What a new role starts with: heroes, hero fragments and exp items (rows of the static data).</summary>
+        /// <summary>What a new role starts with: heroes, hero fragments, exp items and equipment (rows of the static data).</summary>
         public static readonly int[] StartHeroes = { 101, 102, 103 };
         public static readonly int[][] StartFragments = { new[] { 10400, 30 }, new[] { 10100, 20 } };
         public static readonly int[][] StartItems = { new[] { 8, 20 }, new[] { 9, 5 }, new[] { 10, 2 }, new[] { 20004, 10 } };
+        public static readonly int[] StartEquips = { 2001, 2011, 2002, 2003, 2004 };
 
         public class State
         {
@@ -55,6 +56,8 @@ namespace Servers.Game
                 state.Fragments.Add(new HeroFragmentMsgBean { key = state.NextKey++, heroFragmentId = f[0], count = f[1] });
             foreach (int[] i in StartItems)
                 Bag.AddItem(role, i[0], i[1]);
+            foreach (int equipId in StartEquips)
+                Bag.AddEquip(role, equipId);
         }
 
         /// <summary>The role's hero with that key, or null.</summary>
