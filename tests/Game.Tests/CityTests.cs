@@ -38,7 +38,8 @@ public class CityTests : IClassFixture<InCity>
     public void C_ClosedBuildingShowsItsClickTips()
     {
         city.Click("SceneUIPanelCity/CityGrabField");
-        Assert.Equal("[ffffff]角色35级开启抢矿[-]", city.Text("FlyTips/noticeST"));
+        // Other tips (a hero's fate at login) may be flying too: this one is among them.
+        city.Until(() => city.Screen.Tree().Contains("noticeST \"[ffffff]角色35级开启抢矿[-]\""));
         Assert.Null(city.Screen.Find("SceneUIPanelCity/CityGrabField/uiGroup"));
     }
 
