@@ -51,7 +51,7 @@ namespace Servers.Game
             foreach (int heroId in StartHeroes)
                 state.List.Add(Make(role, heroId));
             foreach (HeroAttributeBean hero in state.List)
-                Fill(role, hero);
+                Fill(role, hero, false);
             foreach (int[] f in StartFragments)
                 state.Fragments.Add(new HeroFragmentMsgBean { key = state.NextKey++, heroFragmentId = f[0], count = f[1] });
             foreach (int[] i in StartItems)
@@ -92,9 +92,10 @@ namespace Servers.Game
 
         /// <summary>
         /// Sets the hero's stats, fight power and finished fates from its rows, level, trait level and
-        /// worn equipment; pushes the fates it newly finished. True when a fate was newly finished.
+        /// worn equipment; announces the fates it newly finished (the role's first heroes' go unannounced).
+        /// True when a fate was newly finished.
         /// </summary>
-        public static bool Fill(Role role, HeroAttributeBean hero)
+        public static bool Fill(Role role, HeroAttributeBean hero, bool announce = true)
         {
             HeroTemplateVO row = Row(role, hero.heroId);
             if (row == null)
@@ -135,7 +136,7 @@ namespace Servers.Game
             List<string> had = hero.finishFateIds.Split(',').Where(id => id.Length > 0).ToList();
             List<int> added = done.Where(id => !had.Contains(id.ToString())).ToList();
             hero.finishFateIds = string.Join(",", done);
-            if (added.Count > 0)
+            if (added.Count > 0 && announce)
                 role.Push(NetMessageType.GC_Update_HeroFate_Info, new GC_Update_HeroFate_Info_Msg { updateHeroFateList = added.Select(id => new HeroFateMsgBean { key = hero.key, fateId = id }).ToList() });
             return added.Count > 0;
         }
