@@ -81,10 +81,8 @@ public class HeroTests : IClassFixture<InCity>
     {
         long gold = city.Role.Res.gold;
         OpenFirstHero("tabUpgrade");
-        string hp = city.Text("upgradePage/lableHp");
         city.Click("upgradeBtn");
-        city.Until(() => city.Text("upgradePage/lableHp") != hp);
-        Assert.Equal(1, (int)FirstHero.traitLv);
+        city.Until(() => FirstHero.traitLv == 1 && city.Text("upgradePage/lableHp") == FirstHero.hp.ToString());
         Assert.Equal(10, Heroes.FragmentCount(city.Role, 10100));
         Assert.Equal(gold - 1000, city.Role.Res.gold);
         // The next star asks for 20 fragments: 10 are held.
