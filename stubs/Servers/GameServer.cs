@@ -26,6 +26,10 @@ namespace Servers
         /// <summary>Server setting: new roles start at the guide's first step instead of with it done.</summary>
         public bool NewRolesStartTheGuide;
 
+        /// <summary>The server's clock: local time, shifted by ClockShift (a test's setting).</summary>
+        public DateTime Now => DateTime.Now + ClockShift;
+        public TimeSpan ClockShift;
+
         /// <summary>Request ids that no group answers, as they came (acknowledged only).</summary>
         public List<short> Unanswered { get; } = new List<short>();
 

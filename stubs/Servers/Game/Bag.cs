@@ -13,12 +13,19 @@ namespace Servers.Game
         public const int EquipBag = 0, FragmentBag = 1, ItemBag = 2;
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
 
+        /// <summary>A new role's bag: stamina potions, gold bags, a chest, exp potions and enhance stones (item rows),
+        /// a weapon and ten of the armour's fragments (equipment rows, a fragment's id above 99999).</summary>
         public class State
         {
-            public List<ItemBagInfo> Items = new List<ItemBagInfo>();
-            public List<ItemBagInfo> Fragments = new List<ItemBagInfo>();
-            public List<EquipBagInfo> Equips = new List<EquipBagInfo>();
-            public long NextKey = 1;
+            public List<ItemBagInfo> Items = new List<ItemBagInfo>
+            {
+                new ItemBagInfo { key = 1, itemId = 5, count = 3 }, new ItemBagInfo { key = 2, itemId = 101, count = 5 },
+                new ItemBagInfo { key = 3, itemId = 102, count = 1 }, new ItemBagInfo { key = 4, itemId = 103, count = 20 },
+                new ItemBagInfo { key = 5, itemId = 104, count = 2 },
+            };
+            public List<ItemBagInfo> Fragments = new List<ItemBagInfo> { new ItemBagInfo { key = 6, itemId = 101002, count = 10 } };
+            public List<EquipBagInfo> Equips = new List<EquipBagInfo> { new EquipBagInfo { key = 7, equipId = 1001, price = 500 } };
+            public long NextKey = 8;
         }
 
         public static State Of(Role role) => role.State<State>();
@@ -81,10 +88,11 @@ namespace Servers.Game
             role.Push(NetMessageType.GC_UpDate_ItemBagInfo_List, new GC_UpDate_ItemBagInfo_List_Msg { bagType = bagType, updateItemBagList = new List<ItemBagInfo> { change } });
         }
 
-        /// <summary>A new piece of equipment of that row, pushed.</summary>
+        /// <summary>A new piece of equipment of that row, not enhanced (lv 0, as BagDataCenter reads it), worth the row's sell price; pushed.</summary>
         public static EquipBagInfo AddEquip(Role role, int equipId)
         {
-            EquipBagInfo equip = new EquipBagInfo { key = Of(role).NextKey++, equipId = equipId, lv = 1 };
+            int price = role.Server.Tables.Rows<EquipTemplateVO>().FirstOrDefault(r => r.equipID == equipId)?.sell ?? 0;
+            EquipBagInfo equip = new EquipBagInfo { key = Of(role).NextKey++, equipId = equipId, price = price };
             Of(role).Equips.Add(equip);
             PushEquip(role, equip, UpdateAdd);
             return equip;

@@ -32,7 +32,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Sys_GetTime, (s, m) =>
             {
                 s.Read<CG_Sys_GetTime_Msg>(m);
-                s.Send(NetMessageType.GC_System_Time, new GC_System_Time_Msg { time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+                s.Send(NetMessageType.GC_System_Time, new GC_System_Time_Msg { time = new DateTimeOffset(s.Server.Now).ToUnixTimeMilliseconds() });
             });
         }
     }
