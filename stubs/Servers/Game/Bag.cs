@@ -41,8 +41,14 @@ namespace Servers.Game
             });
         }
 
-        /// <summary>An item row's id is an item; any other id an equipment fragment (an equipment row).</summary>
+        /// <summary>
+        /// An item row's id is an item (the item bag); an equipment row's id above 99999 is a fragment (the
+        /// fragment bag, whose template BagDataCenter looks up among the equipment rows); any other
+        /// equipment row's id is a piece of equipment, one entry each.
+        /// </summary>
         private static bool IsItem(Role role, int itemId) => role.Server.Tables.Rows<ItemTemplateVO>().Any(r => r.itmeID == itemId);
+
+        private static bool IsEquip(Role role, int itemId) => !IsItem(role, itemId) && itemId <= 99999;
 
         private static List<ItemBagInfo> ListOf(Role role, int itemId, out int bagType)
         {
@@ -50,12 +56,20 @@ namespace Servers.Game
             return bagType == ItemBag ? Of(role).Items : Of(role).Fragments;
         }
 
-        /// <summary>How many of an item or fragment the role holds.</summary>
-        public static int CountOf(Role role, int itemId) => ListOf(role, itemId, out _).Where(i => i.itemId == itemId).Sum(i => i.count);
+        /// <summary>How many of an item, fragment or (unworn) piece of equipment the role holds.</summary>
+        public static int CountOf(Role role, int itemId) => IsEquip(role, itemId)
+            ? Of(role).Equips.Count(e => e.equipId == itemId && e.heroKey == 0)
+            : ListOf(role, itemId, out _).Where(i => i.itemId == itemId).Sum(i => i.count);
 
-        /// <summary>Adds items or fragments to their stack (made when missing) and pushes the change.</summary>
+        /// <summary>Adds items or fragments to their stack (made when missing), or pieces of equipment, and pushes the change.</summary>
         public static void AddItem(Role role, int itemId, int count)
         {
+            if (IsEquip(role, itemId))
+            {
+                for (int i = 0; i < count; i++)
+                    AddEquip(role, itemId);
+                return;
+            }
             List<ItemBagInfo> list = ListOf(role, itemId, out int bagType);
             ItemBagInfo stack = list.FirstOrDefault(i => i.itemId == itemId);
             int kind = UpdateModify;
@@ -68,13 +82,19 @@ namespace Servers.Game
             PushItem(role, bagType, stack, kind);
         }
 
-        /// <summary>Takes items or fragments, or nothing and false when the role holds too few.</summary>
+        /// <summary>Takes items, fragments or unworn pieces of equipment, or nothing and false when the role holds too few.</summary>
         public static bool TakeItem(Role role, int itemId, int count)
         {
-            List<ItemBagInfo> list = ListOf(role, itemId, out int bagType);
-            ItemBagInfo stack = list.FirstOrDefault(i => i.itemId == itemId);
-            if (count <= 0 || stack == null || stack.count < count)
+            if (count <= 0 || CountOf(role, itemId) < count)
                 return false;
+            if (IsEquip(role, itemId))
+            {
+                foreach (EquipBagInfo equip in Of(role).Equips.Where(e => e.equipId == itemId && e.heroKey == 0).Take(count).ToList())
+                    RemoveEquip(role, equip.key);
+                return true;
+            }
+            List<ItemBagInfo> list = ListOf(role, itemId, out int bagType);
+            ItemBagInfo stack = list.First(i => i.itemId == itemId);
             stack.count -= count;
             if (stack.count == 0)
                 list.Remove(stack);

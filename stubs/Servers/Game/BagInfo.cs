@@ -85,25 +85,13 @@ namespace Servers.Game
             return new[] { drawn.type > 0 ? (drawn.type, drawn.id, drawn.number) : (slots[0].type, slots[0].id, slots[0].number) };
         }
 
-        /// <summary>Gives what a reward of that kind (EItemType) is: currency, stamina, exp, items, equipment, a hero.</summary>
-        public static void Give(Role role, int type, int id, int number)
+        /// <summary>Gives a gift's slot: stamina and energy here, the rest as Items gives it.</summary>
+        private static void Give(Role role, int type, int id, int number)
         {
-            switch ((EItemType)type)
-            {
-                case EItemType.Gold: role.Res.gold += number; role.PushRes(); break;
-                case EItemType.Diamond: role.Res.diamond += number; role.PushRes(); break;
-                case EItemType.PlayerExp: role.AddExp(number); break;
-                case EItemType.Strength: Physical.Add(role, number, 0); break;
-                case EItemType.Energy: Physical.Add(role, 0, number); break;
-                case EItemType.EquipmentAndDebris:
-                    if (id > 99999)
-                        Bag.AddItem(role, id, number);
-                    else
-                        for (int i = 0; i < number; i++) Bag.AddEquip(role, id);
-                    break;
-                case EItemType.Hero: for (int i = 0; i < number; i++) Heroes.Add(role, id); break;
-                case EItemType.NormalItem: case EItemType.GoodieBag: case EItemType.ExpItem: Bag.AddItem(role, id, number); break;
-            }
+            if (type == (int)EItemType.Strength || type == (int)EItemType.Energy)
+                Physical.Add(role, type == (int)EItemType.Strength ? number : 0, type == (int)EItemType.Energy ? number : 0);
+            else
+                Items.Give(role, type, id, number);
         }
     }
 }
