@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// The bag (job 13): from the main city's bag button through the item list, using, batch use and
+// selling, to what the server gives and what the list shows; then the server's refusals. One game
+// serves the class; the tests run in name order, each going on from the bag the one before left.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class BagTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public BagTests(InCity city) => this.city = city;
+
+    private int Held(int itemId) => BagDataCenter.GetItemNumByID(itemId);
+
+    [Fact]
+    public void A_UseAChestThenGoldBagsInABatch()
+    {
+        int diamonds = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click("MainCityUIPanel(Clone)/bottomGroup/BagBtn");
+        Assert.Equal("5/200", city.Text("bagUIpanel(Clone)/gridLimitLabel"));
+        // The chest sorts first and is selected: one held, used at once.
+        Assert.Contains("宝箱", city.Text("itemDetail/nameLable"));
+        city.Click("itemDetail/useButton");
+        city.Until(() => Held(102) == 0);
+        Assert.Equal(diamonds + 50, city.Role.Res.diamond);
+        Assert.Equal(25, Held(103));
+        Assert.Equal(15, BagDataCenter.GetFragmentDataCountByID(101002));
+        Assert.Equal("4/200", city.Text("bagUIpanel(Clone)/gridLimitLabel"));
+        Assert.Equal("25", city.Text("bagItemGrid/0/icon/lblNumber"));
+
+        // Five gold bags: the batch panel picks three.
+        city.Click("bagItemGrid/3");
+        Assert.Contains("金币袋", city.Text("itemDetail/nameLable"));
+        city.Click("itemDetail/useButton");
+        city.Click("BagBatchUse(Clone)/addBtn");
+        city.Click("BagBatchUse(Clone)/addBtn");
+        Assert.Equal("3", city.Text("BagBatchUse(Clone)/numberLabel"));
+        city.Click("BagBatchUse(Clone)/confirmBtn");
+        city.Until(() => Held(101) == 2);
+        Assert.Equal(gold + 30000, city.Role.Res.gold);
+        Assert.Equal("2", city.Text("bagItemGrid/3/icon/lblNumber"));
+    }
+
+    [Fact]
+    public void B_SellPartOfAStackForTheRowsGold()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("bagItemGrid/0");
+        city.Click("itemDetail/sellButton");
+        city.Click("BagMulSell(Clone)/addTenBtn");
+        Assert.Equal("550", city.Text("BagMulSell(Clone)/costNum"));
+        city.Click("BagMulSell(Clone)/confirmBtn");
+        city.Until(() => Held(103) == 14);
+        Assert.Equal(gold + 550, city.Role.Res.gold);
+        Assert.Equal("14", city.Text("bagItemGrid/0/icon/lblNumber"));
+    }
+
+    [Fact]
+    public void C_AnItemAboveTheRolesLevelIsNotUsed()
+    {
+        city.Click("bagItemGrid/2");
+        Assert.Contains("经验药水", city.Text("itemDetail/nameLable"));
+        city.Click("itemDetail/useButton");
+        Assert.Contains("35级才能使用", city.Text("FlyTips(Clone)/noticeST"));
+        Assert.Equal(2, Held(104));
+    }
+
+    [Fact]
+    public void D_FragmentsComposeIntoTheirEquipment()
+    {
+        ItemBagInfo fragments = BagDataCenter.GetFragmentDataByID(101002).fragmentBagInfo;
+        BagInfoCGMessage.CG_Compose_BagInfo(fragments.key);
+        city.Until(() => BagDataCenter.GetEquipNumById(1002) == 1);
+        Assert.Equal(5, BagDataCenter.GetFragmentDataCountByID(101002));
+        Assert.Equal(1, Bag.Of(city.Role).Equips.Count(e => e.equipId == 1002));
+    }
+
+    [Fact]
+    public void E_TheServerRefusesWhatTheBagDoesNotHold()
+    {
+        // More than held, nothing to sell, too few fragments: each refusal is the notice of its code.
+        var refusals = new (System.Action send, string notice)[]
+        {
+            (() => BagInfoCGMessage.CG_UseItem_BagInfo(BagDataCenter.GetItemByID(101).itemBagInfo.key, 3), "道具数量不足"),
+            (() => BagInfoCGMessage.CG_BatchSell_BagInfo(new List<SellBagInfo>()), "请选择要出售的道具"),
+            (() => BagInfoCGMessage.CG_Compose_BagInfo(BagDataCenter.GetFragmentDataByID(101002).fragmentBagInfo.key), "碎片数量不足"),
+        };
+        foreach (var (send, notice) in refusals)
+        {
+            send();
+            city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+            Assert.Equal(notice, city.Text("UILogPanel(Clone)/logText"));
+            city.Click("UILogPanel(Clone)/OKBtn");
+            city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+        }
+        Assert.Equal(2, Held(101));
+        Assert.Equal(5, BagDataCenter.GetFragmentDataCountByID(101002));
+    }
+}
