@@ -1,0 +1,74 @@
+using System;
+using Xunit;
+
+// Stamina (job 15): a stamina potion used from the buy panel, and the free stamina of the
+// strengthResume rows' hours (12:00-14:00, 18:00-20:00), claimed once, refused outside them; the
+// header's stamina follows. The panels open as their callers open them (the campaign's and the
+// activity hub's code); the server's clock is set to the hour a test needs and the client follows it.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class PhysicalTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public PhysicalTests(InCity city) => this.city = city;
+
+    private string Header => city.Text("MainCityUIPanel(Clone)/labelStrength");
+
+    /// <summary>Sets the server's clock to that time of today and runs until the client's clock follows it.</summary>
+    private void ServerTime(double hours)
+    {
+        DateTime at = DateTime.Today.AddHours(hours);
+        city.Role.Server.ClockShift = at - DateTime.Now;
+        city.Until(() => Math.Abs(SystemDataCenter.GetServerDateTime().TimeOfDay.TotalHours - hours) < 0.02);
+    }
+
+    private void Refused(Action send, string notice)
+    {
+        send();
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal(notice, city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+    }
+
+    [Fact]
+    public void A_AStaminaPotionFromTheBuyPanel()
+    {
+        Assert.Equal("130 / 130", Header);
+        UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthEnergyBuyPanel", StrengthEnergyBuyPanel.STRENGTH_ITEM_ID);
+        city.Click("StrengthEnergyBuyPanel(Clone)/useBtn");
+        Assert.Equal("1", city.Text("BagBatchUse(Clone)/numberLabel"));
+        city.Click("BagBatchUse(Clone)/confirmBtn");
+        city.Until(() => BagDataCenter.GetItemNumByID(5) == 2);
+        Assert.Equal("[ff0000]190[-] / 130", Header);
+        Assert.Equal(190, Servers.Game.Physical.Of(city.Role).physical);
+    }
+
+    [Fact]
+    public void B_FreeStaminaOnceInItsHours()
+    {
+        ServerTime(12.5);
+        UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
+        city.Click("StrengthRaise(Clone)/eatBtn");
+        Assert.Contains("体力恢复了50点", city.Text("FlyTips(Clone)/noticeST"));
+        city.Until(() => RoleDataCenter.strengthEnergyInfo.physical == 240);
+        Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
+        Assert.Equal("[ff0000]240[-] / 130", Header);
+        // Once an hour's row: a second claim is refused.
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "本时段的体力已经领取过了");
+        city.Role.Server.ClockShift = TimeSpan.Zero;
+    }
+
+    [Fact]
+    public void C_NoFreeStaminaOutsideItsHours()
+    {
+        ServerTime(15);
+        UIPanelManagerMainCity.GetInstance().GetPanel("StrengthRaise").CloseClick();
+        UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
+        city.Idle();
+        Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "现在不是领取体力的时间");
+        Assert.Equal(240, RoleDataCenter.strengthEnergyInfo.physical);
+        city.Role.Server.ClockShift = TimeSpan.Zero;
+    }
+}
