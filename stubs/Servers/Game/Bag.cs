@@ -14,7 +14,7 @@ namespace Servers.Game
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
 
         /// <summary>A new role's bag: stamina potions, gold bags, a chest, exp potions and enhance stones (item rows),
-        /// a weapon and ten of the armour's fragments (equipment rows, a fragment's id above 99999).</summary>
+        /// two weapons (one enhanced to level 3) and ten of the armour's fragments (equipment rows, a fragment's id above 99999).</summary>
         public class State
         {
             public List<ItemBagInfo> Items = new List<ItemBagInfo>
@@ -24,8 +24,8 @@ namespace Servers.Game
                 new ItemBagInfo { key = 5, itemId = 104, count = 2 },
             };
             public List<ItemBagInfo> Fragments = new List<ItemBagInfo> { new ItemBagInfo { key = 6, itemId = 101002, count = 10 } };
-            public List<EquipBagInfo> Equips = new List<EquipBagInfo> { new EquipBagInfo { key = 7, equipId = 1001, price = 500 } };
-            public long NextKey = 8;
+            public List<EquipBagInfo> Equips = new List<EquipBagInfo> { new EquipBagInfo { key = 7, equipId = 1001, price = 500 }, new EquipBagInfo { key = 8, equipId = 1001, lv = 3, price = 500 } };
+            public long NextKey = 9;
         }
 
         public static State Of(Role role) => role.State<State>();
