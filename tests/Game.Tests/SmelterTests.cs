@@ -1,0 +1,81 @@
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// The reincarnation furnace (job 14): from the CityLunHuiFurnase building through the equipment
+// break-down and reset tabs, the preview of what comes back, and the server's returns; then its
+// refusals. One game serves the class; the tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class SmelterTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public SmelterTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void A_ResetTheEnhancedWeapon()
+    {
+        int diamonds = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click("CityLunHuiFurnase");
+        city.Click("RetrievePanel(Clone)/tabs/equipRebornTab");
+        city.Click("equipReborn/addBtn");
+        Assert.Equal("Lv.3", city.Text("equipReborn/slot0/enhanceLv"));
+        Assert.Equal("40", city.Text("equipReborn/costLabel"));
+        city.Click("equipReborn/doBtn");
+        // The preview: the gold the three levels cost (EquipMoney rows, 1000 + 2000 + 3000).
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0") != null);
+        Assert.Equal("6000", city.Text("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber"));
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)") == null);
+        Assert.Equal(0, BagDataCenter.GetEquipByKey(8).equipBagInfo.lv);
+        Assert.Equal(diamonds - 40, city.Role.Res.diamond);
+        Assert.Equal(gold + 6000, city.Role.Res.gold);
+    }
+
+    [Fact]
+    public void B_BreakDownBothWeapons()
+    {
+        city.Click("RetrievePanel(Clone)/tabs/equipSplitTab");
+        Assert.Equal("20", city.Text("equipSplit/itemLabel"));
+        city.Click("equipSplit/addBtn");
+        city.Click("equipSplit/doBtn");
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblName")?.GetComponent<UILabel>().text.Contains("强化石") == true);
+        Assert.Null(city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/1"));
+        Assert.Equal("10", city.Text("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber"));
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)") == null);
+        Assert.Equal("30", city.Text("equipSplit/itemLabel"));
+        Assert.Equal(0, BagDataCenter.GetEquipNumById(1001));
+        Assert.DoesNotContain(Bag.Of(city.Role).Equips, e => e.equipId == 1001);
+    }
+
+    [Fact]
+    public void C_NothingToBreakDownIsAMistakeTheTabShows()
+    {
+        city.Click("equipSplit/doBtn");
+        Assert.Equal("[ffffff]请先放入装备[-]", city.Text("FlyTips(Clone)/noticeST"));
+    }
+
+    [Fact]
+    public void D_TheServerRefusesWhatTheRoleCannotRetrieve()
+    {
+        // A piece the role lacks (the weapon broken down above), and a reset without the diamonds.
+        var gone = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = 8, itemType = ItemInfo.EQUIP, count = 1 } };
+        SmelterCGMessage.CG_Smelter_Decompose((int)ERetrieveItemType.Equip, gone);
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("没有可以回收的装备", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+
+        EquipBagInfo armour = Bag.AddEquip(city.Role, 1002);
+        armour.lv = 2;
+        city.Role.Res.diamond = 10;
+        var reset = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = armour.key, itemType = ItemInfo.EQUIP, count = 1 } };
+        SmelterCGMessage.CG_Smelter_Recover((int)ERetrieveItemType.Equip, reset);
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("钻石不足", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal(2, armour.lv);
+        Assert.Equal(10, city.Role.Res.diamond);
+    }
+}
