@@ -100,4 +100,19 @@ public class BagTests : IClassFixture<InCity>
         Assert.Equal(2, Held(101));
         Assert.Equal(5, BagDataCenter.GetFragmentDataCountByID(101002));
     }
+
+    [Fact]
+    public void F_WhereAnItemDropsAndTheJumpThere()
+    {
+        city.Click("bagItemGrid/0");
+        Assert.Contains("获得途径：轮回炉分解装备、打开宝箱", city.Text("itemDetail/description"));
+        // As its callers open it: the item's id and kind, with the count held.
+        UIPanelManagerGlobal.GetInstance().OpenPanel("MaterialOriginPanel", 103, (int)EItemType.NormalItem, true);
+        Assert.Equal("14", city.Text("MaterialOriginPanel(Clone)/ownCountObj/materialOwnedCount"));
+        Assert.Equal("轮回炉", city.Text("grid/origin0/section"));
+        Assert.Equal("背包", city.Text("grid/origin1/section"));
+        city.Click("grid/origin0/goToBtn");
+        Assert.True(city.Screen.Until("RetrievePanel(Clone)/equipSplit/addBtn"), city.Screen.Tree());
+        Assert.Null(city.Screen.Find("MaterialOriginPanel(Clone)"));
+    }
 }

@@ -42,6 +42,11 @@ public class SmelterTests : IClassFixture<InCity>
         city.Click("equipSplit/doBtn");
         city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblName")?.GetComponent<UILabel>().text.Contains("强化石") == true);
         Assert.Null(city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/1"));
+        // A returned item's tip.
+        city.Click("UIRetrieveResultPanel(Clone)/List/grid/0/icon");
+        Assert.Contains("强化石", city.Text("ItemDetailTipsPanel(Clone)/bgSprite/nameLable"));
+        city.Click("ItemDetailTipsPanel(Clone)");
+        city.Until(() => city.Screen.Find("ItemDetailTipsPanel(Clone)") == null);
         Assert.Equal("10", city.Text("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber"));
         city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
         city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)") == null);
