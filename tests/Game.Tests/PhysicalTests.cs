@@ -55,7 +55,7 @@ public class PhysicalTests : IClassFixture<InCity>
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
         Assert.Equal("[ff0000]240[-] / 130", Header);
         // Once an hour's row: a second claim is refused.
-        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "本时段的体力已经领取过了");
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "This free stamina has already been claimed.");
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }
 
@@ -67,7 +67,7 @@ public class PhysicalTests : IClassFixture<InCity>
         UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
         city.Idle();
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
-        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "现在不是领取体力的时间");
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "Free stamina is not being given out now.");
         Assert.Equal(240, RoleDataCenter.strengthEnergyInfo.physical);
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }

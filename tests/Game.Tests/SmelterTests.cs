@@ -69,7 +69,7 @@ public class SmelterTests : IClassFixture<InCity>
         var gone = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = 8, itemType = ItemInfo.EQUIP, count = 1 } };
         SmelterCGMessage.CG_Smelter_Decompose((int)ERetrieveItemType.Equip, gone);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("没有可以回收的装备", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
 
@@ -79,7 +79,7 @@ public class SmelterTests : IClassFixture<InCity>
         var reset = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = armour.key, itemType = ItemInfo.EQUIP, count = 1 } };
         SmelterCGMessage.CG_Smelter_Recover((int)ERetrieveItemType.Equip, reset);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("钻石不足", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("Not enough diamonds.", city.Text("UILogPanel(Clone)/logText"));
         Assert.Equal(2, armour.lv);
         Assert.Equal(10, city.Role.Res.diamond);
     }
