@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Stamina (job 15): a stamina potion used from the buy panel, and the free stamina of the
+// Stamina (job 15): a stamina potion bought and used from the buy panel, and the free stamina of the
 // strengthResume rows' hours (12:00-14:00, 18:00-20:00), claimed once, refused outside them; the
 // header's stamina follows. The panels open as their callers open them (the campaign's and the
 // activity hub's code); the server's clock is set to the hour a test needs and the client follows it.
@@ -32,14 +32,22 @@ public class PhysicalTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void A_AStaminaPotionFromTheBuyPanel()
+    public void A_BuyAndUseAStaminaPotionFromTheBuyPanel()
     {
+        int diamonds = city.Role.Res.diamond;
         Assert.Equal("130 / 130", Header);
         UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthEnergyBuyPanel", StrengthEnergyBuyPanel.STRENGTH_ITEM_ID);
+        Assert.Equal("50", city.Text("StrengthEnergyBuyPanel(Clone)/labelPrice"));
+        Assert.Equal("拥有：[ffd535]3[-]", city.Text("StrengthEnergyBuyPanel(Clone)/labelItemCount"));
+        // Bought in the gold shop (the Mall group), the count follows.
+        city.Click("StrengthEnergyBuyPanel(Clone)/buyBtn");
+        city.Until(() => BagDataCenter.GetItemNumByID(5) == 4);
+        Assert.Equal("拥有：[ffd535]4[-]", city.Text("StrengthEnergyBuyPanel(Clone)/labelItemCount"));
+        Assert.Equal(diamonds - 50, city.Role.Res.diamond);
         city.Click("StrengthEnergyBuyPanel(Clone)/useBtn");
         Assert.Equal("1", city.Text("BagBatchUse(Clone)/numberLabel"));
         city.Click("BagBatchUse(Clone)/confirmBtn");
-        city.Until(() => BagDataCenter.GetItemNumByID(5) == 2);
+        city.Until(() => BagDataCenter.GetItemNumByID(5) == 3);
         Assert.Equal("[ff0000]190[-] / 130", Header);
         Assert.Equal(190, Servers.Game.Physical.Of(city.Role).physical);
     }
