@@ -19,7 +19,12 @@ public class SmelterTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         city.Click("CityLunHuiFurnase");
         city.Click("RetrievePanel(Clone)/tabs/equipRebornTab");
-        city.Click("equipReborn/addBtn");
+        // The slot's chooser lists the enhanced weapon only.
+        city.Click("equipReborn/slot0/add");
+        city.Screen.Frames(1);
+        Assert.Null(city.Screen.Find("equipReborn/choose/List/grid/1"));
+        city.Click("equipReborn/choose/List/grid/0/toggle");
+        city.Click("equipReborn/choose/confirmBtn");
         Assert.Equal("Lv.3", city.Text("equipReborn/slot0/enhanceLv"));
         Assert.Equal("40", city.Text("equipReborn/costLabel"));
         city.Click("equipReborn/doBtn");
