@@ -48,7 +48,8 @@ namespace Servers.Game
         /// </summary>
         private static bool IsItem(Role role, int itemId) => role.Server.Tables.Rows<ItemTemplateVO>().Any(r => r.itmeID == itemId);
 
-        private static bool IsEquip(Role role, int itemId) => !IsItem(role, itemId) && itemId <= 99999;
+        private static bool IsEquip(Role role, int itemId)
+            => itemId <= 99999 && !IsItem(role, itemId) && role.Server.Tables.Rows<EquipTemplateVO>().Any(r => r.equipID == itemId);
 
         private static List<ItemBagInfo> ListOf(Role role, int itemId, out int bagType)
         {
