@@ -173,8 +173,8 @@ public class UIRecruitResultPanel : UIPanelCtrlBase
     foreach (RecruitHeroInfo info in msg.recruitHeroList)
     {
       int heroId = info.heroId;
-      // isFragment equal to 0 is read here as a fragment entry, and only fragments keep a count.
-      if (info.isFragment == 0)
+      // isFragment 1 is a fragment entry (RecruitHeroInfo), and only fragments keep a count.
+      if (info.isFragment == 1)
       {
         HeroFragmentTemplateVO tVO = HeroFragmentTemplateVODataCenter.GetTemplateVO(heroId);
         HeroDebrisData dData = new HeroDebrisData();

@@ -1,0 +1,102 @@
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// Recruit (job 16): the JuXianTai building opens the recruit panel; the free single recruit, the
+// ten-pull for diamonds, the pool preview; the server refuses what the role can't pay.
+// The tests share one game and run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class RecruitTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public RecruitTests(InCity city) => this.city = city;
+
+    private void OpenRecruit()
+    {
+        if (city.Screen.Find("RecruitUIpanel") == null)
+            UIPanelManagerMainCity.GetInstance().OpenPanel("RecruitUIpanel");
+        // The cards show once GC_Show_Recruit is in: the diamond card's back, or its face once flipped.
+        city.Until(() => (city.Screen.Find("RecruitUIpanel/DiamondBack/lblGet") ?? city.Screen.Find("RecruitUIpanel/DiamondOne/lblGet"))?.GetComponent<UILabel>().text != "");
+    }
+
+    private string HeroName(int heroId) => StormLocalization.Get("Hero_Name_" + heroId);
+
+    [Fact]
+    public void A_FreeRecruitDrawsAHeroAndStartsTheTimer()
+    {
+        OpenRecruit();
+        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        city.Click("RecruitUIpanel/DiamondBack");
+        Assert.Equal("免费", city.Text("RecruitUIpanel/DiamondOne/lblFree"));
+        city.Click("RecruitUIpanel/DiamondOne");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+
+        HeroAttributeBean drawn = Heroes.Of(city.Role).List.Last();
+        Assert.Equal(heroes + 1, Heroes.Of(city.Role).List.Count);
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        Assert.Contains(HeroName(drawn.heroId), city.Text("RecruitResultUIpanel/heroGo/lblName"));
+        Assert.Equal("再招一次", city.Text("RecruitResultUIpanel/funcCtrl/btnAgain/Label"));
+
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+        city.Until(() => city.Screen.Find("RecruitUIpanel/DiamondOne/lblTime") != null);
+        Assert.StartsWith("23:59:", city.Text("RecruitUIpanel/DiamondOne/lblTime"));
+    }
+
+    [Fact]
+    public void B_TenPullPaysDiamondsAndShowsTenCards()
+    {
+        OpenRecruit();
+        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/grid/card0") != null);
+        city.Click("RecruitResultUIpanel");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+
+        Assert.Equal(diamonds - 2500, city.Role.Res.diamond);
+        var drawn = Heroes.Of(city.Role).List.Skip(heroes).ToList();
+        Assert.Equal(10, drawn.Count);
+        // The fifth special draw of each cycle comes from the purple box.
+        Assert.Contains(drawn, h => h.heroId == 90005 || h.heroId == 90006);
+        for (int i = 0; i < 10; i++)
+            Assert.Contains(HeroName(drawn[i].heroId), city.Text("RecruitResultUIpanel/grid/card" + i + "/hero/lblName"));
+        Assert.Equal("再招十次", city.Text("RecruitResultUIpanel/funcCtrl/btnAgain/Label"));
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+    }
+
+    [Fact]
+    public void C_PreviewListsThePoolByGrade()
+    {
+        OpenRecruit();
+        city.Click("RecruitUIpanel/btnPreviewDiamond");
+        city.Click("RecruitPreviewUIpanel/tabs/tab1");
+        city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
+        Assert.Contains(HeroName(90005), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
+        Assert.Contains(HeroName(90006), city.Text("RecruitPreviewUIpanel/scrollView/grid/1/lblName"));
+        city.Click("RecruitPreviewUIpanel/tabs/tab2");
+        city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
+        Assert.Contains(HeroName(90003), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
+        city.Click("RecruitPreviewUIpanel/btnClose");
+    }
+
+    [Fact]
+    public void D_TheServerRefusesAFreeDrawCoolingDownAndTooFewDiamonds()
+    {
+        OpenRecruit();
+        int heroes = Heroes.Of(city.Role).List.Count;
+        RecruitCGMessage.CG_Hero_Recruit(3, 1);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+
+        city.Role.Res.diamond = 2000;
+        RecruitCGMessage.CG_Hero_Recruit(4, 0);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("Not enough diamonds.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(2000, city.Role.Res.diamond);
+        Assert.Equal(heroes, Heroes.Of(city.Role).List.Count);
+    }
+}
