@@ -15,7 +15,7 @@ public class LotteryTests : IClassFixture<InCity>
 
     private void OpenTreasure()
     {
-        UIPanelManagerMainCity.GetInstance().OpenPanel("TreasureUIPanel");
+        city.Click("SceneUIPanelCity/CityLookForFairy");
         city.Until(() => city.Screen.Find("TreasureUIPanel/items/item1/lblName")?.GetComponent<UILabel>().text == "仙缘寻宝");
     }
 

@@ -15,9 +15,9 @@ public class RecruitTests : IClassFixture<InCity>
     private void OpenRecruit()
     {
         if (city.Screen.Find("RecruitUIpanel") == null)
-            UIPanelManagerMainCity.GetInstance().OpenPanel("RecruitUIpanel");
+            city.Click("SceneUIPanelCity/CityJuXianTai");
         // The cards show once GC_Show_Recruit is in: the diamond card's back, or its face once flipped.
-        city.Until(() => (city.Screen.Find("RecruitUIpanel/DiamondBack/lblGet") ?? city.Screen.Find("RecruitUIpanel/DiamondOne/lblGet"))?.GetComponent<UILabel>().text != "");
+        city.Until(() => ((city.Screen.Find("RecruitUIpanel/DiamondBack/lblGet") ?? city.Screen.Find("RecruitUIpanel/DiamondOne/lblGet"))?.GetComponent<UILabel>().text ?? "") != "");
     }
 
     private string HeroName(int heroId) => StormLocalization.Get("Hero_Name_" + heroId);
