@@ -77,6 +77,7 @@ public class LotteryTests : IClassFixture<InCity>
     public void D_TheServerRefusesADrawTheRoleCannotPay()
     {
         city.Role.Res.diamond = 500;
+        Bag.TakeItem(city.Role, 1901, Bag.CountOf(city.Role, 1901));
         List<long> before = Holdings();
         LotteryCGMessage.CG_Lottery(1, 10);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);

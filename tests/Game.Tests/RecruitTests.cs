@@ -30,6 +30,8 @@ public class RecruitTests : IClassFixture<InCity>
         city.Click("RecruitUIpanel/DiamondBack");
         Assert.Equal("免费", city.Text("RecruitUIpanel/DiamondOne/lblFree"));
         city.Click("RecruitUIpanel/DiamondOne");
+        // A tap skips the card's effects (a purple hero's card waits on a wall-clock timer).
+        city.Click("RecruitResultUIpanel");
         city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
 
         HeroAttributeBean drawn = Heroes.Of(city.Role).List.Last();
@@ -40,7 +42,7 @@ public class RecruitTests : IClassFixture<InCity>
 
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
         city.Until(() => city.Screen.Find("RecruitUIpanel/DiamondOne/lblTime") != null);
-        Assert.StartsWith("23:59:", city.Text("RecruitUIpanel/DiamondOne/lblTime"));
+        city.Until(() => city.Text("RecruitUIpanel/DiamondOne/lblTime").StartsWith("23:59:"));
     }
 
     [Fact]
@@ -51,7 +53,7 @@ public class RecruitTests : IClassFixture<InCity>
         if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
             city.Click("RecruitUIpanel/DiamondBack");
         city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
-        city.Until(() => city.Screen.Find("RecruitResultUIpanel/grid/card0") != null);
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
         city.Click("RecruitResultUIpanel");
         city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
 

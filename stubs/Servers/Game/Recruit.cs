@@ -28,6 +28,8 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
+            // The list goes out at login too: the red point of a free draw and the limited recruit's buttons read it.
+            server.AtLogin(s => s.Send(NetMessageType.GC_Show_Recruit, Show(s.Role)));
             server.On(NetMessageType.CG_Show_Recruit, (s, m) =>
             {
                 s.Read<CG_Show_Recruit_Msg>(m);
@@ -43,6 +45,9 @@ namespace Servers.Game
                 {
                     reply.recruitHeroList = Draw(s.Role, CycleType(row.recruitType), IsTen(row.recruitType) ? 10 : 1);
                     s.Role.PushRes();
+                    // A limited recruit's row gives the event's points (rewardItemNum).
+                    if (CycleType(row.recruitType) == 3)
+                        LimitRecruit.AddScore(s.Role, row.rewardItemNum);
                 }
                 s.Send(NetMessageType.GC_Hero_Recruit, reply);
             });
@@ -59,7 +64,7 @@ namespace Servers.Game
             State state = Of(role);
             long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             GC_Show_Recruit_Msg msg = new GC_Show_Recruit_Msg { pubGeneralCount = Count(role, 1), pubSpecialCount = Count(role, 2) };
-            foreach (PubFreeTemplateVO row in role.Server.Tables.Rows<PubFreeTemplateVO>().Where(r => CycleType(r.recruitType) != 3).OrderBy(r => r.ID))
+            foreach (PubFreeTemplateVO row in role.Server.Tables.Rows<PubFreeTemplateVO>().OrderBy(r => r.ID))
             {
                 long freeAt = state.FreeAt.TryGetValue(row.ID, out long at) ? at : 0;
                 RecruitycleTemplateVO next = NextCycle(role, CycleType(row.recruitType));

@@ -1,0 +1,75 @@
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// Limited-time recruit (job 18): the HUD's time-limited button opens the event; a ten recruit
+// gives points that move the rank board and make a score box ready; a box gives its rewards once,
+// and one above the score stays shut. The tests share one game and run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class LimitRecruitTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public LimitRecruitTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void A_TenRecruitGivesPointsThatMoveTheBoard()
+    {
+        city.Click("MainCityUIPanel/topGroup/TimeLimitedActivityBtn");
+        // The details come with the panel's CG_Show_LimitRecruitDetail.
+        city.Until(() => city.Text("limit_find_hero/lblHeroName") == "紫霄真人");
+        city.Click("limit_find_hero/btnRight");
+        Assert.Equal("玄冥仙子", city.Text("limit_find_hero/lblHeroName"));
+        Assert.Equal("未上榜", city.Text("limit_find_hero/rank/mine/lblRank"));
+        city.Until(() => city.Text("limit_find_hero/recruitTen/lblDiamond") == "2800");
+
+        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        city.Click("limit_find_hero/recruitTen");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
+        city.Click("RecruitResultUIpanel");
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+
+        Assert.Equal(diamonds - 2800, city.Role.Res.diamond);
+        Assert.Equal(heroes + 10, Heroes.Of(city.Role).List.Count);
+        Assert.Equal(100, LimitRecruit.Of(city.Role).Score);
+        Assert.Equal(city.Role.Info.name, city.Text("limit_find_hero/rank/scrollView/grid/0/lblName"));
+        Assert.Equal("100", city.Text("limit_find_hero/rank/scrollView/grid/0/lblScore"));
+        Assert.Equal("100", city.Text("limit_find_hero/rank/mine/lblScore"));
+        Assert.NotNull(city.Screen.Find("limit_find_hero/boxes/box0/readyEffect"));
+        Assert.Null(city.Screen.Find("limit_find_hero/boxes/box1/readyEffect"));
+    }
+
+    [Fact]
+    public void B_AReadyBoxGivesItsRewardOnce()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("limit_find_hero/boxes/box0");
+        Assert.Equal("10000", city.Text("DailyTaskBoxAwardPanel/awardGrid/award/lblNum"));
+        city.Click("DailyTaskBoxAwardPanel/btnGet");
+        city.Until(() => city.Screen.Find("limit_find_hero/boxes/box0/open") != null);
+        Assert.Equal(gold + 10000, city.Role.Res.gold);
+
+        ActivityCGMessage.CG_Get_ActivityReward(LimitRecruit.ActivityId, 1, 1);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("This box is already opened.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(gold + 10000, city.Role.Res.gold);
+    }
+
+    [Fact]
+    public void C_ABoxAboveTheScoreStaysShut()
+    {
+        city.Click("limit_find_hero/boxes/box1");
+        Assert.Equal("未达成", city.Text("DailyTaskBoxAwardPanel/btnCanNot/Label"));
+        Assert.Null(city.Screen.Find("DailyTaskBoxAwardPanel/btnGet"));
+        city.Click("DailyTaskBoxAwardPanel/btnCanNot");
+
+        int tickets = Bag.CountOf(city.Role, 1901);
+        ActivityCGMessage.CG_Get_ActivityReward(LimitRecruit.ActivityId, 2, 1);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("The score is below this box.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(tickets, Bag.CountOf(city.Role, 1901));
+        Assert.DoesNotContain(2, LimitRecruit.Of(city.Role).OpenedBoxes);
+    }
+}
