@@ -52,9 +52,9 @@ public class MailDataCenter
     const int DELETE = 0;
     const int ADD = 1;
 
-    public const int NON_READ = 1;   //未读列表
-    public const int READED = 2;     //已读列表
-    public const int USED_REWARD = 3;//已领取列表
+    public const int NON_READ = 0;   //未读列表
+    public const int READED = 1;     //已读列表
+    public const int USED_REWARD = 2;//已领取列表
 
     /// <summary>
     /// null means the list was never fetched; CheckMailList then asks the server instead of reusing
@@ -161,7 +161,7 @@ public class MailDataCenter
     /// </summary>
     public static void SetMailRedPoint()
     {
-        // The count is computed but not stored or sent anywhere.
+        // The main city's mail red dot shows while any mail is unread.
         int num = 0;
         foreach (MailData item in mailList)
         {
@@ -170,6 +170,8 @@ public class MailDataCenter
                 num++;
             }
         }
+        if (MainCityUIPanel.instance != null)
+            MainCityUIPanel.instance.mailRedicon.SetActive(num > 0);
     }
 
     public static void RemoveAllDatas()

@@ -1,0 +1,57 @@
+using System.Linq;
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// Mail (job 26): the mail button opens the mailbox; a mail is read, its attachments taken into the
+// role once, and the read mails with nothing left to take deleted. In name order, on one game.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class MailTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    static System.Collections.Generic.List<string> logs = new System.Collections.Generic.List<string>();
+    public MailTests(InCity city) { this.city = city; Application.logMessageReceived += (a, b, t) => { if (t != LogType.Log) logs.Add(a + b); }; }
+
+    [Fact]
+    public void A_TheMailboxOpensOnTheNewestUnreadMailAndTakesItsAttachments()
+    {
+        ((System.Collections.Generic.List<int>)typeof(RoleDataCenter).GetField("functionOpenStatus", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Add(19); MainCityUIPanel.instance.OnMailBtnClick(); // TEMP until issue 13: city.Click("MailBtn");
+        city.Until(() => city.Screen.Find("mailItemGrid/0") != null);
+        city.Until(() => city.Text("MailPanel/mailNum") == "2/3");     // the newest is read as it opens
+        Assert.Contains("竞技场", city.Text("mailItemGrid/0/title"));
+        Assert.True(city.Screen.Find("contentViewNoReword/viewPvp") != null);
+
+        city.Click("mailItemGrid/1");
+        Assert.Equal("欢迎！附上金币，请查收。", city.Text("contentview/content"));
+        long gold = city.Role.Res.gold;
+        city.Click("contentview/useBtn");
+        city.Until(() => city.Role.Res.gold == gold + 10000);
+        city.Until(() => RoleDataCenter.roleInfoData.roleResBean.gold == gold + 10000);
+        Assert.True(city.Screen.Find("contentview/unUseBtn") != null);
+        Assert.Null(city.Screen.Find("mailItemGrid/1/fujian"));
+    }
+
+    [Fact]
+    public void B_AnAttachmentTakenTwiceIsRefused()
+    {
+        global::Email welcome = Servers.Game.Email.Of(city.Role).First(m => m.rewardDataList.Count > 0);
+        long gold = city.Role.Res.gold;
+        EmailCGMessage.CG_Receive_Annex(welcome.key);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("附件已经领取过了。", city.Text("UILogPanel/logText"));
+        Assert.Equal(gold, city.Role.Res.gold);
+        city.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void C_DeleteAllRemovesTheReadMailsWithNothingToTake()
+    {
+        city.Click("MailPanel/btnDeleteAll");
+        city.Click("UILogPanel/OKBtn");
+        city.Until(() => MailDataCenter.mailList.Count == 1);
+        Assert.Equal("系统公告", city.Text("mailItemGrid/0/title"));      // the unread notice stays, and opens
+        city.Until(() => city.Text("MailPanel/mailNum") == "0/1");
+        Assert.Null(city.Screen.Find("MainCityUIPanel/mailRedicon"));         // no unread mail: no red dot
+    }
+}
