@@ -10,13 +10,12 @@ public class MailTests : IClassFixture<InCity>
 {
     private readonly InCity city;
 
-    static System.Collections.Generic.List<string> logs = new System.Collections.Generic.List<string>();
-    public MailTests(InCity city) { this.city = city; Application.logMessageReceived += (a, b, t) => { if (t != LogType.Log) logs.Add(a + b); }; }
+    public MailTests(InCity city) => this.city = city;
 
     [Fact]
     public void A_TheMailboxOpensOnTheNewestUnreadMailAndTakesItsAttachments()
     {
-        ((System.Collections.Generic.List<int>)typeof(RoleDataCenter).GetField("functionOpenStatus", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Add(19); MainCityUIPanel.instance.OnMailBtnClick(); // TEMP until issue 13: city.Click("MailBtn");
+        city.Click("MailBtn");
         city.Until(() => city.Screen.Find("mailItemGrid/0") != null);
         city.Until(() => city.Text("MailPanel/mailNum") == "2/3");     // the newest is read as it opens
         Assert.Contains("竞技场", city.Text("mailItemGrid/0/title"));
@@ -39,7 +38,7 @@ public class MailTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         EmailCGMessage.CG_Receive_Annex(welcome.key);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("附件已经领取过了。", city.Text("UILogPanel/logText"));
+        Assert.Equal("The attachments are taken already.", city.Text("UILogPanel/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
         city.Click("UILogPanel/OKBtn");
     }

@@ -30,14 +30,12 @@ namespace Servers.Game
             {
                 box.Mails = new List<global::Email>();
                 long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-                Send(role, "Mail_Title_Welcome", "Mail_Content_Welcome", now - 2 * 3600 * 1000L, 0, Reward(EItemTypeGold, 1, 10000));
+                Send(role, "Mail_Title_Welcome", "Mail_Content_Welcome", now - 2 * 3600 * 1000L, 0, Reward((int)EItemType.Gold, 1, 10000));
                 Send(role, "Mail_Title_Notice", "Mail_Content_Notice", now - 26 * 3600 * 1000L, 0);
                 Send(role, "Mail_Title_ArenaReport", "Mail_Content_ArenaReport", now - 10 * 60 * 1000L, 1, new RewardData[0], Others.Of(role.Server)[0].Info.name);
             }
             return box.Mails;
         }
-
-        private const int EItemTypeGold = 1, EItemTypeDiamond = 2;
 
         public static RewardData Reward(int kind, int id, int count) => new RewardData { rewardKind = kind, rewardId = id, rewardCount = count };
 
@@ -53,18 +51,6 @@ namespace Servers.Game
             mail.contentParamList.AddRange(contentParams);
             box.Mails.Add(mail);
             return mail;
-        }
-
-        /// <summary>Gives rewards to the role: currencies into its resources, items into its bag, pushed.</summary>
-        public static void Give(Role role, IEnumerable<RewardData> rewards)
-        {
-            foreach (RewardData r in rewards)
-            {
-                if (r.rewardKind == EItemTypeGold) role.Res.gold += r.rewardCount;
-                else if (r.rewardKind == EItemTypeDiamond) role.Res.diamond += r.rewardCount;
-                else Bag.AddItem(role, r.rewardId, r.rewardCount);
-            }
-            role.PushRes();
         }
 
         public override void Register(GameServer server)
@@ -94,7 +80,8 @@ namespace Servers.Game
                 else
                 {
                     mail.status = Taken;
-                    Give(s.Role, mail.rewardDataList);
+                    foreach (RewardData r in mail.rewardDataList)
+                        Items.Give(s.Role, r.rewardKind, r.rewardId, r.rewardCount);
                     reply.rewardDataList = mail.rewardDataList;
                 }
                 s.Send(NetMessageType.GC_Receive_Annex, reply);
