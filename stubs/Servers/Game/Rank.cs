@@ -1,0 +1,123 @@
+// Stand-in for the game server's rankings (the client's RankGCHandler group, and the other player's
+// lineup that the boards open, GC_Show_RoleHero): the power, stage, hero and gear boards, ordered
+// from the roles the server keeps (the players' and the other roles), at most constant rankingList
+// rows, and where the asking role stands.
+using System.Collections.Generic;
+using System.Linq;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class Rank : Group
+    {
+        /// <summary>One role as the boards see it.</summary>
+        public class Entry
+        {
+            public RoleInfoBean Info;
+            public List<HeroAttributeBean> Heroes;
+            public long Power;
+            /// <summary>Stage board: stars of the waves passed (three a wave).</summary>
+            public int Stars;
+            /// <summary>Gear board: a score and the orange and purple pieces.</summary>
+            public int GearScore, Orange, Purple;
+        }
+
+        /// <summary>Every role the boards rank: the players' roles and the other roles.</summary>
+        public static List<Entry> Entries(GameServer server)
+        {
+            List<Entry> list = server.Roles.Values.Select(r =>
+            {
+                List<HeroAttributeBean> heroes = Heroes.Of(r).List;
+                List<EquipBagInfo> equips = Bag.Of(r).Equips;
+                return new Entry
+                {
+                    Info = r.Info, Heroes = heroes, Power = heroes.Count > 0 ? heroes.Sum(h => h.fightPower) : r.Info.lv * 1000L,
+                    Stars = (r.War.curWaveId - 1) * 3, GearScore = equips.Sum(e => e.lv * 10), Orange = 0, Purple = 0,
+                };
+            }).ToList();
+            list.AddRange(Others.Of(server).Select(o => new Entry
+            {
+                Info = o.Info, Heroes = o.Lineup, Power = o.Power, Stars = o.Info.lv * 3, GearScore = o.Info.lv * 50, Orange = o.Info.lv / 10, Purple = o.Info.lv / 5,
+            }));
+            return list;
+        }
+
+        /// <summary>The value a board orders by.</summary>
+        private static long Value(Entry e, int rankType)
+        {
+            switch ((ERankingType)rankType)
+            {
+                case ERankingType.FubenRanking: return e.Stars;
+                case ERankingType.HeroRanking: return e.Heroes.Count > 0 ? e.Heroes.Max(h => h.fightPower) : 0;
+                case ERankingType.EquipmentRanking: return e.GearScore;
+                default: return e.Power;
+            }
+        }
+
+        /// <summary>The board: roles with something to rank, best first (ties by level).</summary>
+        public static List<Entry> Board(GameServer server, int rankType)
+            => Entries(server).Where(e => Value(e, rankType) > 0).OrderByDescending(e => Value(e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+
+        private static T Row<T>(Entry e, int rank) where T : RankInfo, new()
+            => new T { roleKey = e.Info.roleKey, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vip = e.Info.vipLv, star = e.Stars, fightPower = e.Power, rank = rank, clubFlag = string.Empty };
+
+        public override void Register(GameServer server)
+        {
+            server.On(NetMessageType.CG_Show_Rank, (s, m) =>
+            {
+                int type = s.Read<CG_Show_Rank_Msg>(m).rankType;
+                int max = s.Server.Tables.Rows<constantTemplateVO>().First().rankingList;
+                List<Entry> board = Board(s.Server, type).Take(max).ToList();
+                if (type == (int)ERankingType.HeroRanking)
+                    s.Send(NetMessageType.GC_HeroShow_Rank, new GC_HeroShow_Rank_Msg
+                    {
+                        rankType = type,
+                        rankInfoList = board.Select((e, i) =>
+                        {
+                            HeroAttributeBean best = e.Heroes.OrderByDescending(h => h.fightPower).First();
+                            HeroRankInfo row = Row<HeroRankInfo>(e, i + 1);
+                            row.heroId = best.heroId; row.heroLv = best.lv; row.traitLv = best.traitLv; row.heroFightPower = best.fightPower;
+                            return row;
+                        }).ToList(),
+                    });
+                else if (type == (int)ERankingType.EquipmentRanking)
+                    s.Send(NetMessageType.GC_EquipOrnamentsShow_Rank, new GC_EquipOrnamentsShow_Rank_Msg
+                    {
+                        rankType = type,
+                        rankInfoList = board.Select((e, i) =>
+                        {
+                            EquipOrnamentsRankInfo row = Row<EquipOrnamentsRankInfo>(e, i + 1);
+                            row.score = e.GearScore; row.orange = e.Orange; row.purple = e.Purple;
+                            return row;
+                        }).ToList(),
+                    });
+                else
+                    s.Send(NetMessageType.GC_Show_Rank, new GC_Show_Rank_Msg { rankType = type, rankInfoList = board.Select((e, i) => Row<RankInfo>(e, i + 1)).ToList() });
+            });
+            server.On(NetMessageType.CG_Self_Rank, (s, m) =>
+            {
+                int type = s.Read<CG_Self_Rank_Msg>(m).rankType;
+                List<Entry> board = Board(s.Server, type);
+                int at = board.FindIndex(e => e.Info.roleKey == s.Role.Info.roleKey);
+                Entry self = Entries(s.Server).First(e => e.Info.roleKey == s.Role.Info.roleKey);
+                s.Send(NetMessageType.GC_Self_Rank, new GC_Self_Rank_Msg { rankType = type, rank = at + 1, rankValue = Value(self, type) });
+            });
+            server.On(NetMessageType.CG_Show_RoleHero, (s, m) =>
+            {
+                long key = s.Read<CG_Show_RoleHero_Msg>(m).roleKey;
+                Entry e = Entries(s.Server).FirstOrDefault(x => x.Info.roleKey == key);
+                if (e == null)
+                {
+                    s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { feedback = NoSuchRole, arenaInfo = new ArenaInfo { name = string.Empty, clubName = string.Empty, clubFlag = string.Empty } });
+                    return;
+                }
+                ArenaInfo info = new ArenaInfo { roleKey = key, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vipLevel = e.Info.vipLv, fightPower = e.Power, clubName = string.Empty, clubFlag = string.Empty };
+                info.arenaHeroList.AddRange(e.Heroes.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }));
+                s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { arenaInfo = info });
+            });
+        }
+
+        /// <summary>Refusal: no role with that key (ErrorTemplate row).</summary>
+        public const int NoSuchRole = -10102;
+    }
+}
