@@ -21,8 +21,8 @@ public class ChatTests : IClassFixture<InCity>
         Assert.Equal("3", city.Text("UseHornPanel/lblFreeTimes"));
         city.Screen.Run("type UseHornPanel/inputWords Hello world");
         city.Click("UseHornPanel/btnSend");
-        city.Until(() => city.Screen.Find("grid/2/contentLabel") != null);
-        Assert.Equal("Hello world", city.Text("grid/2/contentLabel"));
+        city.Until(() => city.Screen.Find("grid/3/contentLabel") != null);
+        Assert.Equal("Hello world", city.Text("grid/3/contentLabel"));
         Assert.Equal(2, Servers.Game.Broadcast.FreeLeft(city.Role));
         Assert.Equal(2, SystemDataCenter.freeChatTimes);
         Assert.Equal("Stand-in1喊道：Hello world", city.Text("UIPlayerHornPanel/containerPanel/TopPlayerNotice/label"));
@@ -46,6 +46,6 @@ public class ChatTests : IClassFixture<InCity>
         city.Click("UseHornPanel/btnSend");
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
         Assert.Equal("No free send and no horn left.", city.Text("UILogPanel/logText"));
-        Assert.Null(city.Screen.Find("grid/3"));
+        Assert.Null(city.Screen.Find("grid/4"));
     }
 }

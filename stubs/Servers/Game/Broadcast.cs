@@ -1,7 +1,8 @@
 // Stand-in for the game server's chat and horns (the client's SystemGCHandler world-out replies and
 // its BroadcastGCHandler group): the world and club channels that every role hears, the free sends
 // a day (constant freetalknum, renewed at 05:00) and then horn items (constant worldoutid), and the
-// scrolling notices: a player's horn post (type 1) and the system's notices (type 2).
+// scrolling notices: a player's horn post (type 1), the system's notices (type 2) and the red
+// packets still open (type 3).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace Servers.Game
         public const int World = 0, Club = 1;
         /// <summary>Refusal: no free send left and no horn (ErrorTemplate row).</summary>
         public const int NoHorn = -13414;
-        public const int PlayerNotice = 1, SystemNotice = 2;
+        public const int PlayerNotice = 1, SystemNotice = 2, RedPacketNotice = 3;
 
         public class State
         {
@@ -36,6 +37,8 @@ namespace Servers.Game
             Channels c = new Channels();
             foreach (Others other in Others.Of(s).Take(2))
                 c.Said.Add(Out(other.Info, World, "Hello from " + other.Info.name));
+            foreach (Chargefee.Packet packet in Chargefee.Of(s))
+                c.Said.Add(Out(packet.Sender, World, string.Empty, packet.Key));
             return c;
         });
 
@@ -73,7 +76,15 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_WorldOut_Content, Content(s.Role)));
+            server.AtLogin(s =>
+            {
+                s.Send(NetMessageType.GC_WorldOut_Content, Content(s.Role));
+                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                s.Send(NetMessageType.GC_Get_BroadcastList, new GC_Get_BroadcastList_Msg
+                {
+                    broadcastList = Chargefee.Of(s.Server).Where(p => p.Grabs.Count < p.Shares).Select(p => Notice(RedPacketNotice, "Horn_RedPacket_Notice", now, p.Sender.name)).ToList(),
+                });
+            });
             server.On(NetMessageType.CG_Send_WorldOut, (s, m) =>
             {
                 CG_Send_WorldOut_Msg req = s.Read<CG_Send_WorldOut_Msg>(m);
