@@ -1,3 +1,5 @@
+using System.Linq;
+using Servers.Game;
 using Xunit;
 
 // Rankings (job 29): the ranking button opens the boards, ordered by the server from the roles it
@@ -14,24 +16,27 @@ public class RankTests : IClassFixture<InCity>
     {
         city.Click("RankingBtn");
         city.Until(() => city.Screen.Find("rankGrid/6") != null);
+        string power = Heroes.Of(city.Role).List.Sum(h => h.fightPower).ToString();   // the role's lineup, weaker than the others'
         Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
-        Assert.Equal("Stand-in1", city.Text("rankGrid/4/nameLabel"));   // level 30: 30000 between 31000 and 28000
-        Assert.Equal("5", city.Text("TotalRankingPanel/selftRankLabel"));
-        Assert.Equal("30000", city.Text("TotalRankingPanel/selfValueLabel"));
+        Assert.Equal("Stand-in1", city.Text("rankGrid/6/nameLabel"));
+        Assert.Equal(power, city.Text("rankGrid/6/fightLabel"));
+        city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == "7");
+        Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));
         city.Click("rankGrid/1");
         city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "Brenna");
         Assert.Equal("LV.37", city.Text("RoleOwnHeroPanel/lvLabel"));
+        Assert.Equal(Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0].fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
         city.Click("RoleOwnHeroPanel/btnClose");
     }
 
     [Fact]
-    public void B_ARoleWithoutGearIsNotOnTheGearBoard()
+    public void B_TheHeroBoardRanksEachRoleByItsStrongestHero()
     {
-        city.Click("rankTabListGrid/3");
-        city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == "未上榜");
-        Assert.Equal("0", city.Text("TotalRankingPanel/selfValueLabel"));
+        city.Click("rankTabListGrid/2");
+        string best = Heroes.Of(city.Role).List.Max(h => h.fightPower).ToString();
+        city.Until(() => city.Text("TotalRankingPanel/selfValueLabel") == best);
         Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
-        Assert.Null(city.Screen.Find("rankGrid/6"));
+        Assert.Equal("7", city.Text("TotalRankingPanel/selftRankLabel"));
     }
 
     [Fact]
