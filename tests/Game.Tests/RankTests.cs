@@ -3,7 +3,7 @@ using Servers.Game;
 using Xunit;
 
 // Rankings (job 29): the ranking button opens the boards, ordered by the server from the roles it
-// keeps; a row opens that player's lineup. In name order, on one game.
+// keeps; a row opens that player's lineup, and a hero of it its details. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class RankTests : IClassFixture<InCity>
 {
@@ -12,7 +12,7 @@ public class RankTests : IClassFixture<InCity>
     public RankTests(InCity city) => this.city = city;
 
     [Fact]
-    public void A_ThePowerBoardRanksTheRolesAndARowOpensThatPlayersLineup()
+    public void A_ThePowerBoardRanksTheRolesAndARowOpensThatPlayersLineupAndHeroes()
     {
         city.Click("RankingBtn");
         city.Until(() => city.Screen.Find("rankGrid/6") != null);
@@ -26,6 +26,12 @@ public class RankTests : IClassFixture<InCity>
         city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "Brenna");
         Assert.Equal("LV.37", city.Text("RoleOwnHeroPanel/lvLabel"));
         Assert.Equal(Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0].fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
+        HeroAttributeBean hero = Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0];
+        city.Click("heroListGrid/0");
+        city.Until(() => city.Screen.Find("HeroDetailedAttributePanel/labelPower") != null);
+        Assert.Equal(hero.fightPower.ToString(), city.Text("HeroDetailedAttributePanel/labelPower"));
+        Assert.Equal(((int)hero.attack).ToString(), city.Text("HeroDetailedAttributePanel/labelAttack"));
+        city.Click("HeroDetailedAttributePanel/btnClose");
         city.Click("RoleOwnHeroPanel/btnClose");
     }
 

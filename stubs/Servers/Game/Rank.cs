@@ -1,7 +1,8 @@
-// Stand-in for the game server's rankings (the client's RankGCHandler group, and the other player's
-// lineup that the boards open, GC_Show_RoleHero): the power, stage, hero and gear boards, ordered
-// from the roles the server keeps (the players' and the other roles), at most constant rankingList
-// rows, and where the asking role stands.
+// Stand-in for the game server's rankings (the client's RankGCHandler group, and what a board's row
+// opens: the player's lineup, one hero and its gear, GC_Show_RoleHero, GC_Select_RoleHero and
+// GC_Get_Equipment_Ornaments): the power, stage, hero and gear boards, ordered from the roles the
+// server keeps (the players' and the other roles), at most constant rankingList rows, and where the
+// asking role stands.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -114,6 +115,23 @@ namespace Servers.Game
                 ArenaInfo info = new ArenaInfo { roleKey = key, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vipLevel = e.Info.vipLv, fightPower = e.Power, clubName = string.Empty, clubFlag = string.Empty };
                 info.arenaHeroList.AddRange(e.Heroes.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }));
                 s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { arenaInfo = info });
+            });
+            // One hero of that lineup in detail, then the gear it wears (a player's equipment by hero key).
+            server.On(NetMessageType.CG_Select_RoleHero, (s, m) =>
+            {
+                CG_Select_RoleHero_Msg req = s.Read<CG_Select_RoleHero_Msg>(m);
+                HeroAttributeBean hero = Entries(s.Server).FirstOrDefault(x => x.Info.roleKey == req.roleKey)?.Heroes.FirstOrDefault(h => h.key == req.herokey);
+                s.Send(NetMessageType.GC_Select_RoleHero, hero == null
+                    ? new GC_Select_RoleHero_Msg { feedback = NoSuchRole, roleKey = req.roleKey, showHeroDetailed = new HeroAttributeBean { finishFateIds = string.Empty } }
+                    : new GC_Select_RoleHero_Msg { roleKey = req.roleKey, showHeroDetailed = hero });
+            });
+            server.On(NetMessageType.CG_Get_Equipment_Ornaments, (s, m) =>
+            {
+                CG_Get_Equipment_Ornaments_Msg req = s.Read<CG_Get_Equipment_Ornaments_Msg>(m);
+                Role owner = s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == req.uid);
+                List<HeroEquipInfo> worn = owner == null ? new List<HeroEquipInfo>()
+                    : Bag.Of(owner).Equips.Where(e => e.heroKey == req.heroid).Select(e => new HeroEquipInfo { templateId = e.equipId, type = 1, lv = e.lv }).ToList();
+                s.Send(NetMessageType.GC_Get_Equipment_Ornaments, new GC_Get_Equipment_Ornaments_Msg { heroEquipInfoList = worn });
             });
         }
 
