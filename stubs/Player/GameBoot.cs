@@ -91,6 +91,12 @@ namespace Player
             global.flowerPanel.gameObject.SetActive(false);
             global.yuanBaoEffect = Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>();
             global.yinLiangEffect = Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>();
+            // The tips UIPopTipsManager.PopText shows: the hidden floating tip it clones, and the boxed tip.
+            UIPopTipsManager tips = Child(global._root, "UIPopTipsManager").AddComponent<UIPopTipsManager>();
+            tips.flyTipsPrefab = Filled(Child(tips.gameObject, "FlyTips").AddComponent<FlyTipsCtrl>()).gameObject;
+            tips.flyTipsPrefab.SetActive(false);
+            tips.popTipsCtrl = Filled(Child(tips.gameObject, "PopTips").AddComponent<PopTipsCtrl>());
+            tips.popTipsCtrl.gameObject.SetActive(false);
 
             Manager<UIPanelManagerMainCity>("UIPanelManagerMainCity");
             Manager<UIPanelManagerBattle>("UIPanelManagerBattle");

@@ -1,0 +1,67 @@
+// Stand-in for the game server's role profile answers (RoleGCHandler group): a random name drawn for
+// the naming screen, the rename (free the first time, then at the PlayerRename row's diamond cost;
+// a name another role holds is refused) and the avatar change.
+using System;
+using System.Linq;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class Profile : Group
+    {
+        /// <summary>Feedback codes the client shows from the Error rows.</summary>
+        public const int NameTaken = -1441, NoRenameLeft = -1442, TooFewDiamonds = -1443;
+
+        private static readonly string[] Firsts = { "Brave", "Swift", "Silent", "Iron", "Golden", "Wild" };
+        private static readonly string[] Lasts = { "Fox", "Hawk", "Wolf", "Bear", "Tiger", "Lynx" };
+        private readonly Random random = new Random(14);
+
+        public override void Register(GameServer server)
+        {
+            server.On(NetMessageType.CG_ReFreshname, (s, m) =>
+            {
+                s.Read<CG_ReFreshname_Msg>(m);
+                string name;
+                do name = Firsts[random.Next(Firsts.Length)] + Lasts[random.Next(Lasts.Length)] + random.Next(100, 1000);
+                while (Taken(s, name));
+                s.Send(NetMessageType.GC_ReFreshname, new GC_ReFreshname_Msg { name = name });
+                // The role's info follows the name: the naming screen reads the rename cost from it.
+                s.Role.PushInfo();
+            });
+            server.On(NetMessageType.CG_Rename, (s, m) =>
+            {
+                var req = s.Read<CG_Rename_Msg>(m);
+                RoleInfoBean info = s.Role.Info;
+                var reply = new GC_Rename_Msg { name = req.name };
+                PlayerRenameTemplateVO cost = s.Server.Tables.Rows<PlayerRenameTemplateVO>().FirstOrDefault(r => r.num == info.renamecount);
+                if (Taken(s, req.name))
+                    reply.feedback = NameTaken;
+                else if (info.renamecount > 0 && cost == null)
+                    reply.feedback = NoRenameLeft;
+                else if (info.renamecount > 0 && !s.Role.PayDiamond(cost.cost))
+                    reply.feedback = TooFewDiamonds;
+                else
+                {
+                    if (info.renamecount > 0)
+                        s.Role.PushRes();
+                    info.name = req.name;
+                    info.renamecount++;
+                    s.Role.PushInfo();
+                }
+                s.Send(NetMessageType.GC_Rename, reply);
+            });
+            server.On(NetMessageType.CG_Change_HeadIcon, (s, m) =>
+            {
+                var req = s.Read<CG_Change_HeadIcon_Msg>(m);
+                s.Role.Info.image = req.headIconId;
+                s.Role.PushInfo();
+                s.Send(NetMessageType.GC_Change_HeadIcon, new GC_Change_HeadIcon_Msg());
+            });
+        }
+
+        private static bool Taken(Session s, string name)
+        {
+            return s.Server.Roles.Values.Any(r => r != s.Role && string.Equals(r.Info.name, name, StringComparison.Ordinal));
+        }
+    }
+}
