@@ -68,6 +68,7 @@ namespace Player
             Child(services, "AssetBundleLoader").AddComponent<AssetBundleLoader>();
             Child(services, "ResourceManager").AddComponent<ResourceManager>();
             Child(services, "ServerTimer").AddComponent<ServerTimer>();
+            Child(services, "GameSettingData").AddComponent<GameSettingData>();   // the settings kept in PlayerPrefs
             TDDebug log = Child(services, "TDDebug").AddComponent<TDDebug>();
             log.debugNet = log.debugLoad = log.debugNewGuide = DebugLevel.Info;
 

@@ -13,7 +13,7 @@ public class ProfileTests : IClassFixture<InCity>
 
     private void OpenProfile()
     {
-        city.Screen.Find("MainCityUIPanel").GetComponent<MainCityUIPanel>().OnRoleDetailBtnClicked();
+        city.Screen.Find("MainCityUIPanel(Clone)").GetComponent<MainCityUIPanel>().OnRoleDetailBtnClicked();
         city.Idle();
     }
 

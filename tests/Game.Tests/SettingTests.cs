@@ -1,0 +1,79 @@
+using System.Linq;
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
+// push notices kept in PlayerPrefs, the support links from the login server, and switching account.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class SettingTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public SettingTests(InCity city) => this.city = city;
+
+    private void OpenSettings()
+    {
+        city.Screen.Find("MainCityUIPanel(Clone)").GetComponent<MainCityUIPanel>().OnSettingBtnClicked();
+        city.Screen.Frames(1);
+    }
+
+    private static AudioSource Music => GameObject.Find("AudioMgrPrefab(Clone)").GetComponent<AudioMgr>().BackGroundAudioMusic;
+
+    [Fact]
+    public void A_TheCityPlaysItsMusicAndTheSettingsSilenceIt()
+    {
+        Assert.True(Music.isPlaying);
+        Assert.Equal(90f, Music.clip.length);
+        OpenSettings();
+        Assert.True(city.Screen.Find("SetUpPanel(Clone)/music/MusicBackGroundOn") != null);
+
+        city.Click("SetUpPanel(Clone)/music");
+        Assert.False(Music.isPlaying);
+        Assert.Equal(0, PlayerPrefs.GetInt("Music", 1));
+        Assert.True(city.Screen.Find("SetUpPanel(Clone)/music/MusicBackGroundOff") != null);
+
+        city.Click("SetUpPanel(Clone)/sound");
+        Assert.Equal(0, PlayerPrefs.GetInt("Voice", 1));
+        Assert.False(AudioMgr.PlaySound(AudioMgr.AUDIOID_BUTTON));
+
+        city.Click("SetUpPanel(Clone)/music");
+        city.Click("SetUpPanel(Clone)/sound");
+        Assert.True(Music.isPlaying);
+        Assert.Equal(1, PlayerPrefs.GetInt("Voice", 0));
+    }
+
+    [Fact]
+    public void B_GraphicsDamageNumbersAndPushNoticesAreKept()
+    {
+        OpenSettings();
+        city.Click("SetUpPanel(Clone)/graphicsLow");
+        Assert.Equal((int)GameGraphicsType.LOW, PlayerPrefs.GetInt("GameGraphicsType", 0));
+        Assert.NotNull(city.Screen.Find("SetUpPanel(Clone)/graphicsLow/highlight"));
+        Assert.Null(city.Screen.Find("SetUpPanel(Clone)/graphicsHigh/highlight"));
+
+        city.Click("SetUpPanel(Clone)/toggleBattleNumber");
+        Assert.Equal((int)ShowBattleNumberType.NOSHOW, PlayerPrefs.GetInt("ShowBattleNumberType", 1));
+        city.Click("SetUpPanel(Clone)/togglePushMessage");
+        Assert.Equal((int)PushMessageStatus.DISABLE, PlayerPrefs.GetInt("PushMessageStatus", 1));
+    }
+
+    [Fact]
+    public void C_TheSupportLinksComeFromTheLoginServer()
+    {
+        OpenSettings();
+        string server = "http://127.0.0.1:" + city.Boot.Login.Port;
+        Assert.Equal(server + "/bbs", SetUpInfoManager.GetInstance().GetBBSAddress());
+        Assert.Equal(server + "/bug", SetUpInfoManager.GetInstance().GetBugReportAddress());
+        Assert.Equal(StormLocalization.Get("OPEN_BBS"), city.Text("SetUpPanel(Clone)/BbsButton/Label"));
+    }
+
+    [Fact]
+    public void Z_SwitchingAccountLeavesTheGameForTheLoginScreen()
+    {
+        OpenSettings();
+        city.Click("SetUpPanel(Clone)/SwitchUserButton");
+        Assert.True(city.Screen.Until("ChooseLoginTypePanel/btnQuickLogin", 60), city.Screen.Tree());
+        Assert.Equal(1, city.Role.State<Setting.State>().Exits);
+    }
+}
