@@ -1,0 +1,63 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The table-driven shops (job 19): the gold shop of the total shop, its goods from the PvPshop rows.
+public class MallTests : IClassFixture<InCity>
+{
+    private readonly InCity game;
+
+    public MallTests(InCity game)
+    {
+        this.game = game;
+    }
+
+    private GameObject Goods(int shopId) => game.Screen.Find("tab1/ScrollView/shopItemGrid").GetComponentsInChildren<UIShopItemDetail>().Single(d => d.shopData.id == shopId).gameObject;
+
+    [Fact]
+    public void BuyingGoodsPaysTheRowsPriceAndCountsTheLimit()
+    {
+        game.Click("StoreBtn");
+        game.Until(() => game.Screen.Find("tab1/ScrollView/shopItemGrid") != null);
+        game.Screen.Frames(2);
+        Assert.Equal("10", Goods(302).transform.Find("costNum").GetComponent<UILabel>().text);
+        int diamonds = game.Role.Res.diamond;
+        long gold = game.Role.Res.gold;
+
+        // A row with a lifetime limit of one: bought once, then sold out, the header's gold risen.
+        game.Click("shopItemGrid/" + Goods(302).name + "/buyBtn");
+        game.Until(() => game.Screen.Find("shopItemGrid/" + Goods(302).name + "/buyUnableBtn") != null);
+        Assert.Equal(diamonds - 10, game.Role.Res.diamond);
+        Assert.Equal(gold + 10000, RoleDataCenter.roleInfoData.roleResBean.gold);
+
+        // Bought once more past the client's check: the server refuses with its notice.
+        MallCGMessage.CG_Buy_Mall(3, 302, 1);
+        game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
+        Assert.Equal(diamonds - 10, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
+    }
+
+    [Fact]
+    public void SpecialPriceOffersAreDrawnFromTheRowsAndBoughtOnce()
+    {
+        game.Click("StoreBtn");
+        game.Click("tabctrl/tabPrice");
+        UIPriceShopItem offer = game.Screen.Find("tab2/item0").GetComponent<UIPriceShopItem>();
+        game.Until(() => offer.shopData != null);
+        int diamonds = game.Role.Res.diamond;
+        Assert.Equal(offer.tmpl.stock + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        game.Click("tab2/item0/buyBtn");
+        game.Until(() => game.Screen.Find("tab2/item0/buyedBtn") != null);
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        Assert.Equal(offer.tmpl.stock - 1 + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        // The same offer again, past the client's check: refused, and the shop shown anew.
+        SpecialPriceShopCGMessage.CG_Buy_SpecialPriceShop(offer.tmpl.ID, offer.tmpl.shopType);
+        game.Until(() => game.Screen.Tree().Contains("This offer is sold out."));
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
+    }
+}
