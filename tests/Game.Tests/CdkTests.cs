@@ -20,7 +20,7 @@ public class CdkTests : IClassFixture<InCity>
     [Fact]
     public void A_ACodeFromTheSettingsGivesItsRewardOnce()
     {
-        city.Screen.Find("MainCityUIPanel(Clone)").GetComponent<MainCityUIPanel>().OnSettingBtnClicked();
+        city.Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
         city.Click("SetUpPanel(Clone)/btnGift");
         Assert.True(city.Screen.Until("CDKPanel(Clone)/inputExchange"));
         int diamonds = city.Role.Res.diamond;

@@ -13,8 +13,7 @@ public class ProfileTests : IClassFixture<InCity>
 
     private void OpenProfile()
     {
-        city.Screen.Find("MainCityUIPanel(Clone)").GetComponent<MainCityUIPanel>().OnRoleDetailBtnClicked();
-        city.Idle();
+        city.Click("MainCityUIPanel(Clone)/leftGrup/RoleDetailBtn");
     }
 
     private void TypeName(string name)

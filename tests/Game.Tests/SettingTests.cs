@@ -14,7 +14,7 @@ public class SettingTests : IClassFixture<InCity>
 
     private void OpenSettings()
     {
-        city.Screen.Find("MainCityUIPanel(Clone)").GetComponent<MainCityUIPanel>().OnSettingBtnClicked();
+        city.Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
         city.Screen.Frames(1);
     }
 
