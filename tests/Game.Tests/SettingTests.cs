@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
-// push notices kept in PlayerPrefs, the support links from the login server, and switching account.
+// push notices kept in PlayerPrefs, the support links from the login server, a guest's binding (job 1)
+// and switching account.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SettingTests : IClassFixture<InCity>
 {
@@ -68,12 +69,47 @@ public class SettingTests : IClassFixture<InCity>
         Assert.Equal(StormLocalization.Get("OPEN_BBS"), city.Text("SetUpPanel(Clone)/BbsButton/Label"));
     }
 
+    private void Type(string path, string text)
+    {
+        Assert.True(city.Screen.Until(path), path);
+        UICamera.Type(city.Screen.Find(path), text);
+    }
+
     [Fact]
-    public void Z_SwitchingAccountLeavesTheGameForTheLoginScreen()
+    public void Y_AGuestBindsItsRoleToANewAccount()
+    {
+        OpenSettings();
+        city.Click("SetUpPanel(Clone)/AccountBindButton");
+        Type("BindAccountRegistpanel(Clone)/normalRegistPanel/inputAccount", "binder01");
+        Type("BindAccountRegistpanel(Clone)/normalRegistPanel/inputPassword", "secret01");
+        city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/btnRegist");
+        Assert.Equal(StormLocalization.Get("Enter_Telephone"), city.Text("BindAccountRegistpanel(Clone)/normalRegistPanel/lblErrorNotice"));
+
+        Type("BindAccountRegistpanel(Clone)/normalRegistPanel/inputPhoneNumber", "13800000000");
+        city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/toggleAgreenment");
+        city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/btnRegist");
+        city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get("Login_bindAccountSuccess")));
+        Assert.Null(city.Screen.Find("BindAccountRegistpanel(Clone)"));
+        Assert.False(LoginManager.isYKLogin);
+        Assert.Same(city.Role, city.Boot.Game.Roles[city.Boot.Login.Accounts.Login("binder01", "secret01").UserId.ToString()]);
+    }
+
+    [Fact]
+    public void Z_SwitchingAccountLeavesTheGameAndTheBoundAccountReachesTheRole()
     {
         OpenSettings();
         city.Click("SetUpPanel(Clone)/SwitchUserButton");
-        Assert.True(city.Screen.Until("ChooseLoginTypePanel/btnQuickLogin", 60), city.Screen.Tree());
+        Assert.True(city.Screen.Until("ChooseLoginTypePanel/btnAccountLogin", 60), city.Screen.Tree());
         Assert.Equal(1, city.Role.State<Setting.State>().Exits);
+
+        city.Click("ChooseLoginTypePanel/btnAccountLogin");
+        city.Click("uiTab/tabLogin");
+        Type("popupListAccount/inputAccount", "binder01");
+        Type("normalLoginPanel/inputPassword", "secret01");
+        city.Click("normalLoginPanel/btnLogin");
+        city.Click("LoginGamePanel/btnEnterGame");
+        Assert.True(city.Screen.Until("MainCityUIPanel(Clone)", 60), city.Screen.Tree());
+        Assert.Equal(city.Role.Info.name, city.Text("MainCityUIPanel(Clone)/labelName"));
+        Assert.Equal(city.Role.Info.roleKey, RoleDataCenter.roleInfoData.roleInfoBean.roleKey);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game server's role profile answers (RoleGCHandler group): a random name drawn for
 // the naming screen, the rename (free the first time, then at the PlayerRename row's diamond cost;
-// a name another role holds is refused) and the avatar change.
+// a name another role holds is refused), the avatar change, and a guest's binding: the role goes with
+// the account the guest has just registered (an account that has a role already is refused).
 using System;
 using System.Linq;
 using com.game.module.net;
@@ -10,7 +11,7 @@ namespace Servers.Game
     public class Profile : Group
     {
         /// <summary>Feedback codes the client shows from the Error rows.</summary>
-        public const int NameTaken = -1441, NoRenameLeft = -1442, TooFewDiamonds = -1443;
+        public const int NameTaken = -1441, NoRenameLeft = -1442, TooFewDiamonds = -1443, AccountHasRole = -1444;
 
         private static readonly string[] Firsts = { "Brave", "Swift", "Silent", "Iron", "Golden", "Wild" };
         private static readonly string[] Lasts = { "Fox", "Hawk", "Wolf", "Bear", "Tiger", "Lynx" };
@@ -50,6 +51,7 @@ namespace Servers.Game
                 }
                 s.Send(NetMessageType.GC_Rename, reply);
             });
+            server.On(NetMessageType.CG_Role_Bind, (s, m) => Bind(s, s.Read<CG_Role_Bind_Msg>(m)));
             server.On(NetMessageType.CG_Change_HeadIcon, (s, m) =>
             {
                 var req = s.Read<CG_Change_HeadIcon_Msg>(m);
@@ -57,6 +59,17 @@ namespace Servers.Game
                 s.Role.PushInfo();
                 s.Send(NetMessageType.GC_Change_HeadIcon, new GC_Change_HeadIcon_Msg());
             });
+        }
+
+        private static void Bind(Session s, CG_Role_Bind_Msg req)
+        {
+            string uid = req.bindPassportId.ToString();
+            var reply = new GC_Role_Bind_Msg();
+            if (s.Server.Roles.ContainsKey(uid))
+                reply.feedback = AccountHasRole;
+            else
+                s.Server.Roles[uid] = s.Role;
+            s.Send(NetMessageType.GC_Role_Bind, reply);
         }
 
         private static bool Taken(Session s, string name)
