@@ -1,9 +1,15 @@
 // Stand-in for the game's login server (the centre server): the centre reply with the other
 // servers' addresses, the game-server list, guest and account login, registration, the notice,
-// the client config, and the mark-point and error-report URLs, which it only records.
+// the client config, and the mark-point and error-report URLs, which it only records. As the
+// resource server it gives the hash list of a resource branch (the package's list, with the hash of
+// each file it has a newer copy of) and those copies by hash.
 // Every reply is in the plain-text format the client's parsers read (DownloadManager,
 // LoginManager, Main, SetUpInfoManager). The request signatures (safeMd5) are not checked.
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using FengBao.Static;
 
 namespace Servers
@@ -21,6 +27,12 @@ namespace Servers
         /// <summary>The notices: title&amp;text&amp;order&amp;type, several split by "|".</summary>
         public string Notice = "Welcome&The stand-in server is running.&1&0";
 
+        /// <summary>The resource branch the centre names (empty: no newer resources), and the app version (empty: no upgrade).</summary>
+        public string ResourceBranch = string.Empty, AppVersion = string.Empty;
+
+        /// <summary>The newer copies of package files, by file name (as the package's hash list names them).</summary>
+        public Dictionary<string, byte[]> Updates { get; } = new Dictionary<string, byte[]>();
+
         public LoginServer(int port) : base(port)
         {
         }
@@ -35,15 +47,20 @@ namespace Servers
 
         private Reply Answer(string name, Dictionary<string, string> query)
         {
-            if (name.StartsWith("MD5/") || name.StartsWith("Res/"))
-                return Reply.NotFound();
+            if (name.StartsWith("MD5/"))
+                return ResourceBranch.Length == 0 || name != "MD5/Android/md5InfoFile_" + ResourceBranch + ".txt" ? Reply.NotFound() : Reply.Text(HashList());
+            if (name.StartsWith("Res/"))
+            {
+                byte[] copy = Updates.Values.FirstOrDefault(u => Md5(u) == name.Substring(name.LastIndexOf('/') + 1));
+                return copy == null ? Reply.NotFound() : new Reply { Body = copy };
+            }
             switch (name)
             {
                 case CenterName:
                     // code; login server (ends in "/"); resource server; statistics server;
                     // resource branch (empty: nothing newer to download); app version (empty: no update);
                     // unused; download URL; package size.
-                    return Reply.Text("100;" + Base + "/;" + Base + ";" + Base + ";;;;;0");
+                    return Reply.Text("100;" + Base + "/;" + Base + ";" + Base + ";" + ResourceBranch + ";" + AppVersion + ";;" + Base + "/app.apk;0");
                 case "clientGameServerData.py":
                     return Reply.Text("200;" + string.Join(";", GameServers));
                 case "newQuickerData.py":
@@ -85,6 +102,23 @@ namespace Servers
                     return Reply.Text(string.Empty);
             }
         }
+
+        /// <summary>
+        /// The branch's hash list: its version line, then the package's lines (path/name@md5@size), each
+        /// file with a newer copy under that copy's hash and size.
+        /// </summary>
+        private string HashList()
+        {
+            string[] package = File.ReadAllLines(Path.Combine(UnityEngine.Application.streamingAssetsPath, "AndroidHDmd5.txt"));
+            IEnumerable<string> lines = package.Skip(1).Where(l => l.Contains('@')).Select(l =>
+            {
+                string file = l.Split('@')[0];
+                return Updates.TryGetValue(file.Substring(file.LastIndexOf('/') + 1), out byte[] copy) ? file + "@" + Md5(copy) + "@" + copy.Length : l;
+            });
+            return "<" + ResourceBranch + ">\n" + string.Join("\n", lines);
+        }
+
+        private static string Md5(byte[] data) => Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant();
 
         private static string Get(Dictionary<string, string> query, string key)
         {
