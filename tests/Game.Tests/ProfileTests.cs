@@ -1,9 +1,10 @@
 using System.Linq;
 using Servers.Game;
+
 using Xunit;
 
 // Job 2, the role's profile: its details, the naming screen (a random name from the server or a typed
-// one) and the avatar.
+// one); job 31, invites and shares, whose panels an activity opens by name.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ProfileTests : IClassFixture<InCity>
 {
@@ -73,5 +74,77 @@ public class ProfileTests : IClassFixture<InCity>
         city.Click("RenamePanel(Clone)/ctrlGroup/btnRenameOK");
         city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get("Rename_Long_Name")));
         Assert.Equal("Hero Two", city.Role.Info.name);
+    }
+
+    private void Refused(string display)
+    {
+        city.Until(() => city.Screen.Tree().Contains(display));
+        city.Click("UILogPanel(Clone)/OKBtn");
+    }
+
+    [Fact]
+    public void D_InviteCodesAreEnteredOnceAndNotOnesOwn()
+    {
+        Role other = city.Boot.Game.RoleOf("4242", out _);
+        UIPanelManagerMainCity.GetInstance().OpenPanel("InviteActivePanel");
+        Assert.Equal(Shares.CodeOf(city.Role), city.Text("InviteActivePanel(Clone)/inviteFriendPage/lblinviteCode"));
+        Assert.Equal("0", city.Text("InviteActivePanel(Clone)/inviteFriendPage/lblinvitedNum"));
+
+        city.Click("InviteActivePanel(Clone)/tabCtrl/tabEnterCode");
+        string input = "InviteActivePanel(Clone)/enterCodePage/inputInviteCode", ok = "InviteActivePanel(Clone)/enterCodePage/btnOk";
+        city.Click(ok);
+        city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get("InviteCode_Cannot_NULL")));
+        UICamera.Type(city.Screen.Find(input), Shares.CodeOf(city.Role));
+        city.Click(ok);
+        Refused("That is your own invite code.");
+        UICamera.Type(city.Screen.Find(input), "I999");
+        city.Click(ok);
+        Refused("No such invite code.");
+
+        UICamera.Type(city.Screen.Find(input), Shares.CodeOf(other));
+        city.Click(ok);
+        city.Until(() => city.Screen.Find(input) == null);
+        Assert.Contains(city.Role, other.State<Shares.State>().Invitees);
+        Assert.Equal(1, Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift));
+    }
+
+    [Fact]
+    public void E_InvitedAndActiveFriendsEarnTheirRewardsOnce()
+    {
+        // Another role entered this role's code and was active yesterday.
+        Role friend = city.Boot.Game.RoleOf("4343", out _);
+        city.Role.State<Shares.State>().Invitees.Add(friend);
+        friend.State<Shares.State>().ActiveDays.Add(System.DateTime.UtcNow.Date.AddDays(-1));
+        int diamonds = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+
+        city.Click("InviteActivePanel(Clone)/tabCtrl/tabInvite");
+        city.Until(() => city.Text("InviteActivePanel(Clone)/inviteFriendPage/lblinvitedNum") == "1");
+        city.Click("InviteActivePanel(Clone)/inviteFriendPage/scroll/grid/0/objGetAwardBtn");
+        city.Until(() => city.Screen.Find("InviteActivePanel(Clone)/inviteFriendPage/scroll/grid/0/objAlreadyGetAwardBtn") != null);
+        Assert.Equal(diamonds + 50, city.Role.Res.diamond);
+        Assert.NotNull(city.Screen.Find("InviteActivePanel(Clone)/inviteFriendPage/scroll/grid/1/objNotReachBtn"));
+
+        city.Click("InviteActivePanel(Clone)/tabCtrl/tabActive");
+        city.Until(() => city.Text("InviteActivePanel(Clone)/activeFriendPage/lblLastActiveNum") == "1");
+        city.Click("InviteActivePanel(Clone)/activeFriendPage/scroll/grid/0/objGetAwardBtn");
+        city.Until(() => city.Screen.Find("InviteActivePanel(Clone)/activeFriendPage/scroll/grid/0/objAlreadyGetAwardBtn") != null);
+        Assert.Equal(gold + 5000, city.Role.Res.gold);
+    }
+
+    [Fact]
+    public void F_AShareTaskIsSharedThroughTheSdkThenRewarded()
+    {
+        int diamonds = city.Role.Res.diamond;
+        UIPanelManagerMainCity.GetInstance().OpenPanel("ShareFundPanel");
+        string first = "ShareFundPanel(Clone)/scroll/grid/0/", second = "ShareFundPanel(Clone)/scroll/grid/1/";
+        Assert.Equal(StormLocalization.Get("Share_Name_1"), city.Text(first + "prompt"));
+        Assert.NotNull(city.Screen.Find(second + "unreachBtn"));
+        city.Click(first + "shareBtn");
+        city.Click(first + "rewardBtn");
+        // A claimed task sorts last.
+        city.Until(() => city.Screen.Find(second + "GainLabel") != null);
+        Assert.Equal(StormLocalization.Get("Share_Name_1"), city.Text(second + "prompt"));
+        Assert.Equal(diamonds + 30, city.Role.Res.diamond);
     }
 }

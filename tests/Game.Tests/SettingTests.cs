@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
-// push notices kept in PlayerPrefs, the support links from the login server, a guest's binding (job 1)
-// and switching account.
+// push notices kept in PlayerPrefs, the support links from the login server, gift codes (job 32), a
+// guest's binding (job 1) and switching account.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SettingTests : IClassFixture<InCity>
 {
@@ -67,6 +67,41 @@ public class SettingTests : IClassFixture<InCity>
         Assert.Equal(server + "/bbs", SetUpInfoManager.GetInstance().GetBBSAddress());
         Assert.Equal(server + "/bug", SetUpInfoManager.GetInstance().GetBugReportAddress());
         Assert.Equal(StormLocalization.Get("OPEN_BBS"), city.Text("SetUpPanel(Clone)/BbsButton/Label"));
+    }
+
+    private void Draw(string code)
+    {
+        UICamera.Type(city.Screen.Find("CDKPanel(Clone)/inputExchange"), code);
+        city.Click("CDKPanel(Clone)/btnExchange");
+    }
+
+    private void Shows(string key) => city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get(key)));
+
+    [Fact]
+    public void D_AGiftCodeFromTheSettingsGivesItsRewardOnce()
+    {
+        OpenSettings();
+        city.Click("SetUpPanel(Clone)/btnGift");
+        Assert.True(city.Screen.Until("CDKPanel(Clone)/inputExchange"));
+        int diamonds = city.Role.Res.diamond;
+        Draw("WELCOME2026");
+        Shows("CDKError0");
+        Assert.Equal(diamonds + 100, city.Role.Res.diamond);
+        city.Until(() => RoleDataCenter.roleInfoData.roleResBean.diamond == diamonds + 100);
+
+        Draw("WELCOME2026");
+        Shows("CDKError3");
+        Assert.Equal(diamonds + 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void E_AnUnknownOrEmptyGiftCodeIsRefused()
+    {
+        Draw("NOSUCHCODE");
+        Shows("CDKError1");
+        Draw("");
+        Shows("CDKError2");
+        Assert.DoesNotContain("GOLDRUSH", city.Role.State<Cdk.State>().Drawn);
     }
 
     private void Type(string path, string text)
