@@ -17,6 +17,9 @@ namespace Servers
         /// <summary>The Cookie header of the request being handled.</summary>
         protected string Cookie { get; private set; }
 
+        /// <summary>While set (by a test), the server stops answering: every request gets 503, unhandled.</summary>
+        public bool Down;
+
         /// <summary>Every request this server has answered, path and query as received.</summary>
         public List<string> Requests { get; } = new List<string>();
 
@@ -78,7 +81,7 @@ namespace Servers
                 lock (this)
                 {
                     Cookie = request.Headers["Cookie"] ?? string.Empty;
-                    reply = Handle(name, query, body);
+                    reply = Down ? new Reply { Status = 503 } : Handle(name, query, body);
                 }
             }
             catch (Exception e)

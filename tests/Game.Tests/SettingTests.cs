@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
-// push notices kept in PlayerPrefs, the support links from the login server, gift codes (job 32), a
-// guest's binding (job 1) and switching account.
+// push notices kept in PlayerPrefs, the support links from the login server, gift codes (job 32), the reconnect
+// when the game server stops answering, a guest's binding (job 1) and switching account.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SettingTests : IClassFixture<InCity>
 {
@@ -102,6 +102,22 @@ public class SettingTests : IClassFixture<InCity>
         Draw("");
         Shows("CDKError2");
         Assert.DoesNotContain("GOLDRUSH", city.Role.State<Cdk.State>().Drawn);
+    }
+
+    [Fact]
+    public void F_WhenTheGameServerStopsAnsweringTheReconnectResendsTheRequest()
+    {
+        long gold = city.Role.Res.gold;
+        city.Boot.Game.Down = true;
+        Draw("GOLDRUSH");
+        Assert.Equal(StormLocalization.Get("NetworkDisConnected_ClickToConnect"), city.Text("ReconnectPanel(Clone)/lblDes"));
+        Assert.Equal(gold, city.Role.Res.gold);
+
+        city.Boot.Game.Down = false;
+        UICamera.Click(city.Screen.Find("ReconnectPanel(Clone)/btnReconnect"));
+        Shows("CDKError0");
+        Assert.Equal(gold + 50000, city.Role.Res.gold);
+        Assert.Null(city.Screen.Find("ReconnectPanel(Clone)"));
     }
 
     private void Type(string path, string text)
