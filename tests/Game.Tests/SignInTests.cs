@@ -1,0 +1,46 @@
+using System;
+using Servers.Game;
+using Xunit;
+
+// Sign-in (job 35): the city opens the calendar on the day's first entry; a day is signed once.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class SignInTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public SignInTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void A_TheCityOpensTheCalendarAndTheFirstDayIsSigned()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("SignInPanel/sevenDaysPage/ScrollView/sevenDaysGrid/day1/btnSignIn");
+        city.Idle();
+        city.Until(() => city.Screen.Find("CommonRewardPanel") != null);
+        Assert.Equal(gold + 10000, city.Role.Res.gold);
+        Assert.NotNull(city.Screen.Find("day1/signedMark"));
+        Assert.Null(city.Screen.Find("day1/btnSignIn"));
+        Assert.NotNull(city.Screen.Find("day2/tomorrowMark"));
+    }
+
+    [Fact]
+    public void B_ASecondSignInTheSameDayIsRefused()
+    {
+        int diamond = city.Role.Res.diamond;
+        SignInCGMessage.CG_SignIn(SignInLogic.SEVEN_DAYS_SIGN_IN);
+        city.Until(() => city.Screen.Find("UILogPanel") != null);
+        Assert.Contains("Already signed in today.", city.Screen.Tree());
+        Assert.Equal(diamond, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void C_AfterTheSeventhDayTheLuxuryDayWaitsForARecharge()
+    {
+        SignIn.State st = city.Role.State<SignIn.State>();
+        st.Days7 = 7;
+        st.Last = SignIn.Today.AddDays(-1);
+        Assert.Equal(new[] { SignIn.Normal, SignIn.Luxury }, SignIn.List(st).ConvertAll(i => i.type));
+        SignInCGMessage.CG_SignIn(SignIn.Luxury);
+        city.Until(() => city.Screen.Tree().Contains("Recharge today"));
+    }
+}
