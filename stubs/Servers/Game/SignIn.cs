@@ -10,6 +10,8 @@ namespace Servers.Game
     public class SignIn : Group
     {
         public const int SevenDays = 1, Normal = 2, Luxury = 3;
+        /// <summary>The sign-in's function (its NewFunction row, the daily chore that counts it).</summary>
+        public const int FunctionId = 5;
         public const int SignedToday = -2301, RechargeFirst = -2302;
 
         public class State
@@ -43,6 +45,7 @@ namespace Servers.Game
                 {
                     st.Last = Today;
                     st.LastType = type;
+                    TaskDaily.Done(s.Role, FunctionId);
                     if (type == SevenDays)
                     {
                         Days7CheckinsTemplateVO row = s.Server.Tables.Rows<Days7CheckinsTemplateVO>().Find(r => r.ID == ++st.Days7);
