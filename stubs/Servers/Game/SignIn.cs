@@ -51,9 +51,9 @@ namespace Servers.Game
                         Days7CheckinsTemplateVO row = s.Server.Tables.Rows<Days7CheckinsTemplateVO>().Find(r => r.ID == ++st.Days7);
                         if (row != null)
                         {
-                            Rewards.Give(s.Role, row.itemType1, row.itemId1, row.item1);
-                            Rewards.Give(s.Role, row.itemType2, row.itemId2, row.item2);
-                            Rewards.Give(s.Role, row.itemType3, row.itemId3, row.item3);
+                            Items.Give(s.Role, row.itemType1, row.itemId1, row.item1);
+                            Items.Give(s.Role, row.itemType2, row.itemId2, row.item2);
+                            Items.Give(s.Role, row.itemType3, row.itemId3, row.item3);
                         }
                     }
                     else
@@ -61,7 +61,7 @@ namespace Servers.Game
                         st.Days30 = st.Days30 % 30 + 1;
                         Days30CheckinsTemplateVO row = s.Server.Tables.Rows<Days30CheckinsTemplateVO>().Find(r => r.ID == st.Days30);
                         if (row != null)
-                            Rewards.Give(s.Role, row.itemType1, row.itemId1, row.item1);
+                            Items.Give(s.Role, row.itemType1, row.itemId1, row.item1);
                     }
                     reply.signInInfo = List(st).Find(i => i.type == type);
                 }

@@ -35,9 +35,9 @@ namespace Servers.Game
                 else
                 {
                     task.isgain = 1;
-                    Rewards.Give(s.Role, row.rewardType1, row.rewardID1, row.rewardNum1);
-                    Rewards.Give(s.Role, row.rewardType2, row.rewardID2, row.rewardNum2);
-                    Rewards.Give(s.Role, (int)EItemType.PlayerExp, 0, row.playerExp * s.Role.Info.lv);
+                    Items.Give(s.Role, row.rewardType1, row.rewardID1, row.rewardNum1);
+                    Items.Give(s.Role, row.rewardType2, row.rewardID2, row.rewardNum2);
+                    Items.Give(s.Role, (int)EItemType.PlayerExp, 0, row.playerExp * s.Role.Info.lv);
                     s.Role.State<State>().Points += row.points;
                     PushTask(s.Role, task);
                     PushPoints(s.Role);
@@ -57,10 +57,10 @@ namespace Servers.Game
                 else
                 {
                     st.Boxes.Add(id);
-                    Rewards.Give(s.Role, row.type1, row.id1, row.num1);
-                    Rewards.Give(s.Role, row.type2, row.id2, row.num2);
-                    Rewards.Give(s.Role, row.type3, row.id3, row.num3);
-                    Rewards.Give(s.Role, row.type4, row.id4, row.num4);
+                    Items.Give(s.Role, row.type1, row.id1, row.num1);
+                    Items.Give(s.Role, row.type2, row.id2, row.num2);
+                    Items.Give(s.Role, row.type3, row.id3, row.num3);
+                    Items.Give(s.Role, row.type4, row.id4, row.num4);
                     PushPoints(s.Role);
                 }
                 s.Send(NetMessageType.GC_TaskDaily_IntegrationReward, reply);
