@@ -14,14 +14,10 @@ public class DailyTaskTests : IClassFixture<InCity>
     [Fact]
     public void A_TheSignInChoreIsClaimedForItsRewardAndPoints()
     {
-        // The chores open at level 31: the role gets the exp it lacks, and the level comes with the next reply.
-        city.Role.AddExp(city.Role.Server.Tables.Rows<PlayerExpTemplateVO>().Find(r => r.lv == city.Role.Info.lv).exp - city.Role.Info.curExp);
         city.Click("SignInPanel/sevenDaysPage/ScrollView/sevenDaysGrid/day1/btnSignIn");
         city.Click("CommonRewardPanel/btnClose");
         city.Click("SignInPanel/btnClose");
-        // The HUD button shows after the level-up's new-function tip; its handler is what it runs.
-        city.Until(() => RoleDataCenter.IsFunctionOpened(38));
-        MainCityUIPanel.instance.OnDailyTaskClick();
+        city.Click("DailyTaskBtn");
         Assert.Equal("1/1", city.Text(SignInChore + "/progressLabel"));
         long gold = city.Role.Res.gold;
         city.Click(SignInChore + "/btnDeliver");

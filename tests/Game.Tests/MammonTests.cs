@@ -16,7 +16,7 @@ public class MammonTests : IClassFixture<InCity>
         city.Click("SignInPanel/btnClose");
         city.Click("BettingBtn");
         Assert.Equal("100", city.Text("BettingPanel/enabledPage/labelCost"));
-        Assert.Equal("3", city.Text("BettingPanel/enabledPage/labelRemainTimes"));
+        Assert.Equal("1", city.Text("BettingPanel/enabledPage/labelRemainTimes"));
         int diamond = city.Role.Res.diamond;
         city.Click("BettingPanel/btnPlay");
         city.Until(() => city.Screen.Find("BettingPanel/rewardDialog") != null);
@@ -25,19 +25,27 @@ public class MammonTests : IClassFixture<InCity>
         Assert.Equal(diamond - 100 + won, city.Role.Res.diamond);
         Assert.Equal(diamond - 100 + won, RoleDataCenter.roleInfoData.roleResBean.diamond);
         city.Click("BettingPanel/rewardDialog");
-        Assert.Equal("2", city.Text("BettingPanel/enabledPage/labelRemainTimes"));
+        // VIP 0's row allows one stake; the next row's stake waits for VIP 1.
         Assert.Equal("200", city.Text("BettingPanel/enabledPage/labelCost"));
+        Assert.Equal("VIP1可再下注", city.Text("BettingPanel/enabledPage/labelInsufficientVIP"));
     }
 
     [Fact]
-    public void B_AStakeWithTooFewDiamondsIsRefused()
+    public void B_AStakeBeyondTheVipRowIsRefused()
     {
-        int diamond = city.Role.Res.diamond;
+        MammonCGMessage.CG_Mammon_Betting();
+        city.Until(() => city.Screen.Tree().Contains("No stakes left."));
+        Assert.Equal(1, city.Role.State<Mammon.State>().Played);
+    }
+
+    [Fact]
+    public void C_AStakeWithTooFewDiamondsIsRefused()
+    {
+        city.Role.Info.vipLv = 1;
         city.Role.Res.diamond = 150;
         MammonCGMessage.CG_Mammon_Betting();
         city.Until(() => city.Screen.Tree().Contains("Not enough diamonds."));
         Assert.Equal(150, city.Role.Res.diamond);
         Assert.Equal(1, city.Role.State<Mammon.State>().Played);
-        city.Role.Res.diamond = diamond;
     }
 }
