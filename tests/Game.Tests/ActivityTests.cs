@@ -20,4 +20,30 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("ActivityPanel/ScrollView/grid/0");
         Assert.True(city.Screen.Until("SignInPanel/sevenDaysPage/ScrollView/sevenDaysGrid/day1/btnSignIn"));
     }
+
+    [Fact]
+    public void B_TheLevelGoalsRewardIsClaimedOnce()
+    {
+        city.Click("SignInPanel/btnClose");
+        city.Click("OperationActivityBtn");
+        const string Goal = "OperationActivity/activityCommon/ConditionView/conditionGrid/";
+        Assert.Equal("角色达到30级（30/30）可领取", city.Text(Goal + "0/title"));
+        int diamond = city.Role.Res.diamond;
+        city.Click(Goal + "0/btnReward");
+        city.Idle();
+        // A claimed condition goes last.
+        city.Until(() => city.Screen.Find(Goal + "2/btnOver") != null);
+        Assert.Equal(diamond + 100, city.Role.Res.diamond);
+        ActivityCGMessage.CG_Get_ActivityReward(Activity.LevelGoalId, 1, 0);
+        city.Until(() => city.Screen.Tree().Contains("This reward is not reached, or already claimed."));
+        Assert.Equal(diamond + 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void C_TheGodOfWealthsEventGoesToTheBetting()
+    {
+        city.Click("OperationActivity/ListView/activityGrid/2");
+        city.Click("OperationActivity/activityJump/btnJump");
+        Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
+    }
 }

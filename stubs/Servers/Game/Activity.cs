@@ -29,6 +29,9 @@ namespace Servers.Game
             Event(LevelGoalId, ActivityType.LEVEL_GOAL, ActivtyTemplateType.Common, "冲级有礼"),
         };
 
+        /// <summary>The panel each jump event opens.</summary>
+        public static readonly Dictionary<int, string> Jumps = new Dictionary<int, string> { [1] = "BettingPanel", [2] = "RoulettePanel" };
+
         private static ActivityList Event(int id, ActivityType type, ActivtyTemplateType model, string name)
             => new ActivityList { operType = 1, activityId = id, modelType = (int)model, activityType = (int)type, type = (int)type, activityName = name, activityNotice = name, activityPic = "0" };
 
@@ -44,7 +47,7 @@ namespace Servers.Game
                 if (id == LevelGoalId)
                     s.Send(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role));
                 else
-                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime });
+                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps.GetValueOrDefault(id) });
             });
             server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
             {
@@ -75,7 +78,7 @@ namespace Servers.Game
                 msg.activityItemBeanList.Add(new ActivityItemBean
                 {
                     activityItemId = i + 1,
-                    progress = Math.Min(role.Info.lv, goal[0]) + "/" + goal[0],
+                    progress = "Activity_LevelGoal#" + Math.Min(role.Info.lv, goal[0]) + "#" + goal[0],
                     rewardState = st.Claimed.Contains(i + 1) ? 2 : role.Info.lv >= goal[0] ? 1 : 0,
                     jumpTo = "",
                     itemRewardList = new List<RewardData> { new RewardData { rewardKind = goal[1], rewardId = goal[2], rewardCount = goal[3] } },
