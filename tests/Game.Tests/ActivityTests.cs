@@ -42,8 +42,27 @@ public class ActivityTests : IClassFixture<InCity>
     [Fact]
     public void C_TheGodOfWealthsEventGoesToTheBetting()
     {
-        city.Click("OperationActivity/ListView/activityGrid/2");
+        city.Click("OperationActivity/ListView/activityGrid/3");
         city.Click("OperationActivity/activityJump/btnJump");
         Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
+    }
+
+    [Fact]
+    public void D_AnExchangeTakesTheRowsMaterialsUpToItsCount()
+    {
+        city.Click("OperationActivity/btnClose");
+        city.Click("ExchangeBtn");
+        const string Row = "OperationActivityExchangePanel/ScrollView/myGrid/1/";
+        Assert.Equal("[0eed00]1/1[-]", city.Text(Row + "exchangeTims"));
+        int diamond = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click(Row + "btnExchange");
+        city.Until(() => city.Screen.Find("CommonRewardPanel") != null);
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
+        Assert.Equal(gold - 50000, city.Role.Res.gold);
+        city.Until(() => city.Text(Row + "exchangeTims") == "[fc3200]0/1[-]");
+        ActivityCGMessage.CG_Request_Exchange(2);
+        city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game server's operation events (the client's ActivityGCHandler group): the
 // events it runs, each from a day before the server started to a week after it (the god-of-wealth
-// betting, the roulette and a level goal), listed at login; a level goal's detail with the role's
-// progress, and a reward whose condition the role meets claimed once.
+// betting, the roulette, a level goal and an exchange), listed at login; a level goal's detail with
+// the role's progress, a reward whose condition the role meets claimed once; the exchanges of the
+// ActivityExchange rows, each up to its count, for the materials the row takes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,8 +12,8 @@ namespace Servers.Game
 {
     public class Activity : Group
     {
-        public const int NotReached = -2341;
-        public const int LevelGoalId = 3;
+        public const int NotReached = -2341, TooFewMaterials = -2361, ExchangedOut = -2362;
+        public const int LevelGoalId = 3, ExchangeId = 4;
         /// <summary>The level goal's conditions: a level and its reward (item type, id, count).</summary>
         public static readonly int[][] LevelGoals = { new[] { 30, 2, 2, 100 }, new[] { 31, 2, 2, 200 }, new[] { 32, 1, 1, 100000 } };
         public static readonly DateTimeOffset Started = DateTimeOffset.UtcNow;
@@ -20,6 +21,8 @@ namespace Servers.Game
         public class State
         {
             public HashSet<int> Claimed = new HashSet<int>();
+            /// <summary>How many times each ActivityExchange row was exchanged.</summary>
+            public Dictionary<int, int> Exchanged = new Dictionary<int, int>();
         }
 
         public static readonly ActivityList[] Events =
@@ -27,10 +30,11 @@ namespace Servers.Game
             Event(1, ActivityType.GOD_GAMBLING, ActivtyTemplateType.Jump, "财神"),
             Event(2, ActivityType.ROULETTE_ACTIVITY, ActivtyTemplateType.Jump, "幸运大转盘"),
             Event(LevelGoalId, ActivityType.LEVEL_GOAL, ActivtyTemplateType.Common, "冲级有礼"),
+            Event(ExchangeId, ActivityType.EXCHANGE_ACTIVITY, ActivtyTemplateType.Jump, "限时兑换"),
         };
 
         /// <summary>The panel each jump event opens.</summary>
-        public static readonly Dictionary<int, string> Jumps = new Dictionary<int, string> { [1] = "BettingPanel", [2] = "RoulettePanel" };
+        public static readonly Dictionary<int, string> Jumps = new Dictionary<int, string> { [1] = "BettingPanel", [2] = "RoulettePanel", [ExchangeId] = "OperationActivityExchangePanel" };
 
         private static ActivityList Event(int id, ActivityType type, ActivtyTemplateType model, string name)
             => new ActivityList { operType = 1, activityId = id, modelType = (int)model, activityType = (int)type, type = (int)type, activityName = name, activityNotice = name, activityPic = "0" };
@@ -65,7 +69,42 @@ namespace Servers.Game
                 }
                 s.Send(NetMessageType.GC_Get_ActivityReward, reply);
             });
+            server.On(NetMessageType.CG_Exchange_Data, (s, m) =>
+            {
+                s.Read<CG_Exchange_Data_Msg>(m);
+                s.Send(NetMessageType.GC_Exchange_Data, ExchangeData(s.Role));
+            });
+            server.On(NetMessageType.CG_Request_Exchange, (s, m) =>
+            {
+                int id = s.Read<CG_Request_Exchange_Msg>(m).exchangeId;
+                State st = s.Role.State<State>();
+                ActivityExchangeTemplateVO row = s.Server.Tables.Rows<ActivityExchangeTemplateVO>().FirstOrDefault(r => r.exchangeId == id && r.activityId == ExchangeId);
+                var costs = row == null ? new int[0][] : new[] { new[] { row.itemType1, row.itemId1, row.itemNum1 }, new[] { row.itemType2, row.itemId2, row.itemNum2 },
+                    new[] { row.itemType3, row.itemId3, row.itemNum3 }, new[] { row.itemType4, row.itemId4, row.itemNum4 } }.Where(c => c[2] > 0).ToArray();
+                GC_Request_Exchange_Msg reply = new GC_Request_Exchange_Msg { activityId = ExchangeId, exchangeId = id };
+                if (row == null || st.Exchanged.GetValueOrDefault(id) >= row.time)
+                    reply.feedback = ExchangedOut;
+                else if (costs.Any(c => Items.CountOf(s.Role, c[0], c[1]) < c[2]))
+                    reply.feedback = TooFewMaterials;
+                else
+                {
+                    foreach (int[] c in costs)
+                        Items.Take(s.Role, c[0], c[1], c[2]);
+                    Items.Give(s.Role, row.rewardType, row.rewardId, row.rewardNum);
+                    st.Exchanged[id] = st.Exchanged.GetValueOrDefault(id) + 1;
+                }
+                s.Send(NetMessageType.GC_Request_Exchange, reply);
+            });
         }
+
+        /// <summary>The exchange event's seconds left and the role's exchanges of its ActivityExchange rows.</summary>
+        public static GC_Exchange_Data_Msg ExchangeData(Role role)
+            => new GC_Exchange_Data_Msg
+            {
+                activityId = ExchangeId,
+                lastTime = (int)Math.Max(0, (EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) / 1000),
+                infoList = role.State<State>().Exchanged.Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
+            };
 
         /// <summary>The level goal's conditions: 0 not reached, 1 to claim, 2 claimed.</summary>
         public static GC_Show_ActivityDetail_Msg Detail(Role role)
