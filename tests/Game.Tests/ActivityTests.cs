@@ -42,7 +42,8 @@ public class ActivityTests : IClassFixture<InCity>
     [Fact]
     public void C_TheGodOfWealthsEventGoesToTheBetting()
     {
-        city.Click("OperationActivity/ListView/activityGrid/3");
+        // The events go by their type: level goal, daily spin, roulette, exchange, god of wealth.
+        city.Click("OperationActivity/ListView/activityGrid/4");
         city.Click("OperationActivity/activityJump/btnJump");
         Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
     }
@@ -64,5 +65,22 @@ public class ActivityTests : IClassFixture<InCity>
         ActivityCGMessage.CG_Request_Exchange(2);
         city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void E_TheDailySpinsDayIsClaimedOnceTheRoleSpun()
+    {
+        city.Click("OperationActivityExchangePanel/btnClose");
+        city.Click("RouletteBtn");
+        city.Click("RoulettePanel/btnOneTime");
+        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
+        city.Click("OperationActivityBtn");
+        city.Click("OperationActivity/ListView/activityGrid/1");
+        // The event began the day before the server: this is its second day.
+        Assert.Equal("第2天：已转动大转盘，可领取", city.Text("OperationActivity/activityDaily/todayNotice"));
+        int diamond = city.Role.Res.diamond;
+        city.Click("OperationActivity/activityDaily/btnTodayGet");
+        city.Until(() => city.Screen.Find("OperationActivity/activityDaily/btnTodayOver") != null);
+        Assert.Equal(diamond + 40, city.Role.Res.diamond);
     }
 }

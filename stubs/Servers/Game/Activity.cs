@@ -1,8 +1,8 @@
 // Stand-in for the game server's operation events (the client's ActivityGCHandler group): the
 // events it runs, each from a day before the server started to a week after it (the god-of-wealth
-// betting, the roulette, a level goal and an exchange), listed at login; a level goal's detail with
-// the role's progress, a reward whose condition the role meets claimed once; the exchanges of the
-// ActivityExchange rows, each up to its count, for the materials the row takes.
+// betting, the roulette, a level goal, an exchange and a daily spin), listed at login; the goals'
+// details with the role's progress, a reward whose condition the role meets claimed once; the
+// exchanges of the ActivityExchange rows, each up to its count, for the materials the row takes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,13 +13,14 @@ namespace Servers.Game
     public class Activity : Group
     {
         public const int NotReached = -2341, TooFewMaterials = -2361, ExchangedOut = -2362;
-        public const int LevelGoalId = 3, ExchangeId = 4;
+        public const int LevelGoalId = 3, ExchangeId = 4, DailySpinId = 5;
         /// <summary>The level goal's conditions: a level and its reward (item type, id, count).</summary>
         public static readonly int[][] LevelGoals = { new[] { 30, 2, 2, 100 }, new[] { 31, 2, 2, 200 }, new[] { 32, 1, 1, 100000 } };
         public static readonly DateTimeOffset Started = DateTimeOffset.UtcNow;
 
         public class State
         {
+            /// <summary>The claimed conditions, as activity id * 100 + condition id.</summary>
             public HashSet<int> Claimed = new HashSet<int>();
             /// <summary>How many times each ActivityExchange row was exchanged.</summary>
             public Dictionary<int, int> Exchanged = new Dictionary<int, int>();
@@ -31,6 +32,7 @@ namespace Servers.Game
             Event(2, ActivityType.ROULETTE_ACTIVITY, ActivtyTemplateType.Jump, "幸运大转盘"),
             Event(LevelGoalId, ActivityType.LEVEL_GOAL, ActivtyTemplateType.Common, "冲级有礼"),
             Event(ExchangeId, ActivityType.EXCHANGE_ACTIVITY, ActivtyTemplateType.Jump, "限时兑换"),
+            Event(DailySpinId, ActivityType.LOTTERY_GOAL, ActivtyTemplateType.Daily, "每日转盘"),
         };
 
         /// <summary>The panel each jump event opens.</summary>
@@ -48,24 +50,24 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Show_ActivityDetail, (s, m) =>
             {
                 int id = s.Read<CG_Show_ActivityDetail_Msg>(m).activityId;
-                if (id == LevelGoalId)
-                    s.Send(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role));
+                if (id == LevelGoalId || id == DailySpinId)
+                    s.Send(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role, id));
                 else
                     s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps.GetValueOrDefault(id) });
             });
             server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
             {
                 CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
-                ActivityItemBean item = req.activityId == LevelGoalId ? Detail(s.Role).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;
+                ActivityItemBean item = req.activityId == LevelGoalId || req.activityId == DailySpinId ? Detail(s.Role, req.activityId).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;
                 GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
                 if (item == null || item.rewardState != 1)
                     reply.feedback = NotReached;
                 else
                 {
-                    s.Role.State<State>().Claimed.Add(item.activityItemId);
+                    s.Role.State<State>().Claimed.Add(req.activityId * 100 + item.activityItemId);
                     foreach (RewardData reward in item.itemRewardList)
                         Items.Give(s.Role, reward.rewardKind, reward.rewardId, reward.rewardCount);
-                    s.Role.Push(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role));
+                    s.Role.Push(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role, req.activityId));
                 }
                 s.Send(NetMessageType.GC_Get_ActivityReward, reply);
             });
@@ -106,23 +108,31 @@ namespace Servers.Game
                 infoList = role.State<State>().Exchanged.Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
             };
 
-        /// <summary>The level goal's conditions: 0 not reached, 1 to claim, 2 claimed.</summary>
-        public static GC_Show_ActivityDetail_Msg Detail(Role role)
+        /// <summary>
+        /// An event's conditions, each 0 not reached, 1 to claim, 2 claimed: the level goal's levels; the
+        /// daily spin's days of the event, today's to claim once the role has spun the roulette today.
+        /// </summary>
+        public static GC_Show_ActivityDetail_Msg Detail(Role role, int id)
         {
             State st = role.State<State>();
-            var msg = new GC_Show_ActivityDetail_Msg { activityId = LevelGoalId, startTime = StartTime, endTime = EndTime, curDay = (int)(DateTimeOffset.UtcNow - Started).TotalDays + 2 };
-            for (int i = 0; i < LevelGoals.Length; i++)
+            int today = (int)((DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - StartTime) / 86400000) + 1;
+            var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, curDay = today };
+            for (int i = 1; i <= (id == LevelGoalId ? LevelGoals.Length : 8); i++)
             {
-                int[] goal = LevelGoals[i];
+                bool met = id == LevelGoalId ? role.Info.lv >= LevelGoals[i - 1][0] : i == today && role.State<TurnTable.State>().LastSpin == DateTime.UtcNow.Date;
+                RewardData reward = id == LevelGoalId ? new RewardData { rewardKind = LevelGoals[i - 1][1], rewardId = LevelGoals[i - 1][2], rewardCount = LevelGoals[i - 1][3] }
+                    : new RewardData { rewardKind = (int)EItemType.Diamond, rewardId = (int)EItemType.Diamond, rewardCount = 20 * i };
                 msg.activityItemBeanList.Add(new ActivityItemBean
                 {
-                    activityItemId = i + 1,
-                    progress = "Activity_LevelGoal#" + Math.Min(role.Info.lv, goal[0]) + "#" + goal[0],
-                    rewardState = st.Claimed.Contains(i + 1) ? 2 : role.Info.lv >= goal[0] ? 1 : 0,
+                    activityItemId = i,
+                    progress = id == LevelGoalId ? "Activity_LevelGoal#" + Math.Min(role.Info.lv, LevelGoals[i - 1][0]) + "#" + LevelGoals[i - 1][0] : "Activity_DailySpin#" + i,
+                    rewardState = st.Claimed.Contains(id * 100 + i) ? 2 : met ? 1 : 0,
                     jumpTo = "",
-                    itemRewardList = new List<RewardData> { new RewardData { rewardKind = goal[1], rewardId = goal[2], rewardCount = goal[3] } },
+                    itemRewardList = new List<RewardData> { reward },
                 });
             }
+            if (id == DailySpinId)
+                msg.globalRewardList.Add(new RewardData { rewardKind = (int)EItemType.Gold, rewardId = (int)EItemType.Gold, rewardCount = 100000 });
             return msg;
         }
     }

@@ -27,7 +27,7 @@ namespace Servers.Game
 
         public class State
         {
-            public DateTime NextFree = DateTime.MinValue;
+            public DateTime NextFree = DateTime.MinValue, LastSpin;
             public List<TurnTableRewardData> Log = new List<TurnTableRewardData>();
         }
 
@@ -59,6 +59,7 @@ namespace Servers.Game
                 {
                     if (free)
                         st.NextFree = DateTime.UtcNow.AddDays(1);
+                    st.LastSpin = DateTime.UtcNow.Date;
                     for (int i = 0; i < count; i++)
                     {
                         pool += OneGivePool;
