@@ -44,8 +44,8 @@ public class LimitRecruitTests : IClassFixture<InCity>
     {
         long gold = city.Role.Res.gold;
         city.Click("limit_find_hero/boxes/box0");
-        Assert.Equal("10000", city.Text("DailyTaskBoxAwardPanel/awardGrid/award/lblNum"));
-        city.Click("DailyTaskBoxAwardPanel/btnGet");
+        Assert.Equal("10000", city.Text("DailyTaskBoxAwardPanel/awardGrid/AwardItem/lblNumber"));
+        city.Click("DailyTaskBoxAwardPanel/btnGetAward");
         city.Until(() => city.Screen.Find("limit_find_hero/boxes/box0/open") != null);
         Assert.Equal(gold + 10000, city.Role.Res.gold);
 
@@ -60,9 +60,9 @@ public class LimitRecruitTests : IClassFixture<InCity>
     public void C_ABoxAboveTheScoreStaysShut()
     {
         city.Click("limit_find_hero/boxes/box1");
-        Assert.Equal("未达成", city.Text("DailyTaskBoxAwardPanel/btnCanNot/Label"));
-        Assert.Null(city.Screen.Find("DailyTaskBoxAwardPanel/btnGet"));
-        city.Click("DailyTaskBoxAwardPanel/btnCanNot");
+        Assert.Equal("未达成", city.Text("DailyTaskBoxAwardPanel/btnCanNotGetAward/Label"));
+        Assert.Null(city.Screen.Find("DailyTaskBoxAwardPanel/btnGetAward"));
+        city.Click("DailyTaskBoxAwardPanel/btnCanNotGetAward");
 
         int tickets = Bag.CountOf(city.Role, 1901);
         ActivityCGMessage.CG_Get_ActivityReward(LimitRecruit.ActivityId, 2, 1);
