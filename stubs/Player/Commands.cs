@@ -65,7 +65,7 @@ namespace Player
                         if (go == null)
                             output.WriteLine("not on screen: " + arg);
                         else
-                            UICamera.Click(go);
+                            Tap(go);
                         break;
                     }
                 case "type":
@@ -131,7 +131,19 @@ namespace Player
                         return;
                 found = t.gameObject;
             });
+            // Else an object of the scene (a tower slot, a building), which a tap reaches through the game's InputManager.
+            if (found == null && LevelInfo.instance != null)
+                Walk(LevelInfo.instance.transform.root, t => { if (SameName(t.gameObject.name, names[names.Length - 1])) found = t.gameObject; });
             return found;
+        }
+
+        /// <summary>A tap: on the UI as NGUI gives it, on a scene object as InputManager gives it when its ray hits the object.</summary>
+        public static void Tap(GameObject go)
+        {
+            if (go.GetComponentInParent<UIRoot>() != null)
+                UICamera.Click(go);
+            else
+                go.SendMessage("OnMouseClickEvent", SendMessageOptions.DontRequireReceiver);
         }
 
         /// <summary>An instantiated panel is named "X(Clone)" and answers to X as well.</summary>

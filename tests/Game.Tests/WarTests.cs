@@ -38,8 +38,36 @@ public class WarTests : IClassFixture<InCity>
         city.Screen.Frames(30);
         output.WriteLine(city.Screen.Tree());
         city.Click("objPT/ptChallengeBtn");
-        city.Screen.Frames(300);
+        city.Screen.Until("UIPostedPanel/btnFighting", 30);
+        city.Screen.Frames(60);
         output.WriteLine(city.Screen.Tree());
-        lock (errors) output.WriteLine(string.Join("\n", errors.Take(10)));
+        lock (errors) output.WriteLine(string.Join("\n", errors.Distinct().Where(e => !e.Contains("isn't found") && !e.Contains("Can't load")).Take(40)));
+        errors.Clear();
+        Player.Commands.Tap(city.Screen.Find("0 No Hero"));
+        city.Click("heroGrid/0");
+        city.Screen.Frames(15);
+        Player.Commands.Tap(city.Screen.Find("1 No Hero"));
+        city.Click("heroGrid/0");
+        city.Screen.Frames(15);
+        Dump("posted");
+        city.Click("UIPostedPanel/btnFighting");
+        for (int k = 0; k < 6; k++)
+        {
+            city.Screen.Frames(150);
+            output.WriteLine("t=" + k * 5 + " enemies " + LevelManagerBattle.GetEnemyList().Count + " heroes " + LevelManagerBattle.GetHeroList().Count + " fighting " + LevelManagerBattle.IsFighting() + " end " + LevelManagerBattle.IsEnd() + " heart " + EndPointAI.heart
+                + " " + string.Join(",", LevelManagerBattle.GetEnemyList().Select(e => e.name + ":" + e.actorInfo.curHp + "@" + e.transform.position + typeof(ActorAIBase).GetField("curState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e)))
+                + " | " + string.Join(",", LevelManagerBattle.GetHeroList().Select(e => e.name + ":" + e.actorInfo.curHp + "@" + e.transform.position + typeof(ActorAIBase).GetField("curState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e))));
+            var h = LevelManagerBattle.GetHeroList().LastOrDefault(); var en = LevelManagerBattle.GetEnemyList().FirstOrDefault();
+            if (h != null && en != null) output.WriteLine("dbg warn " + h.actorInfo.warning + " range " + h.actorInfo.range + " inited " + h.isInited + " canUpdate " + h.canUpdate + " canAtk " + h.CanAttack(en) + " avail " + en.IsAvaliable() + " alert " + h.IsTargetInAlertRange(en) + " taunt " + en.tauntCount + "/" + en.actorInfo.taunt + " enabled " + h.enabled + " melee " + h.isMelee);
+        }
+        Dump("end");
+    }
+
+    private void Dump(string what)
+    {
+        output.WriteLine("== " + what);
+        output.WriteLine(city.Screen.Tree());
+        lock (errors) output.WriteLine(string.Join("\n", errors.Distinct().Where(e => !e.Contains("isn't found") && !e.Contains("Can't load")).Take(40)));
+        errors.Clear();
     }
 }

@@ -43,6 +43,7 @@ namespace Servers.Game
                         hero.hp = row.hp; hero.attack = row.attack; hero.attackSpeed = row.attackSpeed; hero.armor = row.armor;
                         hero.magicResistance = row.magicResistance; hero.hit = row.hit; hero.dodge = row.dodge; hero.crit = row.crit;
                         hero.critDamage = row.critDamage; hero.tenacity = row.tenacity; hero.block = row.block; hero.storm = row.storm;
+                        Heroes.Push(s.Role, hero);
                     }
                 s.Send(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical(s.Role) });
             });
