@@ -32,7 +32,7 @@ public class WarTests : IClassFixture<InCity>
     [Fact]
     public void Dev()
     {
-        UIPanelManagerMainCity.GetInstance().OpenPanel("FbLevelUIPanel");
+        city.Click("SceneUIPanelCity/CityInstanceEntrance");
         city.Screen.Frames(90);
         city.Click("FbLevelMap/wave1");
         city.Screen.Frames(30);

@@ -19,7 +19,6 @@ namespace Servers.Game
 
         public class State
         {
-            public int Stamina = 100;
             /// <summary>Each wave's stars, fights used today (num) and resets bought.</summary>
             public Dictionary<int, WaveInfo> Waves = new Dictionary<int, WaveInfo>();
             public Dictionary<int, List<HeroXYInfo>> Posted = new Dictionary<int, List<HeroXYInfo>>();
@@ -45,7 +44,6 @@ namespace Servers.Game
                         hero.critDamage = row.critDamage; hero.tenacity = row.tenacity; hero.block = row.block; hero.storm = row.storm;
                         Heroes.Push(s.Role, hero);
                     }
-                s.Send(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical(s.Role) });
             });
             server.On(NetMessageType.CG_War_Info, (s, m) => s.Send(NetMessageType.GC_War_Info, Info(s.Role, s.Read<CG_War_Info_Msg>(m).LevelId)));
             server.On(NetMessageType.CG_War_Start, (s, m) =>
@@ -100,8 +98,6 @@ namespace Servers.Game
 
         private static BattleNormalSetVO Row(Role role, int waveId) => role.Server.Tables.Rows<BattleNormalSetVO>().FirstOrDefault(r => r.waveID == waveId);
 
-        public static PhysicalInfo Physical(Role role) => new PhysicalInfo { physical = Of(role).Stamina, energy = 100 };
-
         /// <summary>The level's open waves (up to the role's max wave) with their stars and counts, its chests and posting.</summary>
         private static GC_War_Info_Msg Info(Role role, int levelId)
         {
@@ -138,7 +134,7 @@ namespace Servers.Game
                 msg.feedback = NotOpen;
             else if (Wave(s.Role, row).num >= row.rePlayTimes)
                 msg.feedback = NoTimes;
-            else if (war.Stamina < row.powerCast)
+            else if (s.Role.Physical.physical < row.powerCast)
                 msg.feedback = NoStamina;
             else
             {
@@ -151,8 +147,8 @@ namespace Servers.Game
 
         private static void TakeStamina(Role role, int count)
         {
-            Of(role).Stamina -= count;
-            role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = Physical(role) });
+            role.Physical.physical -= count;
+            role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = role.Physical });
         }
 
         /// <summary>
@@ -236,7 +232,7 @@ namespace Servers.Game
                 end.feedback = NoSweep;
             else if (wave.num + num > row.rePlayTimes)
                 end.feedback = NoTimes;
-            else if (Of(s.Role).Stamina < row.powerCast * num)
+            else if (s.Role.Physical.physical < row.powerCast * num)
                 end.feedback = NoStamina;
             else
             {
