@@ -1,73 +1,115 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
+using Servers.Game;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 // The PVE campaign and its battles (jobs 40 and 41): from the main city's instance entrance to the
 // campaign map, a wave's detail, the battle that the client's own engine runs to its end, and the
-// settlement the game server gives for the report.
+// settlement that the game server gives for the client's report. The tests share one game and run
+// in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class WarTests : IClassFixture<InCity>
 {
     private readonly InCity city;
-    private readonly ITestOutputHelper output;
-    private static readonly List<string> errors = new List<string>();
 
-    public WarTests(InCity city, ITestOutputHelper output)
+    public WarTests(InCity city)
     {
         this.city = city;
-        this.output = output;
-        Application.logMessageReceived -= OnLog;
-        Application.logMessageReceived += OnLog;
     }
 
-    private static void OnLog(string text, string stack, LogType type)
+    /// <summary>From the city to the wave's detail on the campaign map.</summary>
+    private void OpenWave(int index)
     {
-        if (type != LogType.Log && type != LogType.Warning)
-            lock (errors) errors.Add(text + "\n" + stack);
+        city.Click("SceneUIPanelCity/CityInstanceEntrance");
+        // The map takes taps once its opening is over (the arrow shows the newest wave).
+        Assert.True(city.Screen.Until("FbLevelMap/effectArrow"), city.Screen.Tree());
+        city.Click("FbLevelMap/wave" + index);
+        Assert.True(city.Screen.Until("FbWaveDetailUIpanel/objPT/ptChallengeBtn"), city.Screen.Tree());
+    }
+
+    /// <summary>Starts the wave, posts the two heroes on the two tower slots (once: the server keeps the level's posting) and fights to the settlement.</summary>
+    private void Fight(bool post = false)
+    {
+        city.Click("objPT/ptChallengeBtn");
+        Assert.True(city.Screen.Until("UIPostedPanel/btnFighting", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        foreach (string slot in post ? new[] { "0 No Hero", "1 No Hero" } : new string[0])
+        {
+            Assert.True(city.Screen.Until(slot), city.Screen.Tree());
+            Player.Commands.Tap(city.Screen.Find(slot));
+            city.Click("heroGrid/0");
+        }
+        Assert.Equal("0/2", city.Text("UIPostedPanel/heroLimitLabel"));
+        city.Click("UIPostedPanel/btnFighting");
+        Assert.True(city.Screen.Until("FbJieSuanUIpanel", 120), city.Screen.Tree());
+        city.Idle();
     }
 
     [Fact]
-    public void Dev()
+    public void A_AWaveThePostedHeroesWinGivesStarsLootAndTheNextWave()
     {
-        city.Click("SceneUIPanelCity/CityInstanceEntrance");
-        city.Screen.Frames(90);
-        city.Click("FbLevelMap/wave1");
-        city.Screen.Frames(30);
-        output.WriteLine(city.Screen.Tree());
-        city.Click("objPT/ptChallengeBtn");
-        city.Screen.Until("UIPostedPanel/btnFighting", 30);
-        city.Screen.Frames(60);
-        output.WriteLine(city.Screen.Tree());
-        lock (errors) output.WriteLine(string.Join("\n", errors.Distinct().Where(e => !e.Contains("isn't found") && !e.Contains("Can't load")).Take(40)));
-        errors.Clear();
-        Player.Commands.Tap(city.Screen.Find("0 No Hero"));
-        city.Click("heroGrid/0");
-        city.Screen.Frames(15);
-        Player.Commands.Tap(city.Screen.Find("1 No Hero"));
-        city.Click("heroGrid/0");
-        city.Screen.Frames(15);
-        Dump("posted");
-        city.Click("UIPostedPanel/btnFighting");
-        for (int k = 0; k < 6; k++)
-        {
-            city.Screen.Frames(150);
-            output.WriteLine("t=" + k * 5 + " enemies " + LevelManagerBattle.GetEnemyList().Count + " heroes " + LevelManagerBattle.GetHeroList().Count + " fighting " + LevelManagerBattle.IsFighting() + " end " + LevelManagerBattle.IsEnd() + " heart " + EndPointAI.heart
-                + " " + string.Join(",", LevelManagerBattle.GetEnemyList().Select(e => e.name + ":" + e.actorInfo.curHp + "@" + e.transform.position + typeof(ActorAIBase).GetField("curState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e)))
-                + " | " + string.Join(",", LevelManagerBattle.GetHeroList().Select(e => e.name + ":" + e.actorInfo.curHp + "@" + e.transform.position + typeof(ActorAIBase).GetField("curState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(e))));
-            var h = LevelManagerBattle.GetHeroList().LastOrDefault(); var en = LevelManagerBattle.GetEnemyList().FirstOrDefault();
-            if (h != null && en != null) output.WriteLine("dbg warn " + h.actorInfo.warning + " range " + h.actorInfo.range + " inited " + h.isInited + " canUpdate " + h.canUpdate + " canAtk " + h.CanAttack(en) + " avail " + en.IsAvaliable() + " alert " + h.IsTargetInAlertRange(en) + " taunt " + en.tauntCount + "/" + en.actorInfo.taunt + " enabled " + h.enabled + " melee " + h.isMelee);
-        }
-        Dump("end");
+        int stamina = city.Role.Physical.physical;
+        long gold = city.Role.Res.gold;
+        OpenWave(1);
+        Assert.Equal("6", city.Text("objConsumeTili/lblResumeTili"));
+        Assert.Equal("10/10", city.Text("objPT/lblCanFightTimes"));
+
+        Fight(true);
+        Assert.Equal("500", city.Text("winPanel/awardCtrlArray1/lblNumber"));
+        Assert.True(city.Screen.Until("winPanel/awardGrid/awardItem(Clone)"), city.Screen.Tree());
+        Assert.Equal(stamina - 6, city.Role.Physical.physical);
+        Assert.Equal(gold + 500, city.Role.Res.gold);
+        Assert.Equal(1, Bag.CountOf(city.Role, 24001));
+        Assert.Equal(3, War.Of(city.Role).Waves[101].star);
+        Assert.Equal(102, city.Role.War.maxWave);
+
+        // Back in the city the next wave is open on the map.
+        city.Click("winPanel/backBtn");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        OpenWave(2);
+        Assert.Equal("10/10", city.Text("objPT/lblCanFightTimes"));
     }
 
-    private void Dump(string what)
+    [Fact]
+    public void B_AWaveWonWithAHeartLostHasFewerStars()
     {
-        output.WriteLine("== " + what);
-        output.WriteLine(city.Screen.Tree());
-        lock (errors) output.WriteLine(string.Join("\n", errors.Distinct().Where(e => !e.Contains("isn't found") && !e.Contains("Can't load")).Take(40)));
-        errors.Clear();
+        // The detail of wave 102 is open (A); the runner of its rows reaches the end point once.
+        Fight();
+        Assert.True(city.Screen.Until("winPanel/backBtn"), city.Screen.Tree());
+        Assert.Equal(2, War.Of(city.Role).Waves[102].star);
+        Assert.Equal(103, city.Role.War.maxWave);
+        city.Click("winPanel/backBtn");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+    }
+
+    [Fact]
+    public void C_AWaveThePostedHeroesLoseGivesNothing()
+    {
+        long gold = city.Role.Res.gold;
+        OpenWave(3);
+        Fight();
+        Assert.True(city.Screen.Until("losePanel/backBtn"), city.Screen.Tree());
+        Assert.Equal(0, War.Of(city.Role).Waves.TryGetValue(103, out WaveInfo wave) ? wave.star : 0);
+        Assert.Equal(103, city.Role.War.maxWave);
+        Assert.Equal(gold, city.Role.Res.gold);
+        city.Click("losePanel/backBtn");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+    }
+
+    [Fact]
+    public void D_TheServerRefusesAStartWithTooLittleStamina()
+    {
+        // The client still shows the stamina it was last sent, so the request goes out.
+        city.Role.Physical.physical = 3;
+        OpenWave(1);
+        city.Click("objPT/ptChallengeBtn");
+        city.Idle();
+        Assert.Equal("Not enough stamina.", city.Text("UILogPanel/logText"));
+        Assert.Null(city.Screen.Find("UIPostedPanel"));
+        Assert.Equal(3, city.Role.Physical.physical);
+        city.Click("UILogPanel/OKBtn");
     }
 }
