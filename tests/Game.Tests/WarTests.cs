@@ -100,7 +100,41 @@ public class WarTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void D_TheServerRefusesAStartWithTooLittleStamina()
+    public void D_AThreeStarWaveIsSweptForItsStaminaAndLoot()
+    {
+        int stamina = city.Role.Physical.physical;
+        long gold = city.Role.Res.gold;
+        OpenWave(1);
+        Assert.Equal("9/10", city.Text("objPT/lblCanFightTimes"));
+        city.Click("objPT/btnSaoDangTimes");
+        Assert.True(city.Screen.Until("superGridResultPanel/0/objRewardInfo"), city.Screen.Tree());
+        Assert.Equal("500", city.Text("superGridResultPanel/0/objRewardInfo/award1/lblNumber"));
+        Assert.Equal(stamina - 6, city.Role.Physical.physical);
+        Assert.Equal(gold + 500, city.Role.Res.gold);
+        Assert.Equal(2, War.Of(city.Role).Waves[101].num);
+        Assert.True(city.Screen.Until("superGridResultPanel/1/objEndLbl"), city.Screen.Tree());
+        city.Click("FbSaoDangResultpanel/btnOK");
+        Assert.Equal("8/10", city.Text("objPT/lblCanFightTimes"));
+        city.Click("FbWaveDetailUIpanel/btnClose");
+        city.Click("FbLevelUIPanel/btnClose");
+    }
+
+    [Fact]
+    public void E_AWaveWithoutThreeStarsIsNotSwept()
+    {
+        int stamina = city.Role.Physical.physical;
+        OpenWave(2);
+        city.Click("objPT/btnSaoDangTimes");
+        Assert.Equal(StormLocalization.Get("Fb_Wave_3Star_Can_SaoDang"), city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(stamina, city.Role.Physical.physical);
+        Assert.Equal(1, War.Of(city.Role).Waves[102].num);
+        city.Click("FbWaveDetailUIpanel/btnClose");
+        city.Click("FbLevelUIPanel/btnClose");
+    }
+
+    [Fact]
+    public void F_TheServerRefusesAStartWithTooLittleStamina()
     {
         // The client still shows the stamina it was last sent, so the request goes out.
         city.Role.Physical.physical = 3;
