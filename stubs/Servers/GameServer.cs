@@ -48,7 +48,7 @@ namespace Servers
         }
 
         /// <summary>Registers the answer to a request id.</summary>
-        public void On(short cgId, Action<Session, MsgReader> handler) => handlers[cgId] = handler;
+        public void On(short cgId, Action<Session, MsgReader> handler) => handlers.Add(cgId, handler);
 
         /// <summary>Registers what a group pushes at CG_Loading_Role, for the lists the client never requests.</summary>
         public void AtLogin(Action<Session> push) => loginPushes.Add(push);

@@ -58,6 +58,11 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
             {
                 CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
+                if (req.activityId == LimitRecruit.ActivityId)
+                {
+                    LimitRecruit.OpenBox(s, req);
+                    return;
+                }
                 ActivityItemBean item = req.activityId == LevelGoalId || req.activityId == DailySpinId ? Detail(s.Role, req.activityId).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;
                 GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
                 if (item == null || item.rewardState != 1)

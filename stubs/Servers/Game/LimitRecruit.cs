@@ -68,25 +68,26 @@ namespace Servers.Game
                 };
                 s.Send(NetMessageType.GC_Show_LimitRecruitDetail, reply);
             });
-            server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
+        }
+
+        /// <summary>Opens a score box of the event (CG_Get_ActivityReward, which Activity hands on for this event).</summary>
+        public static void OpenBox(Session s, CG_Get_ActivityReward_Msg req)
+        {
+            State state = Of(s.Role);
+            var box = Boxes.FirstOrDefault(b => b.id == req.conditionId);
+            GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
+            if (box.rewards == null || state.Score < box.score)
+                reply.feedback = ScoreTooLow;
+            else if (state.OpenedBoxes.Contains(box.id))
+                reply.feedback = BoxOpened;
+            else
             {
-                CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
-                State state = Of(s.Role);
-                var box = Boxes.FirstOrDefault(b => b.id == req.conditionId);
-                GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
-                if (req.activityId != ActivityId || box.rewards == null || state.Score < box.score)
-                    reply.feedback = ScoreTooLow;
-                else if (state.OpenedBoxes.Contains(box.id))
-                    reply.feedback = BoxOpened;
-                else
-                {
-                    state.OpenedBoxes.Add(box.id);
-                    foreach (var r in box.rewards)
-                        Items.Give(s.Role, r.kind, r.id, r.count);
-                    s.Role.Push(NetMessageType.GC_Update_LimitRecruitGetScore, new GC_Update_LimitRecruitGetScore_Msg { scoreId = box.id });
-                }
-                s.Send(NetMessageType.GC_Get_ActivityReward, reply);
-            });
+                state.OpenedBoxes.Add(box.id);
+                foreach (var r in box.rewards)
+                    Items.Give(s.Role, r.kind, r.id, r.count);
+                s.Role.Push(NetMessageType.GC_Update_LimitRecruitGetScore, new GC_Update_LimitRecruitGetScore_Msg { scoreId = box.id });
+            }
+            s.Send(NetMessageType.GC_Get_ActivityReward, reply);
         }
 
         private static List<RewardData> Rewards((int kind, int id, int count)[] rewards)
