@@ -1,7 +1,10 @@
+using System.Linq;
+using Servers.Game;
 using Xunit;
 
-// Tribute (job 30): the gold button opens the tribute panel; a tribute a day (the VIP row's count)
-// for the Impress row's gold and a ballot draw. In name order, on one game.
+// Tribute and ballot (job 30): the gold button opens the tribute panel; a tribute a day (the VIP
+// row's count) for the Impress row's gold and a ballot draw; the draw gives a code and its place
+// among today's codes. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ImpressTests : IClassFixture<InCity>
 {
@@ -33,5 +36,36 @@ public class ImpressTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
         Assert.Equal("No tribute left today.", city.Text("UILogPanel/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
+        city.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void C_TheTributesDrawGivesABallotCodeAndItsPlaceToday()
+    {
+        city.Click("objImpressPanel/btnBallot");
+        city.Until(() => city.Text("objDrawPanel/lblTodayCanChouQianTimes") == "1");
+        city.Click("objDrawPanel/btnCQ");
+        city.Until(() => city.Screen.Find("objOneTimesResultPanel/lblResultNuber") != null);
+        BallotBean drawn = Impress.Of(city.Role).Ballots.Single();
+        Assert.Equal(drawn.BallotCode.ToString(), city.Text("objOneTimesResultPanel/lblResultNuber"));
+        Assert.Equal(drawn.rank == 0 ? "未上榜" : "今日第" + drawn.rank + "名", city.Text("objOneTimesResultPanel/lblRank"));
+        Assert.Equal(drawn.BallotCode.ToString(), city.Text("gridCQRecords/0/lblBallotCode"));
+        Assert.Equal("0", city.Text("objDrawPanel/lblTodayCanChouQianTimes"));
+        Assert.Null(city.Screen.Find("objDrawPanel/btnCQ"));
+        city.Click("ballotResultPanel/btnCloseResult");
+        city.Click("ObjCQList/btnRanks");
+        city.Until(() => city.Screen.Find("gridCQRanks/2") != null);
+        BallotRankBean best = Impress.Rank(city.Boot.Game)[0];
+        Assert.Equal(best.name, city.Text("gridCQRanks/0/lblRoleName"));
+        Assert.Equal("上上签", city.Text("gridCQRanks/0/rankLabel"));
+    }
+
+    [Fact]
+    public void D_WithNoDrawLeftTheBallotIsRefused()
+    {
+        ImpressCGMessage.CG_Ballot(1);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("No ballot draw left.", city.Text("UILogPanel/logText"));
+        Assert.Single(Impress.Of(city.Role).Ballots);
     }
 }
