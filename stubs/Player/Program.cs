@@ -36,6 +36,8 @@ namespace Player
                     Console.Error.WriteLine("[" + type + "] " + message + (type == UnityEngine.LogType.Exception ? "\n" + stackTrace : ""));
             };
             GameBoot boot = GameBoot.Start(data, gamePort);
+            // The phone's text messages (verification codes), as the player would read them.
+            boot.Login.TextSent += (phone, text) => Console.WriteLine("[text to " + phone + "] " + text);
             var commands = new Commands(boot, Console.Out);
             TextReader input = script != null ? new StreamReader(script) : Console.In;
             string line;

@@ -12,6 +12,8 @@ namespace Servers
             public string Password;
             public string UserCode;
             public bool IsGuest;
+            /// <summary>The phone number bound at registration (the password recovery's).</summary>
+            public string Phone = string.Empty;
         }
 
         private readonly Dictionary<string, Account> byName = new Dictionary<string, Account>();
@@ -40,11 +42,12 @@ namespace Servers
         }
 
         /// <summary>A new named account, or null when the name is taken.</summary>
-        public Account Register(string name, string password)
+        public Account Register(string name, string password, string phone = "")
         {
             if (byName.ContainsKey(name))
                 return null;
             Account account = Create(password);
+            account.Phone = phone;
             byName[name] = account;
             return account;
         }
@@ -53,6 +56,18 @@ namespace Servers
         public Account Admit(string userId, string userCode)
         {
             return long.TryParse(userId, out long id) && byId.TryGetValue(id, out Account account) && account.UserCode == userCode ? account : null;
+        }
+
+        /// <summary>The account of that name, or null.</summary>
+        public Account Named(string name) => byName.TryGetValue(name, out Account account) ? account : null;
+
+        /// <summary>Whether an account is named by the phone number or has it bound.</summary>
+        public bool PhoneTaken(string phone)
+        {
+            foreach (Account account in byName.Values)
+                if (account.Phone == phone)
+                    return true;
+            return byName.ContainsKey(phone);
         }
 
         /// <summary>The account when name and password match, else null.</summary>

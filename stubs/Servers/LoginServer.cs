@@ -1,5 +1,6 @@
 // Stand-in for the game's login server (the centre server): the centre reply with the other
-// servers' addresses, the game-server list, guest and account login, registration, the notice,
+// servers' addresses, the game-server list, guest and account login, registration (by name, or by
+// phone with a verification code sent by text), password recovery to the bound phone, the notice,
 // the client config, and the mark-point and error-report URLs, which it only records. As the
 // resource server it gives the hash list of a resource branch (the package's list, with the hash of
 // each file it has a newer copy of) and those copies by hash.
@@ -32,6 +33,11 @@ namespace Servers
 
         /// <summary>The newer copies of package files, by file name (as the package's hash list names them).</summary>
         public Dictionary<string, byte[]> Updates { get; } = new Dictionary<string, byte[]>();
+
+        /// <summary>The text messages sent (phone, text): verification codes and recovered passwords.</summary>
+        public List<KeyValuePair<string, string>> TextMessages { get; } = new List<KeyValuePair<string, string>>();
+        public event Action<string, string> TextSent;
+        private readonly Dictionary<string, string> codes = new Dictionary<string, string>();
 
         public LoginServer(int port) : base(port)
         {
@@ -89,8 +95,58 @@ namespace Servers
                             return Reply.Text(Code(EmErrorNotice.REGISTER_PASSWORD_CANNOT_NULL));
                         if (password != Get(query, "confirmPassWord"))
                             return Reply.Text(Code(EmErrorNotice.REGISTER_CONFIRMPASSWORD_DIFFERENT));
-                        AccountStore.Account account = Accounts.Register(user, password);
+                        AccountStore.Account account = Accounts.Register(user, password, Get(query, "bindPhone"));
                         return account == null ? Reply.Text(Code(EmErrorNotice.REGISTER_USENAME_USED)) : Success(account);
+                    }
+                case "registerFetchIdentifyCode.py":
+                    {
+                        string phone = Get(query, "bindPhone");
+                        if (phone.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.REGISTERFETCHIDENTIFYCODE_BINDPHONE_CANNOT_NULL));
+                        if (!phone.All(char.IsDigit))
+                            return Reply.Text(Code(EmErrorNotice.REGISTERFETCHIDENTIFYCODE_BINDPHONE_NONUMBER));
+                        if (Accounts.PhoneTaken(phone))
+                            return Reply.Text(Code(EmErrorNotice.REGISTERFETCHIDENTIFYCODE_BINDPHONE_USE));
+                        codes[phone] = Random.Shared.Next(100000, 1000000).ToString();
+                        Text(phone, codes[phone]);
+                        return Reply.Text(Code(EmErrorNotice.REGISTERFETCHIDENTIFYCODE_SUCC));
+                    }
+                case "newPhoneRegister.py":
+                    {
+                        string phone = Get(query, "bindPhone"), password = Get(query, "passWord"), code = Get(query, "identifyCode");
+                        if (phone.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_BINDPHONE_CANNOT_NULL));
+                        if (!phone.All(char.IsDigit))
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_BINDPHONE_NONUMBER));
+                        if (password.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_PASSWORD_CANNOT_NULL));
+                        if (code.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_IDENTIFYCODE_CANNOT_NULL));
+                        if (Accounts.PhoneTaken(phone))
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_BINDPHONE_USE));
+                        if (!codes.TryGetValue(phone, out string issued) || issued != code)
+                            return Reply.Text(Code(EmErrorNotice.NEWPHONEREGISTERED_IDENTIFYCODE_ERROR));
+                        codes.Remove(phone);
+                        return Success(Accounts.Register(phone, password, phone), EmErrorNotice.NEWPHONEREGISTERED_SUCC);
+                    }
+                case "findPassWord.py":
+                    {
+                        // The bound phone gets a new password by text; the account logs in with it.
+                        string user = Get(query, "userName"), phone = Get(query, "bindPhone");
+                        if (user.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_USERNAME_CANNOT_NULL));
+                        if (phone.Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_BINDPHONE_CANNOT_NULL));
+                        if (!phone.All(char.IsDigit))
+                            return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_BINDPHONE_NONUMBER));
+                        AccountStore.Account account = Accounts.Named(user);
+                        if (account == null)
+                            return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_USER_ISNULL));
+                        if (account.Phone != phone)
+                            return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_HASBIND_OTHERPHONE));
+                        account.Password = Random.Shared.Next(100000, 1000000).ToString();
+                        Text(phone, account.Password);
+                        return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_SUCC));
                     }
                 case "clientNotice.py":
                     return Reply.Text(Notice);
@@ -128,9 +184,16 @@ namespace Servers
         private static string Code(EmErrorNotice code) => ((int)code).ToString();
 
         /// <summary>code&amp;userID&amp;userCode, with no servers played before.</summary>
-        private static Reply Success(AccountStore.Account account)
+        private static Reply Success(AccountStore.Account account, EmErrorNotice code = EmErrorNotice.LOGIN_SUCC)
         {
-            return Reply.Text(Code(EmErrorNotice.LOGIN_SUCC) + "&" + account.UserId + "&" + account.UserCode);
+            return Reply.Text(Code(code) + "&" + account.UserId + "&" + account.UserCode);
+        }
+
+        /// <summary>Stand-in for the text-message service: the message goes to whoever listens (the player prints it).</summary>
+        private void Text(string phone, string text)
+        {
+            TextMessages.Add(new KeyValuePair<string, string>(phone, text));
+            TextSent?.Invoke(phone, text);
         }
     }
 }

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using Player;
+using Xunit;
+
+// The rest of the login (job 1): phone registration with the code the login server texts, and
+// password recovery to the bound phone.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class LoginTests : IDisposable
+{
+    private readonly GameBoot boot;
+    private readonly Commands screen;
+
+    public LoginTests()
+    {
+        Restart.Game();
+        boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "login-tests-" + Guid.NewGuid().ToString("N")));
+        screen = new Commands(boot, TextWriter.Null);
+    }
+
+    public void Dispose() => boot.Stop();
+
+    private void Click(string path)
+    {
+        Assert.True(screen.Until(path), path + " is not on screen:\n" + screen.Tree());
+        for (int i = 0; i < 300 && screen.Find("ForceInputPanel") != null; i++)
+            screen.Frames(1);
+        UICamera.Click(screen.Find(path));
+    }
+
+    private string Notice(string panel)
+    {
+        screen.Frames(30);
+        return screen.Find(panel + "/lblErrorNotice").GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void PhoneRegistrationWithTheTextedCodeReachesTheCity()
+    {
+        Click("ChooseLoginTypePanel/btnAccountLogin");
+        Click("uiTab/tabPhone");
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPhoneNumber"), "13800001234");
+        Click("phoneRegistPanel/btnSendMsg");
+        screen.Frames(30);
+        string code = boot.Login.TextMessages.Single(m => m.Key == "13800001234").Value;
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPassword"), "secret12");
+        Click("phoneRegistPanel/toggleAgreenment");
+
+        // A wrong code: the login server refuses it and the panel says so.
+        UICamera.Type(screen.Find("phoneRegistPanel/inputVarifyCode"), code == "111111" ? "222222" : "111111");
+        Click("phoneRegistPanel/btnRegist");
+        Assert.Equal(StormLocalization.Get("NEWPHONEREGISTERED_IDENTIFYCODE_ERROR"), Notice("phoneRegistPanel"));
+
+        UICamera.Type(screen.Find("phoneRegistPanel/inputVarifyCode"), code);
+        Click("phoneRegistPanel/btnRegist");
+        Click("LoginGamePanel/btnChooseServer");
+        Click("gridServerArea/1");
+        Click("gridServerDetail/0");
+        Click("LoginGamePanel/btnEnterGame");
+        Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
+        Assert.Equal("13800001234", boot.Login.Accounts.Named("13800001234").Phone);
+    }
+
+    [Fact]
+    public void PasswordRecoveryTextsANewPasswordToTheBoundPhone()
+    {
+        boot.Login.Accounts.Register("player2", "secret2", "13900005678");
+        Click("ChooseLoginTypePanel/btnAccountLogin");
+        Click("uiTab/tabLogin");
+        Click("normalLoginPanel/objForgetPassword/btnForgetPassword");
+        UICamera.Type(screen.Find("FindPasswordpanel/inputAccount"), "player2");
+        UICamera.Type(screen.Find("FindPasswordpanel/inputPhoneNumber"), "13900001111");
+        Click("FindPasswordpanel/btnFindPassword");
+        Assert.Equal(StormLocalization.Get("FINDPASSWORD_HASBIND_OTHERPHONE"), Notice("FindPasswordpanel"));
+
+        UICamera.Type(screen.Find("FindPasswordpanel/inputPhoneNumber"), "13900005678");
+        Click("FindPasswordpanel/btnFindPassword");
+        Assert.True(screen.Until("UILogPanel"), screen.Tree());
+        string password = boot.Login.TextMessages.Single(m => m.Key == "13900005678").Value;
+        Assert.NotNull(boot.Login.Accounts.Login("player2", password));
+        Assert.Null(boot.Login.Accounts.Login("player2", "secret2"));
+    }
+}
