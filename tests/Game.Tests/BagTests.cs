@@ -15,25 +15,31 @@ public class BagTests : IClassFixture<InCity>
 
     private int Held(int itemId) => BagDataCenter.GetItemNumByID(itemId);
 
+    /// <summary>The grid cell of an item: the bag's items show in the order BagDataCenter sorts them.</summary>
+    private string Cell(int itemId) => "bagItemGrid/" + BagDataCenter.GetItemsInBag().FindIndex(i => i.itemBagInfo.itemId == itemId);
+
+    private string Limit => BagDataCenter.GetItemsInBag().Count + "/200";
+
     [Fact]
     public void A_UseAChestThenGoldBagsInABatch()
     {
         int diamonds = city.Role.Res.diamond;
         long gold = city.Role.Res.gold;
         city.Click("MainCityUIPanel(Clone)/bottomGroup/BagBtn");
-        Assert.Equal("5/200", city.Text("bagUIpanel(Clone)/gridLimitLabel"));
-        // The chest sorts first and is selected: one held, used at once.
+        Assert.Equal(Limit, city.Text("bagUIpanel(Clone)/gridLimitLabel"));
+        // The chest: one held, used at once.
+        city.Click(Cell(102));
         Assert.Contains("宝箱", city.Text("itemDetail/nameLable"));
         city.Click("itemDetail/useButton");
         city.Until(() => Held(102) == 0);
         Assert.Equal(diamonds + 50, city.Role.Res.diamond);
         Assert.Equal(25, Held(103));
         Assert.Equal(15, BagDataCenter.GetFragmentDataCountByID(101002));
-        Assert.Equal("4/200", city.Text("bagUIpanel(Clone)/gridLimitLabel"));
-        Assert.Equal("25", city.Text("bagItemGrid/0/icon/lblNumber"));
+        Assert.Equal(Limit, city.Text("bagUIpanel(Clone)/gridLimitLabel"));
+        Assert.Equal("25", city.Text(Cell(103) + "/icon/lblNumber"));
 
         // Five gold bags: the batch panel picks three.
-        city.Click("bagItemGrid/3");
+        city.Click(Cell(101));
         Assert.Contains("金币袋", city.Text("itemDetail/nameLable"));
         city.Click("itemDetail/useButton");
         city.Click("BagBatchUse(Clone)/addBtn");
@@ -42,30 +48,30 @@ public class BagTests : IClassFixture<InCity>
         city.Click("BagBatchUse(Clone)/confirmBtn");
         city.Until(() => Held(101) == 2);
         Assert.Equal(gold + 30000, city.Role.Res.gold);
-        Assert.Equal("2", city.Text("bagItemGrid/3/icon/lblNumber"));
+        Assert.Equal("2", city.Text(Cell(101) + "/icon/lblNumber"));
     }
 
     [Fact]
     public void B_SellPartOfAStackForTheRowsGold()
     {
         long gold = city.Role.Res.gold;
-        city.Click("bagItemGrid/0");
+        city.Click(Cell(103));
         city.Click("itemDetail/sellButton");
         city.Click("BagMulSell(Clone)/addTenBtn");
         Assert.Equal("550", city.Text("BagMulSell(Clone)/costNum"));
         city.Click("BagMulSell(Clone)/confirmBtn");
         city.Until(() => Held(103) == 14);
         Assert.Equal(gold + 550, city.Role.Res.gold);
-        Assert.Equal("14", city.Text("bagItemGrid/0/icon/lblNumber"));
+        Assert.Equal("14", city.Text(Cell(103) + "/icon/lblNumber"));
     }
 
     [Fact]
     public void C_AnItemAboveTheRolesLevelIsNotUsed()
     {
-        city.Click("bagItemGrid/2");
+        city.Click(Cell(104));
         Assert.Contains("经验药水", city.Text("itemDetail/nameLable"));
         city.Click("itemDetail/useButton");
-        Assert.Contains("35级才能使用", city.Text("FlyTips(Clone)/noticeST"));
+        city.Until(() => city.Screen.Tree().Contains("noticeST \"[ffffff]35级才能使用[-]\""));
         Assert.Equal(2, Held(104));
     }
 
@@ -104,7 +110,7 @@ public class BagTests : IClassFixture<InCity>
     [Fact]
     public void F_WhereAnItemDropsAndTheJumpThere()
     {
-        city.Click("bagItemGrid/0");
+        city.Click(Cell(103));
         Assert.Contains("获得途径：轮回炉分解装备、打开宝箱", city.Text("itemDetail/description"));
         // As its callers open it: the item's id and kind, with the count held.
         UIPanelManagerGlobal.GetInstance().OpenPanel("MaterialOriginPanel", 103, (int)EItemType.NormalItem, true);

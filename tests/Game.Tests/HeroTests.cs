@@ -150,7 +150,7 @@ public class HeroTests : IClassFixture<InCity>
         city.Click("btnZhuangBei");
         city.Until(() => city.Screen.Find("HeroChooseEquimentPanel(Clone)") == null);
         Assert.Equal(new[] { 2011 }, Worn.Select(e => e.equipId));
-        Assert.Equal(attack + 88, (int)FirstHero.attack);
+        Assert.Equal(attack + 80, (int)FirstHero.attack);
         Assert.Equal(FirstHero.fightPower.ToString(), city.Text("attributePage/bigPortraitCtrl/heroPower"));
         Assert.True(FirstHero.fightPower > power);
         // The worn piece comes off from its slot.

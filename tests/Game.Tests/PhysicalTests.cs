@@ -58,7 +58,7 @@ public class PhysicalTests : IClassFixture<InCity>
         ServerTime(12.5);
         UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
         city.Click("StrengthRaise(Clone)/eatBtn");
-        Assert.Contains("体力恢复了50点", city.Text("FlyTips(Clone)/noticeST"));
+        city.Until(() => city.Screen.Tree().Contains("体力恢复了50点"));
         city.Until(() => RoleDataCenter.strengthEnergyInfo.physical == 240);
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
         Assert.Equal("[ff0000]240[-] / 130", Header);

@@ -43,7 +43,13 @@ public class SmelterTests : IClassFixture<InCity>
     {
         city.Click("RetrievePanel(Clone)/tabs/equipSplitTab");
         Assert.Equal("20", city.Text("equipSplit/itemLabel"));
-        city.Click("equipSplit/addBtn");
+        // The chooser of a slot: both weapons ticked.
+        city.Click("equipSplit/slot0/add");
+        city.Screen.Frames(1);
+        foreach (UIChooseEquipItem cell in city.Screen.Find("equipSplit/choose/List/grid").GetComponentsInChildren<UIChooseEquipItem>())
+            if (cell.itemInfo.itemId == 1001)
+                city.Click("equipSplit/choose/List/grid/" + cell.name + "/toggle");
+        city.Click("equipSplit/choose/confirmBtn");
         city.Click("equipSplit/doBtn");
         city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblName")?.GetComponent<UILabel>().text.Contains("强化石") == true);
         Assert.Null(city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/1"));
@@ -64,7 +70,7 @@ public class SmelterTests : IClassFixture<InCity>
     public void C_NothingToBreakDownIsAMistakeTheTabShows()
     {
         city.Click("equipSplit/doBtn");
-        Assert.Equal("[ffffff]请先放入装备[-]", city.Text("FlyTips(Clone)/noticeST"));
+        city.Until(() => city.Screen.Tree().Contains("noticeST \"[ffffff]请先放入装备[-]\""));
     }
 
     [Fact]
