@@ -1,0 +1,86 @@
+using Servers.Game;
+using Xunit;
+
+// Activities (job 34): the hub of the activity rows opens each one's panel; the server-run events
+// (GC_Show_Activity) show their detail, and a reward whose condition the role meets is claimed once.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ActivityTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public ActivityTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void A_TheHubOpensTheSignInCalendar()
+    {
+        city.Click("SignInPanel/btnClose");
+        city.Click("ActivityBtn");
+        Assert.Equal("每日签到", city.Text("ActivityPanel/ScrollView/grid/0/nameLabel"));
+        city.Screen.Frames(1);
+        city.Click("ActivityPanel/ScrollView/grid/0");
+        Assert.True(city.Screen.Until("SignInPanel/sevenDaysPage/ScrollView/sevenDaysGrid/day1/btnSignIn"));
+    }
+
+    [Fact]
+    public void B_TheLevelGoalsRewardIsClaimedOnce()
+    {
+        city.Click("SignInPanel/btnClose");
+        city.Click("OperationActivityBtn");
+        const string Goal = "OperationActivity/activityCommon/ConditionView/conditionGrid/";
+        Assert.Equal("角色达到30级（30/30）可领取", city.Text(Goal + "0/title"));
+        int diamond = city.Role.Res.diamond;
+        city.Click(Goal + "0/btnReward");
+        city.Idle();
+        // A claimed condition goes last.
+        city.Until(() => city.Screen.Find(Goal + "2/btnOver") != null);
+        Assert.Equal(diamond + 100, city.Role.Res.diamond);
+        ActivityCGMessage.CG_Get_ActivityReward(Activity.LevelGoalId, 1, 0);
+        city.Until(() => city.Screen.Tree().Contains("This reward is not reached, or already claimed."));
+        Assert.Equal(diamond + 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void C_TheGodOfWealthsEventGoesToTheBetting()
+    {
+        // The events go by their type: level goal, daily spin, roulette, exchange, god of wealth.
+        city.Click("OperationActivity/ListView/activityGrid/4");
+        city.Click("OperationActivity/activityJump/btnJump");
+        Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
+    }
+
+    [Fact]
+    public void D_AnExchangeTakesTheRowsMaterialsUpToItsCount()
+    {
+        city.Click("OperationActivity/btnClose");
+        city.Click("ExchangeBtn");
+        const string Row = "OperationActivityExchangePanel/ScrollView/myGrid/1/";
+        Assert.Equal("[0eed00]1/1[-]", city.Text(Row + "exchangeTims"));
+        int diamond = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click(Row + "btnExchange");
+        city.Until(() => city.Screen.Find("CommonRewardPanel") != null);
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
+        Assert.Equal(gold - 50000, city.Role.Res.gold);
+        city.Until(() => city.Text(Row + "exchangeTims") == "[fc3200]0/1[-]");
+        ActivityCGMessage.CG_Request_Exchange(2);
+        city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void E_TheDailySpinsDayIsClaimedOnceTheRoleSpun()
+    {
+        city.Click("OperationActivityExchangePanel/btnClose");
+        city.Click("RouletteBtn");
+        city.Click("RoulettePanel/btnOneTime");
+        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
+        city.Click("OperationActivityBtn");
+        city.Click("OperationActivity/ListView/activityGrid/1");
+        // The event began the day before the server: this is its second day.
+        Assert.Equal("第2天：已转动大转盘，可领取", city.Text("OperationActivity/activityDaily/todayNotice"));
+        int diamond = city.Role.Res.diamond;
+        city.Click("OperationActivity/activityDaily/btnTodayGet");
+        city.Until(() => city.Screen.Find("OperationActivity/activityDaily/btnTodayOver") != null);
+        Assert.Equal(diamond + 40, city.Role.Res.diamond);
+    }
+}
