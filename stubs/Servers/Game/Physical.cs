@@ -1,6 +1,6 @@
 // Stand-in for the game server's stamina requests (the client's PhysicalGCHandler group): the role's
-// stamina and energy (a new role starts full, at its PlayerExp row's caps), shown at login, and the
-// free stamina of the strengthResume rows' hours, once per row a day, on the server's clock.
+// stamina and energy (Role.Physical, which the city shows at login) on request, and the free stamina
+// of the strengthResume rows' hours, once per row a day, on the server's clock.
 using System;
 using System.Linq;
 using com.game.module.net;
@@ -12,10 +12,9 @@ namespace Servers.Game
         /// <summary>Refusals, ErrorTemplate codes the client shows.</summary>
         public const int NotInHours = -1805, AlreadyClaimed = -1806;
 
+        /// <summary>The strengthResume row claimed last, and on which day.</summary>
         public class State
         {
-            public PhysicalInfo Info;
-            /// <summary>The strengthResume row claimed last, and on which day.</summary>
             public int ClaimedId;
             public DateTime ClaimedDay;
         }
@@ -24,13 +23,8 @@ namespace Servers.Game
         public static PhysicalInfo Of(Role role)
         {
             State state = role.State<State>();
-            if (state.Info == null)
-            {
-                PlayerExpTemplateVO row = role.Server.Tables.Rows<PlayerExpTemplateVO>().FirstOrDefault(r => r.lv == role.Info.lv);
-                state.Info = new PhysicalInfo { physical = row?.physical ?? 0, energy = row?.energy ?? 0 };
-            }
-            state.Info.freeAddPhysicalStatus = state.ClaimedDay == role.Server.Now.Date ? state.ClaimedId : 0;
-            return state.Info;
+            role.Physical.freeAddPhysicalStatus = state.ClaimedDay == role.Server.Now.Date ? state.ClaimedId : 0;
+            return role.Physical;
         }
 
         /// <summary>Adds stamina and energy, pushed.</summary>
@@ -44,7 +38,6 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Of(s.Role) }));
             server.On(NetMessageType.CG_Show_Physical, (s, m) =>
             {
                 s.Read<CG_Show_Physical_Msg>(m);
