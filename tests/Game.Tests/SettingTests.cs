@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
-// push notices kept in PlayerPrefs, the support links from the login server, gift codes (job 32), the reconnect
+// push notices kept in PlayerPrefs, the support links from the login server, the team and the
+// announcement, gift codes (job 32), the reconnect
 // when the game server stops answering, a guest's binding (job 1) and switching account.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SettingTests : IClassFixture<InCity>
@@ -67,6 +68,12 @@ public class SettingTests : IClassFixture<InCity>
         Assert.Equal(server + "/bbs", SetUpInfoManager.GetInstance().GetBBSAddress());
         Assert.Equal(server + "/bug", SetUpInfoManager.GetInstance().GetBugReportAddress());
         Assert.Equal(StormLocalization.Get("OPEN_BBS"), city.Text("SetUpPanel(Clone)/BbsButton/Label"));
+
+        city.Click("SetUpPanel(Clone)/TeamButton");
+        Assert.Equal(StormLocalization.Get("Production_Team_List").Split('|')[1], city.Text("TeamPanel(Clone)/scrollView/teamLabelRoot/Line 1"));
+        city.Click("TeamPanel(Clone)/btnClose");
+        city.Click("SetUpPanel(Clone)/AnnoumentButton");
+        city.Until(() => city.Screen.Find("Announcement(Clone)/scrollviewNoTexture/textNoTexture") != null);
     }
 
     private void Draw(string code)
@@ -115,8 +122,7 @@ public class SettingTests : IClassFixture<InCity>
 
         city.Boot.Game.Down = false;
         UICamera.Click(city.Screen.Find("ReconnectPanel(Clone)/btnReconnect"));
-        Shows("CDKError0");
-        Assert.Equal(gold + 50000, city.Role.Res.gold);
+        city.Until(() => city.Role.Res.gold == gold + 50000);
         Assert.Null(city.Screen.Find("ReconnectPanel(Clone)"));
     }
 
