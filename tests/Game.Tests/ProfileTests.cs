@@ -101,11 +101,12 @@ public class ProfileTests : IClassFixture<InCity>
         city.Click(ok);
         Refused("No such invite code.");
 
+        int gifts = Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift);
         UICamera.Type(city.Screen.Find(input), Shares.CodeOf(other));
         city.Click(ok);
         city.Until(() => city.Screen.Find(input) == null);
         Assert.Contains(city.Role, other.State<Shares.State>().Invitees);
-        Assert.Equal(1, Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift));
+        Assert.Equal(gifts + 1, Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift));
     }
 
     [Fact]
