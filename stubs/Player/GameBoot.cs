@@ -69,6 +69,7 @@ namespace Player
             Child(services, "ResourceManager").AddComponent<ResourceManager>();
             Child(services, "ServerTimer").AddComponent<ServerTimer>();
             Child(services, "GameSettingData").AddComponent<GameSettingData>();   // the settings kept in PlayerPrefs
+            Child(services, "StrengthEnergyStation").AddComponent<StrengthEnergyStation>();   // stamina and energy recovery timers
             TDDebug log = Child(services, "TDDebug").AddComponent<TDDebug>();
             log.debugNet = log.debugLoad = log.debugNewGuide = DebugLevel.Info;
 

@@ -76,6 +76,18 @@ public class ProfileTests : IClassFixture<InCity>
         Assert.Equal("Hero Two", city.Role.Info.name);
     }
 
+    [Fact]
+    public void C2_TheAvatarIsAnOwnedHerosPicture()
+    {
+        OpenProfile();
+        city.Click("CharacterDetailsInfoPanel(Clone)/btnChangeIcon");
+        city.Click("ChangeIconPanel(Clone)/heroList/heroListGrid/1");
+        int picture = city.Screen.Find("ChangeIconPanel(Clone)/heroList/heroListGrid/1").GetComponent<HeroIconItemCtrl>().heroData.heroPic;
+        city.Click("ChangeIconPanel(Clone)/btnOK");
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.image == picture);
+        Assert.Equal(picture, city.Role.Info.image);
+    }
+
     private void Refused(string display)
     {
         city.Until(() => city.Screen.Tree().Contains(display));
