@@ -76,6 +76,18 @@ public class ProfileTests : IClassFixture<InCity>
         Assert.Equal("Hero Two", city.Role.Info.name);
     }
 
+    [Fact]
+    public void C2_TheAvatarIsAnOwnedHerosPicture()
+    {
+        OpenProfile();
+        city.Click("CharacterDetailsInfoPanel(Clone)/btnChangeIcon");
+        city.Click("ChangeIconPanel(Clone)/heroList/heroListGrid/1");
+        int picture = city.Screen.Find("ChangeIconPanel(Clone)/heroList/heroListGrid/1").GetComponent<HeroIconItemCtrl>().heroData.heroPic;
+        city.Click("ChangeIconPanel(Clone)/btnOK");
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.image == picture);
+        Assert.Equal(picture, city.Role.Info.image);
+    }
+
     private void Refused(string display)
     {
         city.Until(() => city.Screen.Tree().Contains(display));
@@ -101,11 +113,12 @@ public class ProfileTests : IClassFixture<InCity>
         city.Click(ok);
         Refused("No such invite code.");
 
+        int gifts = Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift);
         UICamera.Type(city.Screen.Find(input), Shares.CodeOf(other));
         city.Click(ok);
         city.Until(() => city.Screen.Find(input) == null);
         Assert.Contains(city.Role, other.State<Shares.State>().Invitees);
-        Assert.Equal(1, Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift));
+        Assert.Equal(gifts + 1, Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift));
     }
 
     [Fact]
