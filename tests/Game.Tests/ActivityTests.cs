@@ -42,8 +42,8 @@ public class ActivityTests : IClassFixture<InCity>
     [Fact]
     public void C_TheGodOfWealthsEventGoesToTheBetting()
     {
-        // The events go by their type: level goal, daily spin, roulette, exchange, god of wealth.
-        city.Click("OperationActivity/ListView/activityGrid/4");
+        // The events go by their type: level goal, half price, daily spin, roulette, exchange, god of wealth.
+        city.Click("OperationActivity/ListView/activityGrid/5");
         city.Click("OperationActivity/activityJump/btnJump");
         Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
     }
@@ -75,12 +75,32 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("RoulettePanel/btnOneTime");
         city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
         city.Click("OperationActivityBtn");
-        city.Click("OperationActivity/ListView/activityGrid/1");
+        city.Click("OperationActivity/ListView/activityGrid/2");
         // The event began the day before the server: this is its second day.
         Assert.Equal("第2天：已转动大转盘，可领取", city.Text("OperationActivity/activityDaily/todayNotice"));
         int diamond = city.Role.Res.diamond;
         city.Click("OperationActivity/activityDaily/btnTodayGet");
         city.Until(() => city.Screen.Find("OperationActivity/activityDaily/btnTodayOver") != null);
         Assert.Equal(diamond + 40, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void F_HalfPriceGoodsAreBoughtSeveralAtOnceUpToTheirCount()
+    {
+        city.Click("OperationActivity/ListView/activityGrid/1");
+        const string Goods = "OperationActivity/activityShop/GoodsView/goodsGrid/0/";
+        Assert.Equal("50", city.Text(Goods + "newCostNum"));
+        int diamond = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click(Goods + "btnExchange");
+        city.Click("OperationActiviyMulBuy/btnAdd");
+        Assert.Equal("100", city.Text("OperationActiviyMulBuy/costNum"));
+        city.Click("OperationActiviyMulBuy/btnConfirm");
+        city.Until(() => city.Text(Goods + "promptLabel") == "活动期间可兑换3/5次");
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
+        Assert.Equal(gold + 200000, city.Role.Res.gold);
+        ActivityCGMessage.CG_Get_ActivityReward(Activity.HalfPriceId, 1, 4);
+        city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
+        Assert.Equal(diamond - 100, city.Role.Res.diamond);
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for the game server's operation events (the client's ActivityGCHandler group): the
 // events it runs, each from a day before the server started to a week after it (the god-of-wealth
-// betting, the roulette, a level goal, an exchange and a daily spin), listed at login; the goals'
-// details with the role's progress, a reward whose condition the role meets claimed once; the
-// exchanges of the ActivityExchange rows, each up to its count, for the materials the row takes.
+// betting, the roulette, a level goal, an exchange, a daily spin and half-price goods), listed at
+// login; the goals' details with the role's progress, a reward whose condition the role meets
+// claimed once; the goods bought up to their counts; the exchanges of the ActivityExchange rows,
+// each up to its count, for the materials the row takes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,16 +14,18 @@ namespace Servers.Game
     public class Activity : Group
     {
         public const int NotReached = -2341, TooFewMaterials = -2361, ExchangedOut = -2362;
-        public const int LevelGoalId = 3, ExchangeId = 4, DailySpinId = 5;
+        public const int LevelGoalId = 3, ExchangeId = 4, DailySpinId = 5, HalfPriceId = 6;
         /// <summary>The level goal's conditions: a level and its reward (item type, id, count).</summary>
         public static readonly int[][] LevelGoals = { new[] { 30, 2, 2, 100 }, new[] { 31, 2, 2, 200 }, new[] { 32, 1, 1, 100000 } };
+        /// <summary>The half-price event's goods: reward (item type, count), old and new diamond price, times the event allows.</summary>
+        public static readonly int[][] HalfPrice = { new[] { 1, 100000, 100, 50, 5 }, new[] { 4, 10000, 400, 200, 1 } };
         public static readonly DateTimeOffset Started = DateTimeOffset.UtcNow;
 
         public class State
         {
             /// <summary>The claimed conditions, as activity id * 100 + condition id.</summary>
             public HashSet<int> Claimed = new HashSet<int>();
-            /// <summary>How many times each ActivityExchange row was exchanged.</summary>
+            /// <summary>How many times each ActivityExchange row, and each half-price goods (activity id * 100 + goods id), was exchanged.</summary>
             public Dictionary<int, int> Exchanged = new Dictionary<int, int>();
         }
 
@@ -33,6 +36,7 @@ namespace Servers.Game
             Event(LevelGoalId, ActivityType.LEVEL_GOAL, ActivtyTemplateType.Common, "冲级有礼"),
             Event(ExchangeId, ActivityType.EXCHANGE_ACTIVITY, ActivtyTemplateType.Jump, "限时兑换"),
             Event(DailySpinId, ActivityType.LOTTERY_GOAL, ActivtyTemplateType.Daily, "每日转盘"),
+            Event(HalfPriceId, ActivityType.HALF_PRICE_EXCHANGE, ActivtyTemplateType.Exchange, "半价兑换"),
         };
 
         /// <summary>The panel each jump event opens.</summary>
@@ -52,6 +56,8 @@ namespace Servers.Game
                 int id = s.Read<CG_Show_ActivityDetail_Msg>(m).activityId;
                 if (id == LevelGoalId || id == DailySpinId)
                     s.Send(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role, id));
+                else if (id == HalfPriceId)
+                    s.Send(NetMessageType.GC_Show_ExchangeDetail, Goods(s.Role));
                 else
                     s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps.GetValueOrDefault(id) });
             });
@@ -60,7 +66,23 @@ namespace Servers.Game
                 CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
                 ActivityItemBean item = req.activityId == LevelGoalId || req.activityId == DailySpinId ? Detail(s.Role, req.activityId).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;
                 GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
-                if (item == null || item.rewardState != 1)
+                ExchangeActivityItemBean goods = req.activityId == HalfPriceId ? Goods(s.Role).exchangeActivityItemList.FirstOrDefault(g => g.itemId == req.conditionId) : null;
+                if (goods != null)
+                {
+                    RewardData price = goods.afterConsumeList[0], reward = goods.itemRewardList[0];
+                    if (req.count < 1 || goods.getExchangeTimes + req.count > goods.canExchangeTimes)
+                        reply.feedback = ExchangedOut;
+                    else if (!Items.Take(s.Role, price.rewardKind, price.rewardId, (long)price.rewardCount * req.count))
+                        reply.feedback = TooFewMaterials;
+                    else
+                    {
+                        Items.Give(s.Role, reward.rewardKind, reward.rewardId, (long)reward.rewardCount * req.count);
+                        State st = s.Role.State<State>();
+                        st.Exchanged[req.activityId * 100 + goods.itemId] = goods.getExchangeTimes + req.count;
+                        s.Role.Push(NetMessageType.GC_Show_ExchangeDetail, Goods(s.Role));
+                    }
+                }
+                else if (item == null || item.rewardState != 1)
                     reply.feedback = NotReached;
                 else
                 {
@@ -99,13 +121,31 @@ namespace Servers.Game
             });
         }
 
+        /// <summary>The half-price goods with the role's exchanges of each.</summary>
+        public static GC_Show_ExchangeDetail_Msg Goods(Role role)
+        {
+            var msg = new GC_Show_ExchangeDetail_Msg { activityId = HalfPriceId, startTime = StartTime, endTime = EndTime };
+            for (int i = 0; i < HalfPrice.Length; i++)
+            {
+                int[] g = HalfPrice[i];
+                msg.exchangeActivityItemList.Add(new ExchangeActivityItemBean
+                {
+                    itemId = i + 1, canExchangeTimes = g[4], getExchangeTimes = role.State<State>().Exchanged.GetValueOrDefault(HalfPriceId * 100 + i + 1), resetType = 0,
+                    beforeConsumeList = { new RewardData { rewardKind = (int)EItemType.Diamond, rewardId = (int)EItemType.Diamond, rewardCount = g[2] } },
+                    afterConsumeList = { new RewardData { rewardKind = (int)EItemType.Diamond, rewardId = (int)EItemType.Diamond, rewardCount = g[3] } },
+                    itemRewardList = { new RewardData { rewardKind = g[0], rewardId = g[0], rewardCount = g[1] } },
+                });
+            }
+            return msg;
+        }
+
         /// <summary>The exchange event's seconds left and the role's exchanges of its ActivityExchange rows.</summary>
         public static GC_Exchange_Data_Msg ExchangeData(Role role)
             => new GC_Exchange_Data_Msg
             {
                 activityId = ExchangeId,
                 lastTime = (int)Math.Max(0, (EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) / 1000),
-                infoList = role.State<State>().Exchanged.Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
+                infoList = role.State<State>().Exchanged.Where(e => e.Key < 100).Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
             };
 
         /// <summary>
