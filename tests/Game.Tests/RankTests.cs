@@ -1,0 +1,55 @@
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// Rankings (job 29): the ranking button opens the boards, ordered by the server from the roles it
+// keeps; a row opens that player's lineup, and a hero of it its details. In name order, on one game.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class RankTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public RankTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void A_ThePowerBoardRanksTheRolesAndARowOpensThatPlayersLineupAndHeroes()
+    {
+        city.Click("RankingBtn");
+        city.Until(() => city.Screen.Find("rankGrid/6") != null);
+        string power = Heroes.Of(city.Role).List.Sum(h => h.fightPower).ToString();   // the role's lineup, weaker than the others'
+        Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
+        Assert.Equal("Stand-in1", city.Text("rankGrid/6/nameLabel"));
+        Assert.Equal(power, city.Text("rankGrid/6/fightLabel"));
+        city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == "7");
+        Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));
+        city.Click("rankGrid/1");
+        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "Brenna");
+        Assert.Equal("LV.37", city.Text("RoleOwnHeroPanel/lvLabel"));
+        Assert.Equal(Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0].fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
+        HeroAttributeBean hero = Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0];
+        city.Click("heroListGrid/0");
+        city.Until(() => city.Screen.Find("HeroDetailedAttributePanel/labelPower") != null);
+        Assert.Equal(hero.fightPower.ToString(), city.Text("HeroDetailedAttributePanel/labelPower"));
+        Assert.Equal(((int)hero.attack).ToString(), city.Text("HeroDetailedAttributePanel/labelAttack"));
+        city.Click("HeroDetailedAttributePanel/btnClose");
+        city.Click("RoleOwnHeroPanel/btnClose");
+    }
+
+    [Fact]
+    public void B_TheHeroBoardRanksEachRoleByItsStrongestHero()
+    {
+        city.Click("rankTabListGrid/2");
+        string best = Heroes.Of(city.Role).List.Max(h => h.fightPower).ToString();
+        city.Until(() => city.Text("TotalRankingPanel/selfValueLabel") == best);
+        Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
+        Assert.Equal("7", city.Text("TotalRankingPanel/selftRankLabel"));
+    }
+
+    [Fact]
+    public void C_AnUnknownPlayersLineupIsRefused()
+    {
+        ArenaCGMessage.CG_Show_RoleHero(12345);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("No such player.", city.Text("UILogPanel/logText"));
+    }
+}
