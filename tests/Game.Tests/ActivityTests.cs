@@ -1,3 +1,4 @@
+using UnityEngine;
 using Servers.Game;
 using Xunit;
 
@@ -9,6 +10,20 @@ public class ActivityTests : IClassFixture<InCity>
     private readonly InCity city;
 
     public ActivityTests(InCity city) => this.city = city;
+
+    /// <summary>Taps the event of that name in the event list (other jobs' events share it).</summary>
+    private void OpenEvent(string name)
+    {
+        city.Until(() => city.Screen.Find("OperationActivity/ListView/activityGrid") != null);
+        Transform grid = city.Screen.Find("OperationActivity/ListView/activityGrid").transform;
+        for (int i = 0; i < grid.childCount; i++)
+            if (grid.GetChild(i).Find("title").GetComponent<UILabel>().text == name)
+            {
+                city.Click("OperationActivity/ListView/activityGrid/" + grid.GetChild(i).name);
+                return;
+            }
+        Assert.Fail(name + " is not listed:\n" + city.Screen.Tree());
+    }
 
     [Fact]
     public void A_TheHubOpensTheSignInCalendar()
@@ -26,6 +41,7 @@ public class ActivityTests : IClassFixture<InCity>
     {
         city.Click("SignInPanel/btnClose");
         city.Click("OperationActivityBtn");
+        OpenEvent("冲级有礼");
         const string Goal = "OperationActivity/activityCommon/ConditionView/conditionGrid/";
         Assert.Equal("角色达到30级（30/30）可领取", city.Text(Goal + "0/title"));
         int diamond = city.Role.Res.diamond;
@@ -42,8 +58,7 @@ public class ActivityTests : IClassFixture<InCity>
     [Fact]
     public void C_TheGodOfWealthsEventGoesToTheBetting()
     {
-        // The events go by their type: level goal, half price, daily spin, roulette, exchange, god of wealth.
-        city.Click("OperationActivity/ListView/activityGrid/5");
+        OpenEvent("财神");
         city.Click("OperationActivity/activityJump/btnJump");
         Assert.True(city.Screen.Until("BettingPanel/btnPlay"));
     }
@@ -75,7 +90,7 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("RoulettePanel/btnOneTime");
         city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
         city.Click("OperationActivityBtn");
-        city.Click("OperationActivity/ListView/activityGrid/2");
+        OpenEvent("每日转盘");
         // The event began the day before the server: this is its second day.
         Assert.Equal("第2天：已转动大转盘，可领取", city.Text("OperationActivity/activityDaily/todayNotice"));
         int diamond = city.Role.Res.diamond;
@@ -87,7 +102,7 @@ public class ActivityTests : IClassFixture<InCity>
     [Fact]
     public void F_HalfPriceGoodsAreBoughtSeveralAtOnceUpToTheirCount()
     {
-        city.Click("OperationActivity/ListView/activityGrid/1");
+        OpenEvent("半价兑换");
         const string Goods = "OperationActivity/activityShop/GoodsView/goodsGrid/0/";
         Assert.Equal("50", city.Text(Goods + "newCostNum"));
         int diamond = city.Role.Res.diamond;

@@ -58,12 +58,17 @@ namespace Servers.Game
                     s.Send(NetMessageType.GC_Show_ActivityDetail, Detail(s.Role, id));
                 else if (id == HalfPriceId)
                     s.Send(NetMessageType.GC_Show_ExchangeDetail, Goods(s.Role));
-                else
-                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps.GetValueOrDefault(id) });
+                else if (Jumps.ContainsKey(id))
+                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps[id] });
             });
             server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
             {
                 CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
+                if (req.activityId == LimitRecruit.ActivityId)
+                {
+                    LimitRecruit.Claim(s, req);
+                    return;
+                }
                 ActivityItemBean item = req.activityId == LevelGoalId || req.activityId == DailySpinId ? Detail(s.Role, req.activityId).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;
                 GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
                 ExchangeActivityItemBean goods = req.activityId == HalfPriceId ? Goods(s.Role).exchangeActivityItemList.FirstOrDefault(g => g.itemId == req.conditionId) : null;

@@ -68,9 +68,11 @@ namespace Servers.Game
                 };
                 s.Send(NetMessageType.GC_Show_LimitRecruitDetail, reply);
             });
-            server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
-            {
-                CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
+        }
+
+        /// <summary>A score box claimed (CG_Get_ActivityReward, which the Activity group answers, with this event's id).</summary>
+        public static void Claim(Session s, CG_Get_ActivityReward_Msg req)
+        {
                 State state = Of(s.Role);
                 var box = Boxes.FirstOrDefault(b => b.id == req.conditionId);
                 GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
@@ -86,7 +88,6 @@ namespace Servers.Game
                     s.Role.Push(NetMessageType.GC_Update_LimitRecruitGetScore, new GC_Update_LimitRecruitGetScore_Msg { scoreId = box.id });
                 }
                 s.Send(NetMessageType.GC_Get_ActivityReward, reply);
-            });
         }
 
         private static List<RewardData> Rewards((int kind, int id, int count)[] rewards)
