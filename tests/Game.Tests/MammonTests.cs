@@ -28,6 +28,11 @@ public class MammonTests : IClassFixture<InCity>
         // VIP 0's row allows one stake; the next row's stake waits for VIP 1.
         Assert.Equal("200", city.Text("BettingPanel/enabledPage/labelCost"));
         Assert.Equal("VIP1可再下注", city.Text("BettingPanel/enabledPage/labelInsufficientVIP"));
+        // The winners' broadcast, asked for when the panel opens.
+        city.Click("BettingPanel/btnClose");
+        city.Click("BettingBtn");
+        city.Until(() => city.Screen.Find("BettingPanel/ScrollView/listGrid/0") != null);
+        Assert.Equal(city.Role.Info.name + "获得了" + won + "元宝", city.Text("BettingPanel/ScrollView/listGrid/0/labelReward"));
     }
 
     [Fact]
