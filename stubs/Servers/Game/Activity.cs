@@ -66,7 +66,7 @@ namespace Servers.Game
                 CG_Get_ActivityReward_Msg req = s.Read<CG_Get_ActivityReward_Msg>(m);
                 if (req.activityId == LimitRecruit.ActivityId)
                 {
-                    LimitRecruit.Claim(s, req);
+                    LimitRecruit.OpenBox(s, req);
                     return;
                 }
                 ActivityItemBean item = req.activityId == LevelGoalId || req.activityId == DailySpinId ? Detail(s.Role, req.activityId).activityItemBeanList.FirstOrDefault(i => i.activityItemId == req.conditionId) : null;

@@ -70,24 +70,24 @@ namespace Servers.Game
             });
         }
 
-        /// <summary>A score box claimed (CG_Get_ActivityReward, which the Activity group answers, with this event's id).</summary>
-        public static void Claim(Session s, CG_Get_ActivityReward_Msg req)
+        /// <summary>Opens a score box of the event (CG_Get_ActivityReward, which Activity hands on for this event).</summary>
+        public static void OpenBox(Session s, CG_Get_ActivityReward_Msg req)
         {
-                State state = Of(s.Role);
-                var box = Boxes.FirstOrDefault(b => b.id == req.conditionId);
-                GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
-                if (req.activityId != ActivityId || box.rewards == null || state.Score < box.score)
-                    reply.feedback = ScoreTooLow;
-                else if (state.OpenedBoxes.Contains(box.id))
-                    reply.feedback = BoxOpened;
-                else
-                {
-                    state.OpenedBoxes.Add(box.id);
-                    foreach (var r in box.rewards)
-                        Items.Give(s.Role, r.kind, r.id, r.count);
-                    s.Role.Push(NetMessageType.GC_Update_LimitRecruitGetScore, new GC_Update_LimitRecruitGetScore_Msg { scoreId = box.id });
-                }
-                s.Send(NetMessageType.GC_Get_ActivityReward, reply);
+            State state = Of(s.Role);
+            var box = Boxes.FirstOrDefault(b => b.id == req.conditionId);
+            GC_Get_ActivityReward_Msg reply = new GC_Get_ActivityReward_Msg();
+            if (box.rewards == null || state.Score < box.score)
+                reply.feedback = ScoreTooLow;
+            else if (state.OpenedBoxes.Contains(box.id))
+                reply.feedback = BoxOpened;
+            else
+            {
+                state.OpenedBoxes.Add(box.id);
+                foreach (var r in box.rewards)
+                    Items.Give(s.Role, r.kind, r.id, r.count);
+                s.Role.Push(NetMessageType.GC_Update_LimitRecruitGetScore, new GC_Update_LimitRecruitGetScore_Msg { scoreId = box.id });
+            }
+            s.Send(NetMessageType.GC_Get_ActivityReward, reply);
         }
 
         private static List<RewardData> Rewards((int kind, int id, int count)[] rewards)
