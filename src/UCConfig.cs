@@ -8,4 +8,5 @@ public static class UCConfig
 	public static int logLevel = 0;
 	public static bool enablePayHistory = true;
 	public static bool enableLogout = true;
+	public static string loginMethod = "loginAndroidUC.py";
 }

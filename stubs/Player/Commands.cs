@@ -30,6 +30,7 @@ namespace Player
             "tree                print the active UI\n" +
             "click NAME|PATH     tap an object\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
+            "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
             "quit                end";
 
         /// <summary>Runs one command line; false when it was quit.</summary>
@@ -76,6 +77,14 @@ namespace Player
                             output.WriteLine("no input on screen: " + a[0]);
                         break;
                     }
+                case "sdk":
+                    if (boot.Channel == null || !boot.Channel.Asking)
+                        output.WriteLine("no channel sign-in dialog open");
+                    else if (arg == "cancel")
+                        boot.Channel.Cancel();
+                    else
+                        boot.Channel.SignIn(arg);
+                    break;
                 case "quit":
                 case "exit":
                     return false;
@@ -176,6 +185,8 @@ namespace Player
         {
             var text = new StringBuilder();
             Print(boot.UIRoot.transform, 0, text);
+            if (boot.Channel != null && boot.Channel.Asking)
+                text.AppendLine("[channel SDK sign-in dialog: sdk NAME | sdk cancel]");
             return text.ToString();
         }
 

@@ -18,13 +18,16 @@ namespace Player
         public LoginServer Login { get; private set; }
         public GameServer Game { get; private set; }
 
+        /// <summary>The channel SDK's stand-in of the platform type the phone reports (null for the plain build).</summary>
+        public ChannelSdk Channel { get; private set; }
+
         private Main main;
 
         /// <summary>The root of every UI object: the panel managers' roots and the loading panel.</summary>
         public GameObject UIRoot { get; private set; }
 
         /// <summary>Starts the servers and builds the scene; frames run from the first RunFrame on.</summary>
-        public static GameBoot Start(string persistentDataPath, int gamePort = DefaultGamePort)
+        public static GameBoot Start(string persistentDataPath, int gamePort = DefaultGamePort, int platformType = 0)
         {
             var boot = new GameBoot();
             boot.Login = new LoginServer(LoginPort);
@@ -33,9 +36,16 @@ namespace Player
             boot.Login.GameServers.Add("1,Stand-in,127.0.0.1," + gamePort + ",1,1");
 
             Host.persistentDataPath = persistentDataPath;
-            Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler());
+            Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler(platformType));
             Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, new EFUNFUNGameSdk());
             Host.RegisterJavaClass(NotificationUtil.JavaClass, new NotificationUtil());
+            // The channel build's sign-in and billing SDK.
+            switch (platformType)
+            {
+                case Config.EmPlatformType.UC_PLATFORM:
+                    Host.RegisterJavaClass(Plugins.UCGameSdk.JavaClass, boot.Channel = new Plugins.UCGameSdk(boot.Login));
+                    break;
+            }
 
             // The scene the intro loads by name ("Game"), and the scene the phone starts in.
             PlayerLoop.RegisterScene("Game", boot.BuildScene);

@@ -1,7 +1,7 @@
 // Stand-in for the Unity player on an Android phone, as a console program: it boots the game with
 // the stand-in servers in this process and reads commands, one a line, from a file given as an
 // argument or from stdin.
-//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N] [--log]]
+//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--log]]
 using System;
 using System.IO;
 
@@ -14,6 +14,7 @@ namespace Player
             string script = null;
             string data = Path.Combine(Directory.GetCurrentDirectory(), "persistent");
             int gamePort = GameBoot.DefaultGamePort;
+            int platform = 0;
             bool log = false;
             for (int i = 0; i < args.Length; i++)
             {
@@ -21,9 +22,10 @@ namespace Player
                 {
                     case "--data": data = args[++i]; break;
                     case "--game-port": gamePort = int.Parse(args[++i]); break;
+                    case "--platform": platform = int.Parse(args[++i]); break;
                     case "--log": log = true; break;
                     case "--help":
-                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N] [--log]\n" + Commands.Help);
+                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--log]\n" + Commands.Help);
                         return 0;
                     default: script = args[i]; break;
                 }
@@ -35,7 +37,7 @@ namespace Player
                 if (log || type == UnityEngine.LogType.Error || type == UnityEngine.LogType.Exception)
                     Console.Error.WriteLine("[" + type + "] " + message + (type == UnityEngine.LogType.Exception ? "\n" + stackTrace : ""));
             };
-            GameBoot boot = GameBoot.Start(data, gamePort);
+            GameBoot boot = GameBoot.Start(data, gamePort, platform);
             // The phone's text messages (verification codes), as the player would read them.
             boot.Login.TextSent += (phone, text) => Console.WriteLine("[text to " + phone + "] " + text);
             var commands = new Commands(boot, Console.Out);

@@ -18,6 +18,7 @@ namespace Servers
 
         private readonly Dictionary<string, Account> byName = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> byDevice = new Dictionary<string, Account>();
+        private readonly Dictionary<string, Account> byChannel = new Dictionary<string, Account>();
         private readonly Dictionary<long, Account> byId = new Dictionary<long, Account>();
         private long nextUserId = 10001;
 
@@ -68,6 +69,14 @@ namespace Servers
                 if (account.Phone == phone)
                     return true;
             return byName.ContainsKey(phone);
+        }
+
+        /// <summary>The account of a channel's user (a channel build's sign-in), made at its first login.</summary>
+        public Account Channel(string channel, string user)
+        {
+            if (!byChannel.TryGetValue(channel + "/" + user, out Account account))
+                byChannel[channel + "/" + user] = account = Create(string.Empty);
+            return account;
         }
 
         /// <summary>The account when name and password match, else null.</summary>

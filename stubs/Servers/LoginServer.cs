@@ -6,6 +6,9 @@
 // each file it has a newer copy of) and those copies by hash.
 // Every reply is in the plain-text format the client's parsers read (DownloadManager,
 // LoginManager, Main, SetUpInfoManager). The request signatures (safeMd5) are not checked.
+// For the channel builds it checks the sign-in token that the channel's SDK stand-in issued
+// (IssueChannelToken, standing in for the channel's own account server) and gives pay orders, which
+// stay unpaid: no channel's payment stand-in ever reports one paid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,6 +41,21 @@ namespace Servers
         public List<KeyValuePair<string, string>> TextMessages { get; } = new List<KeyValuePair<string, string>>();
         public event Action<string, string> TextSent;
         private readonly Dictionary<string, string> codes = new Dictionary<string, string>();
+
+        /// <summary>The channels' sign-in tokens not yet used, with the channel and its user.</summary>
+        private readonly Dictionary<string, KeyValuePair<string, string>> channelTokens = new Dictionary<string, KeyValuePair<string, string>>();
+
+        /// <summary>The pay orders made (order number, product id), none of them paid.</summary>
+        public List<KeyValuePair<int, string>> PayOrders { get; } = new List<KeyValuePair<int, string>>();
+
+        /// <summary>The channel's account server: a token for a user who signed in through the channel's SDK.</summary>
+        public string IssueChannelToken(string channel, string user)
+        {
+            string token = Guid.NewGuid().ToString("N");
+            lock (Accounts)
+                channelTokens[token] = new KeyValuePair<string, string>(channel, user);
+            return token;
+        }
 
         public LoginServer(int port) : base(port)
         {
@@ -148,6 +166,23 @@ namespace Servers
                         Text(phone, account.Password);
                         return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_SUCC));
                     }
+                case "loginAndroidUC.py":
+                    return ChannelLogin("UC", query, EmErrorNotice.LOGINUC_SUCC, EmErrorNotice.LOGINUC_FAIL, EmErrorNotice.LOGINUC_SDKTOKEN_CANNOT_NULL);
+                case "chargeOrderServlet.py":
+                    {
+                        // A pay order for the role; the channel's SDK then takes the payment.
+                        if (Get(query, "passportId").Length == 0)
+                            return Reply.Text(((int)EmPayOrderReturnCode.CHARGEORDER_PASSPORTID_CANNOT_NULL).ToString());
+                        if (Get(query, "humanId").Length == 0)
+                            return Reply.Text(((int)EmPayOrderReturnCode.CHARGEORDER_HUMANID_CANNOT_NULL).ToString());
+                        if (Get(query, "productId").Length == 0)
+                            return Reply.Text(((int)EmPayOrderReturnCode.CHARGEORDER_PRODUCTID_CANNOT_NULL).ToString());
+                        if (Get(query, "serverId").Length == 0)
+                            return Reply.Text(((int)EmPayOrderReturnCode.CHARGEORDER_SERVERID_CANNOT_NULL).ToString());
+                        int order = 70001 + PayOrders.Count;
+                        PayOrders.Add(new KeyValuePair<int, string>(order, Get(query, "productId")));
+                        return Reply.Text((int)EmPayOrderReturnCode.CHARGEORDER_SUCC + "&" + order);
+                    }
                 case "clientNotice.py":
                     return Reply.Text(Notice);
                 case "clientConfigEx.py":
@@ -179,6 +214,21 @@ namespace Servers
         private static string Get(Dictionary<string, string> query, string key)
         {
             return query.TryGetValue(key, out string value) ? value : string.Empty;
+        }
+
+        /// <summary>
+        /// A channel's sign-in: the token must be one the channel issued (once), and a user id, when
+        /// sent, the token's user; the channel's user gets an account of its own.
+        /// </summary>
+        private Reply ChannelLogin(string channel, Dictionary<string, string> query, EmErrorNotice success, EmErrorNotice fail, EmErrorNotice noToken)
+        {
+            string token = Get(query, "sdkToken"), user = Get(query, "sdkUin");
+            if (token.Length == 0)
+                return Reply.Text(Code(noToken));
+            if (!channelTokens.TryGetValue(token, out KeyValuePair<string, string> signedIn) || signedIn.Key != channel || (user.Length > 0 && user != signedIn.Value))
+                return Reply.Text(Code(fail));
+            channelTokens.Remove(token);
+            return Success(Accounts.Channel(channel, signedIn.Value), success);
         }
 
         private static string Code(EmErrorNotice code) => ((int)code).ToString();
