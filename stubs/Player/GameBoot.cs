@@ -45,6 +45,13 @@ namespace Player
                 case Config.EmPlatformType.UC_PLATFORM:
                     Host.RegisterJavaClass(Plugins.UCGameSdk.JavaClass, boot.Channel = new Plugins.UCGameSdk(boot.Login));
                     break;
+                case Config.EmPlatformType.ZHANGQU:
+                    Host.RegisterJavaClass(Plugins.ZhangQuGameSdk.JavaClass, boot.Channel = new Plugins.ZhangQuGameSdk(boot.Login, "1"));
+                    break;
+                case Config.EmPlatformType.JuHeSdk:
+                    Host.RegisterJavaClass(Plugins.JuheGameSdk.JavaClass, boot.Channel = new Plugins.JuheGameSdk(boot.Login));
+                    Host.RegisterJavaClass(Plugins.ZhangQuGameSdk.JavaClass, new Plugins.ZhangQuGameSdk(boot.Login, string.Empty));
+                    break;
             }
 
             // The scene the intro loads by name ("Game"), and the scene the phone starts in.

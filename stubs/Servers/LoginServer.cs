@@ -168,6 +168,10 @@ namespace Servers
                     }
                 case "loginAndroidUC.py":
                     return ChannelLogin("UC", query, EmErrorNotice.LOGINUC_SUCC, EmErrorNotice.LOGINUC_FAIL, EmErrorNotice.LOGINUC_SDKTOKEN_CANNOT_NULL);
+                case "loginAndroidZQ.py":
+                    return ChannelLogin("ZhangQu", query, EmErrorNotice.LOGINZQ_SUCC, EmErrorNotice.LOGINZQ_FAIL, EmErrorNotice.LOGINZQ_SDKTOKEN_CANNOT_NULL);
+                case "loginAndroidRealMi.py":
+                    return ChannelLogin("Juhe", query, EmErrorNotice.LOGINJQ_SUCC, EmErrorNotice.LOGINJQ_FAIL, EmErrorNotice.LOGINJQ_SDKTOKEN_CANNOT_NULL);
                 case "chargeOrderServlet.py":
                     {
                         // A pay order for the role; the channel's SDK then takes the payment.

@@ -48,6 +48,12 @@ namespace Player.Plugins
         protected abstract void SignedIn();
         protected abstract void Cancelled();
 
+        /// <summary>The SDK's answer as the channels' callback classes read it: {"callbackType","code","data"} to Main.</summary>
+        protected static void Answer(string callback, string callbackType, int code, string data)
+        {
+            Host.UnitySendMessage("Main", callback, "{\"callbackType\":\"" + callbackType + "\",\"code\":" + code + ",\"data\":\"" + data + "\"}");
+        }
+
         protected UnityException NoSuchMethod(string javaClass, string methodName)
         {
             return new UnityException("java.lang.NoSuchMethodError: " + javaClass + "." + methodName);

@@ -43,9 +43,6 @@ namespace Player.Plugins
 
         protected override void Cancelled() => Answer("Login", LoginCancelled, "login cancelled");
 
-        private static void Answer(string callbackType, int code, string data)
-        {
-            Host.UnitySendMessage("Main", "OnUCGameSdkCallback", "{\"callbackType\":\"" + callbackType + "\",\"code\":" + code + ",\"data\":\"" + data + "\"}");
-        }
+        private static void Answer(string callbackType, int code, string data) => Answer("OnUCGameSdkCallback", callbackType, code, data);
     }
 }
