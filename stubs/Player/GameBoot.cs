@@ -37,13 +37,21 @@ namespace Player
 
             Host.persistentDataPath = persistentDataPath;
             Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler(platformType));
-            Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, new EFUNFUNGameSdk());
+            EFUNFUNGameSdk efun = new EFUNFUNGameSdk(boot.Login);
+            Host.RegisterJavaClass(EFUNFUNGameSdk.JavaClass, efun);
             Host.RegisterJavaClass(NotificationUtil.JavaClass, new NotificationUtil());
             // The channel build's sign-in and billing SDK.
             switch (platformType)
             {
                 case Config.EmPlatformType.UC_PLATFORM:
                     Host.RegisterJavaClass(Plugins.UCGameSdk.JavaClass, boot.Channel = new Plugins.UCGameSdk(boot.Login));
+                    break;
+                case Config.EmPlatformType.EFUN:
+                case Config.EmPlatformType.EFUN_THAILAND:
+                    boot.Channel = efun;
+                    break;
+                case MyConst.PlatformType.TENCENT:
+                    Host.RegisterJavaClass(Plugins.TencentGameSdk.JavaClass, boot.Channel = new Plugins.TencentGameSdk(boot.Login));
                     break;
                 case Config.EmPlatformType.ZHANGQU:
                     Host.RegisterJavaClass(Plugins.ZhangQuGameSdk.JavaClass, boot.Channel = new Plugins.ZhangQuGameSdk(boot.Login, "1"));

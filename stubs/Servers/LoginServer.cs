@@ -172,6 +172,27 @@ namespace Servers
                     return ChannelLogin("ZhangQu", query, EmErrorNotice.LOGINZQ_SUCC, EmErrorNotice.LOGINZQ_FAIL, EmErrorNotice.LOGINZQ_SDKTOKEN_CANNOT_NULL);
                 case "loginAndroidRealMi.py":
                     return ChannelLogin("Juhe", query, EmErrorNotice.LOGINJQ_SUCC, EmErrorNotice.LOGINJQ_FAIL, EmErrorNotice.LOGINJQ_SDKTOKEN_CANNOT_NULL);
+                case "loginAllEFunTL.py":
+                    return ChannelLogin("EFUN", query, EmErrorNotice.LOGINEFUN_SUCC, EmErrorNotice.LOGINEFUN_FAIL, EmErrorNotice.LOGINEFUN_SDKTOKEN_CANNOT_NULL);
+                case "loginAndroidqq.py":
+                    return ChannelLogin("Tencent", query, EmErrorNotice.LOGINTENCENT_SUCC, EmErrorNotice.LOGINTENCENT_FAIL, EmErrorNotice.LOGINTENCENT_SDKTOKEN_CANNOT_NULL);
+                case "loginAndroidWeChat.py":
+                    return ChannelLogin("Tencent", query, EmErrorNotice.LOGINWECHAT_SUCC, EmErrorNotice.LOGINWECHAT_FAIL, EmErrorNotice.LOGINWECHAT_SDKTOKEN_CANNOT_NULL);
+                case "chargeRepeatOrderAndroidQQ.py":
+                    {
+                        // Tencent's check at each entry for orders paid and not yet credited: none is ever paid.
+                        if (Get(query, "sdkUin").Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.CHARGEQQ_SDKUIN_CANNOT_NULL));
+                        if (Get(query, "sdkToken").Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.CHARGEQQ_SDKTOKEN_CANNOT_NULL));
+                        if (Get(query, "payToken").Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.CHARGEQQ_PAYTOKEN_CANNOT_NULL));
+                        if (Get(query, "pf").Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.CHARGEQQ_PF_CANNOT_NULL));
+                        if (Get(query, "pfKey").Length == 0)
+                            return Reply.Text(Code(EmErrorNotice.CHARGEQQ_PFKEY_CANNOT_NULL));
+                        return Reply.Text(Code(EmErrorNotice.CHARGEQQ_CHARGEORDERBEAN_ISNULL));
+                    }
                 case "chargeOrderServlet.py":
                     {
                         // A pay order for the role; the channel's SDK then takes the payment.
