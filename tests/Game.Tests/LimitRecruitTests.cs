@@ -72,4 +72,26 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal(tickets, Bag.CountOf(city.Role, 1901));
         Assert.DoesNotContain(2, LimitRecruit.Of(city.Role).OpenedBoxes);
     }
+
+    [Fact]
+    public void D_TheFreeRecruitIsRefusedWhileItCoolsDown()
+    {
+        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        Assert.Equal("免费", city.Text("limit_find_hero/recruitOne/lblFree"));
+        city.Click("limit_find_hero/recruitOne");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
+        city.Click("RecruitResultUIpanel");
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        Assert.Equal(110, LimitRecruit.Of(city.Role).Score);
+
+        // The event's card still shows the free draw: the server refuses it until the cooldown ends.
+        city.Click("limit_find_hero/recruitOne");
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        Assert.Equal(heroes + 1, Heroes.Of(city.Role).List.Count);
+        Assert.Equal("110", city.Text("limit_find_hero/rank/mine/lblScore"));
+    }
 }
