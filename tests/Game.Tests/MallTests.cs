@@ -34,5 +34,51 @@ public class MallTests : IClassFixture<InCity>
         MallCGMessage.CG_Buy_Mall(3, 302, 1);
         game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
         Assert.Equal(diamonds - 10, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
+    }
+
+    [Fact]
+    public void SpecialPriceOffersAreDrawnFromTheRowsAndBoughtOnce()
+    {
+        game.Click("StoreBtn");
+        game.Click("tabctrl/tabPrice");
+        UIPriceShopItem offer = game.Screen.Find("tab2/item0").GetComponent<UIPriceShopItem>();
+        game.Until(() => offer.shopData != null);
+        int diamonds = game.Role.Res.diamond;
+        Assert.Equal(offer.tmpl.stock + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        game.Click("tab2/item0/buyBtn");
+        game.Until(() => game.Screen.Find("tab2/item0/buyedBtn") != null);
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        Assert.Equal(offer.tmpl.stock - 1 + "/" + offer.tmpl.stock, game.Text("tab2/item0/leftNum"));
+
+        // The same offer again, past the client's check: refused, and the shop shown anew.
+        SpecialPriceShopCGMessage.CG_Buy_SpecialPriceShop(offer.tmpl.ID, offer.tmpl.shopType);
+        game.Until(() => game.Screen.Tree().Contains("This offer is sold out."));
+        Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
+        game.Click("UILogPanel/OKBtn");
+        game.Click("TotalShop/btnClose");
+    }
+
+    [Fact]
+    public void MysteryShopSellsEachOfferOnceAndRefreshesForFree()
+    {
+        game.Click("CityMysteriousShop");
+        Assert.True(game.Screen.Until("MysteryShopPanel/itemGrid/item0"));
+        UIMysteryShopItem offer = game.Screen.Find("MysteryShopPanel/itemGrid/item0").GetComponent<UIMysteryShopItem>();
+        game.Until(() => offer.shopData?.info != null);
+        MysticalShopTemplateVO row = offer.shopData.tmpl;
+        long before = Servers.Game.Items.CountOf(game.Role, row.coinType, 0);
+
+        game.Click("itemGrid/item0/buyBtn");
+        game.Until(() => game.Screen.Find("itemGrid/item0/buyLabel") != null);
+        Assert.Equal(before - row.price, Servers.Game.Items.CountOf(game.Role, row.coinType, 0));
+
+        // A free refresh draws the offers anew, none of them bought, and uses one free refresh.
+        game.Click("MysteryShopPanel/refreshBtn");
+        game.Until(() => game.Screen.Find("itemGrid/item0/buyBtn") != null);
+        Assert.Equal(string.Format(StormLocalization.Get("MysteryShopRefreshFree"), 1, 2), game.Text("MysteryShopPanel/freerefresh"));
+        game.Click("MysteryShopPanel/btnClose");
     }
 }
