@@ -7,7 +7,7 @@ public enum EMPallamShopType
     PeakArenaShop = 2,
     GoldShop = 3,
     SpecialPriceShop = 4,
-    ClubShop = 5,
-    ClubWarShop = 6,
+    ClubShop = 7,
+    ClubWarShop = 8,
     LevelShop = 7,
 }

@@ -86,4 +86,21 @@ public class LotteryTests : IClassFixture<InCity>
         Assert.Equal(500, city.Role.Res.diamond);
         Assert.Equal(before, Holdings());
     }
+
+    [Fact]
+    public void E_TheTreasureShopSpendsTheEssenceOfTheDraws()
+    {
+        city.Click("TreasureUIPanel/btnShop");
+        city.Until(() => city.Screen.Find("TreasureShop/tab1/ScrollView/shopItemGrid") != null);
+        city.Screen.Frames(2);
+        UnityEngine.GameObject goods = city.Screen.Find("TreasureShop/tab1/ScrollView/shopItemGrid").GetComponentsInChildren<UIShopItemDetail>().Single(d => d.shopData.id == 603).gameObject;
+        Assert.Equal("200", goods.transform.Find("costNum").GetComponent<UILabel>().text);
+        int essence = city.Role.Res.essence, heroes = Heroes.Of(city.Role).List.Count;
+        // A hero bought once for the essence the type-3 draws give, then gone from the list.
+        city.Click("shopItemGrid/" + goods.name + "/buyBtn");
+        city.Until(() => city.Role.Res.essence == essence - 200);
+        city.Until(() => city.Screen.Find("TreasureShop/tab1/ScrollView/shopItemGrid").GetComponentsInChildren<UIShopItemDetail>().All(d => d.shopData.id != 603));
+        Assert.Equal(90004, (int)Heroes.Of(city.Role).List.Skip(heroes).Single().heroId);
+        city.Click("TreasureShop/btnClose");
+    }
 }
