@@ -17,16 +17,17 @@ public class RankTests : IClassFixture<InCity>
         city.Click("RankingBtn");
         city.Until(() => city.Screen.Find("rankGrid/6") != null);
         string power = Heroes.Of(city.Role).List.Sum(h => h.fightPower).ToString();   // the role's lineup, weaker than the others'
-        Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
+        Others[] ranked = Others.Of(city.Boot.Game).OrderByDescending(o => o.Power).ToArray();
+        Assert.Equal(ranked[0].Info.name, city.Text("rankGrid/0/nameLabel"));
         Assert.Equal("Stand-in1", city.Text("rankGrid/6/nameLabel"));
         Assert.Equal(power, city.Text("rankGrid/6/fightLabel"));
         city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == "7");
         Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));
         city.Click("rankGrid/1");
-        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "Brenna");
-        Assert.Equal("LV.37", city.Text("RoleOwnHeroPanel/lvLabel"));
-        Assert.Equal(Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0].fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
-        HeroAttributeBean hero = Others.Of(city.Boot.Game).First(o => o.Info.name == "Brenna").Lineup[0];
+        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == ranked[1].Info.name);
+        Assert.Equal("LV." + ranked[1].Info.lv, city.Text("RoleOwnHeroPanel/lvLabel"));
+        HeroAttributeBean hero = ranked[1].Lineup[0];
+        Assert.Equal(hero.fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
         city.Click("heroListGrid/0");
         city.Until(() => city.Screen.Find("HeroDetailedAttributePanel/labelPower") != null);
         Assert.Equal(hero.fightPower.ToString(), city.Text("HeroDetailedAttributePanel/labelPower"));
@@ -41,7 +42,8 @@ public class RankTests : IClassFixture<InCity>
         city.Click("rankTabListGrid/2");
         string best = Heroes.Of(city.Role).List.Max(h => h.fightPower).ToString();
         city.Until(() => city.Text("TotalRankingPanel/selfValueLabel") == best);
-        Assert.Equal("Aldric", city.Text("rankGrid/0/nameLabel"));
+        string first = Others.Of(city.Boot.Game).OrderByDescending(o => o.Lineup.Max(h => h.fightPower)).First().Info.name;
+        city.Until(() => city.Text("rankGrid/0/nameLabel") == first);
         Assert.Equal("7", city.Text("TotalRankingPanel/selftRankLabel"));
     }
 
