@@ -134,7 +134,27 @@ public class WarTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void F_TheServerRefusesAStartWithTooLittleStamina()
+    public void F_AStarChestIsClaimedOnceItsStarsAreReached()
+    {
+        // Waves 101 and 102 hold five stars: the first two chests (one and three stars) are earned, the third (six) not.
+        long gold = city.Role.Res.gold;
+        city.Click("SceneUIPanelCity/CityInstanceEntrance");
+        Assert.True(city.Screen.Until("FbLevelMap/effectArrow"), city.Screen.Tree());
+        Assert.Equal("5", city.Text("award/lableStarNumber"));
+        city.Click("award/awardBox3");
+        Assert.True(city.Screen.Until("FbStarAwardUIpanel/btnCanNotGetAward"), city.Screen.Tree());
+        Assert.Null(city.Screen.Find("FbStarAwardUIpanel/btnGetAward"));
+        city.Click("FbStarAwardUIpanel/btnCanNotGetAward");
+        city.Click("award/awardBox1");
+        city.Click("FbStarAwardUIpanel/btnGetAward");
+        Assert.True(city.Screen.Until("awardBox1/objAlreadyOpen"), city.Screen.Tree());
+        Assert.Equal(gold + 1000, city.Role.Res.gold);
+        Assert.Contains(11L, War.Of(city.Role).Chests);
+        city.Click("FbLevelUIPanel/btnClose");
+    }
+
+    [Fact]
+    public void G_TheServerRefusesAStartWithTooLittleStamina()
     {
         // The client still shows the stamina it was last sent, so the request goes out.
         city.Role.Physical.physical = 3;

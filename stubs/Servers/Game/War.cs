@@ -105,14 +105,10 @@ namespace Servers.Game
             var msg = new GC_War_Info_Msg { LevelId = levelId, maxWaveId = role.War.maxWave };
             foreach (BattleNormalSetVO row in role.Server.Tables.Rows<BattleNormalSetVO>().Where(r => r.levelID == levelId && r.isXtreme <= 1 && r.waveID <= role.War.maxWave))
                 msg.WaveInfoList.Add(Wave(role, row));
-            BattleLevelInfoVO level = role.Server.Tables.Rows<BattleLevelInfoVO>().FirstOrDefault(r => r.levelID == levelId);
-            if (level != null)
-            {
-                int stars = msg.WaveInfoList.Sum(w => w.star);
-                int[] needs = { level.levelGiftSet1, level.levelGiftSet2, level.levelGiftSet3 };
-                for (int i = 1; i <= 3; i++)
-                    msg.GiftInfoList.Add(new GiftInfo { giftId = i, state = war.Chests.Contains(levelId * 10L + i) ? 3 : stars >= needs[i - 1] ? 2 : 1 });
-            }
+            // The chests taken (the client counts a listed chest as taken, state 2 as its own update sets).
+            for (int i = 1; i <= 3; i++)
+                if (war.Chests.Contains(levelId * 10L + i))
+                    msg.GiftInfoList.Add(new GiftInfo { giftId = i, state = 2 });
             msg.HeroXYInfoList = war.Posted.GetValueOrDefault(levelId) ?? new List<HeroXYInfo>();
             return msg;
         }
@@ -255,8 +251,9 @@ namespace Servers.Game
         private static int Chest(Role role, int levelId, int rewardId)
         {
             BattleLevelInfoVO level = role.Server.Tables.Rows<BattleLevelInfoVO>().FirstOrDefault(r => r.levelID == levelId);
-            GiftInfo gift = level == null ? null : Info(role, levelId).GiftInfoList.FirstOrDefault(g => g.giftId == rewardId);
-            if (gift == null || gift.state != 2)
+            int[] needs = level == null ? new int[0] : new[] { level.levelGiftSet1, level.levelGiftSet2, level.levelGiftSet3 };
+            int stars = Info(role, levelId).WaveInfoList.Sum(w => w.star);
+            if (rewardId < 1 || rewardId > needs.Length || needs[rewardId - 1] == 0 || stars < needs[rewardId - 1] || Of(role).Chests.Contains(levelId * 10L + rewardId))
                 return NoChest;
             Of(role).Chests.Add(levelId * 10L + rewardId);
             string items = rewardId == 1 ? level.starGift1 : rewardId == 2 ? level.starGift2 : level.starGift3;
