@@ -55,6 +55,8 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal("10/10", city.Text("objPT/lblCanFightTimes"));
 
         Fight(true);
+        // The heroes attacked and their passive skills fired, as the client's record of the fight tells.
+        Assert.Contains(WaveRecord.instance.warReportHero, h => h.reportActor.reportSkillList.Any(k => k.castCount > 0));
         Assert.Equal("500", city.Text("winPanel/awardCtrlArray1/lblNumber"));
         Assert.True(city.Screen.Until("winPanel/awardGrid/awardItem(Clone)"), city.Screen.Tree());
         Assert.Equal(stamina - 6, city.Role.Physical.physical);

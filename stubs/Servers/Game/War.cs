@@ -42,6 +42,8 @@ namespace Servers.Game
                         hero.hp = row.hp; hero.attack = row.attack; hero.attackSpeed = row.attackSpeed; hero.armor = row.armor;
                         hero.magicResistance = row.magicResistance; hero.hit = row.hit; hero.dodge = row.dodge; hero.crit = row.crit;
                         hero.critDamage = row.critDamage; hero.tenacity = row.tenacity; hero.block = row.block; hero.storm = row.storm;
+                        foreach (int skill in new[] { row.skill2, row.skill3, row.skill4 }.Where(id => id > 0))
+                            hero.heroSkillList.Add(new HeroSkill { key = hero.key, skillId = skill, lv = 1 });
                         Heroes.Push(s.Role, hero);
                     }
             });
