@@ -68,6 +68,7 @@ namespace Player
             Child(services, "AssetBundleLoader").AddComponent<AssetBundleLoader>();
             Child(services, "ResourceManager").AddComponent<ResourceManager>();
             Child(services, "ServerTimer").AddComponent<ServerTimer>();
+            Child(services, "GameSettingData").AddComponent<GameSettingData>();   // the settings kept in PlayerPrefs
             TDDebug log = Child(services, "TDDebug").AddComponent<TDDebug>();
             log.debugNet = log.debugLoad = log.debugNewGuide = DebugLevel.Info;
 
@@ -89,8 +90,8 @@ namespace Player
             global.forceInputPanel.gameObject.SetActive(false);
             global.flowerPanel = Filled(Child(global._root, "LoadingFlowerPanel").AddComponent<LoadingFlowerPanel>());
             global.flowerPanel.gameObject.SetActive(false);
-            global.yuanBaoEffect = Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>();
-            global.yinLiangEffect = Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>();
+            global.yuanBaoEffect = Filled(Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>());
+            global.yinLiangEffect = Filled(Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>());
             // The tips UIPopTipsManager.PopText shows: the hidden floating tip it clones, and the boxed tip.
             UIPopTipsManager tips = Child(global._root, "UIPopTipsManager").AddComponent<UIPopTipsManager>();
             tips.flyTipsPrefab = Filled(Child(tips.gameObject, "FlyTips").AddComponent<FlyTipsCtrl>()).gameObject;
@@ -105,9 +106,18 @@ namespace Player
 
             Filled(Child(UIRoot, "UILoadingPanel").AddComponent<UILoadingPanel>());
 
+            // The showcase of hero models behind the hero panels (no art: its cameras and roots are blank).
+            GameObject models = new GameObject("DisplayModelManager");
+            models.SetActive(false);
+            Filled(models.AddComponent<DisplayModelManager>()).competitionHeroModelArray = new DisplayModelController[0];
+            foreach (MonoBehaviour part in models.GetComponentsInChildren<MonoBehaviour>(true))
+                if (!(part is DisplayModelManager))
+                    Filled(part);
+
             // Awake runs now, in scene order; Start and Update with the first frame.
             services.SetActive(true);
             UIRoot.SetActive(true);
+            models.SetActive(true);
             mainGo.SetActive(true);
         }
 
