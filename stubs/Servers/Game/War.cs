@@ -14,8 +14,6 @@ namespace Servers.Game
         // Error rows the client shows (ErrorTemplate): too little stamina, a wave not open,
         // a count used up, a chest not earned or taken, too few diamonds, a sweep without three stars.
         public const int NoStamina = -13601, NotOpen = -13602, NoTimes = -13603, NoChest = -13604, NoDiamond = -13605, NoSweep = -13606;
-        /// <summary>The heroes a new role brings to its first battle (hero rows), when no other job gave it any.</summary>
-        public static readonly int[] StartHeroes = { 1001, 1002 };
 
         public class State
         {
@@ -32,21 +30,6 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s =>
-            {
-                if (Heroes.Of(s.Role).List.Count == 0)
-                    foreach (HeroTemplateVO row in s.Server.Tables.Rows<HeroTemplateVO>().Where(r => StartHeroes.Contains(r.heroID)))
-                    {
-                        // At level 1 a hero has its row's stats.
-                        HeroAttributeBean hero = Heroes.Add(s.Role, row.heroID);
-                        hero.hp = row.hp; hero.attack = row.attack; hero.attackSpeed = row.attackSpeed; hero.armor = row.armor;
-                        hero.magicResistance = row.magicResistance; hero.hit = row.hit; hero.dodge = row.dodge; hero.crit = row.crit;
-                        hero.critDamage = row.critDamage; hero.tenacity = row.tenacity; hero.block = row.block; hero.storm = row.storm;
-                        foreach (int skill in new[] { row.skill2, row.skill3, row.skill4 }.Where(id => id > 0))
-                            hero.heroSkillList.Add(new HeroSkill { key = hero.key, skillId = skill, lv = 1 });
-                        Heroes.Push(s.Role, hero);
-                    }
-            });
             server.On(NetMessageType.CG_War_Info, (s, m) => s.Send(NetMessageType.GC_War_Info, Info(s.Role, s.Read<CG_War_Info_Msg>(m).LevelId)));
             server.On(NetMessageType.CG_War_Start, (s, m) =>
             {
