@@ -89,8 +89,8 @@ namespace Player
             global.forceInputPanel.gameObject.SetActive(false);
             global.flowerPanel = Filled(Child(global._root, "LoadingFlowerPanel").AddComponent<LoadingFlowerPanel>());
             global.flowerPanel.gameObject.SetActive(false);
-            global.yuanBaoEffect = Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>();
-            global.yinLiangEffect = Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>();
+            global.yuanBaoEffect = Filled(Child(global._root, "yuanBaoEffect").AddComponent<UIParticleEffect>());
+            global.yinLiangEffect = Filled(Child(global._root, "yinLiangEffect").AddComponent<UIParticleEffect>());
             // The tips UIPopTipsManager.PopText shows: the hidden floating tip it clones, and the boxed tip.
             UIPopTipsManager tips = Child(global._root, "UIPopTipsManager").AddComponent<UIPopTipsManager>();
             tips.flyTipsPrefab = Filled(Child(tips.gameObject, "FlyTips").AddComponent<FlyTipsCtrl>()).gameObject;

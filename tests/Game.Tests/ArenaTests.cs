@@ -1,0 +1,101 @@
+using System.Linq;
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// The arena (job 46) and the PvP replay (job 47): the CityArena building, the ranking, the defence
+// lineup, a challenge fought on the server and replayed to its result, a stored record watched again.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ArenaTests : IClassFixture<InCity>
+{
+    private const long Fiora = 900006;
+    private readonly InCity game;
+
+    public ArenaTests(InCity game)
+    {
+        this.game = game;
+    }
+
+    [Fact]
+    public void A_ChallengeWonIsReplayedAndSwapsTheRanks()
+    {
+        foreach (int id in new[] { 101, 102, 103 })
+        {
+            HeroAttributeBean hero = Heroes.Add(game.Role, id);
+            hero.lv = 30;
+            Heroes.Push(game.Role, hero);
+        }
+        game.Click("CityArena");
+        game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        Assert.Equal("7", game.Text("ArenaPanel/curRank"));
+        game.Until(() => HeroDataCenter.GetHeroData().Count == 3);
+
+        game.Click("ArenaPanel/btnFormation");
+        game.Click("ArenaLineUpPanel/btnAuto");
+        game.Click("ArenaLineUpPanel/btnSave");
+        game.Click("ArenaLineUpPanel/btnClose");
+        game.Until(() => ArenaDataCenter.GetMyFormation().Count == 3);
+        Assert.Equal(3, Arena.LineupOf(game.Role).Count);
+
+        int energy = game.Role.Physical.energy;
+        ArenaPlayerListItem fiora = game.Screen.Find("ArenaPanel/scrollPanel/playerSuperGrid").GetComponentsInChildren<ArenaPlayerListItem>().Single(i => i.playerInfo.roleKey == Fiora);
+        game.Click("playerSuperGrid/" + fiora.name + "/challengeBtn");
+
+        // The fight plays out in the PvP scene, pair by pair, and ends in the result panel.
+        game.Until(() => game.Screen.Find("PVPPanel") != null);
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 60), game.Screen.Tree());
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Equal(6, Arena.RankOf(game.Role));
+        Assert.Equal(7, Arena.Of(game.Role.Server).Ranked.IndexOf(Fiora) + 1);
+        Assert.Equal(energy - StaticDataCenter.GetConstVO().energyConsumption, game.Role.Physical.energy);
+
+        // Back in the arena with the new rank and the rise (when the ranking's reply reaches the
+        // panel before it opens, the rise shows at the arena's next opening).
+        game.Click("PVPResultPanel/backBtn");
+        game.Until(() => game.Screen.Find("ArenaPanel/curRank")?.GetComponent<UILabel>().text == "6");
+        game.Screen.Frames(10);
+        if (game.Screen.Find("ArenaRankUpPanel") == null)
+        {
+            game.Click("ArenaPanel/btnClose");
+            game.Until(() => !LoadingManager.IsLoading() && game.Screen.Find("CityArena") != null);
+            game.Click("CityArena");
+            game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        }
+        game.Until(() => game.Screen.Find("ArenaRankUpPanel") != null);
+        Assert.Equal("6", game.Text("ArenaRankUpPanel/labelMyRank"));
+        Assert.Equal("7", game.Text("ArenaRankUpPanel/labelEnemyRank"));
+        game.Click("ArenaRankUpPanel/btnOk");
+        game.Until(() => game.Screen.Find("ArenaPanel/breakRecordTip") != null);
+        Assert.Equal("10", game.Text("breakRecordTip/labelDiamondCount"));
+    }
+
+    [Fact]
+    public void B_ChallengesPastTheClientAreRefused()
+    {
+        // Too little energy: the client would offer to buy it; past that, the server refuses.
+        int energy = game.Role.Physical.energy;
+        game.Role.Physical.energy = 0;
+        ArenaCGMessage.CG_Challenge_Arena(Fiora);
+        game.Until(() => game.Screen.Tree().Contains("Not enough energy."));
+        game.Click("UILogPanel/OKBtn");
+        game.Role.Physical.energy = energy;
+
+        // A role that is not in the arena.
+        ArenaCGMessage.CG_Challenge_Arena(123);
+        game.Until(() => game.Screen.Tree().Contains("No such player."));
+        game.Click("UILogPanel/OKBtn");
+        Assert.Equal(6, Arena.RankOf(game.Role));
+    }
+
+    [Fact]
+    public void C_StoredRecordIsWatchedAgain()
+    {
+        PvpCGMessage.CG_PVP_Battle_Report(99);
+        game.Until(() => game.Screen.Tree().Contains("This battle record is gone."));
+        game.Click("UILogPanel/OKBtn");
+
+        PvpCGMessage.CG_PVP_Battle_Report(1);
+        Assert.True(game.Screen.Until("PVPResultPanel/pvpReportOBJ/btnBack", 60), game.Screen.Tree());
+        Assert.Equal(game.Role.Info.name, game.Text("pvpVSInfoCtrl/otherInfo/labelName"));
+    }
+}
