@@ -8,7 +8,7 @@ using Xunit;
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ArenaTests : IClassFixture<InCity>
 {
-    private const long Fiora = 900006;
+    private static readonly long Fiora = 900006;
     private readonly InCity game;
 
     public ArenaTests(InCity game)
@@ -19,16 +19,18 @@ public class ArenaTests : IClassFixture<InCity>
     [Fact]
     public void A_ChallengeWonIsReplayedAndSwapsTheRanks()
     {
-        foreach (int id in new[] { 101, 102, 103 })
+        // The role's heroes, trained far past the last-ranked role's lineup.
+        foreach (HeroAttributeBean hero in Heroes.Of(game.Role).List)
         {
-            HeroAttributeBean hero = Heroes.Add(game.Role, id);
-            hero.lv = 30;
+            hero.lv = 40;
+            hero.attack = 20000;
+            hero.hp = 200000;
             Heroes.Push(game.Role, hero);
         }
         game.Click("CityArena");
         game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
         Assert.Equal("7", game.Text("ArenaPanel/curRank"));
-        game.Until(() => HeroDataCenter.GetHeroData().Count == 3);
+        game.Until(() => HeroDataCenter.GetHeroData().All(h => h.heroServerData.lv == 40));
 
         game.Click("ArenaPanel/btnFormation");
         game.Click("ArenaLineUpPanel/btnAuto");

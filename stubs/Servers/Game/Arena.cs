@@ -4,8 +4,7 @@
 // of the role's lineup against the opponent's (GC_Grab_Result status 1 won / 2 lost, with a card drawn
 // by weight from the Card rows and given, then GC_PVP_Battle); a win over a better-ranked role swaps
 // the two ranks, and a rank better than the role's best pays the ArenaHistory rows' diamonds for each
-// place climbed (GC_Arena_History). Until the server's shared list of other roles (Others) is joined,
-// the opponents are this file's own few roles, with lineups of the hero rows.
+// place climbed (GC_Arena_History). The other roles are the server's (Others), ranked best first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,18 +18,10 @@ namespace Servers.Game
         /// <summary>Refusals (ErrorTemplate rows): too little energy, no hero in the lineup, no such role, a hero the role lacks.</summary>
         public const int NoEnergy = -2702, NoLineup = -2703, NoSuchRole = -2704, NoSuchHero = -2705;
 
-        /// <summary>Another role in the arena (the server's other roles, until Others joins them).</summary>
-        public class Opponent
-        {
-            public RoleInfoBean Info;
-            public List<HeroAttributeBean> Lineup = new List<HeroAttributeBean>();
-        }
-
         /// <summary>The server's ranking: role keys, best first.</summary>
         public class Board
         {
             public List<long> Ranked = new List<long>();
-            public List<Opponent> Opponents = new List<Opponent>();
         }
 
         /// <summary>The role's arena state: its defence lineup and its best rank so far.</summary>
@@ -40,7 +31,6 @@ namespace Servers.Game
             public int Best;
         }
 
-        private static readonly string[] Names = { "Aldric", "Brenna", "Cassius", "Delia", "Evander", "Fiora" };
         private static readonly ConditionalWeakTable<GameServer, Board> boards = new ConditionalWeakTable<GameServer, Board>();
 
         public static Board Of(GameServer server) => boards.GetValue(server, MakeBoard);
@@ -83,13 +73,13 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Show_RoleHero, (s, m) =>
             {
                 CG_Show_RoleHero_Msg req = s.Read<CG_Show_RoleHero_Msg>(m);
-                Opponent other = Of(s.Server).Opponents.FirstOrDefault(o => o.Info.roleKey == req.roleKey);
+                Others other = Others.Get(s.Server, req.roleKey);
                 s.Send(NetMessageType.GC_Show_RoleHero, other == null ? new GC_Show_RoleHero_Msg { feedback = NoSuchRole } : new GC_Show_RoleHero_Msg { arenaInfo = InfoOf(s.Server, other) });
             });
             server.On(NetMessageType.CG_Select_RoleHero, (s, m) =>
             {
                 CG_Select_RoleHero_Msg req = s.Read<CG_Select_RoleHero_Msg>(m);
-                HeroAttributeBean hero = Of(s.Server).Opponents.FirstOrDefault(o => o.Info.roleKey == req.roleKey)?.Lineup.FirstOrDefault(h => h.key == req.herokey);
+                HeroAttributeBean hero = Others.Get(s.Server, req.roleKey)?.Lineup.FirstOrDefault(h => h.key == req.herokey);
                 s.Send(NetMessageType.GC_Select_RoleHero, hero == null ? new GC_Select_RoleHero_Msg { feedback = NoSuchHero } : new GC_Select_RoleHero_Msg { roleKey = req.roleKey, showHeroDetailed = hero });
             });
             server.On(NetMessageType.CG_Challenge_Arena, (s, m) => Challenge(s, s.Read<CG_Challenge_Arena_Msg>(m).roleKey));
@@ -99,7 +89,7 @@ namespace Servers.Game
         {
             Role role = s.Role;
             Board board = Of(s.Server);
-            Opponent other = board.Opponents.FirstOrDefault(o => o.Info.roleKey == roleKey);
+            Others other = Others.Get(s.Server, roleKey);
             int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
             List<HeroAttributeBean> lineup = LineupOf(role);
             int feedback = other == null ? NoSuchRole : lineup.Count == 0 ? NoLineup : role.Physical.energy < cost ? NoEnergy : 0;
@@ -163,7 +153,7 @@ namespace Servers.Game
                 fightPower = LineupOf(role).Sum(h => PvpBattle.PowerOf(role.Server, h)),
                 rank = rank,
                 clubFlag = string.Empty,
-                arenaInfoList = board.Opponents.Select(o => InfoOf(role.Server, o)).ToList(),
+                arenaInfoList = Others.Of(role.Server).Select(o => InfoOf(role.Server, o)).ToList(),
             };
         }
 
@@ -178,9 +168,9 @@ namespace Servers.Game
 
         public static PvpSide SideOf(Role role, List<HeroAttributeBean> lineup) => new PvpSide { Key = role.Info.roleKey, Name = role.Info.name, Level = role.Info.lv, Image = role.Info.image, Heroes = lineup };
 
-        private static PvpSide SideOf(Opponent other) => new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup };
+        private static PvpSide SideOf(Others other) => new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup };
 
-        private static ArenaInfo InfoOf(GameServer server, Opponent o) => new ArenaInfo
+        private static ArenaInfo InfoOf(GameServer server, Others o) => new ArenaInfo
         {
             roleKey = o.Info.roleKey, name = o.Info.name, image = o.Info.image, lv = o.Info.lv, vipLevel = o.Info.vipLv,
             fightPower = o.Lineup.Sum(h => PvpBattle.PowerOf(server, h)), rank = Of(server).Ranked.IndexOf(o.Info.roleKey) + 1,
@@ -190,16 +180,8 @@ namespace Servers.Game
 
         private static Board MakeBoard(GameServer server)
         {
-            List<HeroTemplateVO> rows = server.Tables.Rows<HeroTemplateVO>();
             Board board = new Board();
-            for (int i = 0; i < Names.Length; i++)
-            {
-                Opponent other = new Opponent { Info = new RoleInfoBean { roleKey = 900001 + i, name = Names[i], image = 1, lv = 40 - i * 3, vipLv = 0 } };
-                for (int h = 0; h < rows.Count && h < 3; h++)
-                    other.Lineup.Add(new HeroAttributeBean { key = other.Info.roleKey * 10 + h, heroId = rows[(i + h) % rows.Count].heroID, lv = other.Info.lv - 15, traitLv = 1, finishFateIds = string.Empty });
-                board.Opponents.Add(other);
-                board.Ranked.Add(other.Info.roleKey);
-            }
+            board.Ranked.AddRange(Others.Of(server).Select(o => o.Info.roleKey));
             return board;
         }
     }

@@ -1,0 +1,107 @@
+using System;
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// The world boss (job 45): the CityGuillotineForMonsters building, attacks replayed as PvP fights
+// whose damage comes off the server's boss, the damage ranking, attempts bought, the boss's hours.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class BossTests : IClassFixture<InCity>
+{
+    private readonly InCity game;
+
+    public BossTests(InCity game)
+    {
+        this.game = game;
+        Boss.Clock = () => DateTime.Today.AddHours(12.5);
+    }
+
+    private void Shows(string path, string text) => game.Until(() => game.Screen.Find(path)?.GetComponent<UILabel>().text == text);
+
+    private void Attack()
+    {
+        game.Click("WorldBossUIPanel/btnFight");
+        Assert.True(game.Screen.Until("WorldBossResultPanel", 60), game.Screen.Tree());
+    }
+
+    [Fact]
+    public void A_AnAttacksDamageComesOffTheBossAndShowsInTheRanking()
+    {
+        game.Click("CityGuillotineForMonsters");
+        Shows("WorldBossUIPanel/lblTodayCanFightTimes", "3/3");
+        Shows("WorldBossUIPanel/lblRemainBlood", "100%");
+        game.Click("WorldBossUIPanel/btnChangeTeam");
+        game.Click("ArenaLineUpPanel/btnAuto");
+        game.Click("ArenaLineUpPanel/btnSave");
+        game.Click("ArenaLineUpPanel/btnClose");
+        game.Until(() => Arena.LineupOf(game.Role).Count == 3);
+        long gold = game.Role.Res.gold;
+
+        Attack();
+        Boss.Day day = Boss.Today(game.Role.Server);
+        long hurt = day.Hurt[game.Role.Info.roleKey];
+        Assert.True(hurt > 0 && day.Hp == day.MaxHp - hurt);
+        Assert.Equal(gold + hurt / 10, game.Role.Res.gold);
+        Assert.True(game.Screen.Until("rewardPanel/okBtn", 30), game.Screen.Tree());
+
+        // Back at the boss: two attempts left, the damage in the ranking.
+        game.Click("rewardPanel/okBtn");
+        game.Until(() => game.Screen.Find("WorldBossUIPanel/rankScroll/gridRank/0") != null);
+        Shows("WorldBossUIPanel/lblTodayCanFightTimes", "2/3");
+        Assert.Equal(MUtils.FormatNumber(hurt), game.Text("gridRank/0/lblAward"));
+        Assert.Equal(game.Role.Info.name, game.Text("gridRank/0/lblName"));
+    }
+
+    [Fact]
+    public void B_AttemptsUsedUpAreBoughtWithDiamonds()
+    {
+        Boss.Attempts attempts = game.Role.State<Boss.Attempts>();
+        attempts.Used = 3;
+        BossCGMessage.CG_Get_BossList();
+        game.Click("WorldBossUIPanel/btnBuyTimes");
+        int diamonds = game.Role.Res.diamond;
+        game.Until(() => game.Screen.Find("WorldBossUIPanel/btnFight") != null);
+        Shows("WorldBossUIPanel/lblTodayCanFightTimes", "1/3");
+        Assert.Equal(1, attempts.Bought);
+
+        // The VIP row allows one a day: a second is refused.
+        attempts.Used = 4;
+        BossCGMessage.CG_Buy_BattleCount();
+        game.Until(() => game.Screen.Tree().Contains("No more attempts to buy today."));
+        game.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void C_TheKillingBlowShowsTheKillPanelAndTheBossIsGone()
+    {
+        game.Role.State<Boss.Attempts>().Used = 0;
+        foreach (HeroAttributeBean hero in Heroes.Of(game.Role).List)
+        {
+            hero.attack = 50000;
+            hero.hp = 500000;
+        }
+        BossCGMessage.CG_Get_BossList();
+        Attack();
+        Assert.True(game.Screen.Until("killPanel/okBtn", 30), game.Screen.Tree());
+        Assert.Equal(0, Boss.Today(game.Role.Server).Hp);
+
+        game.Click("killPanel/okBtn");
+        Shows("WorldBossUIPanel/lblRemainBlood", "0%");
+        Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));
+        BossCGMessage.CG_Boss_battle(1);
+        game.Until(() => game.Screen.Tree().Contains("The boss is not out now."));
+        game.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void D_OutsideItsHoursTheBossCannotBeAttacked()
+    {
+        Boss.Clock = () => DateTime.Today.AddDays(1).AddHours(20);
+        BossCGMessage.CG_Get_BossList();
+        Shows("WorldBossUIPanel/lblRemainBlood", "100%");
+        Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));
+        BossCGMessage.CG_Boss_battle(1);
+        game.Until(() => game.Screen.Tree().Contains("The boss is not out now."));
+        game.Click("UILogPanel/OKBtn");
+    }
+}
