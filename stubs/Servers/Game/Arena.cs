@@ -70,18 +70,6 @@ namespace Servers.Game
                 s.Role.State<State>().Lineup = req.arenaEmbattleList.OrderBy(e => e.index).ToList();
                 s.Send(NetMessageType.GC_Arena_Embattle_Hero, Embattle(s.Role));
             });
-            server.On(NetMessageType.CG_Show_RoleHero, (s, m) =>
-            {
-                CG_Show_RoleHero_Msg req = s.Read<CG_Show_RoleHero_Msg>(m);
-                Others other = Others.Get(s.Server, req.roleKey);
-                s.Send(NetMessageType.GC_Show_RoleHero, other == null ? new GC_Show_RoleHero_Msg { feedback = NoSuchRole } : new GC_Show_RoleHero_Msg { arenaInfo = InfoOf(s.Server, other) });
-            });
-            server.On(NetMessageType.CG_Select_RoleHero, (s, m) =>
-            {
-                CG_Select_RoleHero_Msg req = s.Read<CG_Select_RoleHero_Msg>(m);
-                HeroAttributeBean hero = Others.Get(s.Server, req.roleKey)?.Lineup.FirstOrDefault(h => h.key == req.herokey);
-                s.Send(NetMessageType.GC_Select_RoleHero, hero == null ? new GC_Select_RoleHero_Msg { feedback = NoSuchHero } : new GC_Select_RoleHero_Msg { roleKey = req.roleKey, showHeroDetailed = hero });
-            });
             server.On(NetMessageType.CG_Challenge_Arena, (s, m) => Challenge(s, s.Read<CG_Challenge_Arena_Msg>(m).roleKey));
         }
 
