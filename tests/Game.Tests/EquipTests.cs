@@ -3,12 +3,13 @@ using Servers.Game;
 using Xunit;
 
 // Equipment enhance and refine (job 8): from the EquipOrnamentBtn's EquipmentBtn through the
-// equipment list to the enhance page, once and five at a time, paid in gold by the EquipMoney rows;
-// then its refusals. One game serves the class; the tests run in name order.
+// equipment list to the enhance page, once and five at a time, paid in gold by the EquipMoney rows,
+// and to the refine page: a reroll paid in refine stones, kept, and a tier up; then their refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class EquipTests : IClassFixture<InCity>
 {
     private const string Page = "EquipEnhanceAndRefiningPanel(Clone)/EnhancePage/";
+    private const string Refine = "EquipEnhanceAndRefiningPanel(Clone)/RefinePage/";
     private readonly InCity city;
 
     public EquipTests(InCity city) => this.city = city;
@@ -72,6 +73,65 @@ public class EquipTests : IClassFixture<InCity>
         city.Click(Page + "btnQiangHua");
         Assert.Equal("This equipment is at its level cap.", Notice());
         Assert.Equal(10, Sword.lv);
+        city.Click("EquipEnhanceAndRefiningPanel(Clone)/_CloseBtn");
+        city.Click("EquipListPanel(Clone)/_CloseBtn");
+    }
+
+    [Fact]
+    public void E_RerollsAndKeepsTheRefineStats()
+    {
+        // The equipment group stays unfolded from the first test.
+        city.Click("EquipmentBtn");
+        city.Click("EquipListPanel(Clone)/EquipList/grid/0/objRefineBtn");
+        Assert.Equal("20", city.Text(Refine + "objRefineAtt/lblOwnRefineStoneNum"));
+        Assert.Equal("0/400", city.Text(Refine + "atts/att1/lblValue"));
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
+        city.Until(() => city.Text(Refine + "objRefineAtt/lblOwnRefineStoneNum") == "18");
+        // A stone reroll changes each stat by a tenth of its limit at most, and none below 0.
+        int added = Equip.Of(city.Role).Drawn[Sword.key].value2;
+        Assert.InRange(added, 0, 40);
+        Assert.Equal("+" + added, city.Text(Refine + "atts/att1/lblAddValue"));
+        Assert.Equal(18, Bag.CountOf(city.Role, Equip.StoneId));
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
+        city.Until(() => city.Text(Refine + "atts/att1/lblValue") == added + "/400");
+        Assert.Equal(added, Equip.Of(city.Role).Kept[Sword.key].curValue2);
+    }
+
+    [Fact]
+    public void F_RefusesARerollWithoutStonesAndAKeepWithoutOne()
+    {
+        ItemBagInfo stones = Bag.Of(city.Role).Items.First(i => i.itemId == Equip.StoneId);
+        stones.count = 1;
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
+        Assert.Equal("Not enough refine materials.", Notice());
+        Assert.Equal(1, stones.count);
+        stones.count = 18;
+        Assert.Equal(Equip.NothingToKeep, Equip.Keep(city.Role, Sword.key));
+    }
+
+    [Fact]
+    public void G_FullStatsRiseATier()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
+        city.Until(() => Equip.Of(city.Role).Drawn[Sword.key].succinctTimes == 2);
+        city.Idle();
+        // The kept stats short of their limits (40, 400, 30, 30) fill them on keeping.
+        Assert.Equal(Equip.NoRefine, Equip.Promote(city.Role, Sword.key));
+        EquipFinishSuccinct kept = Equip.Of(city.Role).Kept[Sword.key];
+        EquipCurSuccinct drawn = Equip.Of(city.Role).Drawn[Sword.key];
+        (drawn.value1, drawn.value2, drawn.value3, drawn.value4) = (40 - kept.curValue1, 400 - kept.curValue2, 30 - kept.curValue3, 30 - kept.curValue4);
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
+        Assert.Equal("[00ff00]" + RoleDataCenter.roleInfoData.roleResBean.gold + "[-]/20000", city.Text(Refine + "objRefineUpLevel/objConsumeMaterial1/upConsumeMaterialNum1"));
+        city.Click(Refine + "objRefineUpLevel/upLevelBtn");
+        Assert.Equal("1", city.Text(Refine + "refineSuccessDlg/upToEquipStar"));
+        Assert.Equal("5%", city.Text(Refine + "refineSuccessDlg/lblNext"));
+        city.Click(Refine + "refineSuccessDlg");
+        // Tier 1's limits are half as high again (Succinctslimit row 1).
+        Assert.Equal("400/600", city.Text(Refine + "atts/att1/lblValue"));
+        Assert.Equal("1", city.Text(Refine + "lblStarLev"));
+        Assert.Equal(1, Equip.Of(city.Role).Kept[Sword.key].grade);
+        Assert.Equal(gold - 20000, city.Role.Res.gold);
         city.Click("EquipEnhanceAndRefiningPanel(Clone)/_CloseBtn");
         city.Click("EquipListPanel(Clone)/_CloseBtn");
     }
