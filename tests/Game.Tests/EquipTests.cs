@@ -23,6 +23,23 @@ public class EquipTests : IClassFixture<InCity>
         return text;
     }
 
+    /// <summary>Rerolls with stones until a stat rises (a draw may change none), and returns how many rerolls it took.</summary>
+    private int Reroll()
+    {
+        int rerolls = 0;
+        do
+        {
+            int times = Equip.Of(city.Role).Drawn.TryGetValue(Sword.key, out EquipCurSuccinct last) ? last.succinctTimes : 0;
+            city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
+            city.Until(() => Equip.Of(city.Role).Drawn.TryGetValue(Sword.key, out EquipCurSuccinct drawn) && drawn.succinctTimes > times);
+            city.Idle();
+            city.Screen.Frames(1);
+            rerolls++;
+        }
+        while (city.Screen.Find(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt") == null);
+        return rerolls;
+    }
+
     [Fact]
     public void A_EnhancesOnceFromTheList()
     {
@@ -85,13 +102,13 @@ public class EquipTests : IClassFixture<InCity>
         city.Click("EquipListPanel(Clone)/EquipList/grid/0/objRefineBtn");
         Assert.Equal("20", city.Text(Refine + "objRefineAtt/lblOwnRefineStoneNum"));
         Assert.Equal("0/400", city.Text(Refine + "atts/att1/lblValue"));
-        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
-        city.Until(() => city.Text(Refine + "objRefineAtt/lblOwnRefineStoneNum") == "18");
+        int stones = 20 - 2 * Reroll();
+        city.Until(() => city.Text(Refine + "objRefineAtt/lblOwnRefineStoneNum") == stones.ToString());
         // A stone reroll changes each stat by a tenth of its limit at most, and none below 0.
         int added = Equip.Of(city.Role).Drawn[Sword.key].value2;
         Assert.InRange(added, 0, 40);
         Assert.Equal("+" + added, city.Text(Refine + "atts/att1/lblAddValue"));
-        Assert.Equal(18, Bag.CountOf(city.Role, Equip.StoneId));
+        Assert.Equal(stones, Bag.CountOf(city.Role, Equip.StoneId));
         city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
         city.Until(() => city.Text(Refine + "atts/att1/lblValue") == added + "/400");
         Assert.Equal(added, Equip.Of(city.Role).Kept[Sword.key].curValue2);
@@ -101,11 +118,12 @@ public class EquipTests : IClassFixture<InCity>
     public void F_RefusesARerollWithoutStonesAndAKeepWithoutOne()
     {
         ItemBagInfo stones = Bag.Of(city.Role).Items.First(i => i.itemId == Equip.StoneId);
+        int before = stones.count;
         stones.count = 1;
         city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
         Assert.Equal("Not enough refine materials.", Notice());
         Assert.Equal(1, stones.count);
-        stones.count = 18;
+        stones.count = before;
         Assert.Equal(Equip.NothingToKeep, Equip.Keep(city.Role, Sword.key));
     }
 
@@ -113,9 +131,7 @@ public class EquipTests : IClassFixture<InCity>
     public void G_FullStatsRiseATier()
     {
         long gold = city.Role.Res.gold;
-        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
-        city.Until(() => Equip.Of(city.Role).Drawn[Sword.key].succinctTimes == 2);
-        city.Idle();
+        Reroll();
         // The kept stats short of their limits (40, 400, 30, 30) fill them on keeping.
         Assert.Equal(Equip.NoRefine, Equip.Promote(city.Role, Sword.key));
         EquipFinishSuccinct kept = Equip.Of(city.Role).Kept[Sword.key];
