@@ -14,8 +14,6 @@ namespace Servers.Game
         // Error rows the client shows (ErrorTemplate): too little stamina, a wave not open,
         // a count used up, a chest not earned or taken, too few diamonds, a sweep without three stars.
         public const int NoStamina = -13601, NotOpen = -13602, NoTimes = -13603, NoChest = -13604, NoDiamond = -13605, NoSweep = -13606;
-        /// <summary>The heroes a new role brings to its first battle (hero rows), when no other job gave it any.</summary>
-        public static readonly int[] StartHeroes = { 1001, 1002 };
 
         public class State
         {
@@ -32,19 +30,6 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s =>
-            {
-                if (Heroes.Of(s.Role).List.Count == 0)
-                    foreach (HeroTemplateVO row in s.Server.Tables.Rows<HeroTemplateVO>().Where(r => StartHeroes.Contains(r.heroID)))
-                    {
-                        // At level 1 a hero has its row's stats.
-                        HeroAttributeBean hero = Heroes.Add(s.Role, row.heroID);
-                        hero.hp = row.hp; hero.attack = row.attack; hero.attackSpeed = row.attackSpeed; hero.armor = row.armor;
-                        hero.magicResistance = row.magicResistance; hero.hit = row.hit; hero.dodge = row.dodge; hero.crit = row.crit;
-                        hero.critDamage = row.critDamage; hero.tenacity = row.tenacity; hero.block = row.block; hero.storm = row.storm;
-                        Heroes.Push(s.Role, hero);
-                    }
-            });
             server.On(NetMessageType.CG_War_Info, (s, m) => s.Send(NetMessageType.GC_War_Info, Info(s.Role, s.Read<CG_War_Info_Msg>(m).LevelId)));
             server.On(NetMessageType.CG_War_Start, (s, m) =>
             {
@@ -105,14 +90,10 @@ namespace Servers.Game
             var msg = new GC_War_Info_Msg { LevelId = levelId, maxWaveId = role.War.maxWave };
             foreach (BattleNormalSetVO row in role.Server.Tables.Rows<BattleNormalSetVO>().Where(r => r.levelID == levelId && r.isXtreme <= 1 && r.waveID <= role.War.maxWave))
                 msg.WaveInfoList.Add(Wave(role, row));
-            BattleLevelInfoVO level = role.Server.Tables.Rows<BattleLevelInfoVO>().FirstOrDefault(r => r.levelID == levelId);
-            if (level != null)
-            {
-                int stars = msg.WaveInfoList.Sum(w => w.star);
-                int[] needs = { level.levelGiftSet1, level.levelGiftSet2, level.levelGiftSet3 };
-                for (int i = 1; i <= 3; i++)
-                    msg.GiftInfoList.Add(new GiftInfo { giftId = i, state = war.Chests.Contains(levelId * 10L + i) ? 3 : stars >= needs[i - 1] ? 2 : 1 });
-            }
+            // The chests taken (the client counts a listed chest as taken, state 2 as its own update sets).
+            for (int i = 1; i <= 3; i++)
+                if (war.Chests.Contains(levelId * 10L + i))
+                    msg.GiftInfoList.Add(new GiftInfo { giftId = i, state = 2 });
             msg.HeroXYInfoList = war.Posted.GetValueOrDefault(levelId) ?? new List<HeroXYInfo>();
             return msg;
         }
@@ -255,8 +236,9 @@ namespace Servers.Game
         private static int Chest(Role role, int levelId, int rewardId)
         {
             BattleLevelInfoVO level = role.Server.Tables.Rows<BattleLevelInfoVO>().FirstOrDefault(r => r.levelID == levelId);
-            GiftInfo gift = level == null ? null : Info(role, levelId).GiftInfoList.FirstOrDefault(g => g.giftId == rewardId);
-            if (gift == null || gift.state != 2)
+            int[] needs = level == null ? new int[0] : new[] { level.levelGiftSet1, level.levelGiftSet2, level.levelGiftSet3 };
+            int stars = Info(role, levelId).WaveInfoList.Sum(w => w.star);
+            if (rewardId < 1 || rewardId > needs.Length || needs[rewardId - 1] == 0 || stars < needs[rewardId - 1] || Of(role).Chests.Contains(levelId * 10L + rewardId))
                 return NoChest;
             Of(role).Chests.Add(levelId * 10L + rewardId);
             string items = rewardId == 1 ? level.starGift1 : rewardId == 2 ? level.starGift2 : level.starGift3;
