@@ -54,3 +54,23 @@ public class MailTests : IClassFixture<InCity>
         Assert.Null(city.Screen.Find("MainCityUIPanel/mailRedicon"));         // no unread mail: no red dot
     }
 }
+
+// The mailbox's arena report (job 26) replays its fight: the PvP replay of the record the server stored.
+public class MailReportTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public MailReportTests(InCity city) => this.city = city;
+
+    [Fact]
+    public void TheArenaReportReplaysItsFight()
+    {
+        city.Click("MailBtn");
+        city.Click("contentViewNoReword/viewPvp");
+        Assert.True(city.Screen.Until("PVPResultPanel/pvpReportOBJ/btnBack", 90), city.Screen.Tree());
+        Assert.Equal(Others.Of(city.Boot.Game)[0].Info.name, city.Text("pvpVSInfoCtrl/otherInfo/labelName"));
+        Assert.Equal(city.Role.Info.name, city.Text("pvpVSInfoCtrl/meInfo/labelName"));
+        city.Click("PVPResultPanel/pvpReportOBJ/btnBack");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+    }
+}

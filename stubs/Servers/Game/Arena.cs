@@ -156,7 +156,7 @@ namespace Servers.Game
 
         public static PvpSide SideOf(Role role, List<HeroAttributeBean> lineup) => new PvpSide { Key = role.Info.roleKey, Name = role.Info.name, Level = role.Info.lv, Image = role.Info.image, Heroes = lineup };
 
-        private static PvpSide SideOf(Others other) => new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup };
+        public static PvpSide SideOf(Others other) => new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup };
 
         private static ArenaInfo InfoOf(GameServer server, Others o) => new ArenaInfo
         {
