@@ -1,5 +1,5 @@
 // Replaces the NGUI plug-in's TypewriterEffect: reveals its label's text a character at a time,
-// charsPerSecond over game time ([colour] codes appear whole). It starts over when enabled or
+// charsPerSecond over real time (unscaled, as NGUI's RealTime: it types while the game is paused) ([colour] codes appear whole). It starts over when enabled or
 // reset, taking the label's text at that moment; Finish shows the rest at once.
 using UnityEngine;
 
@@ -48,7 +48,7 @@ public class TypewriterEffect : MonoBehaviour
 			mCurrentOffset = 0;
 			mLabel = NGUITools.Find<UILabel>(gameObject);
 			mFullText = mLabel != null ? mLabel.text : "";
-			mNextChar = Time.time;
+			mNextChar = Time.unscaledTime;
 			if (mLabel != null) mLabel.text = "";
 		}
 		if (mLabel == null || mCurrentOffset >= mFullText.Length)
@@ -58,7 +58,7 @@ public class TypewriterEffect : MonoBehaviour
 			return;
 		}
 		float delay = 1f / Mathf.Max(1, charsPerSecond);
-		while (mCurrentOffset < mFullText.Length && mNextChar <= Time.time)
+		while (mCurrentOffset < mFullText.Length && mNextChar <= Time.unscaledTime)
 		{
 			mCurrentOffset = NextOffset(mFullText, mCurrentOffset);
 			mNextChar += delay;

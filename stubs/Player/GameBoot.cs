@@ -68,6 +68,13 @@ namespace Player
             return boot;
         }
 
+        /// <summary>The game started again on the same phone, the servers running on (a new process: the caller resets the game's statics first).</summary>
+        public void Relaunch()
+        {
+            PlayerLoop.RegisterScene("Game", BuildScene);
+            BuildScene();
+        }
+
         /// <summary>
         /// The boot scene. Everything is built under inactive roots so that each component has its
         /// inspector fields set before its Awake runs, as a scene file gives them.

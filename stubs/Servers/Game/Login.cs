@@ -22,7 +22,7 @@ namespace Servers.Game
                 Role role = s.Role;
                 s.Send(NetMessageType.GC_Loading_Role, new GC_Loading_Role_Msg { roleInfoBean = role.Info, roleResBean = role.Res, roleWarBean = role.War });
                 s.Send(NetMessageType.GC_Load_OpenFunction, new GC_Load_OpenFunction_Msg { openFunctionList = role.OpenFunctions.Select(id => new OpenFunctionBean { openFunctionId = id }).ToList() });
-                s.Send(NetMessageType.GC_Load_Newguide, new GC_Load_Newguide_Msg { step = role.GuideStep });
+                s.Send(NetMessageType.GC_Load_Newguide, new GC_Load_Newguide_Msg { step = role.GuideStep, detailedStep = role.State<Newguide.Progress>().DetailedStep });
                 s.Server.PushLogin(s);
                 if (!role.Entered)
                     s.Send(NetMessageType.GC_FirstLogin, new GC_FirstLogin_Msg());

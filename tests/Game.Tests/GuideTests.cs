@@ -1,0 +1,118 @@
+using System;
+using System.IO;
+using Player;
+using Servers.Game;
+using Xunit;
+
+// The beginners' guide (job 4), on a game server whose new roles start at the guide's first step:
+// the newbie battle with its in-battle dialogue, the story, the first campaign wave and the guide's
+// dialogues in the city; the server keeps each step the client syncs, so a restart resumes there.
+public class GuideTests : IDisposable
+{
+    private readonly GameBoot boot;
+    private readonly Commands screen;
+
+    public GuideTests()
+    {
+        Restart.Game();
+        boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "guide-tests-" + Guid.NewGuid().ToString("N")));
+        boot.Game.NewRolesStartTheGuide = true;
+        screen = new Commands(boot, TextWriter.Null);
+    }
+
+    public void Dispose() => boot.Stop();
+
+    private Role Role => boot.Game.Role;
+
+    private void Click(string path)
+    {
+        Assert.True(screen.Until(path, 120), path + " is not on screen:\n" + screen.Tree());
+        for (int i = 0; i < 300 && screen.Find("ForceInputPanel") != null; i++)
+            screen.Frames(1);
+        UICamera.Click(screen.Find(path));
+    }
+
+    private string Words()
+    {
+        Assert.True(screen.Until("DialoguePanel/btnWords", 120), screen.Tree());
+        screen.Frames(90);   // the words typed out
+        string side = screen.Find("DialoguePanel/leftVersion") != null ? "leftVersion" : "rightVersion";
+        return screen.Find("DialoguePanel/" + side + "/labelWords").GetComponent<UILabel>().text;
+    }
+
+    private void NextWords(string key)
+    {
+        Assert.Equal(StormLocalization.Get(key), Words());
+        UICamera.Click(screen.Find("DialoguePanel/btnWords"));
+        screen.Frames(2);
+    }
+
+    /// <summary>The guide's step as the server keeps it, once the client's sync has arrived.</summary>
+    private int StepOnServer(int expected)
+    {
+        for (int i = 0; i < 600 && Role.State<Newguide.Progress>().DetailedStep < expected; i++)
+            screen.Frames(1);
+        return Role.State<Newguide.Progress>().DetailedStep;
+    }
+
+    [Fact]
+    public void ANewRolePlaysTheGuideFromTheNewbieBattleIntoTheCityAndARestartResumesAtTheStepReached()
+    {
+        Click("ChooseLoginTypePanel/btnQuickLogin");
+        Click("GuestRegistNotice/btnContinue");
+        Click("LoginGamePanel/btnChooseServer");
+        Click("gridServerArea/1");
+        Click("gridServerDetail/0");
+        Click("LoginGamePanel/btnEnterGame");
+
+        // The newbie battle: the guide's first group speaks as the fight starts, and the server keeps its step.
+        NextWords("Dialogue_1_1");
+        Assert.Equal(100, Role.GuideStep);
+        NextWords("Dialogue_1_2");
+        Assert.True(screen.Until("FbJieSuanUIpanel/winPanel/refightBtn", 120), screen.Tree());
+        Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
+
+        // The story, then the campaign's first wave.
+        Click("FbJieSuanUIpanel/winPanel/refightBtn");
+        Assert.True(screen.Until("StorytellingPanel/labelText"), screen.Tree());
+        screen.Frames(90);
+        Assert.Equal(StormLocalization.Get("HistoryStory1"), screen.Find("StorytellingPanel/labelText").GetComponent<UILabel>().text);
+        Click("StorytellingPanel/bg");
+        Assert.True(screen.Until("UIPostedPanel/btnFighting", 60), screen.Tree());
+        Assert.Equal(600, Role.GuideStep);
+        for (int i = 0; i < 300 && LoadingManager.IsLoading(); i++)
+            screen.Frames(1);
+        foreach (string slot in new[] { "0 No Hero", "1 No Hero" })
+        {
+            Assert.True(screen.Until(slot), screen.Tree());
+            Commands.Tap(screen.Find(slot));
+            Click("heroGrid/0");
+        }
+        Click("UIPostedPanel/btnFighting");
+        Click("FbJieSuanUIpanel/winPanel/backBtn");
+
+        // In the city the guide goes on with its dialogue; the server keeps the step reached.
+        Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
+        // The first wave levelled the role up: the guide waits until its notice is closed.
+        Click("LevelUpNotepanel/okButton");
+        NextWords("Dialogue_2_1");
+        Assert.Equal(600, Role.GuideStep);
+        Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
+
+        // A restart here: the city again, the guide's return words, then the step reached.
+        Restart.Game();
+        boot.Relaunch();
+        Click("LoginGamePanel/btnEnterGame");
+        NextWords("Dialogue_3_1");
+        NextWords("Dialogue_2_1");
+        NextWords("Dialogue_2_2");
+        Assert.Equal(3, StepOnServer(3));
+        NextWords("Dialogue_4_1");
+        screen.Frames(5);
+        Assert.Null(screen.Find("DialoguePanel/btnWords"));
+        Assert.NotNull(screen.Find("MainCityUIPanel"));
+        // Past the group's last step: the forced guide is done (the client syncs one past it, then once more
+        // on the last forced group, two requests in one frame), and a next entry starts no guide.
+        Assert.InRange(StepOnServer(4), 4, 5);
+    }
+}
