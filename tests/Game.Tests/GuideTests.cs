@@ -108,11 +108,22 @@ public class GuideTests : IDisposable
         NextWords("Dialogue_2_2");
         Assert.Equal(3, StepOnServer(3));
         NextWords("Dialogue_4_1");
+
+        // The finger points at the hero button: a tap beside it only flashes the focus on it.
+        Assert.True(screen.Until("BeginnersGuidePanel/guidePointer/clickArea"), screen.Tree());
+        Assert.Equal(4, StepOnServer(4));
+        Click("BeginnersGuidePanel/maskBg");
+        screen.Frames(2);
+        Assert.NotNull(screen.Find("BeginnersGuidePanel/focusEffect/effect"));
+        Assert.NotNull(screen.Find("BeginnersGuidePanel/guidePointer/clickArea"));
+
+        // A tap on it opens the heroes and ends the guide.
+        Click("BeginnersGuidePanel/guidePointer/clickArea");
+        Assert.True(screen.Until("HeroPanel"), screen.Tree());
         screen.Frames(5);
-        Assert.Null(screen.Find("DialoguePanel/btnWords"));
-        Assert.NotNull(screen.Find("MainCityUIPanel"));
+        Assert.Null(screen.Find("BeginnersGuidePanel/guidePointer"));
         // Past the group's last step: the forced guide is done (the client syncs one past it, then once more
         // on the last forced group, two requests in one frame), and a next entry starts no guide.
-        Assert.InRange(StepOnServer(4), 4, 5);
+        Assert.InRange(StepOnServer(5), 5, 6);
     }
 }
