@@ -65,7 +65,9 @@ public class GuideTests : IDisposable
         Click("gridServerDetail/0");
         Click("LoginGamePanel/btnEnterGame");
 
-        // The newbie battle: the guide's first group speaks as the fight starts, and the server keeps its step.
+        // The newbie battle: a hero's bubble and the guide's first group speak as the fight starts; the server keeps the step.
+        Assert.Equal(StormLocalization.Get("Dialogue_1_1"), Words());
+        Assert.Equal(StormLocalization.Get("Bubble_100000_1"), screen.Find("BubbleDialoguePanel/bubbleItem/lblDes").GetComponent<UILabel>().text);
         NextWords("Dialogue_1_1");
         Assert.Equal(100, Role.GuideStep);
         NextWords("Dialogue_1_2");
