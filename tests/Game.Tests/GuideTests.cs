@@ -20,7 +20,17 @@ public class GuideTests : IDisposable
         screen = new Commands(boot, TextWriter.Null);
     }
 
-    public void Dispose() => boot.Stop();
+    public void Dispose()
+    {
+        boot.Stop();
+        UnityEngine.PlayerLoop.Reset();
+        // This class started the game twice: its ended Mains would still report every later error to
+        // the log (a phone's process ends with its game), so they leave the log.
+        var field = typeof(UnityEngine.Application).GetField("logMessageReceived", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        foreach (Delegate handler in ((Delegate)field.GetValue(null))?.GetInvocationList() ?? new Delegate[0])
+            if (handler.Target is Main)
+                UnityEngine.Application.logMessageReceived -= (UnityEngine.Application.LogCallback)handler;
+    }
 
     private Role Role => boot.Game.Role;
 
