@@ -1,6 +1,7 @@
 // Replaces the NGUI plug-in's EventDelegate: a callback kept in a list (a button's onClick, a
 // toggle's onChange, an input's onSubmit...), given either as a delegate or as a target component
-// and a method name that is found by reflection when it runs.
+// and a method name that is found by reflection when it runs (with the arguments set for it, as a
+// list item's button that hands its item to the handler).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -12,6 +13,15 @@ public class EventDelegate
 
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
+	[SerializeField] Parameter[] mParameters;
+
+	/// <summary>An argument of the method: the object set in the inspector (a component is found on a
+	/// GameObject when the method asks for one).</summary>
+	[System.Serializable]
+	public class Parameter
+	{
+		public Object obj;
+	}
 
 	[System.NonSerialized] Callback mCachedCallback;
 
@@ -33,6 +43,19 @@ public class EventDelegate
 	/// <summary>Runs the callback, if there is one.</summary>
 	public void Execute()
 	{
+		if (mCachedCallback == null && mTarget != null && mParameters != null && mParameters.Length > 0)
+		{
+			MethodInfo withArgs = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			ParameterInfo[] infos = withArgs.GetParameters();
+			object[] args = new object[infos.Length];
+			for (int i = 0; i < args.Length && i < mParameters.Length; i++)
+			{
+				Object o = mParameters[i].obj;
+				args[i] = o is GameObject && typeof(Component).IsAssignableFrom(infos[i].ParameterType) ? ((GameObject)o).GetComponent(infos[i].ParameterType) : o;
+			}
+			withArgs.Invoke(mTarget, args);
+			return;
+		}
 		if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
 			MethodInfo method = FindMethod(mTarget.GetType(), mMethodName);

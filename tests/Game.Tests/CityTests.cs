@@ -63,7 +63,7 @@ public class CityTests : IClassFixture<InCity>
     public void E_FirstRechargeGivesWayToRechargeOnceItsRewardIsTaken()
     {
         Assert.Null(city.Screen.Find("topGroup/RechargeBtn"));
-        city.Role.State<Servers.Game.City.FirstCharge>().Status = 2;
+        city.Role.State<Servers.Game.Charge.FirstCharge>().Status = 2;
         city.Click("topGroup/FirstRechargeBtn");
         city.Until(() => city.Screen.Find("topGroup/RechargeBtn") != null && city.Screen.Find("topGroup/FirstRechargeBtn") == null);
         city.Screen.Frames(1);   // the button shown by the reply starts with the next frame, before a tap can reach it

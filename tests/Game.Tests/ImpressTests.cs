@@ -25,7 +25,7 @@ public class ImpressTests : IClassFixture<InCity>
         Assert.Equal(gold + 3000, city.Role.Res.gold);
         Assert.Equal("1", city.Text("objImpressPanel/lblTodayCanChouQianTimes"));
         Assert.Null(city.Screen.Find("objImpressPanel/btnImpressNormal"));
-        Assert.NotNull(city.Screen.Find("objImpressPanel/objReachTopTimesNotice"));
+        Assert.NotNull(city.Screen.Find("objImpressPanel/btnRecharge"));   // a next VIP level (Vip rows): recharging raises the limit
     }
 
     [Fact]

@@ -1,0 +1,101 @@
+using Servers.Game;
+using Xunit;
+
+// Recharge, VIP, the first-recharge gift and the month card. No run pays: picking a pack goes through
+// the code's pay path and charges nothing; the paid path is an order that the test marks paid on the
+// server and hands to RechargeManager as the pay SDK's success would. The tests share one game and run
+// in name order (unpaid first).
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ChargeTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public ChargeTests(InCity city)
+    {
+        this.city = city;
+    }
+
+    private void Refused(string display)
+    {
+        city.Until(() => city.Screen.Tree().Contains(display));
+        city.Click("UILogPanel(Clone)/OKBtn");
+    }
+
+    /// <summary>The test's own payment: an order of the pack paid on the server, checked by the client.</summary>
+    private void Pay(int pack)
+    {
+        long order = Charge.Pay(city.Role, pack);
+        RechargeManager.GetInstance().AddOrder(order);
+    }
+
+    [Fact]
+    public void A_PickingAPackChargesNothingAndTheGiftIsRefused()
+    {
+        int diamonds = city.Role.Res.diamond;
+        city.Click("topGroup/FirstRechargeBtn");
+        Assert.Contains("lblNumber \"50000\"", city.Screen.Tree());
+        Assert.Null(city.Screen.Find("FirstChargePanel/btnGetGiftBag"));
+        city.Click("FirstChargePanel/btnRecharge");
+        Assert.Equal("￥6", city.Text("RechargePanel/ScrollView/gridCharge/1/lblPrice"));
+        Assert.Equal("首充加送[5eff19] 60 [-]钻石", city.Text("RechargePanel/ScrollView/gridCharge/1/lblDes"));
+        city.Click("RechargePanel/ScrollView/gridCharge/1/btnBuy");
+        city.Click("JuHePanel/btnIAP");
+        city.Until(() => city.Screen.Find("JuHePanel") == null);
+        city.Screen.Frames(30);
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        Assert.Equal(0, city.Role.State<Charge.FirstCharge>().Status);
+
+        ChargeCGMessage.CG_Charge_First_Draw();
+        Refused("Recharge once to take the first-recharge gift.");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void B_APaidPackGivesDiamondsAndVipShownInTheVipPanel()
+    {
+        int diamonds = city.Role.Res.diamond;
+        Pay(2);
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.vipLv == 2);
+        Assert.Equal(diamonds + 300 + 300, city.Role.Res.diamond);
+        // The pack's first-time bonus is spent: the repeat bonus shows.
+        city.Until(() => city.Text("RechargePanel/ScrollView/gridCharge/2/lblDes") == "加送[5eff19] 30 [-]钻石");
+        city.Click("RechargePanel/btnPrivilege");
+        Assert.Equal("V2特权", city.Text("VipPanel/privilegeTitle"));
+        Assert.Equal("VIP2特权", city.Text("VipPanel/ScrollView/privilegeText"));
+        city.Click("VipPanel/btnClose");
+    }
+
+    [Fact]
+    public void C_TheFirstRechargeGiftIsTakenOnceAfterPaying()
+    {
+        int diamonds = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click("topGroup/FirstRechargeBtn");
+        city.Click("FirstChargePanel/btnGetGiftBag");
+        city.Until(() => city.Role.State<Charge.FirstCharge>().Status == 2);
+        Assert.Equal(diamonds + 200, city.Role.Res.diamond);
+        Assert.Equal(gold + 50000, city.Role.Res.gold);
+        ChargeCGMessage.CG_Charge_First_Draw();
+        Refused("Recharge once to take the first-recharge gift.");
+        Assert.Equal(diamonds + 200, city.Role.Res.diamond);
+        city.Click("FirstChargePanel/btnClose");
+    }
+
+    [Fact]
+    public void D_AMonthCardsDiamondsAreClaimedOnceADay()
+    {
+        city.Click("topGroup/MonthCardBtn");
+        Assert.NotNull(city.Screen.Find("MonthCardPanel/card25/btnBuy"));
+        Pay(3);
+        city.Until(() => city.Screen.Find("MonthCardPanel/card25/btnGetReward") != null);
+        Assert.Equal("剩余30天", city.Text("MonthCardPanel/card25/objRemainDays/lblRemainDays"));
+        int diamonds = city.Role.Res.diamond;
+        city.Click("MonthCardPanel/card25/btnGetReward");
+        city.Until(() => city.Screen.Find("MonthCardPanel/card25/objAlreadyGetRewardNotice") != null);
+        Assert.Equal(diamonds + 100, city.Role.Res.diamond);
+        MonthCardCGMessage.CG_Get_MonthCard(3);
+        Refused("Today's month-card diamonds are taken already.");
+        Assert.Equal(diamonds + 100, city.Role.Res.diamond);
+        city.Click("MonthCardPanel/btnClose");
+    }
+}
