@@ -51,6 +51,19 @@ public class ChargeTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void A2_TheGrowthFundAsksForTheRowsVipLevel()
+    {
+        int diamonds = city.Role.Res.diamond;
+        city.Click("topGroup/GrowthFundBtn");
+        city.Until(() => city.Screen.Find("GrowthFundPanel/chargeBtn") != null);
+        Assert.Null(city.Screen.Find("GrowthFundPanel/activeBtn"));
+        LevelupfundCGMessage.CG_Active_LevelUpFund();
+        Refused("Your VIP level is too low for the growth fund.");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        city.Click("GrowthFundPanel/btnClose");
+    }
+
+    [Fact]
     public void B_APaidPackGivesDiamondsAndVipShownInTheVipPanel()
     {
         int diamonds = city.Role.Res.diamond;
@@ -97,5 +110,30 @@ public class ChargeTests : IClassFixture<InCity>
         Refused("Today's month-card diamonds are taken already.");
         Assert.Equal(diamonds + 100, city.Role.Res.diamond);
         city.Click("MonthCardPanel/btnClose");
+    }
+
+    [Fact]
+    public void E_TheGrowthFundIsBoughtAndPaysAReachedLevelOnce()
+    {
+        int diamonds = city.Role.Res.diamond;
+        city.Click("topGroup/GrowthFundBtn");
+        city.Click("GrowthFundPanel/activeBtn");
+        city.Until(() => city.Screen.Find("GrowthFundPanel/activeLabel") != null);
+        Assert.Equal(diamonds - 1000, city.Role.Res.diamond);
+        Assert.Equal("已有1人购买", city.Text("GrowthFundPanel/buyPersonCount"));
+        // Rows by level: 20 and 30 reached, 35 not.
+        string rows = "GrowthFundPanel/ScrollView/grid/";
+        Assert.Equal("20级可领", city.Text(rows + "0/limitLabel"));
+        Assert.Null(city.Screen.Find(rows + "2/rewordBtn"));
+        Assert.NotNull(city.Screen.Find(rows + "2/doNotLabel"));
+        city.Click(rows + "0/rewordBtn");
+        city.Until(() => city.Text("GrowthFundPanel/getGoldLabel") == "1000/14000");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        LevelupfundCGMessage.CG_Award_LevelUpFund(35);
+        Refused("This growth fund level is not reached yet.");
+        LevelupfundCGMessage.CG_Award_LevelUpFund(20);
+        Refused("This growth fund level is not reached yet.");
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        city.Click("GrowthFundPanel/btnClose");
     }
 }
