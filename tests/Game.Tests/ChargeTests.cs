@@ -85,7 +85,7 @@ public class ChargeTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         city.Click("topGroup/FirstRechargeBtn");
         city.Click("FirstChargePanel/btnGetGiftBag");
-        city.Until(() => city.Role.State<Charge.FirstCharge>().Status == 2);
+        city.Until(() => city.Screen.Find("FirstChargePanel/btnGetGiftBag") == null && city.Screen.Find("FirstChargePanel/btnRecharge") != null);
         Assert.Equal(diamonds + 200, city.Role.Res.diamond);
         Assert.Equal(gold + 50000, city.Role.Res.gold);
         ChargeCGMessage.CG_Charge_First_Draw();
@@ -101,6 +101,7 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.NotNull(city.Screen.Find("MonthCardPanel/card25/btnBuy"));
         Pay(3);
         city.Until(() => city.Screen.Find("MonthCardPanel/card25/btnGetReward") != null);
+        city.Screen.Frames(1);
         Assert.Equal("剩余30天", city.Text("MonthCardPanel/card25/objRemainDays/lblRemainDays"));
         int diamonds = city.Role.Res.diamond;
         city.Click("MonthCardPanel/card25/btnGetReward");
@@ -135,5 +136,31 @@ public class ChargeTests : IClassFixture<InCity>
         Refused("This growth fund level is not reached yet.");
         Assert.Equal(diamonds, city.Role.Res.diamond);
         city.Click("GrowthFundPanel/btnClose");
+    }
+
+    [Fact]
+    public void F_TheFlashSalesRewardFollowsItsPaidPackOnce()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("MainCityUIPanel/bestSellBtn");
+        Assert.Equal("原价12元，特惠得120钻石", city.Text("PreferentialRewardsPanel/lblChargeTitle"));
+        city.Click("PreferentialRewardsPanel/btnCharge");
+        city.Click("JuHePanel/btnIAP");
+        city.Screen.Frames(30);
+        Assert.NotNull(city.Screen.Find("PreferentialRewardsPanel/btnCharge"));
+        ChargeCGMessage.CG_Get_SeckillReward();
+        Refused("Pay for the flash sale's pack first.");
+
+        Pay(1);
+        city.Until(() => city.Screen.Find("PreferentialRewardsPanel/btnGetReward") != null);
+        city.Screen.Frames(1);   // a button shown by the reply takes taps from the next frame
+        city.Click("PreferentialRewardsPanel/btnGetReward");
+        city.Until(() => city.Screen.Find("PreferentialRewardsPanel/btnClose") != null);
+        Assert.Equal(gold + 100000, city.Role.Res.gold);
+        Assert.Null(city.Screen.Find("MainCityUIPanel/bestSellBtn"));
+        ChargeCGMessage.CG_Get_SeckillReward();
+        Refused("Pay for the flash sale's pack first.");
+        Assert.Equal(gold + 100000, city.Role.Res.gold);
+        city.Click("PreferentialRewardsPanel/btnClose");
     }
 }

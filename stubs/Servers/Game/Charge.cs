@@ -2,7 +2,9 @@
 // buttons' CG_Open_Charge / CG_Charge_Info, the first recharge and the packs bought once (at login and
 // CG_Open_First_Charge), the first-recharge gift (CG_Charge_First_Draw), and the order checks
 // (CG_Check_Charge_Status) that credit a paid order's pack: its diamonds, first or repeat bonus, VIP
-// score (the pack's diamonds) and level by the Vip rows, a month card. No order is ever paid by the
+// score (the pack's diamonds) and level by the Vip rows, a month card; and the day's flash sale (the
+// first SaleList row the role's level and VIP reach: GC_Get_SeckillCharge at login, open until the end
+// of the day, completed by a paid pack of its chargeID, its items once then, CG_Get_SeckillReward). No order is ever paid by the
 // game's own pay path (the billing stand-ins answer unpaid); only a test's own call to Pay marks one paid.
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +31,23 @@ namespace Servers.Game
             public HashSet<int> Bought = new HashSet<int>();
         }
 
+        /// <summary>Refused flash-sale reward: its pack not paid, or the reward taken.</summary>
+        public const int SaleNotPaid = -10613;
+
+        /// <summary>The role's flash sale (UIBestSellPanel: 1 open, 2 pack paid, 3 reward taken).</summary>
+        public class Sale
+        {
+            public int Status = 1;
+        }
+
+        private static SaleList SaleOf(Role role) => role.Server.Tables.Rows<SaleList>().FirstOrDefault(r => r.lvID <= role.Info.lv && r.vipID <= role.Info.vipLv);
+
+        private static GC_Get_SeckillCharge_Msg SaleMsg(Role role)
+        {
+            SaleList sale = SaleOf(role);
+            return new GC_Get_SeckillCharge_Msg { seckillid = sale?.saleID ?? -1, status = role.State<Sale>().Status, surplustime = (long)(System.DateTime.Today.AddDays(1) - System.DateTime.Now).TotalMilliseconds };
+        }
+
         /// <summary>For tests only: an order of the pack that the billing side reports paid.</summary>
         public static long Pay(Role role, int chargeId)
         {
@@ -47,6 +66,23 @@ namespace Servers.Game
             {
                 s.Send(NetMessageType.GC_Charge_First, new GC_Charge_First_Msg { chargeFirst = s.Role.State<FirstCharge>().Status });
                 s.Send(NetMessageType.GC_Charge_First_Double, new GC_Charge_First_Double_Msg { chargeFirstDoubleList = s.Role.State<Orders>().Bought.Select(id => new ChargeFirstDoubleInfo { chargeId = id, isDraw = 1 }).ToList() });
+                s.Send(NetMessageType.GC_Get_SeckillCharge, SaleMsg(s.Role));
+            });
+            server.On(NetMessageType.CG_Get_SeckillReward, (s, m) =>
+            {
+                s.Read<CG_Get_SeckillReward_Msg>(m);
+                Sale state = s.Role.State<Sale>();
+                SaleList sale = SaleOf(s.Role);
+                if (state.Status != 2 || sale == null)
+                {
+                    s.Send(NetMessageType.GC_Get_SeckillReward, new GC_Get_SeckillReward_Msg { feedback = SaleNotPaid });
+                    return;
+                }
+                foreach ((int type, int id, int count) in new[] { (sale.itemType1, sale.itemID1, sale.itemNum1), (sale.itemType2, sale.itemID2, sale.itemNum2), (sale.itemType3, sale.itemID3, sale.itemNum3), (sale.itemType4, sale.itemID4, sale.itemNum4), (sale.itemType5, sale.itemID5, sale.itemNum5) })
+                    if (count > 0)
+                        Items.Give(s.Role, type, id, count);
+                state.Status = 3;
+                s.Send(NetMessageType.GC_Get_SeckillReward, new GC_Get_SeckillReward_Msg());
             });
             server.On(NetMessageType.CG_Open_Charge, (s, m) =>
             {
@@ -125,6 +161,12 @@ namespace Servers.Game
             {
                 first.Status = 1;
                 role.Push(NetMessageType.GC_Charge_First, new GC_Charge_First_Msg { chargeFirst = first.Status });
+            }
+            SaleList sale = SaleOf(role);
+            if (sale != null && role.State<Sale>().Status == 1 && sale.chargeID.Split('|').Contains(pack.statusID.ToString()))
+            {
+                role.State<Sale>().Status = 2;
+                role.Push(NetMessageType.GC_Get_SeckillCharge, SaleMsg(role));
             }
             role.PushInfo();
             role.PushRes();
