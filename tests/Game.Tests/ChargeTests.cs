@@ -163,4 +163,22 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.Equal(gold + 100000, city.Role.Res.gold);
         city.Click("PreferentialRewardsPanel/btnClose");
     }
+
+    [Fact]
+    public void G_TheTeamPanelsThreeHeldCornersOpenTheTemporaryPacks()
+    {
+        int diamonds = city.Role.Res.diamond;
+        city.Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
+        city.Screen.Frames(1);
+        city.Click("SetUpPanel(Clone)/TeamButton");
+        foreach (string corner in new[] { "btnLeftTop", "btnLeftDown", "btnRightDown" })
+            UICamera.Notify(city.Screen.Find("TeamPanel(Clone)/" + corner), "OnPress", true);
+        Assert.Equal("充值600元宝", city.Text("UITempRechargePanel/ScrollView/gridCharge/0/lblDes"));
+        city.Click("UITempRechargePanel/ScrollView/gridCharge/0/btnBuy");
+        city.Screen.Frames(30);
+        Assert.Equal(diamonds, city.Role.Res.diamond);
+        city.Click("UITempRechargePanel/btnOk");
+        city.Click("TeamPanel(Clone)/btnClose");
+        city.Click("SetUpPanel(Clone)/btnClose");
+    }
 }
