@@ -1,0 +1,374 @@
+// Stand-in for the game server: the clubs (ClubGCHandler's join, manage and contribution parts). The
+// server keeps the clubs: the ones the role creates and a few made at first need whose members are
+// the other roles (Others). Creating costs the ClubConstant row's diamonds; each post's rights are the
+// Job rows'; a donation is the Offer row's (once a day each), raising the club's exp (levels by the
+// Club rows), score and the member's contribution; the score chests are the ClubScore rows.
+// Clubs.Of / ClubOf / MemberOf are the API the club boss and club battle parts use.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class Club : Group
+    {
+        /// <summary>Refusals, as the ErrorTemplate rows show them.</summary>
+        public const int NameTaken = -2901, NoRight = -2902, DonatedToday = -2903, TooLittle = -2904, Full = -2905, NoSuchClub = -2906, NotReached = -2907, InAClub = -2908;
+
+        public class Member
+        {
+            public long Uid;
+            public string Name;
+            public int Image, Lv, Vip, Power;
+            public short Title;
+            public int Total, Cur, Today;
+            public DateTime LastLogin;
+        }
+
+        public class Data
+        {
+            public int Id;
+            public string Name, Flag, Notice = string.Empty, Affiche = string.Empty;
+            public short Lv = 1;
+            public int Exp, Score, Contribute;
+            public int LimitCond = ClubDataCenter.ALLOW_ANYONE_ENTER, LimitLv, LimitVip;
+            public List<Member> Members = new List<Member>();
+            public List<Member> Applicants = new List<Member>();
+            public List<LogInfoBean> Log = new List<LogInfoBean>();
+            /// <summary>The day the donations and chests below belong to, the offers each member donated that day, the chests opened.</summary>
+            public DateTime Day;
+            public Dictionary<long, List<int>> Donated = new Dictionary<long, List<int>>();
+            public Dictionary<long, List<int>> Opened = new Dictionary<long, List<int>>();
+            public Member Of(long uid) => Members.FirstOrDefault(m => m.Uid == uid);
+        }
+
+        private static readonly ConditionalWeakTable<GameServer, List<Data>> made = new ConditionalWeakTable<GameServer, List<Data>>();
+
+        /// <summary>The server's clubs: two of the other roles' first, then those created.</summary>
+        public static List<Data> Of(GameServer server) => made.GetValue(server, Make);
+
+        public static Data Get(GameServer server, int id) => Of(server).FirstOrDefault(c => c.Id == id);
+
+        /// <summary>The role's club, or null.</summary>
+        public static Data ClubOf(Role role) => Get(role.Server, role.Info.clubId);
+
+        /// <summary>The role as a member of its club, or null.</summary>
+        public static Member MemberOf(Role role) => ClubOf(role)?.Of(role.Info.roleKey);
+
+        private static List<Data> Make(GameServer server)
+        {
+            List<Others> others = Others.Of(server);
+            List<Data> clubs = new List<Data>();
+            for (int i = 0; i < 2 && i * 3 < others.Count; i++)
+            {
+                Data club = new Data { Id = 101 + i, Name = others[i * 3].Info.name + "'s Hall", Flag = others[i * 3].Info.name.Substring(0, 1), LimitCond = i == 0 ? ClubDataCenter.ALLOW_ANYONE_ENTER : ClubDataCenter.NEED_APPLY };
+                foreach (Others o in others.Skip(i * 3).Take(3))
+                {
+                    o.Info.clubId = club.Id;
+                    club.Members.Add(new Member { Uid = o.Info.roleKey, Name = o.Info.name, Image = o.Info.image, Lv = o.Info.lv, Vip = o.Info.vipLv, Power = (int)o.Power, Title = club.Members.Count == 0 ? ClubDataCenter.JOB_ZHANGMEN : ClubDataCenter.JOB_DIZI, LastLogin = server.Now });
+                }
+                clubs.Add(club);
+            }
+            return clubs;
+        }
+
+        private static Member NewMember(Role role, short title) => new Member { Uid = role.Info.roleKey, Name = role.Info.name, Image = role.Info.image, Lv = role.Info.lv, Vip = role.Info.vipLv, Title = title, LastLogin = role.Server.Now };
+
+        private static JobTemplateVO Job(Session s, short title) => s.Server.Tables.Rows<JobTemplateVO>().FirstOrDefault(j => j.jobID == title);
+
+        private static ClubTemplateVO Level(Session s, int lv) => s.Server.Tables.Rows<ClubTemplateVO>().FirstOrDefault(r => r.clubLevel == lv);
+
+        private static ClubInfoBean Bean(Session s, Data c) => new ClubInfoBean
+        {
+            id = c.Id, rank = (short)(Of(s.Server).OrderByDescending(x => x.Lv).ThenByDescending(x => x.Exp).ToList().IndexOf(c) + 1), clubName = c.Name, clubFlag = c.Flag, lv = c.Lv,
+            memberNum = (short)c.Members.Count, maxMemberNum = (short)(Level(s, c.Lv)?.clubNum ?? 0), isApply = (short)(c.Applicants.Any(a => a.Uid == s.Role.Info.roleKey) ? 1 : 0),
+            clubLimitJoinBean = new ClubLimitJoinBean { limitCond = (short)c.LimitCond, limitLv = (short)c.LimitLv, limitVip = (short)c.LimitVip }
+        };
+
+        private static MyClubInfoBean Public(Session s, Data c)
+        {
+            ClubInfoBean b = Bean(s, c);
+            Member lead = c.Members.First(m => m.Title == ClubDataCenter.JOB_ZHANGMEN);
+            NewDay(s, c);
+            return new MyClubInfoBean
+            {
+                id = c.Id, rank = b.rank, clubName = c.Name, clubFlag = c.Flag, lv = c.Lv, memberNum = b.memberNum, maxMemberNum = b.maxMemberNum, leadName = lead.Name,
+                clubContribute = c.Contribute, clubExp = c.Exp, score = c.Score, contributeNum = c.Donated.Count, leadLastLoginTime = MillisOf(lead.LastLogin)
+            };
+        }
+
+        private static MyInfoBean Mine(Member m) => new MyInfoBean { title = m.Title, totalContribute = m.Total, curContribute = m.Cur };
+
+        private static long MillisOf(DateTime t) => new DateTimeOffset(t).ToUnixTimeMilliseconds();
+
+        /// <summary>A new day clears the day's donations and opened chests.</summary>
+        private static void NewDay(Session s, Data c)
+        {
+            if (c.Day == s.Server.Now.Date)
+                return;
+            c.Day = s.Server.Now.Date;
+            c.Donated.Clear();
+            c.Opened.Clear();
+            c.Score = 0;
+            foreach (Member m in c.Members)
+                m.Today = 0;
+        }
+
+        /// <summary>The club and member the request's role is in, when it is in that club and its post has the right.</summary>
+        private static int Check(Session s, int clubId, Func<JobTemplateVO, int> right, out Data club, out Member me)
+        {
+            club = ClubOf(s.Role);
+            me = club?.Of(s.Role.Info.roleKey);
+            if (club == null || club.Id != clubId || me == null)
+                return NoSuchClub;
+            JobTemplateVO job = Job(s, me.Title);
+            return right == null || (job != null && right(job) == 1) ? Session.Success : NoRight;
+        }
+
+        private static void PushClub(Session s, Data c)
+        {
+            s.Role.Push(NetMessageType.GC_Update_Club_Info, new GC_Update_Club_Info_Msg { clubInfo = Public(s, c) });
+            Member me = c.Of(s.Role.Info.roleKey);
+            if (me != null)
+                s.Role.Push(NetMessageType.GC_Update_My_Club_Info, new GC_Update_My_Club_Info_Msg { myInfo = Mine(me) });
+        }
+
+        private static void Join(Role role, Data c, short title)
+        {
+            c.Applicants.RemoveAll(a => a.Uid == role.Info.roleKey);
+            c.Members.Add(NewMember(role, title));
+            role.Info.clubId = c.Id;
+            role.PushInfo();
+        }
+
+        private static void Leave(Role role, Data c)
+        {
+            c.Members.RemoveAll(m => m.Uid == role.Info.roleKey);
+            role.Info.clubId = 0;
+            role.PushInfo();
+        }
+
+        public override void Register(GameServer server)
+        {
+            server.On(NetMessageType.CG_Get_Club_Id, (s, m) => s.Send(NetMessageType.GC_Get_Club_Id, new GC_Get_Club_Id_Msg { clubId = ClubOf(s.Role)?.Id ?? 0 }));
+            server.On(NetMessageType.CG_Get_Club_List, (s, m) =>
+            {
+                CG_Get_Club_List_Msg req = s.Read<CG_Get_Club_List_Msg>(m);
+                List<ClubInfoBean> all = Of(s.Server).Select(c => Bean(s, c)).OrderBy(b => b.rank).ToList();
+                s.Send(NetMessageType.GC_Club_List_Info, new GC_Club_List_Info_Msg { page = req.page, clubList = all.Skip((req.page - 1) * req.pageSize).Take(req.pageSize).ToList() });
+            });
+            server.On(NetMessageType.CG_Search_Club, (s, m) =>
+            {
+                string name = s.Read<CG_Search_Club_Msg>(m).clumName;
+                s.Send(NetMessageType.GC_Search_Club, new GC_Search_Club_Msg { clubList = Of(s.Server).Where(c => c.Name.Contains(name) || c.Id.ToString() == name).Select(c => Bean(s, c)).ToList() });
+            });
+            server.On(NetMessageType.CG_Show_Club_Info, (s, m) =>
+            {
+                Data c = Get(s.Server, s.Read<CG_Show_Club_Info_Msg>(m).id);
+                if (c == null) { s.Send(NetMessageType.GC_Show_Club_Info, new GC_Show_Club_Info_Msg { feedback = NoSuchClub }); return; }
+                MyClubInfoBean p = Public(s, c);
+                s.Send(NetMessageType.GC_Show_Club_Info, new GC_Show_Club_Info_Msg { id = c.Id, leadName = p.leadName, notice = c.Notice, rank = p.rank, clubName = c.Name, clubFlag = c.Flag, memberNum = p.memberNum, maxMemberNum = p.maxMemberNum });
+            });
+            server.On(NetMessageType.CG_Join_Club, (s, m) =>
+            {
+                Data c = Get(s.Server, s.Read<CG_Join_Club_Msg>(m).id);
+                int code = c == null || c.LimitCond == ClubDataCenter.FORBIDDEN_ANYONE_ENTER ? NoSuchClub : ClubOf(s.Role) != null ? InAClub
+                    : s.Role.Info.lv < c.LimitLv || s.Role.Info.vipLv < c.LimitVip ? NotReached : c.Members.Count >= (Level(s, c.Lv)?.clubNum ?? 0) ? Full : Session.Success;
+                short state = 0;
+                if (code == Session.Success && c.LimitCond == ClubDataCenter.ALLOW_ANYONE_ENTER)
+                {
+                    Join(s.Role, c, ClubDataCenter.JOB_DIZI);
+                    state = 1;
+                }
+                else if (code == Session.Success)
+                {
+                    if (!c.Applicants.Any(a => a.Uid == s.Role.Info.roleKey))
+                        c.Applicants.Add(NewMember(s.Role, ClubDataCenter.JOB_DIZI));
+                    state = 2;
+                }
+                s.Send(NetMessageType.GC_Join_Club, new GC_Join_Club_Msg { feedback = code, state = state, clubId = c?.Id ?? 0 });
+            });
+            server.On(NetMessageType.CG_ReFresh_Club_Name, (s, m) =>
+            {
+                Data mine = ClubOf(s.Role);
+                s.Send(NetMessageType.GC_ReFresh_Club_Name, new GC_ReFresh_Club_Name_Msg { clubName = mine?.Name ?? string.Empty, clubFlag = mine?.Flag ?? string.Empty });
+            });
+            server.On(NetMessageType.CG_Create_Club, (s, m) =>
+            {
+                CG_Create_Club_Msg req = s.Read<CG_Create_Club_Msg>(m);
+                ClubConstantTemplateVO row = s.Server.Tables.Rows<ClubConstantTemplateVO>().First();
+                int code = ClubOf(s.Role) != null ? InAClub : string.IsNullOrEmpty(req.clumName) || Of(s.Server).Any(c => c.Name == req.clumName) ? NameTaken
+                    : s.Role.Info.lv < row.createLv && s.Role.Info.vipLv < row.createVip ? NotReached : !s.Role.PayDiamond(row.createMoney) ? TooLittle : Session.Success;
+                Data club = null;
+                if (code == Session.Success)
+                {
+                    club = new Data { Id = Of(s.Server).Max(c => c.Id) + 1, Name = req.clumName, Flag = req.clubFlag, LimitCond = req.limitCond, LimitLv = req.limitLv, LimitVip = req.limitVipLv, Day = s.Server.Now.Date };
+                    Of(s.Server).Add(club);
+                    Join(s.Role, club, ClubDataCenter.JOB_ZHANGMEN);
+                    s.Role.PushRes();
+                }
+                s.Send(NetMessageType.GC_Create_Club, new GC_Create_Club_Msg { feedback = code, clubId = club?.Id ?? 0 });
+            });
+            server.On(NetMessageType.CG_Enter_Club, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Enter_Club_Msg>(m).clubId, null, out Data c, out Member me);
+                if (code == Session.Success)
+                {
+                    me.LastLogin = s.Server.Now;
+                    s.Send(NetMessageType.GC_Load_Club_Info, new GC_Load_Club_Info_Msg { isAffiche = 1, clubInfo = Public(s, c), myInfo = Mine(me), noticeInfo = new NoticeInfoBean { notice = c.Notice, affiche = c.Affiche } });
+                    s.Send(NetMessageType.GC_Load_Club_Log_Info, new GC_Load_Club_Log_Info_Msg { logInfoList = c.Log });
+                }
+                s.Send(NetMessageType.GC_Enter_Club, new GC_Enter_Club_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Out_Club, (s, m) => s.Send(NetMessageType.GC_Out_Club, new GC_Out_Club_Msg()));
+            server.On(NetMessageType.CG_Get_Club_Member_Info, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Get_Club_Member_Info_Msg>(m).clubId, null, out Data c, out Member me);
+                if (c != null)
+                    PushClub(s, c);
+                s.Send(NetMessageType.GC_Get_Club_Member_Info, new GC_Get_Club_Member_Info_Msg
+                {
+                    feedback = code,
+                    clubMemberList = c == null ? new List<ClubMemberInfoBean>() : c.Members.Select(x => new ClubMemberInfoBean
+                    {
+                        uid = x.Uid, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, vipLv = x.Vip, title = x.Title, totalContribute = x.Total, todayContribute = x.Today,
+                        lastLoginTime = MillisOf(x.LastLogin), isOnline = (short)(x == me ? 1 : 0), fightPower = x.Power
+                    }).ToList()
+                });
+            });
+            server.On(NetMessageType.CG_Get_Apply_Info, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Get_Apply_Info_Msg>(m).clubId, null, out Data c, out Member me);
+                s.Send(NetMessageType.GC_Get_Apply_Info, new GC_Get_Apply_Info_Msg
+                {
+                    feedback = code,
+                    applyMemberList = c == null ? new List<ApplyMemberInfoBean>() : c.Applicants.Select(x => new ApplyMemberInfoBean { uid = x.Uid, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, vipLv = x.Vip, fightPower = x.Power }).ToList()
+                });
+            });
+            server.On(NetMessageType.CG_Modify_Club_Affiche, (s, m) =>
+            {
+                CG_Modify_Club_Affiche_Msg req = s.Read<CG_Modify_Club_Affiche_Msg>(m);
+                int code = Check(s, req.clubId, j => j.notice, out Data c, out Member me);
+                if (code == Session.Success && string.IsNullOrEmpty(req.affiche))
+                    code = NotReached;
+                if (code == Session.Success)
+                {
+                    c.Affiche = req.affiche;
+                    s.Role.Push(NetMessageType.GC_Update_Club_Notice_Info, new GC_Update_Club_Notice_Info_Msg { noticeInfo = new NoticeInfoBean { notice = c.Notice, affiche = c.Affiche } });
+                }
+                s.Send(NetMessageType.GC_Modify_Club_Affiche, new GC_Modify_Club_Affiche_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Modify_Club_Notice, (s, m) =>
+            {
+                CG_Modify_Club_Notice_Msg req = s.Read<CG_Modify_Club_Notice_Msg>(m);
+                int code = Check(s, req.clubId, j => j.declaration, out Data c, out Member me);
+                if (code == Session.Success)
+                {
+                    c.Notice = req.notice;
+                    s.Role.Push(NetMessageType.GC_Update_Club_Notice_Info, new GC_Update_Club_Notice_Info_Msg { noticeInfo = new NoticeInfoBean { notice = c.Notice, affiche = c.Affiche } });
+                }
+                s.Send(NetMessageType.GC_Modify_Club_Notice, new GC_Modify_Club_Notice_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Modify_Club_Apply, (s, m) =>
+            {
+                CG_Modify_Club_Apply_Msg req = s.Read<CG_Modify_Club_Apply_Msg>(m);
+                int code = Check(s, req.clubId, j => j.setup, out Data c, out Member me);
+                if (code == Session.Success)
+                {
+                    c.LimitCond = req.limitCond;
+                    c.LimitLv = req.limitLv;
+                    c.LimitVip = req.limitVip;
+                }
+                s.Send(NetMessageType.GC_Modify_Club_Apply, new GC_Modify_Club_Apply_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Get_Contribute_State, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Get_Contribute_State_Msg>(m).clubId, null, out Data c, out Member me);
+                if (c != null)
+                    PushClub(s, c);
+                s.Send(NetMessageType.GC_Get_Contribute_State, new GC_Get_Contribute_State_Msg
+                {
+                    feedback = code, scoreLv = c?.Lv ?? 0,
+                    rewardScoreIdList = c != null && c.Opened.TryGetValue(s.Role.Info.roleKey, out List<int> opened) ? opened.ToList() : new List<int>(),
+                    contributeFinishIdList = c != null && c.Donated.TryGetValue(s.Role.Info.roleKey, out List<int> done) ? done.ToList() : new List<int>()
+                });
+            });
+            server.On(NetMessageType.CG_Contribution, (s, m) =>
+            {
+                CG_Contribution_Msg req = s.Read<CG_Contribution_Msg>(m);
+                int code = Check(s, req.clubId, null, out Data c, out Member me);
+                OfferTemplateVO row = s.Server.Tables.Rows<OfferTemplateVO>().FirstOrDefault(r => r.offerID == req.contributeId);
+                if (code == Session.Success)
+                {
+                    NewDay(s, c);
+                    List<int> done = c.Donated.TryGetValue(me.Uid, out List<int> d) ? d : new List<int>();
+                    code = row == null ? NoSuchClub : done.Contains(row.offerID) ? DonatedToday : s.Role.Info.vipLv < row.vipLevel ? NotReached
+                        : !Items.Take(s.Role, row.itemType, row.itemID, row.itemNum) ? TooLittle : Session.Success;
+                    if (code == Session.Success)
+                    {
+                        done.Add(row.offerID);
+                        c.Donated[me.Uid] = done;
+                        me.Total += row.ownOffer;
+                        me.Cur += row.ownOffer;
+                        me.Today += row.ownOffer;
+                        c.Contribute += row.clubOffer;
+                        c.Score += row.score;
+                        c.Exp += row.clubExp;
+                        for (ClubTemplateVO lv = Level(s, c.Lv); lv != null && c.Exp >= lv.clubExp && Level(s, c.Lv + 1) != null; lv = Level(s, c.Lv))
+                        {
+                            c.Exp -= lv.clubExp;
+                            c.Lv++;
+                        }
+                        PushClub(s, c);
+                    }
+                }
+                s.Send(NetMessageType.GC_Contribution, new GC_Contribution_Msg { feedback = code, contributeId = req.contributeId });
+            });
+            server.On(NetMessageType.CG_Get_Score_Reward, (s, m) =>
+            {
+                CG_Get_Score_Reward_Msg req = s.Read<CG_Get_Score_Reward_Msg>(m);
+                int code = Check(s, req.clubId, null, out Data c, out Member me);
+                ClubScoreTemplateVO row = s.Server.Tables.Rows<ClubScoreTemplateVO>().FirstOrDefault(r => r.scoreID == req.scoreId);
+                if (code == Session.Success)
+                {
+                    NewDay(s, c);
+                    List<int> opened = c.Opened.TryGetValue(me.Uid, out List<int> o) ? o : new List<int>();
+                    code = row == null || opened.Contains(row.scoreID) || c.Score < row.scoreGrade ? NotReached : Session.Success;
+                    if (code == Session.Success)
+                    {
+                        opened.Add(row.scoreID);
+                        c.Opened[me.Uid] = opened;
+                        for (int i = 1; i <= 4; i++)
+                        {
+                            int num = (int)typeof(ClubScoreTemplateVO).GetField("rewardNum" + i).GetValue(row);
+                            if (num > 0)
+                                Items.Give(s.Role, (int)typeof(ClubScoreTemplateVO).GetField("rewardType" + i).GetValue(row), (int)typeof(ClubScoreTemplateVO).GetField("rewardID" + i).GetValue(row), num);
+                        }
+                    }
+                }
+                s.Send(NetMessageType.GC_Get_Score_Reward, new GC_Get_Score_Reward_Msg { feedback = code, scoreId = req.scoreId });
+            });
+            server.On(NetMessageType.CG_Quit_Club, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Quit_Club_Msg>(m).clubId, j => j.exit, out Data c, out Member me);
+                if (code == Session.Success)
+                    Leave(s.Role, c);
+                s.Send(NetMessageType.GC_Quit_Club, new GC_Quit_Club_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Dissolve_Club, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Dissolve_Club_Msg>(m).clubId, j => j.dissolution, out Data c, out Member me);
+                if (code == Session.Success && c.Members.Count > 1)
+                    code = NoRight;
+                if (code == Session.Success)
+                {
+                    Leave(s.Role, c);
+                    Of(s.Server).Remove(c);
+                }
+                s.Send(NetMessageType.GC_Dissolve_Club, new GC_Dissolve_Club_Msg { feedback = code });
+            });
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// The club (jobs 51 and 52): from the CityClub building through the join panel and the create panel
+// (the ClubConstant row's diamonds) into the club scene, its hall, its notice and a donation (the
+// Offer rows); then the refusals they rest on. One game serves the class; the tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ClubTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public ClubTests(InCity city) => this.city = city;
+
+    private void Type(string path, string text)
+    {
+        Assert.True(city.Screen.Until(path), city.Screen.Tree());
+        UICamera.Type(city.Screen.Find(path), text);
+    }
+
+    [Fact]
+    public void A_CreateTheClubAndEnterItsHall()
+    {
+        int diamonds = city.Role.Res.diamond;
+        city.Click("CityClub");
+        // The list shows the other roles' clubs.
+        Assert.Equal("Aldric's Hall", city.Text("ClubAddUIPanel(Clone)/allClubs/grid/0/lblName"));
+        city.Click("ClubAddUIPanel(Clone)/btnCreate");
+        // An empty name sends nothing.
+        Type("ClubCreateUIPanel(Clone)/inputMark", "IL");
+        city.Click("ClubCreateUIPanel(Clone)/btnOK");
+        city.Idle();
+        Assert.Equal(0, city.Role.Info.clubId);
+        Type("ClubCreateUIPanel(Clone)/inputName", "Iron Lotus");
+        city.Click("ClubCreateUIPanel(Clone)/btnOK");
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.True(city.Screen.Until("ClubMainUIPanel(Clone)", 30), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        Assert.Equal(diamonds - 500, city.Role.Res.diamond);
+        city.Click("ClubHall");
+        city.Until(() => city.Screen.Find("detailPage/lblClubName")?.GetComponent<UILabel>().text == "Iron Lotus");
+        Assert.Equal("1/30", city.Text("detailPage/lblClubMemberNum"));
+        Assert.Equal("掌门", city.Text("detailPage/lblPersonalJob"));
+        city.Click("ClubInfoPanel(Clone)/btnClose");
+        city.Until(() => city.Screen.Find("ClubInfoPanel(Clone)") == null);
+    }
+
+    [Fact]
+    public void B_ChangeTheNotice()
+    {
+        city.Click("ClubNotice");
+        city.Click("ClubNotice/uiGroup/notice/modifyBtn");
+        Type("ClubInputNoticePanel(Clone)/inputNotice", "Train daily, donate daily.");
+        city.Click("ClubInputNoticePanel(Clone)/btnOk");
+        city.Until(() => city.Screen.Find("ClubNotice/uiGroup/notice/noticeText")?.GetComponent<UILabel>().text == "Train daily, donate daily.");
+        Assert.Equal("Train daily, donate daily.", Club.ClubOf(city.Role).Affiche);
+    }
+
+    [Fact]
+    public void C_DonateOnce()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("ClubContribution");
+        // The rows are the Offer rows, once the club's state of the day has come.
+        city.Until(() => city.Screen.Find("Clubcontribution(Clone)/items/item1/title")?.GetComponent<UILabel>().text == "金币捐献");
+        city.Click("Clubcontribution(Clone)/items/item1/costBtn");
+        city.Until(() => city.Screen.Find("Clubcontribution(Clone)/items/item1/costBtn") == null);
+        Assert.NotNull(city.Screen.Find("Clubcontribution(Clone)/items/item1/alreadyBtn"));
+        Assert.Equal(gold - 10000, city.Role.Res.gold);
+        Assert.Equal("10", city.Text("Clubcontribution(Clone)/selfContribute"));
+        Assert.Equal("5", city.Text("Clubcontribution(Clone)/clubScore"));
+    }
+
+    [Fact]
+    public void D_ASecondDonationTheSameDayIsRefused()
+    {
+        long gold = city.Role.Res.gold;
+        ClubCGMessage.CG_Contribution(1, city.Role.Info.clubId);
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Contains("You have made this donation today.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal(gold, city.Role.Res.gold);
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Click("Clubcontribution(Clone)/btnClose");
+        city.Until(() => city.Screen.Find("Clubcontribution(Clone)") == null);
+    }
+}
