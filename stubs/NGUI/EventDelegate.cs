@@ -36,12 +36,20 @@ public class EventDelegate
 		if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
 			MethodInfo method = FindMethod(mTarget.GetType(), mMethodName);
-			if (method == null)
+			if (method == null && (method = FindWithParameters(mTarget.GetType(), mMethodName)) != null)
+			{
+				// A method with parameters gets NGUI's unset parameters: the defaults of their types.
+				MethodInfo withParameters = method;
+				object target = mTarget;
+				mCachedCallback = () => withParameters.Invoke(target, System.Array.ConvertAll(withParameters.GetParameters(), p => p.ParameterType.IsValueType ? System.Activator.CreateInstance(p.ParameterType) : null));
+			}
+			else if (method == null)
 			{
 				Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
 				return;
 			}
-			mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+			else
+				mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
 		}
 		if (mCachedCallback != null) mCachedCallback();
 	}
@@ -53,6 +61,14 @@ public class EventDelegate
 			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
 			if (m != null && m.ReturnType == typeof(void)) return m;
 		}
+		return null;
+	}
+
+	static MethodInfo FindWithParameters(System.Type type, string name)
+	{
+		for (System.Type t = type; t != null; t = t.BaseType)
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (m.Name == name && m.ReturnType == typeof(void)) return m;
 		return null;
 	}
 

@@ -61,10 +61,10 @@ namespace Servers.Game
         {
             List<Others> others = Others.Of(server);
             List<Data> clubs = new List<Data>();
-            for (int i = 0; i < 2 && i * 3 < others.Count; i++)
+            for (int i = 0; i < 2 && i * 3 + 1 < others.Count; i++)
             {
                 Data club = new Data { Id = 101 + i, Name = others[i * 3].Info.name + "'s Hall", Flag = others[i * 3].Info.name.Substring(0, 1), LimitCond = i == 0 ? ClubDataCenter.ALLOW_ANYONE_ENTER : ClubDataCenter.NEED_APPLY };
-                foreach (Others o in others.Skip(i * 3).Take(3))
+                foreach (Others o in others.Skip(i * 3).Take(2))
                 {
                     o.Info.clubId = club.Id;
                     club.Members.Add(new Member { Uid = o.Info.roleKey, Name = o.Info.name, Image = o.Info.image, Lv = o.Info.lv, Vip = o.Info.vipLv, Power = (int)o.Power, Title = club.Members.Count == 0 ? ClubDataCenter.JOB_ZHANGMEN : ClubDataCenter.JOB_DIZI, LastLogin = server.Now });
@@ -72,6 +72,15 @@ namespace Servers.Game
                 clubs.Add(club);
             }
             return clubs;
+        }
+
+        /// <summary>The other roles in no club apply to a club that asks for applications and admits their level.</summary>
+        private static void OthersApply(GameServer server, Data c)
+        {
+            if (c.LimitCond != ClubDataCenter.NEED_APPLY)
+                return;
+            foreach (Others o in Others.Of(server).Where(o => o.Info.clubId == 0 && o.Info.lv >= c.LimitLv && o.Info.vipLv >= c.LimitVip && c.Applicants.All(a => a.Uid != o.Info.roleKey)))
+                c.Applicants.Add(new Member { Uid = o.Info.roleKey, Name = o.Info.name, Image = o.Info.image, Lv = o.Info.lv, Vip = o.Info.vipLv, Power = (int)o.Power, Title = ClubDataCenter.JOB_DIZI, LastLogin = server.Now });
         }
 
         private static Member NewMember(Role role, short title) => new Member { Uid = role.Info.roleKey, Name = role.Info.name, Image = role.Info.image, Lv = role.Info.lv, Vip = role.Info.vipLv, Title = title, LastLogin = role.Server.Now };
@@ -95,7 +104,7 @@ namespace Servers.Game
             return new MyClubInfoBean
             {
                 id = c.Id, rank = b.rank, clubName = c.Name, clubFlag = c.Flag, lv = c.Lv, memberNum = b.memberNum, maxMemberNum = b.maxMemberNum, leadName = lead.Name,
-                clubContribute = c.Contribute, clubExp = c.Exp, score = c.Score, contributeNum = c.Donated.Count, leadLastLoginTime = MillisOf(lead.LastLogin)
+                clubContribute = c.Contribute, clubExp = c.Exp, score = c.Score, contributeNum = c.Donated.Count, leadLastLoginTime = MillisOf(lead.LastLogin), clubLimitJoinBean = b.clubLimitJoinBean
             };
         }
 
@@ -125,6 +134,26 @@ namespace Servers.Game
                 return NoSuchClub;
             JobTemplateVO job = Job(s, me.Title);
             return right == null || (job != null && right(job) == 1) ? Session.Success : NoRight;
+        }
+
+        /// <summary>As Check, and the member uid is in the club below the role's post.</summary>
+        private static int Below(Session s, int clubId, long uid, Func<JobTemplateVO, int> right, out Data club, out Member target)
+        {
+            int code = Check(s, clubId, right, out club, out Member me);
+            target = club?.Of(uid);
+            if (code == Session.Success && (target == null || target.Title <= me.Title))
+                code = NoRight;
+            return code;
+        }
+
+        /// <summary>Takes a member out of the club, the server's role or other role it stands for with it.</summary>
+        private static void Remove(GameServer server, Data c, Member member)
+        {
+            c.Members.Remove(member);
+            Role role = server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == member.Uid);
+            if (role != null) role.Info.clubId = 0;
+            Others other = Others.Get(server, member.Uid);
+            if (other != null) other.Info.clubId = 0;
         }
 
         private static void PushClub(Session s, Data c)
@@ -207,6 +236,7 @@ namespace Servers.Game
                     club = new Data { Id = Of(s.Server).Max(c => c.Id) + 1, Name = req.clumName, Flag = req.clubFlag, LimitCond = req.limitCond, LimitLv = req.limitLv, LimitVip = req.limitVipLv, Day = s.Server.Now.Date };
                     Of(s.Server).Add(club);
                     Join(s.Role, club, ClubDataCenter.JOB_ZHANGMEN);
+                    OthersApply(s.Server, club);
                     s.Role.PushRes();
                 }
                 s.Send(NetMessageType.GC_Create_Club, new GC_Create_Club_Msg { feedback = code, clubId = club?.Id ?? 0 });
@@ -241,6 +271,8 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Get_Apply_Info, (s, m) =>
             {
                 int code = Check(s, s.Read<CG_Get_Apply_Info_Msg>(m).clubId, null, out Data c, out Member me);
+                if (c != null)
+                    PushClub(s, c);
                 s.Send(NetMessageType.GC_Get_Apply_Info, new GC_Get_Apply_Info_Msg
                 {
                     feedback = code,
@@ -280,8 +312,10 @@ namespace Servers.Game
                     c.LimitCond = req.limitCond;
                     c.LimitLv = req.limitLv;
                     c.LimitVip = req.limitVip;
+                    OthersApply(s.Server, c);
+                    PushClub(s, c);
                 }
-                s.Send(NetMessageType.GC_Modify_Club_Apply, new GC_Modify_Club_Apply_Msg { feedback = code });
+                s.Send(NetMessageType.GC_Modify_Club_Apply, new GC_Modify_Club_Apply_Msg { feedback = code, clubLimitJoinBean = c == null ? new ClubLimitJoinBean() : Bean(s, c).clubLimitJoinBean });
             });
             server.On(NetMessageType.CG_Get_Contribute_State, (s, m) =>
             {
@@ -349,6 +383,117 @@ namespace Servers.Game
                     }
                 }
                 s.Send(NetMessageType.GC_Get_Score_Reward, new GC_Get_Score_Reward_Msg { feedback = code, scoreId = req.scoreId });
+            });
+            server.On(NetMessageType.CG_Modify_Club_Name, (s, m) =>
+            {
+                CG_Modify_Club_Name_Msg req = s.Read<CG_Modify_Club_Name_Msg>(m);
+                int code = Check(s, req.clubId, j => j.updateName, out Data c, out Member me);
+                if (code == Session.Success && (string.IsNullOrEmpty(req.clubName) || Of(s.Server).Any(x => x != c && x.Name == req.clubName)))
+                    code = NameTaken;
+                if (code == Session.Success && !s.Role.PayDiamond(s.Server.Tables.Rows<ClubConstantTemplateVO>().First().costMoney))
+                    code = TooLittle;
+                if (code == Session.Success)
+                {
+                    c.Name = req.clubName;
+                    c.Flag = req.clubFlag;
+                    s.Role.PushRes();
+                    PushClub(s, c);
+                }
+                s.Send(NetMessageType.GC_Modify_Club_Name, new GC_Modify_Club_Name_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Accept_Apply, (s, m) =>
+            {
+                CG_Accept_Apply_Msg req = s.Read<CG_Accept_Apply_Msg>(m);
+                int code = Check(s, req.clubId, j => j.agree, out Data c, out Member me);
+                Member applicant = c?.Applicants.FirstOrDefault(a => a.Uid == req.uid);
+                int state = 0;
+                if (code == Session.Success && applicant == null)
+                    code = NoSuchClub;
+                else if (code == Session.Success && c.Members.Count >= (Level(s, c.Lv)?.clubNum ?? 0))
+                    code = Full;
+                else if (code == Session.Success)
+                {
+                    c.Applicants.Remove(applicant);
+                    Role role = s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == req.uid);
+                    Others other = Others.Get(s.Server, req.uid);
+                    if ((role?.Info.clubId ?? other?.Info.clubId ?? 0) != 0)
+                        state = 1;
+                    else
+                    {
+                        c.Members.Add(applicant);
+                        if (role != null) role.Info.clubId = c.Id;
+                        if (other != null) other.Info.clubId = c.Id;
+                    }
+                }
+                s.Send(NetMessageType.GC_Accept_Apply, new GC_Accept_Apply_Msg { feedback = code, uid = req.uid, applyState = state });
+            });
+            server.On(NetMessageType.CG_Reject_Apply, (s, m) =>
+            {
+                CG_Reject_Apply_Msg req = s.Read<CG_Reject_Apply_Msg>(m);
+                int code = Check(s, req.clubId, j => j.refuse, out Data c, out Member me);
+                if (code == Session.Success)
+                    c.Applicants.RemoveAll(a => req.uidList.Contains(a.Uid));
+                s.Send(NetMessageType.GC_Reject_Apply, new GC_Reject_Apply_Msg { feedback = code });
+            });
+            // The posts' changes: the target must be a member below the one who acts (a lower title number is higher).
+            server.On(NetMessageType.CG_Evict_Club, (s, m) =>
+            {
+                CG_Evict_Club_Msg req = s.Read<CG_Evict_Club_Msg>(m);
+                int code = Below(s, req.clubId, req.uid, j => j.expel, out Data c, out Member target);
+                if (code == Session.Success)
+                    Remove(s.Server, c, target);
+                s.Send(NetMessageType.GC_Evict_Club, new GC_Evict_Club_Msg { feedback = code, uid = req.uid });
+            });
+            server.On(NetMessageType.CG_Appoint_ViceLead, (s, m) =>
+            {
+                CG_Appoint_ViceLead_Msg req = s.Read<CG_Appoint_ViceLead_Msg>(m);
+                int code = Below(s, req.clubId, req.uid, j => j.appoint, out Data c, out Member target);
+                if (code == Session.Success && c.Members.Count(x => x.Title == ClubDataCenter.JOB_FUZHANGLAO) >= s.Server.Tables.Rows<ClubConstantTemplateVO>().First().deputyHeadCount)
+                    code = Full;
+                if (code == Session.Success)
+                    target.Title = ClubDataCenter.JOB_FUZHANGLAO;
+                s.Send(NetMessageType.GC_Appoint_ViceLead, new GC_Appoint_ViceLead_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Cancle_ViceLead, (s, m) =>
+            {
+                CG_Cancle_ViceLead_Msg req = s.Read<CG_Cancle_ViceLead_Msg>(m);
+                int code = Below(s, req.clubId, req.uid, j => j.demotion, out Data c, out Member target);
+                if (code == Session.Success && target.Title != ClubDataCenter.JOB_FUZHANGLAO)
+                    code = NoRight;
+                if (code == Session.Success)
+                    target.Title = ClubDataCenter.JOB_DIZI;
+                s.Send(NetMessageType.GC_Cancle_ViceLead, new GC_Cancle_ViceLead_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Abdicate_Club, (s, m) =>
+            {
+                CG_Abdicate_Club_Msg req = s.Read<CG_Abdicate_Club_Msg>(m);
+                int code = Below(s, req.clubId, req.uid, j => j.demise, out Data c, out Member target);
+                if (code == Session.Success)
+                {
+                    Member me = c.Of(s.Role.Info.roleKey);
+                    me.Title = target.Title;
+                    target.Title = ClubDataCenter.JOB_ZHANGMEN;
+                    PushClub(s, c);
+                }
+                s.Send(NetMessageType.GC_Abdicate_Club, new GC_Abdicate_Club_Msg { feedback = code, uid = req.uid });
+            });
+            server.On(NetMessageType.CG_Replace_Lead, (s, m) =>
+            {
+                int code = Check(s, s.Read<CG_Replace_Lead_Msg>(m).clubId, j => j.replace, out Data c, out Member me);
+                Member lead = c?.Members.FirstOrDefault(x => x.Title == ClubDataCenter.JOB_ZHANGMEN);
+                JobTemplateVO job = me == null ? null : Job(s, me.Title);
+                if (code == Session.Success && (s.Server.Now - lead.LastLogin).TotalHours < job.replacetime)
+                    code = NotReached;
+                if (code == Session.Success && !s.Role.PayDiamond(s.Server.Tables.Rows<ClubConstantTemplateVO>().First().createMoney))
+                    code = TooLittle;
+                if (code == Session.Success)
+                {
+                    lead.Title = me.Title;
+                    me.Title = ClubDataCenter.JOB_ZHANGMEN;
+                    s.Role.PushRes();
+                    PushClub(s, c);
+                }
+                s.Send(NetMessageType.GC_Replace_Lead, new GC_Replace_Lead_Msg { feedback = code, uid = s.Role.Info.roleKey });
             });
             server.On(NetMessageType.CG_Quit_Club, (s, m) =>
             {
