@@ -80,7 +80,34 @@ public class ClubTests : IClassFixture<InCity>
         Assert.Contains("You have made this donation today.", city.Text("UILogPanel(Clone)/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
         city.Click("UILogPanel(Clone)/OKBtn");
+    }
+
+    [Fact]
+    public void E_TheFirstScoreChestOpensOnceTheScoreReachesIt()
+    {
+        long gold = city.Role.Res.gold;
+        // The gold donation's 5 points are below the first chest's 10: the diamond one's 10 more reach it.
+        city.Click("Clubcontribution(Clone)/items/item2/costBtn");
+        city.Until(() => city.Text("Clubcontribution(Clone)/clubScore") == "15");
+        city.Click("Clubcontribution(Clone)/scoreSlider/box1");
+        Assert.Equal("5000", city.Text("ClubBoxRewardPanel(Clone)/awardGrid/AwardItem(Clone)/lblNumber"));
+        city.Click("ClubBoxRewardPanel(Clone)/btnGetAward");
+        city.Until(() => city.Screen.Find("Clubcontribution(Clone)/scoreSlider/box1/openBox") != null);
+        Assert.Equal(gold + 5000, city.Role.Res.gold);
         city.Click("Clubcontribution(Clone)/btnClose");
         city.Until(() => city.Screen.Find("Clubcontribution(Clone)") == null);
+    }
+
+    [Fact]
+    public void F_TheTreasurySellsForContribution()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("ClubTreasury");
+        // The 40 points of the two donations pay the gold row's 5; its one purchase is then gone from the list.
+        city.Click("ClubShop(Clone)/tab1/ScrollView/shopItemGrid/0/buyBtn");
+        city.Until(() => Club.MemberOf(city.Role).Cur == 35);
+        Assert.Equal(gold + 20000, city.Role.Res.gold);
+        city.Click("ClubShop(Clone)/btnClose");
+        city.Until(() => city.Screen.Find("ClubShop(Clone)") == null);
     }
 }

@@ -156,6 +156,16 @@ namespace Servers.Game
             if (other != null) other.Info.clubId = 0;
         }
 
+        /// <summary>Changes the role's spendable contribution (the club shops' currency, Items' ClubContribute) and pushes it.</summary>
+        public static void AddContribution(Role role, int count)
+        {
+            Member me = MemberOf(role);
+            if (me == null)
+                return;
+            me.Cur += count;
+            role.Push(NetMessageType.GC_Update_My_Club_Info, new GC_Update_My_Club_Info_Msg { myInfo = Mine(me) });
+        }
+
         private static void PushClub(Session s, Data c)
         {
             s.Role.Push(NetMessageType.GC_Update_Club_Info, new GC_Update_Club_Info_Msg { clubInfo = Public(s, c) });

@@ -21,6 +21,7 @@ namespace Servers.Game
                 case EItemType.Mineral: return res.mineral;
                 case EItemType.RouletteScore: return res.turntableessence;
                 case EItemType.vipnumber: return role.Info.vipIntegral;
+                case EItemType.ClubContribute: return Club.MemberOf(role)?.Cur ?? 0;
                 case EItemType.NormalItem:
                 case EItemType.GoodieBag:
                 case EItemType.ExpItem:
@@ -57,6 +58,7 @@ namespace Servers.Game
                 case EItemType.RouletteScore: res.turntableessence += (int)count; break;
                 case EItemType.PlayerExp: role.AddExp((int)count); return;
                 case EItemType.vipnumber: role.Info.vipIntegral += (int)count; role.PushInfo(); return;
+                case EItemType.ClubContribute: Club.AddContribution(role, (int)count); return;
                 case EItemType.Hero:
                     for (int i = 0; i < count; i++)
                         Heroes.Add(role, id);
