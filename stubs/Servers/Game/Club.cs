@@ -176,7 +176,8 @@ namespace Servers.Game
 
         private static void Join(Role role, Data c, short title)
         {
-            c.Applicants.RemoveAll(a => a.Uid == role.Info.roleKey);
+            foreach (Data club in Of(role.Server))
+                club.Applicants.RemoveAll(a => a.Uid == role.Info.roleKey);
             c.Members.Add(NewMember(role, title));
             role.Info.clubId = c.Id;
             role.PushInfo();
