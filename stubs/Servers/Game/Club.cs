@@ -174,6 +174,19 @@ namespace Servers.Game
                 s.Role.Push(NetMessageType.GC_Update_My_Club_Info, new GC_Update_My_Club_Info_Msg { myInfo = Mine(me) });
         }
 
+        /// <summary>The ClubLog rows' entries: 1 created, 2 joined, 3 left, 4 donated (the Offer row's name); the latest logNumMax are kept.</summary>
+        public const int LogCreated = 1, LogJoined = 2, LogLeft = 3, LogDonated = 4;
+
+        public static void AddLog(Role role, Data c, int model, params string[] parameters)
+        {
+            LogInfoBean log = new LogInfoBean { logTime = MillisOf(role.Server.Now), modelId = model, parameterList = parameters.ToList() };
+            c.Log.Add(log);
+            int max = role.Server.Tables.Rows<ClubConstantTemplateVO>().First().logNumMax;
+            if (c.Log.Count > max)
+                c.Log.RemoveRange(0, c.Log.Count - max);
+            role.Push(NetMessageType.GC_Update_Club_Log_Info, new GC_Update_Club_Log_Info_Msg { logInfo = log });
+        }
+
         private static void Join(Role role, Data c, short title)
         {
             foreach (Data club in Of(role.Server))
@@ -181,6 +194,7 @@ namespace Servers.Game
             c.Members.Add(NewMember(role, title));
             role.Info.clubId = c.Id;
             role.PushInfo();
+            AddLog(role, c, title == ClubDataCenter.JOB_ZHANGMEN ? LogCreated : LogJoined, role.Info.name);
         }
 
         private static void Leave(Role role, Data c)
@@ -188,6 +202,7 @@ namespace Servers.Game
             c.Members.RemoveAll(m => m.Uid == role.Info.roleKey);
             role.Info.clubId = 0;
             role.PushInfo();
+            AddLog(role, c, LogLeft, role.Info.name);
         }
 
         public override void Register(GameServer server)
@@ -354,6 +369,7 @@ namespace Servers.Game
                     if (code == Session.Success)
                     {
                         done.Add(row.offerID);
+                        AddLog(s.Role, c, LogDonated, me.Name, row.nameID);
                         c.Donated[me.Uid] = done;
                         me.Total += row.ownOffer;
                         me.Cur += row.ownOffer;
