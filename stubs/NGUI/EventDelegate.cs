@@ -43,40 +43,35 @@ public class EventDelegate
 	/// <summary>Runs the callback, if there is one.</summary>
 	public void Execute()
 	{
-		if (mCachedCallback == null && mTarget != null && mParameters != null && mParameters.Length > 0)
-		{
-			MethodInfo withArgs = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			ParameterInfo[] infos = withArgs.GetParameters();
-			object[] args = new object[infos.Length];
-			for (int i = 0; i < args.Length && i < mParameters.Length; i++)
-			{
-				Object o = mParameters[i].obj;
-				args[i] = o is GameObject && typeof(Component).IsAssignableFrom(infos[i].ParameterType) ? ((GameObject)o).GetComponent(infos[i].ParameterType) : o;
-			}
-			withArgs.Invoke(mTarget, args);
-			return;
-		}
 		if (mCachedCallback == null && mTarget != null && !string.IsNullOrEmpty(mMethodName))
 		{
 			MethodInfo method = FindMethod(mTarget.GetType(), mMethodName);
-			if (method == null && (method = FindWithParameters(mTarget.GetType(), mMethodName)) != null)
-			{
-				// A method with parameters gets NGUI's unset parameters: the defaults of their types.
-				MethodInfo withParameters = method;
-				object target = mTarget;
-				mCachedCallback = () => withParameters.Invoke(target, System.Array.ConvertAll(withParameters.GetParameters(), p => p.ParameterType.IsValueType ? System.Activator.CreateInstance(p.ParameterType) : null));
-			}
-			else if (method == null)
+			if (method == null)
 			{
 				Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
 				return;
 			}
-			else
+			ParameterInfo[] infos = method.GetParameters();
+			if (infos.Length == 0)
 				mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+			else
+			{
+				// The arguments set for it; NGUI's unset ones are the defaults of their types.
+				object target = mTarget;
+				object[] args = new object[infos.Length];
+				for (int i = 0; i < args.Length; i++)
+				{
+					Object o = mParameters != null && i < mParameters.Length ? mParameters[i].obj : null;
+					args[i] = o is GameObject && typeof(Component).IsAssignableFrom(infos[i].ParameterType) ? ((GameObject)o).GetComponent(infos[i].ParameterType)
+						: o != null ? o : infos[i].ParameterType.IsValueType ? System.Activator.CreateInstance(infos[i].ParameterType) : null;
+				}
+				mCachedCallback = () => method.Invoke(target, args);
+			}
 		}
 		if (mCachedCallback != null) mCachedCallback();
 	}
 
+	/// <summary>The void method of that name, one without parameters first.</summary>
 	static MethodInfo FindMethod(System.Type type, string name)
 	{
 		for (System.Type t = type; t != null; t = t.BaseType)
@@ -84,11 +79,6 @@ public class EventDelegate
 			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
 			if (m != null && m.ReturnType == typeof(void)) return m;
 		}
-		return null;
-	}
-
-	static MethodInfo FindWithParameters(System.Type type, string name)
-	{
 		for (System.Type t = type; t != null; t = t.BaseType)
 			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (m.Name == name && m.ReturnType == typeof(void)) return m;
