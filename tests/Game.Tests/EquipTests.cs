@@ -43,6 +43,8 @@ public class EquipTests : IClassFixture<InCity>
     [Fact]
     public void A_EnhancesOnceFromTheList()
     {
+        // The day's sign-in calendar opens over the city once its data is in.
+        city.Click("SignInPanel/btnClose");
         long gold = city.Role.Res.gold;
         city.Click("EquipOrnamentBtn");
         city.Screen.Frames(1);
