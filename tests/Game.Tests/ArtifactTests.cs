@@ -4,7 +4,7 @@ using Xunit;
 
 // Artifacts (job 9): from the ArtifactBagBtn through the artifact bag to the strengthen page: once
 // for a strengthen item (luck, or a level), automatically until the level rises, and at once for
-// diamonds; then the refusals. One game serves the class; the tests run in name order.
+// diamonds; at its grade's last level it advances for gold; then the refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ArtifactTests : IClassFixture<InCity>
 {
@@ -63,7 +63,29 @@ public class ArtifactTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void D_RefusesWithoutItemsAndAtTheGradesLastLevel()
+    public void D_AdvancesAtTheGradesLastLevel()
+    {
+        while (Sword.lv < 5)
+        {
+            int lv = Sword.lv;
+            city.Click(Page + "objUpLevelPanel/btnAutoUpGrade");
+            city.Until(() => city.Text(Page + "artifactNameCur").EndsWith("Lv." + (lv + 1)));
+        }
+        long gold = city.Role.Res.gold;
+        city.Click(Page + "objUpGradePanel/btnUpGrade");
+        // The ArtifactGrade row of grade 2 asks 50000 gold; level 1 of grade 3 adds 80 attack to level 5 of grade 2.
+        Assert.Equal("+80", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/markNameAddNum1"));
+        Assert.EndsWith("/50000", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/lblupGradeConsumeMatNum"));
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/btnUpGrade");
+        Assert.Equal("280", city.Text("UIArtifactAdvanceSuccessPanel(Clone)/upLevelSucessDlg/markNameNextNum1"));
+        Assert.Equal((3, 1), (Sword.artifactGrade, Sword.lv));
+        Assert.Equal(gold - 50000, city.Role.Res.gold);
+        city.Click("UIArtifactAdvanceSuccessPanel(Clone)/_CloseBtn");
+        Assert.EndsWith("Lv.1", city.Text(Page + "artifactNameCur"));
+    }
+
+    [Fact]
+    public void E_RefusesWithoutItemsAndAtTheGradesLastLevel()
     {
         ItemBagInfo items = Bag.Of(city.Role).Items.First(i => i.itemId == Artifact.ItemId(city.Role));
         int count = items.count;
@@ -75,6 +97,8 @@ public class ArtifactTests : IClassFixture<InCity>
         Assert.Equal(Artifact.AtTop, Artifact.Strengthen(city.Role, Sword.artifactKey, out bool up));
         Assert.Equal(Artifact.AtTop, Artifact.QuickStrengthen(city.Role, Sword.artifactKey));
         Assert.False(up);
+        // No rows of a grade 4: grade 3 is the last.
+        Assert.Equal(Artifact.NotAdvanceable, Artifact.Advance(city.Role, Sword.artifactKey));
         city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
         city.Click("ArtifactBagPanel(Clone)/_CloseBtn");
     }

@@ -6,7 +6,8 @@
 // level at the chance (per 10000) of the luck's band (basicRatio below criticalValue1, ratioN from
 // criticalValueN) or when the luck reaches luckyValue; otherwise the luck grows by a tenth of
 // luckyValue. Quick strengthen pays straightUpCost diamonds per missing luck point for the level;
-// automatic strengthen repeats until the level rises or the items run out.
+// automatic strengthen repeats until the level rises or the items run out. At its grade's last
+// level, an artifact advances to the next grade's level 1 for the ArtifactGrade row of its grade.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,8 @@ namespace Servers.Game
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
         // Refusals (ErrorTemplate rows): no such artifact, at its grade's last level, too few strengthen items, too few diamonds.
         public const int NoArtifact = -11501, AtTop = -11502, NoItems = -11503, NoDiamonds = -11504;
+        // Advance refusals: not at the grade's last level (or no next grade), too few materials.
+        public const int NotAdvanceable = -11505, NoMaterials = -11506;
         // Automatic strengthen's stop: the items ran out (1), the level rose (2).
         public const int StopNoItems = 1, StopLevelUp = 2;
 
@@ -59,6 +62,11 @@ namespace Servers.Game
                 CG_Quick_Streng_Artifact_Msg req = s.Read<CG_Quick_Streng_Artifact_Msg>(m);
                 int feedback = QuickStrengthen(s.Role, req.artifactKey);
                 s.Send(NetMessageType.GC_Quick_Streng_Artifact, new GC_Quick_Streng_Artifact_Msg { feedback = feedback, lvUp = feedback == 0 ? 1 : 0 });
+            });
+            server.On(NetMessageType.CG_Advance_Artifact, (s, m) =>
+            {
+                CG_Advance_Artifact_Msg req = s.Read<CG_Advance_Artifact_Msg>(m);
+                s.Send(NetMessageType.GC_Advance_Artifact, new GC_Advance_Artifact_Msg { feedback = Advance(s.Role, req.artifactKey) });
             });
             server.On(NetMessageType.CG_Automatic_Streng_Artifact, (s, m) =>
             {
@@ -155,6 +163,26 @@ namespace Servers.Game
                 return NoDiamonds;
             role.PushRes();
             LevelUp(role, artifact);
+            Push(role, artifact);
+            return 0;
+        }
+    
+        /// <summary>An artifact at its grade's last level, with a next grade's level 1 row, pays its grade's ArtifactGrade row and advances.</summary>
+        public static int Advance(Role role, long key)
+        {
+            ArtifactData artifact = Get(role, key);
+            ArtifactLevelTemplateVO row = artifact == null ? null : LevelRow(role, artifact);
+            if (row == null)
+                return NoArtifact;
+            ArtifactGradeTemplateVO price = role.Server.Tables.Rows<ArtifactGradeTemplateVO>().FirstOrDefault(r => r.grade == artifact.artifactGrade);
+            bool next = role.Server.Tables.Rows<ArtifactLevelTemplateVO>().Any(r => r.artifactlv == (artifact.artifactGrade + 1) * 100 + 1);
+            if (row.nextLevelId != 0 || !next || price == null)
+                return NotAdvanceable;
+            if (!Items.Take(role, price.itmeType, price.itmeID, price.itmeNum))
+                return NoMaterials;
+            artifact.artifactGrade++;
+            artifact.lv = 1;
+            artifact.artifactLuck = 0;
             Push(role, artifact);
             return 0;
         }
