@@ -4,7 +4,7 @@ using Xunit;
 
 // Artifacts (job 9): from the ArtifactBagBtn through the artifact bag to the strengthen page: once
 // for a strengthen item (luck, or a level), automatically until the level rises, and at once for
-// diamonds; at its grade's last level it advances for gold; then the refusals. One game serves the class; the tests run in name order.
+// diamonds; at its grade's last level it advances; then the refusals; last, broken down. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ArtifactTests : IClassFixture<InCity>
 {
@@ -71,15 +71,14 @@ public class ArtifactTests : IClassFixture<InCity>
             city.Click(Page + "objUpLevelPanel/btnAutoUpGrade");
             city.Until(() => city.Text(Page + "artifactNameCur").EndsWith("Lv." + (lv + 1)));
         }
-        long gold = city.Role.Res.gold;
         city.Click(Page + "objUpGradePanel/btnUpGrade");
-        // The ArtifactGrade row of grade 2 asks 50000 gold; level 1 of grade 3 adds 80 attack to level 5 of grade 2.
+        // The ArtifactGrade row of grade 2 asks 5 advance stones; level 1 of grade 3 adds 80 attack to level 5 of grade 2.
         Assert.Equal("+80", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/markNameAddNum1"));
-        Assert.EndsWith("/50000", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/lblupGradeConsumeMatNum"));
+        Assert.Equal("[00ff00]10[-]/5", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/lblupGradeConsumeMatNum"));
         city.Click("ArtifactStrongerAndAdvancePanel(Clone)/advancePanel/btnUpGrade");
         Assert.Equal("280", city.Text("UIArtifactAdvanceSuccessPanel(Clone)/upLevelSucessDlg/markNameNextNum1"));
         Assert.Equal((3, 1), (Sword.artifactGrade, Sword.lv));
-        Assert.Equal(gold - 50000, city.Role.Res.gold);
+        Assert.Equal(5, Bag.CountOf(city.Role, Artifact.AdvanceItem));
         city.Click("UIArtifactAdvanceSuccessPanel(Clone)/_CloseBtn");
         Assert.EndsWith("Lv.1", city.Text(Page + "artifactNameCur"));
     }
@@ -100,6 +99,27 @@ public class ArtifactTests : IClassFixture<InCity>
         // No rows of a grade 4: grade 3 is the last.
         Assert.Equal(Artifact.NotAdvanceable, Artifact.Advance(city.Role, Sword.artifactKey));
         city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
+        city.Click("ArtifactBagPanel(Clone)/_CloseBtn");
+    }
+
+    [Fact]
+    public void F_BreaksDownForAShareOfWhatWentIn()
+    {
+        int items = Bag.CountOf(city.Role, Artifact.ItemId(city.Role));
+        // The constant row gives back 80% of the strengthen items and advance stones spent.
+        int back = Sword.strengCost * 8 / 10;
+        city.Click("ArtifactBagBtn");
+        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/0/btnQiangHua");
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/btnSplit");
+        Assert.Equal(back.ToString(), city.Text("ArifactSplitResultPanel(Clone)/List/grid/0/icon/lblNumber"));
+        Assert.Equal("4", city.Text("ArifactSplitResultPanel(Clone)/List/grid/1/icon/lblNumber"));
+        city.Click("ArifactSplitResultPanel(Clone)/confirmBtn");
+        // With no artifact left, the bag shows where one comes from.
+        Assert.Equal("[0eed00]轩辕剑[-]", city.Text("MaterialOriginPanel(Clone)/materialIcon/lblName"));
+        Assert.Empty(Artifact.Of(city.Role).List);
+        Assert.Equal(items + back, Bag.CountOf(city.Role, Artifact.ItemId(city.Role)));
+        Assert.Equal(5 + 4, Bag.CountOf(city.Role, Artifact.AdvanceItem));
+        city.Click("MaterialOriginPanel(Clone)/closeBtn");
         city.Click("ArtifactBagPanel(Clone)/_CloseBtn");
     }
 }

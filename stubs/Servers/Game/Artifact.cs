@@ -8,6 +8,8 @@
 // luckyValue. Quick strengthen pays straightUpCost diamonds per missing luck point for the level;
 // automatic strengthen repeats until the level rises or the items run out. At its grade's last
 // level, an artifact advances to the next grade's level 1 for the ArtifactGrade row of its grade.
+// An artifact keeps what was spent on it (strengCost, advanceCost); broken down, it gives back the
+// constant row's artifactenhancereturn (per 10000) of that, as UIArifactSplitResultPanel shows it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,12 +23,12 @@ namespace Servers.Game
         // Refusals (ErrorTemplate rows): no such artifact, at its grade's last level, too few strengthen items, too few diamonds.
         public const int NoArtifact = -11501, AtTop = -11502, NoItems = -11503, NoDiamonds = -11504;
         // Advance refusals: not at the grade's last level (or no next grade), too few materials.
-        public const int NotAdvanceable = -11505, NoMaterials = -11506;
+        public const int NotAdvanceable = -11505, NoMaterials = -11506, Worn = -11507;
         // Automatic strengthen's stop: the items ran out (1), the level rose (2).
         public const int StopNoItems = 1, StopLevelUp = 2;
 
         /// <summary>What a new role starts with: an artifact row's id and strengthen items.</summary>
-        public const int FirstArtifact = 1001, FirstItems = 30;
+        public const int FirstArtifact = 1001, FirstItems = 30, FirstAdvanceItems = 10, AdvanceItem = 107;
         private static readonly Random Luck = new Random();
 
         public class State
@@ -67,6 +69,11 @@ namespace Servers.Game
             {
                 CG_Advance_Artifact_Msg req = s.Read<CG_Advance_Artifact_Msg>(m);
                 s.Send(NetMessageType.GC_Advance_Artifact, new GC_Advance_Artifact_Msg { feedback = Advance(s.Role, req.artifactKey) });
+            });
+            server.On(NetMessageType.CG_Resolve_Artifact, (s, m) =>
+            {
+                CG_Resolve_Artifact_Msg req = s.Read<CG_Resolve_Artifact_Msg>(m);
+                s.Send(NetMessageType.GC_Resolve_Artifact, new GC_Resolve_Artifact_Msg { feedback = Resolve(s.Role, req.artifactKey) });
             });
             server.On(NetMessageType.CG_Automatic_Streng_Artifact, (s, m) =>
             {
@@ -140,6 +147,7 @@ namespace Servers.Game
             constantTemplateVO c = Const(role);
             if (!Bag.TakeItem(role, c.artifactenhanceitemid, c.artifactenhanceitemcost))
                 return NoItems;
+            artifact.strengCost += c.artifactenhanceitemcost;
             int luck = artifact.artifactLuck;
             int chance = luck >= row.criticalValue4 ? row.ratio4 : luck >= row.criticalValue3 ? row.ratio3 : luck >= row.criticalValue2 ? row.ratio2 : luck >= row.criticalValue1 ? row.ratio1 : row.basicRatio;
             artifact.artifactLuck = Math.Min(row.luckyValue, luck + Math.Max(1, row.luckyValue / 10));
@@ -180,10 +188,34 @@ namespace Servers.Game
                 return NotAdvanceable;
             if (!Items.Take(role, price.itmeType, price.itmeID, price.itmeNum))
                 return NoMaterials;
+            artifact.advanceCost += price.itmeNum;
             artifact.artifactGrade++;
             artifact.lv = 1;
             artifact.artifactLuck = 0;
             Push(role, artifact);
+            return 0;
+        }
+    
+        /// <summary>Breaks an unworn artifact down: the share of its strengthen items and advance materials comes back.</summary>
+        public static int Resolve(Role role, long key)
+        {
+            ArtifactData artifact = Get(role, key);
+            if (artifact == null)
+                return NoArtifact;
+            if (artifact.heroKey != 0)
+                return Worn;
+            constantTemplateVO c = Const(role);
+            ArtifactTemplateVO row = role.Server.Tables.Rows<ArtifactTemplateVO>().First(r => r.artifactID == artifact.artifactId);
+            int advanceGrade = artifact.artifactGrade > row.basicgrade ? artifact.artifactGrade - 1 : artifact.artifactGrade;
+            ArtifactGradeTemplateVO advance = role.Server.Tables.Rows<ArtifactGradeTemplateVO>().FirstOrDefault(r => r.grade == advanceGrade);
+            int items = (artifact.strengCost + c.artifactback) * c.artifactenhancereturn / 10000;
+            int materials = artifact.advanceCost * c.artifactenhancereturn / 10000;
+            Of(role).List.Remove(artifact);
+            Push(role, artifact, UpdateDelete);
+            if (items > 0)
+                Bag.AddItem(role, c.artifactenhanceitemid, items);
+            if (materials > 0 && advance != null)
+                Bag.AddItem(role, advance.itmeID, materials);
             return 0;
         }
     }

@@ -8,7 +8,7 @@
 // Succinctslimit row of the refine tier scales; a piece whose four stats are full rises a tier
 // (CG_SuccinctPromotion_Equip) for the Promotion row's price. Every piece's refine state goes to
 // the client at login (GC_Equip_SuccinctInfo). A role's first entry brings refine stones and the
-// artifacts' strengthen items (here, after the bag's list has gone out).
+// artifacts' strengthen and advance items (here, after the bag's list has gone out).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,7 @@ namespace Servers.Game
                     state.Started = true;
                     Bag.AddItem(s.Role, StoneId, FirstStones);
                     Bag.AddItem(s.Role, Artifact.ItemId(s.Role), Artifact.FirstItems);
+                    Bag.AddItem(s.Role, Artifact.AdvanceItem, Artifact.FirstAdvanceItems);
                 }
                 s.Send(NetMessageType.GC_Equip_SuccinctInfo, new GC_Equip_SuccinctInfo_Msg { equipFinishSuccinctList = state.Kept.Values.ToList(), equipCurSuccinctList = state.Drawn.Values.ToList() });
             });
