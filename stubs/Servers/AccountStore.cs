@@ -12,10 +12,13 @@ namespace Servers
             public string Password;
             public string UserCode;
             public bool IsGuest;
+            /// <summary>The phone number bound at registration (the password recovery's).</summary>
+            public string Phone = string.Empty;
         }
 
         private readonly Dictionary<string, Account> byName = new Dictionary<string, Account>();
         private readonly Dictionary<string, Account> byDevice = new Dictionary<string, Account>();
+        private readonly Dictionary<string, Account> byChannel = new Dictionary<string, Account>();
         private readonly Dictionary<long, Account> byId = new Dictionary<long, Account>();
         private long nextUserId = 10001;
 
@@ -40,11 +43,12 @@ namespace Servers
         }
 
         /// <summary>A new named account, or null when the name is taken.</summary>
-        public Account Register(string name, string password)
+        public Account Register(string name, string password, string phone = "")
         {
             if (byName.ContainsKey(name))
                 return null;
             Account account = Create(password);
+            account.Phone = phone;
             byName[name] = account;
             return account;
         }
@@ -53,6 +57,26 @@ namespace Servers
         public Account Admit(string userId, string userCode)
         {
             return long.TryParse(userId, out long id) && byId.TryGetValue(id, out Account account) && account.UserCode == userCode ? account : null;
+        }
+
+        /// <summary>The account of that name, or null.</summary>
+        public Account Named(string name) => byName.TryGetValue(name, out Account account) ? account : null;
+
+        /// <summary>Whether an account is named by the phone number or has it bound.</summary>
+        public bool PhoneTaken(string phone)
+        {
+            foreach (Account account in byName.Values)
+                if (account.Phone == phone)
+                    return true;
+            return byName.ContainsKey(phone);
+        }
+
+        /// <summary>The account of a channel's user (a channel build's sign-in), made at its first login.</summary>
+        public Account Channel(string channel, string user)
+        {
+            if (!byChannel.TryGetValue(channel + "/" + user, out Account account))
+                byChannel[channel + "/" + user] = account = Create(string.Empty);
+            return account;
         }
 
         /// <summary>The account when name and password match, else null.</summary>

@@ -21,9 +21,9 @@ namespace Servers.Game
     {
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
         // Refusals (ErrorTemplate rows): no such artifact, at its grade's last level, too few strengthen items, too few diamonds.
-        public const int NoArtifact = -11501, AtTop = -11502, NoItems = -11503, NoDiamonds = -11504;
+        public const int NoArtifact = -11701, AtTop = -11702, NoItems = -11703, NoDiamonds = -11704;
         // Advance refusals: not at the grade's last level (or no next grade), too few materials.
-        public const int NotAdvanceable = -11505, NoMaterials = -11506, Worn = -11507;
+        public const int NotAdvanceable = -11705, NoMaterials = -11706, Worn = -11707;
         // Automatic strengthen's stop: the items ran out (1), the level rose (2).
         public const int StopNoItems = 1, StopLevelUp = 2;
 
