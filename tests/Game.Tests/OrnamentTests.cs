@@ -1,0 +1,90 @@
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// Ornaments (job 10): from the OrnamentBagBtn through the ornament bag, strengthening with fed
+// ornaments and refining with materials, and the server's changes; then the mistakes the panels
+// check and the server's refusals. One game serves the class; the tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class OrnamentTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public OrnamentTests(InCity city) => this.city = city;
+
+    private const string Bag = "OrnamentBagPanel(Clone)/List/grid/0";
+
+    [Fact]
+    public void A_StrengthenTheBladeWithTheExpOrnaments()
+    {
+        long gold = city.Role.Res.gold;
+        city.Click("EquipOrnamentBtn");
+        city.Screen.Frames(1);
+        city.Click("OrnamentBagBtn");
+        Assert.Contains("破军刃", city.Text(Bag + "/lblName"));
+        long key = city.Screen.Find(Bag).GetComponent<OrnamentDetailedItemCtrl>().ornamentData.OrnamentBagInfo.key;
+        city.Click(Bag + "/btnQiangHua");
+        city.Click("strengthPanel/btnOneKeyAddMaterial");
+        // The three exp ornaments (100 exp each) preview two levels (100 + 150) for 300 gold.
+        Assert.Equal("300", city.Text("strengthPanel/lblConsumeYinLiang"));
+        Assert.Equal("Lv.+2", city.Text("strengthPanel/lblOrnamentLevTo"));
+        city.Click("strengthPanel/btnQiangHua");
+        city.Until(() => city.Text("strengthPanel/lblEnhanceLev") == "Lv.2");
+        city.Idle();
+        Assert.Equal("50/200", city.Text("strengthPanel/lblOrnamentExp"));
+        OrnamentsInfo blade = Ornament.Get(city.Role, key);
+        Assert.Equal((2, 50), (blade.lv, blade.exp));
+        Assert.DoesNotContain(Ornament.Of(city.Role).List, o => o.itemId == 107);
+        Assert.Equal(gold - 300, city.Role.Res.gold);
+    }
+
+    [Fact]
+    public void B_NothingToFeedIsAMistakeThePanelShows()
+    {
+        city.Click("strengthPanel/btnQiangHua");
+        city.Until(() => city.Screen.Tree().Contains("noticeST \"[ffffff]请先放入强化材料[-]\""));
+        city.Click("OrnamentStrengthAndRefiningPanel(Clone)/btnClose");
+    }
+
+    [Fact]
+    public void C_RefineTheBladeWithItsCopy()
+    {
+        city.Screen.Frames(1);
+        long key = city.Screen.Find(Bag).GetComponent<OrnamentDetailedItemCtrl>().ornamentData.OrnamentBagInfo.key;
+        city.Click(Bag + "/btnJinLian");
+        Assert.Equal("1000", city.Text("refiningPanel/lblconsumeMoney"));
+        city.Click("refiningPanel/btnRefining");
+        city.Until(() => city.Text("refiningPanel/lblStarLev") == "1");
+        Assert.Equal(1, Ornament.Get(city.Role, key).refinelv);
+        Assert.Single(Ornament.Of(city.Role).List, o => o.itemId == 101);
+        city.Click("refiningPanel/refineSuccessDlg");
+        // The second level wants another untouched copy.
+        Assert.Equal("[ff0000]0[-] / 1", city.Text("refiningPanel/ornRefineMaterialCollection/item1/lblConsumeMatNumber"));
+        city.Click("refiningPanel/btnRefining");
+        city.Until(() => city.Screen.Tree().Contains("精炼材料不足"));
+        city.Click("OrnamentStrengthAndRefiningPanel(Clone)/btnClose");
+        city.Click("OrnamentBagPanel(Clone)/btnClose");
+    }
+
+    [Fact]
+    public void D_TheServerRefusesWhatTheRoleCannotDo()
+    {
+        OrnamentsInfo amulet = Ornament.Of(city.Role).List.First(o => o.itemId == 102);
+        OrnamentsInfo fed = Ornament.Add(city.Role, 107);
+        city.Role.Res.gold = 10;
+        OrnamentCGMessage.CG_Streng_Ornaments(amulet.key, new System.Collections.Generic.List<long> { fed.key });
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("Not enough gold.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.Equal(0, amulet.lv);
+        Assert.Contains(fed, Ornament.Of(city.Role).List);
+
+        city.Role.Res.gold = 100000;
+        Ornament.Dress(city.Role, fed.key, 101);
+        OrnamentCGMessage.CG_Streng_Ornaments(amulet.key, new System.Collections.Generic.List<long> { fed.key });
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("That ornament can't be used.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+    }
+}
