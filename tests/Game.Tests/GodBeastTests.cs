@@ -1,0 +1,97 @@
+using Servers.Game;
+using Xunit;
+
+// God beasts (job 12): from the GodBeastBtn through slotting a soul, merging three souls, merging
+// all, buying the missing ones, and the server's changes; then the mistakes the panels check and
+// the server's refusals. One game serves the class; the tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class GodBeastTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public GodBeastTests(InCity city) => this.city = city;
+
+    private Servers.Game.Flag.State Souls => Servers.Game.Flag.Of(city.Role);
+
+    [Fact]
+    public void A_SlotTheAttackSoul()
+    {
+        city.Click("GodBeastBtn");
+        city.Until(() => GodBeastDataCenter.beastSoulDict.Count == 5);
+        Assert.Equal("[00def2]白虎[-]", city.Text("beastInfoGroup/next/nextBeastNameLabel"));
+        city.Click("equipSoulGroup/soul1");
+        Assert.Equal("[0eed00]破军魂[-]", city.Text("ChooseBeastSoulPanel(Clone)/List/grid/0/iconCtrl/lblName"));
+        city.Click("ChooseBeastSoulPanel(Clone)/List/grid/0/selectBtn");
+        city.Click("ChooseBeastSoulPanel(Clone)/btnOk");
+        city.Until(() => city.Text("equipSoulGroup/soul1/attributeTitle") == "攻击：");
+        Assert.Equal("1%", city.Text("equipSoulGroup/soul1/attributeLabel"));
+        Assert.Equal(101, Souls.Pet.flagid1);
+        Assert.Equal(0, Souls.Pet.petid);
+    }
+
+    [Fact]
+    public void B_MergeThreeAttackSouls()
+    {
+        city.Click("GodBeastPanel(Clone)/compoundBtn");
+        Assert.Equal("7", city.Text("CompoundBeastSoulPanel(Clone)/List/grid/0/iconCtrl/lblNumber"));
+        city.Click("CompoundBeastSoulPanel(Clone)/compoundBtn");
+        city.Until(() => city.Screen.Find("BeastSoulDetailPanel(Clone)") != null);
+        Assert.Equal("攻击：2%", city.Text("BeastSoulDetailPanel(Clone)/attributeLabel"));
+        Assert.Equal((4, 1), (Souls.Souls[101], Souls.Souls[102]));
+        city.Click("BeastSoulDetailPanel(Clone)");
+    }
+
+    [Fact]
+    public void C_MergeAllAtVip2()
+    {
+        city.Role.Info.vipLv = 2;
+        city.Role.PushInfo();
+        FlagCGMessage.CG_Get_PetList();
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.vipLv == 2);
+        city.Click("CompoundBeastSoulPanel(Clone)/compoundAllBtn");
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("CommonRewardPanel") != null);
+        // Four first-level souls give one of the second level, which makes two.
+        Assert.Equal((1, 2), (Souls.Souls[101], Souls.Souls[102]));
+        city.Click("CommonRewardPanel/btnClose");
+    }
+
+    [Fact]
+    public void D_NothingLeftToMergeIsAMistakeThePanelShows()
+    {
+        city.Click("CompoundBeastSoulPanel(Clone)/compoundAllBtn");
+        city.Until(() => city.Screen.Tree().Contains("没有可以合成的兽魂"));
+    }
+
+    [Fact]
+    public void E_BuyTheTwoMissingHpSouls()
+    {
+        int diamonds = city.Role.Res.diamond;
+        foreach (CompoundBeastSoulItemCtrl cell in city.Screen.Find("CompoundBeastSoulPanel(Clone)/List/grid").GetComponentsInChildren<CompoundBeastSoulItemCtrl>())
+            if (cell.soulData.tmpl.ID == 201)
+                city.Click("CompoundBeastSoulPanel(Clone)/List/grid/" + cell.name);
+        city.Click("CompoundBeastSoulPanel(Clone)/buyBtn");
+        city.Click("confirmCompoundBeastSoulPanel/btnOk");
+        city.Until(() => city.Screen.Find("BeastSoulDetailPanel(Clone)") != null);
+        Assert.Equal(diamonds - 40, city.Role.Res.diamond);
+        Assert.False(Souls.Souls.ContainsKey(201));
+        Assert.Equal(1, Souls.Souls[202]);
+        city.Click("BeastSoulDetailPanel(Clone)");
+        city.Click("CompoundBeastSoulPanel(Clone)/btnClose");
+    }
+
+    [Fact]
+    public void F_TheServerRefusesWhatTheRoleCannotDo()
+    {
+        // A second attack soul while the first slot holds one; merging all below VIP 2.
+        FlagCGMessage.CG_Install_Flag(102, 2);
+        city.Until(() => city.Screen.Tree().Contains("Another slot holds a soul of that kind."));
+        Assert.Equal(0, Souls.Pet.flagid2);
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Role.Info.vipLv = 0;
+        FlagCGMessage.CG_Compose_All_Flag();
+        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low to merge them all."));
+        Assert.Equal(2, Souls.Souls[102]);
+        city.Click("UILogPanel(Clone)/OKBtn");
+    }
+}
