@@ -87,4 +87,65 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
     }
+
+    private const string Pick = "OrnamentPickPanel(Clone)/";
+
+    [Fact]
+    public void E_SnatchTheMissingChipFromARival()
+    {
+        foreach (HeroAttributeBean hero in Heroes.Of(city.Role).List)
+        {
+            hero.lv = 40;
+            hero.attack = 20000;
+            hero.hp = 200000;
+            Heroes.Push(city.Role, hero);
+        }
+        int energy = city.Role.Physical.energy;
+        city.Click("CityShop");
+        Assert.Equal("[ff1f00]0[-]", city.Text("suipianItems/chip2/suipianImg/lblNumber"));
+        city.Click("suipianItems/chip2");
+        city.Until(() => city.Screen.Find("pickChoosePlayerPanel/List/grid/0/btnQiangDuo") != null);
+        Assert.Equal(Others.Of(city.Role.Server)[0].Info.name, city.Text("pickChoosePlayerPanel/List/grid/0/lblName"));
+        // Without an arena lineup the server refuses the grab.
+        city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
+        city.Until(() => city.Screen.Tree().Contains("Set your arena lineup first."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Click(Pick + "btnFormation");
+        city.Click("ArenaLineUpPanel/btnAuto");
+        city.Click("ArenaLineUpPanel/btnSave");
+        city.Click("ArenaLineUpPanel/btnClose");
+        city.Until(() => Arena.LineupOf(city.Role).Count == 3);
+
+        city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
+        city.Until(() => city.Screen.Find("PVPPanel") != null);
+        Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 60), city.Screen.Tree());
+        Assert.NotNull(city.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Equal(1, Ornament.Chip(city.Role, 10103).count);
+        Assert.Equal(energy - StaticDataCenter.GetConstVO().energyConsumption, city.Role.Physical.energy);
+        city.Click("PVPResultPanel/backBtn");
+        city.Until(() => city.Screen.Find("suipianItems/chip2/suipianImg/lblNumber")?.GetComponent<UILabel>().text == "[ffffff]1[-]");
+    }
+
+    [Fact]
+    public void F_ComposeTheFullSet()
+    {
+        city.Click("ornamentSuiPianPanel/btnHeCheng");
+        city.Until(() => Ornament.Of(city.Role).List.Count(o => o.itemId == 101) == 2);
+        city.Idle();
+        Assert.Empty(Ornament.Of(city.Role).Chips);
+        city.Until(() => OrnamentDataCenter.GetOrnamentCount(101) == 2);
+    }
+
+    [Fact]
+    public void G_TheServerRefusesASnatchOrComposeTheRoleCannotDo()
+    {
+        OrnamentCGMessage.CG_Streng_Compose(new System.Collections.Generic.List<int> { 101 });
+        city.Until(() => city.Screen.Tree().Contains("Not enough chips to compose."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Role.Physical.energy = 0;
+        OrnamentCGMessage.CG_Grab_OrnamentsChip(Others.Of(city.Role.Server)[0].Info.roleKey, 10103, 1);
+        city.Until(() => city.Screen.Tree().Contains("Not enough energy."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.Null(Ornament.Chip(city.Role, 10103));
+    }
 }

@@ -5,6 +5,10 @@
 // gold, and the exp raises the level by the OrnamentsUp rows of the grade up to the one the role's level
 // allows) and refining (the Refine row of the grade and next refine level: gold, an item and untouched
 // copies of the same ornament). The heroes' gear slots dress ornaments through Dress.
+// The snatch: the role's ornament chips (a chip of ornament N is row N * 100 + i, i = 1..stack), sent
+// at login; the rivals for a chip are the server's other roles; a grab (one fight, the constant row's
+// energy) is fought by PvpBattle with the arena lineup, its record replayed by the client, a win
+// gives the chip and a grab ends the role's truce; a full set of chips composes into the ornament.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -15,6 +19,9 @@ namespace Servers.Game
     {
         /// <summary>Refusals, ErrorTemplate codes the client shows.</summary>
         public const int NoSuchOrnament = -1701, TooLittleGold = -1702, AtTopLevel = -1703, TooFewMaterials = -1704;
+        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708;
+        // GC_Grab_Result statuses of a single grab, as PVPResultPanel reads them.
+        public const int GrabWon = 12, GrabLost = 13;
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
         public const int ExpOrnament = 7;
 
@@ -27,6 +34,9 @@ namespace Servers.Game
                 new OrnamentsInfo { key = 4, itemId = 107 }, new OrnamentsInfo { key = 5, itemId = 107 }, new OrnamentsInfo { key = 6, itemId = 107 },
             };
             public long NextKey = 7;
+            /// <summary>Two of the blade's three chips.</summary>
+            public List<OrnamentsChipInfo> Chips = new List<OrnamentsChipInfo> { new OrnamentsChipInfo { key = 1, code = 10101, count = 1 }, new OrnamentsChipInfo { key = 2, code = 10102, count = 1 } };
+            public int RivalPage;
         }
 
         public static State Of(Role role) => role.State<State>();
@@ -60,6 +70,28 @@ namespace Servers.Game
         public override void Register(GameServer server)
         {
             server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsInfo_List, new GC_Get_OrnamentsInfo_List_Msg { updateOrnamentsList = Of(s.Role).List }));
+            server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
+            server.On(NetMessageType.CG_Get_OrnamentsChipList, (s, m) => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
+            server.On(NetMessageType.CG_Grab_RoleList, (s, m) =>
+            {
+                var req = s.Read<CG_Grab_RoleList_Msg>(m);
+                State state = Of(s.Role);
+                if (req.type == 1)
+                    state.RivalPage++;
+                List<Others> others = Others.Of(s.Server);
+                var rivals = Enumerable.Range(0, System.Math.Min(4, others.Count)).Select(i => others[(state.RivalPage * 4 + i) % others.Count]).Distinct();
+                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => new RoleInfo
+                {
+                    rolekey = o.Info.roleKey, type = 1, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty,
+                    heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
+                }).ToList() });
+            });
+            server.On(NetMessageType.CG_Grab_OrnamentsChip, (s, m) => Grab(s, s.Read<CG_Grab_OrnamentsChip_Msg>(m)));
+            server.On(NetMessageType.CG_Streng_Compose, (s, m) =>
+            {
+                var req = s.Read<CG_Streng_Compose_Msg>(m);
+                s.Send(NetMessageType.GC_Compose_Ornaments, new GC_Compose_Ornaments_Msg { feedback = Compose(s.Role, req.ornamentsCodeList) });
+            });
             server.On(NetMessageType.CG_Streng_Ornaments, (s, m) =>
             {
                 var req = s.Read<CG_Streng_Ornaments_Msg>(m);
@@ -131,6 +163,64 @@ namespace Servers.Game
                 Push(role, UpdateDelete, copies.ToArray());
             Push(role, UpdateModify, target);
             role.PushRes();
+            return 0;
+        }
+
+        public static OrnamentsChipInfo Chip(Role role, int code) => Of(role).Chips.FirstOrDefault(c => c.code == code);
+
+        /// <summary>Adds (or takes, when negative) chips of that code; the change is pushed.</summary>
+        public static void AddChip(Role role, int code, int count)
+        {
+            State state = Of(role);
+            OrnamentsChipInfo chip = Chip(role, code);
+            int status = chip == null ? UpdateAdd : chip.count + count > 0 ? UpdateModify : UpdateDelete;
+            if (chip == null)
+                state.Chips.Add(chip = new OrnamentsChipInfo { key = state.Chips.Select(c => c.key).DefaultIfEmpty(0).Max() + 1, code = code });
+            chip.count += count;
+            if (chip.count <= 0)
+                state.Chips.Remove(chip);
+            role.Push(NetMessageType.GC_UpDate_OrnamentsChipInfo_List, new GC_UpDate_OrnamentsChipInfo_List_Msg { statusType = status, updateOrnamentsChipList = new List<OrnamentsChipInfo> { chip } });
+        }
+
+        private static void Grab(Session s, CG_Grab_OrnamentsChip_Msg req)
+        {
+            Role role = s.Role;
+            Others other = Others.Get(s.Server, req.rolekey);
+            int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
+            List<HeroAttributeBean> lineup = Arena.LineupOf(role);
+            int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup : role.Physical.energy < cost ? NoEnergy : 0;
+            if (feedback != 0)
+            {
+                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
+                return;
+            }
+            role.Physical.energy -= cost;
+            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+            role.Info.nowarTime = 0;
+            role.PushInfo();
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup });
+            PvpBattle.Store(role, record);
+            var result = new GC_Grab_Result_Msg { status = record.iswin == 1 ? GrabWon : GrabLost };
+            if (record.iswin == 1)
+            {
+                AddChip(role, req.ornamentsChipCode, 1);
+                result.chipList.Add(req.ornamentsChipCode);
+            }
+            s.Send(NetMessageType.GC_Grab_Result, result);
+            s.Send(NetMessageType.GC_PVP_Battle, record);
+        }
+
+        /// <summary>Each ornament named takes one of each of its chips.</summary>
+        private static int Compose(Role role, List<int> ids)
+        {
+            var rows = ids.Select(id => Row(role, id)).ToList();
+            var needed = rows.Where(r => r != null).SelectMany(r => Enumerable.Range(1, r.stack).Select(i => r.ornamentsID * 100 + i)).GroupBy(c => c);
+            if (rows.Count == 0 || rows.Any(r => r == null || r.stack == 0) || needed.Any(g => (Chip(role, g.Key)?.count ?? 0) < g.Count()))
+                return TooFewChips;
+            foreach (var g in needed)
+                AddChip(role, g.Key, -g.Count());
+            foreach (OrnamentsTemplateVO row in rows)
+                Add(role, row.ornamentsID);
             return 0;
         }
     }
