@@ -23,7 +23,10 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("OrnamentBagBtn");
         Assert.Contains("破军刃", city.Text(Bag + "/lblName"));
         long key = city.Screen.Find(Bag).GetComponent<OrnamentDetailedItemCtrl>().ornamentData.OrnamentBagInfo.key;
-        city.Click(Bag + "/btnQiangHua");
+        // Its detail, from the icon, leads on to strengthening.
+        city.Click(Bag + "/equipIcon");
+        Assert.Equal("100", city.Text("OrnamentDetailPanel(Clone)/lblCurValue1"));
+        city.Click("OrnamentDetailPanel(Clone)/strengthBtn");
         city.Click("strengthPanel/btnOneKeyAddMaterial");
         // The three exp ornaments (100 exp each) preview two levels (100 + 150) for 300 gold.
         Assert.Equal("300", city.Text("strengthPanel/lblConsumeYinLiang"));
