@@ -94,4 +94,21 @@ public class GodBeastTests : IClassFixture<InCity>
         Assert.Equal(2, Souls.Souls[102]);
         city.Click("UILogPanel(Clone)/OKBtn");
     }
+
+    [Fact]
+    public void G_FiveSoulsOfFiveKindsWakeTheBeast()
+    {
+        for (int slot = 2; slot <= 5; slot++)
+        {
+            city.Click("equipSoulGroup/soul" + slot);
+            city.Click("ChooseBeastSoulPanel(Clone)/List/grid/0/selectBtn");
+            city.Click("ChooseBeastSoulPanel(Clone)/btnOk");
+            int filled = slot;
+            city.Until(() => city.Text("equipSoulGroup/soul" + filled + "/attributeLabel") != string.Empty);
+        }
+        city.Until(() => city.Text("beastInfoGroup/cur/curBeastNameLabel") == "[00def2]白虎[-]");
+        Assert.Equal("[fc62eb]玄武[-]", city.Text("beastInfoGroup/next/nextBeastNameLabel"));
+        Assert.Equal(1, Souls.Pet.petid);
+        city.Click("GodBeastPanel(Clone)/btnClose");
+    }
 }
