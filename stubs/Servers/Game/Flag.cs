@@ -1,9 +1,9 @@
 // Stand-in for the game server's god beast and beast souls (the client's FlagGCHandler group): the
 // role's beast (five soul slots) and its soul pool (Flag rows: a soul's next level is the row id + 1).
 // CG_Get_PetList answers the beast and the whole pool; a soul slots into a position when no other
-// position holds its type (CG_Install_Flag); three of a soul merge into one of the next level, the
+// position holds its kind (flagMold) (CG_Install_Flag); three of a soul merge into one of the next level, the
 // missing ones bought at the row's buyItemCount diamonds each (CG_Compose_Flag); the VIP row with
-// synthesisAllOpen merges every soul that has three, in rounds (CG_Compose_All_Flag). The beast is
+// synthesisAllOpen merges every soul that has three, lowest id first (CG_Compose_All_Flag). The beast is
 // the highest Sacred row whose unlock level every one of the five slotted souls reaches (none with a slot empty).
 using System.Collections.Generic;
 using System.Linq;
