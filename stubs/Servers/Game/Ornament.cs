@@ -1,0 +1,227 @@
+// Stand-in for the game server's ornaments (the client's OrnamentGCHandler group): the role's ornament
+// store, sent whole at login (GC_Get_OrnamentsInfo_List) and pushed after each change
+// (GC_UpDate_OrnamentsInfo_List: delete, add or modify by key); strengthening (the fed ornaments give
+// their Ornaments row's exp plus the OrnamentsUp row's totalExp of their level, paid for with as much
+// gold, and the exp raises the level by the OrnamentsUp rows of the grade up to the one the role's level
+// allows) and refining (the Refine row of the grade and next refine level: gold, an item and untouched
+// copies of the same ornament). The heroes' gear slots dress ornaments through Dress.
+// The snatch: the role's ornament chips (a chip of ornament N is row N * 100 + i, i = 1..stack), sent
+// at login; the rivals for a chip are the server's other roles; a grab (one fight, the constant row's
+// energy) is fought by PvpBattle with the arena lineup, its record replayed by the client, a win
+// gives the chip and a grab ends the role's truce; a full set of chips composes into the ornament.
+using System.Collections.Generic;
+using System.Linq;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class Ornament : Group
+    {
+        /// <summary>Refusals, ErrorTemplate codes the client shows.</summary>
+        public const int NoSuchOrnament = -1701, TooLittleGold = -1702, AtTopLevel = -1703, TooFewMaterials = -1704;
+        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708;
+        // GC_Grab_Result statuses of a single grab, as PVPResultPanel reads them.
+        public const int GrabWon = 12, GrabLost = 13;
+        public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
+        public const int ExpOrnament = 7;
+
+        /// <summary>A new role's ornaments: two of the blade (one to refine with), the amulet and three exp ornaments.</summary>
+        public class State
+        {
+            public List<OrnamentsInfo> List = new List<OrnamentsInfo>
+            {
+                new OrnamentsInfo { key = 1, itemId = 101 }, new OrnamentsInfo { key = 2, itemId = 101 }, new OrnamentsInfo { key = 3, itemId = 102 },
+                new OrnamentsInfo { key = 4, itemId = 107 }, new OrnamentsInfo { key = 5, itemId = 107 }, new OrnamentsInfo { key = 6, itemId = 107 },
+            };
+            public long NextKey = 7;
+            /// <summary>Two of the blade's three chips.</summary>
+            public List<OrnamentsChipInfo> Chips = new List<OrnamentsChipInfo> { new OrnamentsChipInfo { key = 1, code = 10101, count = 1 }, new OrnamentsChipInfo { key = 2, code = 10102, count = 1 } };
+            public int RivalPage;
+        }
+
+        public static State Of(Role role) => role.State<State>();
+
+        public static OrnamentsInfo Get(Role role, long key) => Of(role).List.FirstOrDefault(o => o.key == key);
+
+        public static OrnamentsTemplateVO Row(Role role, int id) => role.Server.Tables.Rows<OrnamentsTemplateVO>().FirstOrDefault(r => r.ornamentsID == id);
+
+        /// <summary>Pushes the change of these ornaments (one of the Update kinds).</summary>
+        public static void Push(Role role, int statusType, params OrnamentsInfo[] list)
+            => role.Push(NetMessageType.GC_UpDate_OrnamentsInfo_List, new GC_UpDate_OrnamentsInfo_List_Msg { statusType = statusType, updateOrnamentsList = list.ToList() });
+
+        /// <summary>A new ornament of this row for the role, pushed.</summary>
+        public static OrnamentsInfo Add(Role role, int itemId)
+        {
+            var o = new OrnamentsInfo { key = Of(role).NextKey++, itemId = itemId };
+            Of(role).List.Add(o);
+            Push(role, UpdateAdd, o);
+            return o;
+        }
+
+        /// <summary>Puts the ornament on the hero (heroKey 0 takes it off), pushed.</summary>
+        public static void Dress(Role role, long key, long heroKey)
+        {
+            OrnamentsInfo o = Get(role, key);
+            if (o == null) return;
+            o.heroKey = heroKey;
+            Push(role, UpdateModify, o);
+        }
+
+        public override void Register(GameServer server)
+        {
+            server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsInfo_List, new GC_Get_OrnamentsInfo_List_Msg { updateOrnamentsList = Of(s.Role).List }));
+            server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
+            server.On(NetMessageType.CG_Get_OrnamentsChipList, (s, m) => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
+            server.On(NetMessageType.CG_Grab_RoleList, (s, m) =>
+            {
+                var req = s.Read<CG_Grab_RoleList_Msg>(m);
+                State state = Of(s.Role);
+                if (req.type == 1)
+                    state.RivalPage++;
+                List<Others> others = Others.Of(s.Server);
+                var rivals = Enumerable.Range(0, System.Math.Min(4, others.Count)).Select(i => others[(state.RivalPage * 4 + i) % others.Count]).Distinct();
+                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => new RoleInfo
+                {
+                    rolekey = o.Info.roleKey, type = 1, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty,
+                    heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
+                }).ToList() });
+            });
+            server.On(NetMessageType.CG_Grab_OrnamentsChip, (s, m) => Grab(s, s.Read<CG_Grab_OrnamentsChip_Msg>(m)));
+            server.On(NetMessageType.CG_Streng_Compose, (s, m) =>
+            {
+                var req = s.Read<CG_Streng_Compose_Msg>(m);
+                s.Send(NetMessageType.GC_Compose_Ornaments, new GC_Compose_Ornaments_Msg { feedback = Compose(s.Role, req.ornamentsCodeList) });
+            });
+            server.On(NetMessageType.CG_Streng_Ornaments, (s, m) =>
+            {
+                var req = s.Read<CG_Streng_Ornaments_Msg>(m);
+                s.Send(NetMessageType.GC_Streng_Ornaments, new GC_Streng_Ornaments_Msg { feedback = Strengthen(s.Role, req.ornamentsKey, req.materialList) });
+            });
+            server.On(NetMessageType.CG_Refine_Ornaments, (s, m) =>
+            {
+                var req = s.Read<CG_Refine_Ornaments_Msg>(m);
+                s.Send(NetMessageType.GC_Refine_Ornaments, new GC_Refine_Ornaments_Msg { feedback = Refine(s.Role, req.ornamentsKey) });
+            });
+        }
+
+        private static OrnamentsUpTemplateVO Up(Role role, int grade, int lv)
+            => role.Server.Tables.Rows<OrnamentsUpTemplateVO>().FirstOrDefault(r => r.grade == grade && r.lv == lv);
+
+        /// <summary>The highest level of the grade the role's level allows, within the constant row's limit.</summary>
+        private static int TopLevel(Role role, int grade)
+        {
+            int top = role.Server.Tables.Rows<OrnamentsUpTemplateVO>().Where(r => r.grade == grade && r.LimitLv <= role.Info.lv).Select(r => r.lv).DefaultIfEmpty(0).Max();
+            return System.Math.Min(top, role.Server.Tables.Rows<constantTemplateVO>().First(r => r.id == 1).upperLimit);
+        }
+
+        private static int Strengthen(Role role, long key, List<long> materials)
+        {
+            OrnamentsInfo target = Get(role, key);
+            var fed = materials.Distinct().Select(k => Get(role, k)).ToList();
+            if (target == null || fed.Count == 0 || fed.Any(o => o == null || o == target || o.heroKey != 0))
+                return NoSuchOrnament;
+            OrnamentsTemplateVO row = Row(role, target.itemId);
+            int top = TopLevel(role, row.grade);
+            if (target.lv >= top)
+                return AtTopLevel;
+            int exp = fed.Sum(o => Row(role, o.itemId).exp + (Up(role, Row(role, o.itemId).grade, o.lv)?.totalExp ?? 0));
+            if (!role.PayGold(exp))
+                return TooLittleGold;
+            foreach (OrnamentsInfo o in fed)
+                Of(role).List.Remove(o);
+            target.exp += exp;
+            for (OrnamentsUpTemplateVO next = Up(role, row.grade, target.lv + 1); next != null && target.lv < top && target.exp >= next.exp; next = Up(role, row.grade, target.lv + 1))
+            {
+                target.exp -= next.exp;
+                target.lv++;
+            }
+            Push(role, UpdateDelete, fed.ToArray());
+            Push(role, UpdateModify, target);
+            role.PushRes();
+            return 0;
+        }
+
+        private static int Refine(Role role, long key)
+        {
+            OrnamentsInfo target = Get(role, key);
+            if (target == null)
+                return NoSuchOrnament;
+            OrnamentsTemplateVO row = Row(role, target.itemId);
+            RefineTemplateVO refine = role.Server.Tables.Rows<RefineTemplateVO>().FirstOrDefault(r => r.grade == row.grade && r.refineLv == target.refinelv + 1);
+            if (refine == null || target.lv < refine.LimitLv)
+                return AtTopLevel;
+            var copies = Of(role).List.Where(o => o != target && o.itemId == target.itemId && o.heroKey == 0 && o.lv == 0 && o.refinelv == 0 && o.exp == 0).Take(refine.ornaments).ToList();
+            if (copies.Count < refine.ornaments || Items.CountOf(role, refine.itmeType, refine.itmeID) < refine.itmeNum)
+                return TooFewMaterials;
+            if (!role.PayGold(refine.money))
+                return TooLittleGold;
+            Items.Take(role, refine.itmeType, refine.itmeID, refine.itmeNum);
+            foreach (OrnamentsInfo o in copies)
+                Of(role).List.Remove(o);
+            target.refinelv++;
+            if (copies.Count > 0)
+                Push(role, UpdateDelete, copies.ToArray());
+            Push(role, UpdateModify, target);
+            role.PushRes();
+            return 0;
+        }
+
+        public static OrnamentsChipInfo Chip(Role role, int code) => Of(role).Chips.FirstOrDefault(c => c.code == code);
+
+        /// <summary>Adds (or takes, when negative) chips of that code; the change is pushed.</summary>
+        public static void AddChip(Role role, int code, int count)
+        {
+            State state = Of(role);
+            OrnamentsChipInfo chip = Chip(role, code);
+            int status = chip == null ? UpdateAdd : chip.count + count > 0 ? UpdateModify : UpdateDelete;
+            if (chip == null)
+                state.Chips.Add(chip = new OrnamentsChipInfo { key = state.Chips.Select(c => c.key).DefaultIfEmpty(0).Max() + 1, code = code });
+            chip.count += count;
+            if (chip.count <= 0)
+                state.Chips.Remove(chip);
+            role.Push(NetMessageType.GC_UpDate_OrnamentsChipInfo_List, new GC_UpDate_OrnamentsChipInfo_List_Msg { statusType = status, updateOrnamentsChipList = new List<OrnamentsChipInfo> { chip } });
+        }
+
+        private static void Grab(Session s, CG_Grab_OrnamentsChip_Msg req)
+        {
+            Role role = s.Role;
+            Others other = Others.Get(s.Server, req.rolekey);
+            int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
+            List<HeroAttributeBean> lineup = Arena.LineupOf(role);
+            int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup : role.Physical.energy < cost ? NoEnergy : 0;
+            if (feedback != 0)
+            {
+                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
+                return;
+            }
+            role.Physical.energy -= cost;
+            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+            role.Info.nowarTime = 0;
+            role.PushInfo();
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup });
+            PvpBattle.Store(role, record);
+            var result = new GC_Grab_Result_Msg { status = record.iswin == 1 ? GrabWon : GrabLost };
+            if (record.iswin == 1)
+            {
+                AddChip(role, req.ornamentsChipCode, 1);
+                result.chipList.Add(req.ornamentsChipCode);
+            }
+            s.Send(NetMessageType.GC_Grab_Result, result);
+            s.Send(NetMessageType.GC_PVP_Battle, record);
+        }
+
+        /// <summary>Each ornament named takes one of each of its chips.</summary>
+        private static int Compose(Role role, List<int> ids)
+        {
+            var rows = ids.Select(id => Row(role, id)).ToList();
+            var needed = rows.Where(r => r != null).SelectMany(r => Enumerable.Range(1, r.stack).Select(i => r.ornamentsID * 100 + i)).GroupBy(c => c);
+            if (rows.Count == 0 || rows.Any(r => r == null || r.stack == 0) || needed.Any(g => (Chip(role, g.Key)?.count ?? 0) < g.Count()))
+                return TooFewChips;
+            foreach (var g in needed)
+                AddChip(role, g.Key, -g.Count());
+            foreach (OrnamentsTemplateVO row in rows)
+                Add(role, row.ornamentsID);
+            return 0;
+        }
+    }
+}
