@@ -39,6 +39,24 @@ public class MallTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void UnlimitedGoodsAreBoughtSeveralAtOnce()
+    {
+        game.Click("StoreBtn");
+        game.Until(() => game.Screen.Find("tab1/ScrollView/shopItemGrid") != null);
+        game.Screen.Frames(2);
+        int diamonds = game.Role.Res.diamond;
+        long gold = game.Role.Res.gold;
+        game.Click("shopItemGrid/" + Goods(301).name + "/buyBtn");
+        game.Click("ShopMulBuy/btnAdd");
+        game.Click("ShopMulBuy/btnAdd");
+        Assert.Equal("60", game.Text("ShopMulBuy/costNum"));
+        game.Click("ShopMulBuy/btnConfirm");
+        game.Until(() => game.Role.Res.gold == gold + 30000);
+        Assert.Equal(diamonds - 60, game.Role.Res.diamond);
+        game.Click("TotalShop/btnClose");
+    }
+
+    [Fact]
     public void SpecialPriceOffersAreDrawnFromTheRowsAndBoughtOnce()
     {
         game.Click("StoreBtn");
