@@ -172,4 +172,21 @@ public class HeroTests : IClassFixture<InCity>
         Assert.Equal("该装备无法穿戴", Notice());
         Assert.Equal(4, Worn.Count);
     }
+
+    [Fact]
+    public void C3_PutsAnOrnamentOnItsSlotAndTakesItOff()
+    {
+        OpenFirstHero("tabAttribute");
+        city.Click("equipSlotInHero4");
+        city.Click("ornamentDetailPage/btnOrnamentZhuangBei");
+        city.Until(() => city.Screen.Find("HeroChooseEquimentPanel(Clone)") == null);
+        OrnamentsInfo worn = Ornament.Of(city.Role).List.Single(o => o.heroKey == FirstHero.key);
+        Assert.NotNull(city.Screen.Find("equipSlotInHero4/iconCtrl/iconImg"));
+        city.Click("equipSlotInHero4");
+        city.Click("ornamentDetailPage/btnOrnamentXieXia");
+        city.Until(() => worn.heroKey == 0);
+        // An ornament the role doesn't hold goes on no one.
+        OrnamentCGMessage.CG_Dress_Ornaments(FirstHero.key, 999);
+        Assert.Equal("该装备无法穿戴", Notice());
+    }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game server's gear-slot requests of the hero page (the client's EquipGCHandler
-// dress, take-off and equip-best acknowledgements): a piece of the bag's equipment goes on a hero's
-// slot of its type (the piece there goes back to the bag) or comes off. The replies are empty; the
-// client's panels follow the bag and hero pushes that ride with them.
+// dress, take-off and equip-best acknowledgements, and the ornament and artifact ones): a piece of the
+// bag's equipment, an ornament or an artifact goes on a hero's slot of its type (the piece there comes
+// off) or comes off. The replies are empty; the client's panels follow the bag, ornament, artifact and
+// hero pushes that ride with them.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -28,6 +29,53 @@ namespace Servers.Game
             {
                 CG_QuickDress_Equip_Msg req = s.Read<CG_QuickDress_Equip_Msg>(m);
                 s.Send(NetMessageType.GC_QuickDress_Equip, new GC_QuickDress_Equip_Msg { feedback = DressBest(s.Role, req.heroKey) });
+            });
+            server.On(NetMessageType.CG_Dress_Ornaments, (s, m) =>
+            {
+                CG_Dress_Ornaments_Msg req = s.Read<CG_Dress_Ornaments_Msg>(m);
+                OrnamentsInfo ornament = Ornament.Get(s.Role, req.ornamentsKey);
+                OrnamentsTemplateVO row = ornament == null ? null : Ornament.Row(s.Role, ornament.itemId);
+                int code = Heroes.Get(s.Role, req.heroKey) == null || row == null ? CannotWear : 0;
+                if (code == 0)
+                {
+                    // The piece of that type the hero wears comes off.
+                    foreach (OrnamentsInfo worn in Ornament.Of(s.Role).List.Where(o => o.heroKey == req.heroKey && o != ornament && Ornament.Row(s.Role, o.itemId)?.equipType == row.equipType).ToList())
+                        Ornament.Dress(s.Role, worn.key, 0);
+                    Ornament.Dress(s.Role, ornament.key, req.heroKey);
+                }
+                s.Send(NetMessageType.GC_Dress_Ornaments, new GC_Dress_Ornaments_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Unsnatch_Ornaments, (s, m) =>
+            {
+                CG_Unsnatch_Ornaments_Msg req = s.Read<CG_Unsnatch_Ornaments_Msg>(m);
+                OrnamentsInfo ornament = Ornament.Get(s.Role, req.ornamentsKey);
+                int code = ornament == null || ornament.heroKey != req.heroKey ? CannotWear : 0;
+                if (code == 0)
+                    Ornament.Dress(s.Role, ornament.key, 0);
+                s.Send(NetMessageType.GC_Unsnatch_Ornaments, new GC_Unsnatch_Ornaments_Msg { feedback = code });
+            });
+            server.On(NetMessageType.CG_Equip_Artifact, (s, m) =>
+            {
+                // Artifact key 0 takes the hero's artifact off; another goes on the hero its row names, the one worn coming off.
+                CG_Equip_Artifact_Msg req = s.Read<CG_Equip_Artifact_Msg>(m);
+                HeroAttributeBean hero = Heroes.Get(s.Role, req.heroKey);
+                ArtifactData artifact = Artifact.Get(s.Role, req.artifactKey);
+                ArtifactTemplateVO row = artifact == null ? null : s.Server.Tables.Rows<ArtifactTemplateVO>().FirstOrDefault(r => r.artifactID == artifact.artifactId);
+                int code = hero == null || (req.artifactKey != 0 && (row == null || row.ownHero != Heroes.Row(s.Role, hero.heroId)?.baseheroID)) ? CannotWear : 0;
+                if (code == 0)
+                {
+                    foreach (ArtifactData worn in Artifact.Of(s.Role).List.Where(a => a.heroKey == req.heroKey && a != artifact).ToList())
+                    {
+                        worn.heroKey = 0;
+                        Artifact.Push(s.Role, worn);
+                    }
+                    if (artifact != null)
+                    {
+                        artifact.heroKey = req.heroKey;
+                        Artifact.Push(s.Role, artifact);
+                    }
+                }
+                s.Send(NetMessageType.GC_Equip_Artifact, new GC_Equip_Artifact_Msg { feedback = code });
             });
         }
 
