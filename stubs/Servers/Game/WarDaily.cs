@@ -1,0 +1,142 @@
+// Stand-in for the game server's daily instances (the client's WarDailyGCHandler group, the KunLun
+// mirror): the tries a day by the VIP rows (dailyInstance), the tries bought (buyDailyInstance, at the
+// BattleReset rows of battleType 3), a run started (stamina taken), the heroes posted, and the end that
+// the client's own battle engine reports, rewarded by the instance's Reward and Bonus rows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using com.game.module.net;
+
+namespace Servers.Game
+{
+    public class WarDaily : Group
+    {
+        /// <summary>No more tries can be bought today (ErrorTemplate).</summary>
+        public const int NoBuy = -13701;
+
+        public class State
+        {
+            /// <summary>The day counted (from 05:00 server time), the tries used and bought on it.</summary>
+            public DateTime Day;
+            public int Used, Bought;
+            /// <summary>The instance started and not yet reported.</summary>
+            public int Started;
+            public Dictionary<int, List<HeroXYInfo>> Posted = new Dictionary<int, List<HeroXYInfo>>();
+        }
+
+        public static State Of(Role role)
+        {
+            State state = role.State<State>();
+            DateTime day = role.Server.Now.AddHours(-5).Date;
+            if (state.Day != day)
+            {
+                state.Day = day;
+                state.Used = state.Bought = 0;
+            }
+            return state;
+        }
+
+        private static VipPrivilegeTemplateVO Vip(Role role) => role.Server.Tables.Rows<VipPrivilegeTemplateVO>().FirstOrDefault(r => r.ID == role.Info.vipLv + 1);
+
+        /// <summary>The tries left today: the VIP row's own plus those bought, less those used.</summary>
+        public static int Left(Role role) => (Vip(role)?.dailyInstance ?? 0) + Of(role).Bought - Of(role).Used;
+
+        private static GC_WarDaily_ChallengeTimes_Msg Times(Role role) => new GC_WarDaily_ChallengeTimes_Msg { challengeTimes = Left(role), buyTimes = Of(role).Bought };
+
+        public override void Register(GameServer server)
+        {
+            server.On(NetMessageType.CG_WarDaily_ChallengeTimes, (s, m) => s.Send(NetMessageType.GC_WarDaily_ChallengeTimes, Times(s.Role)));
+            server.On(NetMessageType.CG_WarDaily_Buy, (s, m) =>
+            {
+                int count = s.Read<CG_WarDaily_Buy_Msg>(m).challengeTimes;
+                State state = Of(s.Role);
+                var msg = Times(s.Role);
+                int cost = Enumerable.Range(state.Bought + 1, Math.Max(0, count)).Sum(n => s.Server.Tables.Rows<BattleResetTemplateVO>().FirstOrDefault(r => r.battleType == 3 && r.frequency == n)?.useUp ?? 0);
+                if (count <= 0 || state.Bought + count > (Vip(s.Role)?.buyDailyInstance ?? 0))
+                    msg.feedback = NoBuy;
+                else if (!s.Role.PayDiamond(cost))
+                    msg.feedback = War.NoDiamond;
+                else
+                {
+                    state.Bought += count;
+                    msg = Times(s.Role);
+                    s.Role.PushRes();
+                }
+                s.Send(NetMessageType.GC_WarDaily_ChallengeTimes, msg);
+            });
+            server.On(NetMessageType.CG_WarDaily_Challenge, (s, m) =>
+            {
+                int id = s.Read<CG_WarDaily_Challenge_Msg>(m).warDailyId;
+                DailyInstanceTemplateVO row = s.Server.Tables.Rows<DailyInstanceTemplateVO>().FirstOrDefault(r => r.ID == id);
+                BattleNormalSetVO wave = row == null ? null : s.Server.Tables.Rows<BattleNormalSetVO>().FirstOrDefault(r => r.waveID == row.battleID);
+                var msg = new GC_WarDaily_Challenge_Msg();
+                if (wave == null || row.openLv > s.Role.Info.lv)
+                    msg.feedback = War.NotOpen;
+                else if (Left(s.Role) <= 0)
+                    msg.feedback = War.NoTimes;
+                else if (s.Role.Physical.physical < wave.powerCast)
+                    msg.feedback = War.NoStamina;
+                else
+                {
+                    s.Role.Physical.physical -= wave.powerCast;
+                    s.Role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = s.Role.Physical });
+                    Of(s.Role).Started = id;
+                }
+                s.Send(NetMessageType.GC_WarDaily_Challenge, msg);
+            });
+            server.On(NetMessageType.CG_WarDaily_Hero_In, (s, m) =>
+            {
+                CG_WarDaily_Hero_In_Msg req = s.Read<CG_WarDaily_Hero_In_Msg>(m);
+                var msg = new GC_WarDaily_Hero_In_Msg();
+                if (req.HeroXYInfoList.Any(h => Heroes.Get(s.Role, h.key) == null))
+                    msg.feedback = War.NotOpen;
+                else
+                    Of(s.Role).Posted[req.warDailyType] = req.HeroXYInfoList;
+                s.Send(NetMessageType.GC_WarDaily_Hero_In, msg);
+            });
+            server.On(NetMessageType.CG_WarDaily_End, (s, m) => End(s, s.Read<CG_WarDaily_End_Msg>(m).warDailyEnd));
+        }
+
+        /// <summary>
+        /// The started run's end: a try used, and the rewards for its value as the client's battle panel
+        /// counts them (the Reward row's item per whole step of the value, and the item of the last
+        /// Bonus row whose threshold the value passes), given and listed in a GC_War_End.
+        /// </summary>
+        private static void End(Session s, WarDailyEnd req)
+        {
+            State state = Of(s.Role);
+            DailyInstanceTemplateVO row = s.Server.Tables.Rows<DailyInstanceTemplateVO>().FirstOrDefault(r => r.ID == req.warDailyId);
+            BattleNormalSetVO wave = row == null ? null : s.Server.Tables.Rows<BattleNormalSetVO>().FirstOrDefault(r => r.waveID == row.battleID);
+            var end = new GC_War_End_Msg { waveId = wave?.waveID ?? 0, num = 1 };
+            int spawned = wave == null ? 0 : wave.monster.Split('|', StringSplitOptions.RemoveEmptyEntries).Sum(e => int.Parse(e.Split(',')[3]));
+            if (wave == null || state.Started != req.warDailyId || req.warDailyValue < 0 || (wave.gameMode == 1 && req.warDailyValue > spawned))
+            {
+                end.feedback = War.NotOpen;
+                s.Send(NetMessageType.GC_War_End, end);
+                return;
+            }
+            state.Started = 0;
+            state.Used++;
+            end.win = end.star = 1;
+            var rewards = new RewardsInfo();
+            end.RewardsList.Add(rewards);
+            RewardTemplateVO reward = s.Server.Tables.Rows<RewardTemplateVO>().FirstOrDefault(r => r.ID == row.rewardType);
+            if (reward != null && reward.rewardValues > 0)
+                Give(s.Role, rewards, reward.itemType, reward.itemID, req.warDailyValue / reward.rewardValues * reward.itemNum);
+            List<BonusTemplateVO> bonuses = row.bonusType.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(id => s.Server.Tables.Rows<BonusTemplateVO>().FirstOrDefault(r => r.ID == int.Parse(id))).Where(b => b != null).ToList();
+            BonusTemplateVO bonus = bonuses.LastOrDefault(b => req.warDailyValue > b.bonusValues1) ?? bonuses.FirstOrDefault();
+            if (bonus != null)
+                Give(s.Role, rewards, bonus.itemType, bonus.itemID, bonus.itemNum);
+            s.Role.Push(NetMessageType.GC_WarDaily_ChallengeTimes, Times(s.Role));
+            s.Send(NetMessageType.GC_War_End, end);
+        }
+
+        private static void Give(Role role, RewardsInfo rewards, int type, int id, int count)
+        {
+            if (count <= 0)
+                return;
+            Items.Give(role, type, id, count);
+            rewards.rewardDataList.Add(new RewardData { rewardKind = type, rewardId = id, rewardCount = count });
+        }
+    }
+}
