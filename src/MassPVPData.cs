@@ -147,6 +147,7 @@ public class MassPVPData
                 return heroData;
             }
         }
+        allHeroSpawed = myHeroList.TrueForAll(h => h.isSpawned) && enemyHeroList.TrueForAll(h => h.isSpawned);
         return null;
     }
 }
