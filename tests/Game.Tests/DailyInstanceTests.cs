@@ -29,8 +29,7 @@ public class DailyInstanceTests : IClassFixture<InCity>
         WarDaily.Of(city.Role).Used = 2;
         int stamina = city.Role.Physical.physical;
         city.Click("SceneUIPanelCity/CityKunLunMirror");
-        city.Until(() => city.Screen.Find("challegeTimesGroup/challegeTimesLabel")?.GetComponent<UILabel>().text is string t && t != "");
-        Assert.Equal("[ff1f00]0[-]", city.Text("challegeTimesGroup/challegeTimesLabel"));
+        city.Until(() => city.Screen.Find("challegeTimesGroup/challegeTimesLabel")?.GetComponent<UILabel>().text == "[ff1f00]0[-]");
         city.Click("DailyInstance(Clone)/scrollView/instanceItemGrid/0");
         city.Click("DailyInstanceChoice(Clone)/scrollView/instanceItemGrid/0");
         Assert.Equal(StormLocalization.Get("DailyInstance_Tip_1"), city.Text("DailyInstanceChoice(Clone)/titleLabel"));

@@ -20,9 +20,9 @@ public class TurnTableTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         city.Click("RoulettePanel/btnOneTime");
         city.Until(() => city.Screen.Find("RoulettePanel/Logs/LogView/logGrid/0") != null);
+        city.Until(() => city.Screen.Find("RoulettePanel/btnOneTime/oneTimeMoney")?.GetComponent<UILabel>().text == "50");
         Assert.Equal("1010", city.Text("RoulettePanel/lblExchangeValue"));
         Assert.Equal(1010, city.Role.Res.turntableessence);
-        Assert.Equal("50", city.Text("RoulettePanel/btnOneTime/oneTimeMoney"));
         TurnTableRewardData won = city.Role.State<TurnTable.State>().Log[0];
         Assert.True(won.rewardKind != 1 || city.Role.Res.gold == gold + won.rewardCount);
         Assert.True(won.rewardKind != 2 || city.Role.Res.diamond == diamond + won.rewardCount);
