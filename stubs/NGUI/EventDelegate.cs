@@ -1,6 +1,7 @@
 // Replaces the NGUI plug-in's EventDelegate: a callback kept in a list (a button's onClick, a
 // toggle's onChange, an input's onSubmit...), given either as a delegate or as a target component
-// and a method name that is found by reflection when it runs.
+// and a method name that is found by reflection when it runs (with the arguments set for it, as a
+// list item's button that hands its item to the handler).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -12,6 +13,15 @@ public class EventDelegate
 
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
+	[SerializeField] Parameter[] mParameters;
+
+	/// <summary>An argument of the method: the object set in the inspector (a component is found on a
+	/// GameObject when the method asks for one).</summary>
+	[System.Serializable]
+	public class Parameter
+	{
+		public Object obj;
+	}
 
 	[System.NonSerialized] Callback mCachedCallback;
 
@@ -41,11 +51,27 @@ public class EventDelegate
 				Debug.LogError("Could not find method '" + mMethodName + "' on " + mTarget.GetType());
 				return;
 			}
-			mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+			ParameterInfo[] infos = method.GetParameters();
+			if (infos.Length == 0)
+				mCachedCallback = (Callback)System.Delegate.CreateDelegate(typeof(Callback), mTarget, method);
+			else
+			{
+				// The arguments set for it; NGUI's unset ones are the defaults of their types.
+				object target = mTarget;
+				object[] args = new object[infos.Length];
+				for (int i = 0; i < args.Length; i++)
+				{
+					Object o = mParameters != null && i < mParameters.Length ? mParameters[i].obj : null;
+					args[i] = o is GameObject && typeof(Component).IsAssignableFrom(infos[i].ParameterType) ? ((GameObject)o).GetComponent(infos[i].ParameterType)
+						: o != null ? o : infos[i].ParameterType.IsValueType ? System.Activator.CreateInstance(infos[i].ParameterType) : null;
+				}
+				mCachedCallback = () => method.Invoke(target, args);
+			}
 		}
 		if (mCachedCallback != null) mCachedCallback();
 	}
 
+	/// <summary>The void method of that name, one without parameters first.</summary>
 	static MethodInfo FindMethod(System.Type type, string name)
 	{
 		for (System.Type t = type; t != null; t = t.BaseType)
@@ -53,6 +79,9 @@ public class EventDelegate
 			MethodInfo m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
 			if (m != null && m.ReturnType == typeof(void)) return m;
 		}
+		for (System.Type t = type; t != null; t = t.BaseType)
+			foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (m.Name == name && m.ReturnType == typeof(void)) return m;
 		return null;
 	}
 
