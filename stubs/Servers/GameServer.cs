@@ -30,9 +30,6 @@ namespace Servers
         public DateTime Now => DateTime.Now + ClockShift;
         public TimeSpan ClockShift;
 
-        /// <summary>Request ids that no group answers, as they came (acknowledged only).</summary>
-        public List<short> Unanswered { get; } = new List<short>();
-
         private readonly Dictionary<short, Action<Session, MsgReader>> handlers = new Dictionary<short, Action<Session, MsgReader>>();
         private readonly List<Action<Session>> loginPushes = new List<Action<Session>>();
         private readonly Dictionary<string, string> sessionUsers = new Dictionary<string, string>();
@@ -60,10 +57,9 @@ namespace Servers
         }
 
         /// <summary>The account's role, made at its first entry.</summary>
-        public Role RoleOf(string uid, out bool made)
+        public Role RoleOf(string uid)
         {
-            made = !Roles.TryGetValue(uid, out Role role);
-            if (made)
+            if (!Roles.TryGetValue(uid, out Role role))
                 Roles[uid] = role = new Role(this, long.Parse(uid), NewRolesStartTheGuide);
             return role;
         }
@@ -114,12 +110,11 @@ namespace Servers
             CG_Aync_Request_Msg trailer = new CG_Aync_Request_Msg();
             trailer.Read(reader);
 
-            Role = RoleOf(uid, out bool made);
+            Role = RoleOf(uid);
             Session s = new Session(this, Role);
+            // A request no group answers is only acknowledged.
             if (handlers.TryGetValue(id, out Action<Session, MsgReader> handler))
                 handler(s, message);
-            else
-                Unanswered.Add(id);
             // What the role's state pushed since the last request rides on this reply.
             s.Replies.AddRange(Role.TakePushes());
             // The acknowledgement lets the client drop the serials it carries in every trailer.

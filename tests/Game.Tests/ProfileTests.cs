@@ -48,7 +48,7 @@ public class ProfileTests : IClassFixture<InCity>
     [Fact]
     public void B_ANameAnotherRoleHoldsIsRefusedAndTheSecondRenameCostsDiamonds()
     {
-        city.Boot.Game.RoleOf("4242", out _).Info.name = "Taken";
+        city.Boot.Game.RoleOf("4242").Info.name = "Taken";
         int diamonds = city.Role.Res.diamond;
         OpenProfile();
         city.Click("CharacterDetailsInfoPanel(Clone)/btnChangeName");
@@ -97,7 +97,7 @@ public class ProfileTests : IClassFixture<InCity>
     [Fact]
     public void D_InviteCodesAreEnteredOnceAndNotOnesOwn()
     {
-        Role other = city.Boot.Game.RoleOf("4242", out _);
+        Role other = city.Boot.Game.RoleOf("4242");
         UIPanelManagerMainCity.GetInstance().OpenPanel("InviteActivePanel");
         Assert.Equal(Shares.CodeOf(city.Role), city.Text("InviteActivePanel(Clone)/inviteFriendPage/lblinviteCode"));
         Assert.Equal("0", city.Text("InviteActivePanel(Clone)/inviteFriendPage/lblinvitedNum"));
@@ -125,7 +125,7 @@ public class ProfileTests : IClassFixture<InCity>
     public void E_InvitedAndActiveFriendsEarnTheirRewardsOnce()
     {
         // Another role entered this role's code and was active yesterday.
-        Role friend = city.Boot.Game.RoleOf("4343", out _);
+        Role friend = city.Boot.Game.RoleOf("4343");
         city.Role.State<Shares.State>().Invitees.Add(friend);
         friend.State<Shares.State>().ActiveDays.Add(System.DateTime.UtcNow.Date.AddDays(-1));
         int diamonds = city.Role.Res.diamond;
