@@ -1,0 +1,70 @@
+using Servers.Game;
+using UnityEngine;
+using Xunit;
+
+// The club dice (job 56): from the club scene's ClubShakeDice building, a roll of the server's dice,
+// a diamond reroll refused for too few diamonds, and banking the ClubDodHero row of the hero faces.
+public class ClubDiceTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public ClubDiceTests(InCity city) => this.city = city;
+
+    private void Type(string path, string text)
+    {
+        Assert.True(city.Screen.Until(path), city.Screen.Tree());
+        UICamera.Type(city.Screen.Find(path), text);
+    }
+
+    private bool Shown(string path) => city.Screen.Find(path)?.activeInHierarchy == true;
+
+    [Fact]
+    public void RollRerollRefusedAndBank()
+    {
+        city.Click("CityClub");
+        city.Click("ClubAddUIPanel(Clone)/btnCreate");
+        Type("ClubCreateUIPanel(Clone)/inputName", "Dice Hall");
+        Type("ClubCreateUIPanel(Clone)/inputMark", "DH");
+        city.Click("ClubCreateUIPanel(Clone)/btnOK");
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.True(city.Screen.Until("ClubMainUIPanel(Clone)", 30), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+
+        city.Click("ClubShakeDice");
+        city.Until(() => city.Screen.Find("ShakeDicePanel(Clone)/lblLeftFreeShakeTimes")?.GetComponent<UILabel>().text == "3");
+        city.Click("ShakeDicePanel(Clone)/shakePanel/btnShake");
+        city.Until(() => Shown("ShakeDicePanel(Clone)/resultPanel/btns"));
+        var st = city.Role.State<ClubDice.State>();
+        Assert.Equal("2", city.Text("ShakeDicePanel(Clone)/lblLeftFreeShakeTimes"));
+        Assert.Equal(1, st.Status);
+        // The hero faces drawn by the server show as the dice's hero sprites.
+        int faces = st.Faces;
+        city.Until(() => Shown("ShakeDicePanel(Clone)/shakeCubeResult/dice1"));
+        int heroes = 0;
+        for (int i = 1; i <= 5; i++)
+            if (city.Screen.Find("ShakeDicePanel(Clone)/shakeCubeResult/dice" + i).GetComponent<UISprite>().spriteName == UIClubShakeCubeCollection.szHeroImg) heroes++;
+        Assert.Equal(faces, heroes);
+
+        // No free rerolls (the constant row's 0): the diamond reroll costs the first ClubDodHeroChange row.
+        Assert.Equal("20", city.Text("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond/lblCostDiamond"));
+        int diamonds = city.Role.Res.diamond;
+        city.Role.Res.diamond = 10;
+        city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Contains("Not enough diamonds to reroll.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.Equal(10, city.Role.Res.diamond);
+        Assert.Equal(0, st.Paid);
+        Assert.Equal(faces, st.Faces);
+        city.Role.Res.diamond = diamonds;
+
+        long gold = city.Role.Res.gold;
+        city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnGetAward");
+        city.Until(() => Shown("ShakeDicePanel(Clone)/shakePanel"));
+        Assert.Equal(gold + 1000 * (faces + 1), city.Role.Res.gold);
+        Assert.Equal(0, st.Status);
+        Assert.Equal(faces, st.Banked);
+        city.Until(() => city.Screen.Find("ShakeDicePanel(Clone)/numRank/ScrollView/grid")?.transform.childCount == 1);
+        city.Click("ShakeDicePanel(Clone)/btnClose");
+    }
+}
