@@ -4,7 +4,8 @@ using Xunit;
 
 // Limited-time recruit (job 18): the HUD's time-limited button opens the event; a ten recruit
 // gives points that move the rank board and make a score box ready; a box gives its rewards once,
-// and one above the score stays shut. The tests share one game and run in name order.
+// and one above the score stays shut; the demo fight of a featured hero is fought on the server,
+// replayed, and leaves back to the event. The tests share one game and run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class LimitRecruitTests : IClassFixture<InCity>
 {
@@ -93,5 +94,33 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal(diamonds, city.Role.Res.diamond);
         Assert.Equal(heroes + 1, Heroes.Of(city.Role).List.Count);
         Assert.Equal("110", city.Text("limit_find_hero/rank/mine/lblScore"));
+    }
+
+    [Fact]
+    public void E_TheDemoFightOfAFeaturedHeroIsReplayedAndLeavesBackToTheEvent()
+    {
+        city.Click("limit_find_hero/btnLeft");
+        Assert.Equal("紫霄真人", city.Text("limit_find_hero/lblHeroName"));
+        city.Click("limit_find_hero/btnPvp");
+        city.Until(() => city.Screen.Find("PVPPanel") != null);
+        Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 90), city.Screen.Tree());
+        // The hero at the role's level beats the weakest role's lead hero: the result shows the hero.
+        Assert.NotNull(city.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Equal("[fc62eb]紫霄真人[-]", city.Text("PVPResultPanel/resultHeroInfo/heroNameValue"));
+
+        city.Click("PVPResultPanel/backBtn");
+        // The event panel opens again in the city; it asks for the recruit data it holds (forceRefresh),
+        // so the last recruit's result shows over it once more.
+        Assert.True(city.Screen.Until("RecruitResultUIpanel/funcCtrl/btnOk", 60), city.Screen.Tree());
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+        city.Until(() => city.Screen.Find("limit_find_hero/lblHeroName")?.GetComponent<UILabel>().text == "紫霄真人");
+        Assert.Equal("110", city.Text("limit_find_hero/rank/mine/lblScore"));
+
+        // A hero that the event does not feature is refused.
+        ActivityCGMessage.CG_Activity_Pvp(101);
+        city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
+        Assert.Equal("This hero is not in the event.", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        Assert.NotNull(city.Screen.Find("limit_find_hero"));
     }
 }

@@ -2,8 +2,11 @@
 // event): the event in the activity list at login, its details (CG_Show_LimitRecruitDetail: the
 // featured heroes, the score boxes, the rank rewards, the rank board of every role), the points
 // that its recruits (PubFree rows of RecruitType 5 and 6, drawn by Recruit) give, pushed with the
-// rank (GC_Update_LimitRecruitRank), and the score boxes (CG_Get_ActivityReward). The event's
-// settings are the server's, as an operator sets them: no client table holds them.
+// rank (GC_Update_LimitRecruitRank), the score boxes (CG_Get_ActivityReward), and the demo fight of
+// a featured hero (CG_Activity_Pvp: a PvpBattle fight of that hero at the role's level against the
+// lead hero of the weakest other role, GC_Grab_Result status 33 won / 34 lost, then GC_PVP_Battle,
+// which the client replays and leaves back to the event). The event's settings are the server's, as
+// an operator sets them: no client table holds them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +18,9 @@ namespace Servers.Game
     {
         public const int ActivityId = 1901;
         /// <summary>ErrorTemplate codes: a box above the role's score, a box already opened.</summary>
-        public const int ScoreTooLow = -19006, BoxOpened = -19007;
+        public const int ScoreTooLow = -19006, BoxOpened = -19007, NotFeatured = -19008;
+        /// <summary>GC_Grab_Result statuses of a demo fight (PVPResultPanel's limited-recruit kind).</summary>
+        public const int DemoWon = 33, DemoLost = 34;
         private const int RankLength = 10;
 
         /// <summary>The event's settings: featured heroes, days it runs, score boxes (id, score, rewards), rank rewards (ranks, rewards).</summary>
@@ -67,6 +72,23 @@ namespace Servers.Game
                     limitRecruitMyRankInfoBean = MyRank(s.Role),
                 };
                 s.Send(NetMessageType.GC_Show_LimitRecruitDetail, reply);
+            });
+            server.On(NetMessageType.CG_Activity_Pvp, (s, m) =>
+            {
+                var req = s.Read<CG_Activity_Pvp_Msg>(m);
+                if (!FeaturedHeroes.Contains(req.heroId))
+                {
+                    s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = NotFeatured });
+                    return;
+                }
+                Role role = s.Role;
+                Others weakest = Others.Of(s.Server).Last();
+                PvpSide enemy = Arena.SideOf(weakest);
+                enemy.Heroes = enemy.Heroes.Take(1).ToList();
+                HeroAttributeBean hero = new HeroAttributeBean { key = req.heroId, heroId = req.heroId, lv = role.Info.lv, traitLv = 1, finishFateIds = string.Empty };
+                GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, new List<HeroAttributeBean> { hero }), enemy);
+                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { status = record.iswin == 1 ? DemoWon : DemoLost });
+                s.Send(NetMessageType.GC_PVP_Battle, record);
             });
         }
 
