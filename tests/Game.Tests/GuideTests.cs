@@ -105,8 +105,6 @@ public class GuideTests : IDisposable
 
         // In the city the guide goes on with its dialogue; the server keeps the step reached.
         Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
-        // The first wave levelled the role up: the guide waits until its notice is closed.
-        Click("LevelUpNotepanel/okButton");
         NextWords("Dialogue_2_1");
         Assert.Equal(600, Role.GuideStep);
         Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
@@ -137,5 +135,8 @@ public class GuideTests : IDisposable
         // Past the group's last step: the forced guide is done (the client syncs one past it, then once more
         // on the last forced group, two requests in one frame), and a next entry starts no guide.
         Assert.InRange(StepOnServer(5), 5, 6);
+        // The guide leaves the role where every role starts: the level, and the functions its rows open there.
+        Assert.Equal(Role.StartLevel, Role.Info.lv);
+        Assert.Equal(Role.StartLevel, RoleDataCenter.roleInfoData.roleInfoBean.lv);
     }
 }

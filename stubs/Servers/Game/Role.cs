@@ -37,8 +37,6 @@ namespace Servers.Game
             Res = new RoleResBean { diamond = 5000, gold = 500000, exploit = 1000, herosoul = 1000, expPool = 100000, essence = 1000, goldPetScore = 1000, artifactessence = 1000, turntableessence = 1000, mineral = 1000 };
             War = new RoleWarBean { curMapId = 1, curWaveId = 1, maxWave = 101 };
             GuideStep = startTheGuide ? 0 : GuideDone;
-            if (startTheGuide)
-                Info.lv = 1;
             OpenFunctions.UnionWith(FunctionsMet());
             PlayerExpTemplateVO row = server.Tables.Rows<PlayerExpTemplateVO>().FirstOrDefault(r => r.lv == Info.lv);
             Physical.physical = row?.physical ?? 0;
