@@ -81,8 +81,17 @@ public class GuideTests : IDisposable
         NextWords("Dialogue_1_1");
         Assert.Equal(100, Role.GuideStep);
         NextWords("Dialogue_1_2");
+
+        // The finger drags the first hero's skill from its button onto the enemies' path, the game held
+        // still; a player who does not drag sees the guide cast it there after five seconds.
+        Assert.True(screen.Until("BeginnersGuidePanel/guidePointer/dragAnimation"), screen.Tree());
+        Assert.Equal(2, StepOnServer(2));
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Assert.Equal(0, WaveRecord.instance.warReportUser.ds);
+        Assert.Equal(4, StepOnServer(4));
+        Assert.Equal(1, WaveRecord.instance.warReportUser.ds);
+        Assert.NotEqual(0f, UnityEngine.Time.timeScale);
         Assert.True(screen.Until("FbJieSuanUIpanel/winPanel/refightBtn", 120), screen.Tree());
-        Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
 
         // The story, then the campaign's first wave.
         Click("FbJieSuanUIpanel/winPanel/refightBtn");
