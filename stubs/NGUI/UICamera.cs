@@ -1,7 +1,8 @@
 // Replaces the NGUI plug-in's UICamera: the UI's event dispatcher. There is no screen to touch, so
-// the host calls Click and Type with the GameObject it means; UICamera sets currentTouch
-// and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick, by SendMessage to
-// every component of the object (UIEventListener, UIButton, UIToggle and the game's own handlers).
+// the host calls Click, Drag and Type with the GameObject it means; UICamera sets currentTouch
+// and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick (a drag: OnDragStart,
+// OnDrag, OnDragEnd between the presses), by SendMessage to every component of the object
+// (UIEventListener, UIButton, UIToggle and the game's own handlers).
 // It also raises onScreenResize when the screen size changes.
 using System.Collections.Generic;
 using UnityEngine;
@@ -108,6 +109,39 @@ public class UICamera : MonoBehaviour
 			Notify(go, "OnPress", true);
 			Notify(go, "OnPress", false);
 			Notify(go, "OnClick", null);
+		}
+		finally
+		{
+			EndTouch();
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// Drags from the object to the target, as a finger pressed on the object, moved and let go over
+	/// the target: OnPress(true), OnDragStart, OnDrag(the move), OnDragEnd, OnPress(false), all to the
+	/// pressed object. Over a UI target the finger ends at its place on screen with the target under it;
+	/// over an object of the scene, at its place in the main camera's view, with the screen's background
+	/// (UIScreenBackgroundMessage) under it. False when the object or the target is missing or inactive.
+	/// </summary>
+	public static bool Drag(GameObject go, GameObject target)
+	{
+		if (go == null || !go.activeInHierarchy || target == null || !target.activeInHierarchy) return false;
+		bool overUI = NGUITools.FindInParents<UIRoot>(target) != null;
+		Camera targetCamera = overUI ? NGUITools.FindCameraForLayer(target.layer) : Camera.main;
+		if (targetCamera == null) return false;
+		BeginTouch(go);
+		try
+		{
+			Vector3 end = targetCamera.WorldToScreenPoint(target.transform.position);
+			Vector2 delta = new Vector2(end.x, end.y) - currentTouch.pos;
+			Notify(go, "OnPress", true);
+			Notify(go, "OnDragStart", null);
+			currentTouch.pos += delta;
+			currentTouch.current = overUI ? target : UIScreenBackgroundMessage.backgroundGo;
+			Notify(go, "OnDrag", delta);
+			Notify(go, "OnDragEnd", null);
+			Notify(go, "OnPress", false);
 		}
 		finally
 		{

@@ -1,6 +1,6 @@
 // Stand-in for the phone's screen and touch input: the active UI printed as an indented tree of
 // object names with label texts, input values and toggle states, and taps and typing given as
-// commands, one a line. Taps go through the NGUI replacement's click dispatch (UICamera).
+// commands, one a line. Taps and drags go through the NGUI replacement's dispatch (UICamera).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,6 +29,7 @@ namespace Player
             "until NAME [S]      run frames until NAME is on screen (at most S seconds, default 30)\n" +
             "tree                print the active UI\n" +
             "click NAME|PATH     tap an object\n" +
+            "drag NAME|PATH TO   press an object, move the finger onto TO (of the UI or the scene) and let go\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
             "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
             "quit                end";
@@ -67,6 +68,14 @@ namespace Player
                             output.WriteLine("not on screen: " + arg);
                         else
                             Tap(go);
+                        break;
+                    }
+                case "drag":
+                    {
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        GameObject go = Find(a[0]), target = a.Length > 1 ? Find(a[1]) : null;
+                        if (go == null || target == null || !UICamera.Drag(go, target))
+                            output.WriteLine("not on screen: " + (go == null ? a[0] : arg));
                         break;
                     }
                 case "type":

@@ -138,6 +138,10 @@ namespace Player
             Manager<UIPanelManagerWarhighest>("UIPanelManagerWarhighest");
 
             Filled(Child(UIRoot, "UILoadingPanel").AddComponent<UILoadingPanel>());
+            // The screen's background behind every panel: the touches no UI takes go on to the scene.
+            GameObject background = Child(UIRoot, "ScreenBackground");
+            background.AddComponent<BoxCollider>();
+            background.AddComponent<UIScreenBackgroundMessage>();
 
             // The showcase of hero models behind the hero panels (no art: its cameras and roots are blank).
             GameObject models = new GameObject("DisplayModelManager");

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine: Camera. Nothing is rendered: a camera keeps its settings, and
-// converts between world, viewport and screen points with the plain projection math of its
-// transform (position and rotation), orthographic size or field of view, and viewport rect.
+// converts between world, viewport and screen points, and screen points to rays, with the plain
+// projection math of its transform (position and rotation), orthographic size or field of view,
+// and viewport rect.
 using System;
 using System.Collections.Generic;
 
@@ -37,14 +38,14 @@ namespace UnityEngine
             s_Cameras.RemoveAll(c => c == null);
             foreach (Camera c in s_Cameras)
             {
-                if (c.enabled && c.gameObject != null && c.gameObject.activeInHierarchy)
+                if (c.enabled && c.gameObject != null && !c.gameObject.isAsset && c.gameObject.activeInHierarchy)
                 {
                     yield return c;
                 }
             }
         }
 
-        /// <summary>The first enabled camera tagged "MainCamera" on an active object.</summary>
+        /// <summary>The first enabled camera tagged "MainCamera" on an active object of the scene (not a loaded asset).</summary>
         public static Camera main
         {
             get
@@ -108,9 +109,13 @@ namespace UnityEngine
             return ViewportToWorldPoint(ScreenToViewportPoint(position));
         }
 
+        /// <summary>The ray from the camera through the screen point (parallel to the view for an orthographic camera).</summary>
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray();
+            Vector3 viewport = ScreenToViewportPoint(position);
+            if (orthographic)
+                return new Ray(ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, 0f)), transform.rotation * Vector3.forward);
+            return new Ray(transform.position, ViewportToWorldPoint(new Vector3(viewport.x, viewport.y, 1f)) - transform.position);
         }
     }
 }

@@ -9,8 +9,12 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+        // Serialized under Unity's names, so that a prefab or scene file can give the box its shape.
+        private Vector3 m_Center;
+        private Vector3 m_Size = new Vector3(1f, 1f, 1f);
+
+        public Vector3 center { get => m_Center; set => m_Center = value; }
+        public Vector3 size { get => m_Size; set => m_Size = value; }
     }
 
     public class Collider2D : Behaviour

@@ -82,15 +82,19 @@ public class GuideTests : IDisposable
         Assert.Equal(100, Role.GuideStep);
         NextWords("Dialogue_1_2");
 
-        // The finger drags the first hero's skill from its button onto the enemies' path, the game held
-        // still; a player who does not drag sees the guide cast it there after five seconds.
+        // The finger shows the drag of the first hero's skill from its button onto the enemies' path, the
+        // game held still; the player drags it there (the skill's circle where the ray from the battle
+        // camera meets the ground) and the skill is cast, which spends its energy.
         Assert.True(screen.Until("BeginnersGuidePanel/guidePointer/dragAnimation"), screen.Tree());
         Assert.Equal(2, StepOnServer(2));
         Assert.Equal(0f, UnityEngine.Time.timeScale);
-        Assert.Equal(0, WaveRecord.instance.warReportUser.ds);
-        Assert.Equal(4, StepOnServer(4));
+        Assert.Equal("50/100", screen.Find("UIBattlePanel/energyCtrl/slederText").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Drag(screen.Find("BeginnersGuidePanel/guidePointer/clickArea"), screen.Find("Path1/point_1")));
+        // The drag ends both steps (two syncs in one frame, which the server may take in either order).
+        Assert.InRange(StepOnServer(3), 3, 4);
         Assert.Equal(1, WaveRecord.instance.warReportUser.ds);
         Assert.NotEqual(0f, UnityEngine.Time.timeScale);
+        Assert.Equal("20/100", screen.Find("UIBattlePanel/energyCtrl/slederText").GetComponent<UILabel>().text);
         Assert.True(screen.Until("FbJieSuanUIpanel/winPanel/refightBtn", 120), screen.Tree());
 
         // The story, then the campaign's first wave.
