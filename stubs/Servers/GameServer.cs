@@ -26,6 +26,9 @@ namespace Servers
         /// <summary>Server setting: new roles start at the guide's first step instead of with it done.</summary>
         public bool NewRolesStartTheGuide;
 
+        /// <summary>Server setting: the level new roles start at (Role.StartLevel when 0).</summary>
+        public int NewRolesLevel;
+
         /// <summary>The server's clock: local time, shifted by ClockShift (a test's setting).</summary>
         public DateTime Now => DateTime.Now + ClockShift;
         public TimeSpan ClockShift;
