@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
 using Servers.Game;
 using Xunit;
 
 // The mine war (job 49): the CityGrabField building's entrance opens GrabMinePanle, whose areas
-// list the mines that the server's roles hold; an empty mine's detail occupies it, one an area.
+// list the mines that the server's roles hold; an empty mine's detail occupies it, one an area,
+// helps on a held one, sets its hours, gives it up, kicks a helper, or loots it in a replayed fight;
+// the log tells each role what happened to its mines and strikes back.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class MineTests : IClassFixture<InCity>
 {
@@ -17,13 +20,7 @@ public class MineTests : IClassFixture<InCity>
     [Fact]
     public void A_TheAreasShowTheMinesTheRolesHoldAndAnEmptyOneIsOccupied()
     {
-        // The mine war opens at level 35 (below it the building only tells so: CityTests).
-        for (int i = 0; i < 20 && game.Role.Info.lv < 35; i++)
-            game.Role.AddExp(90000);
-        SystemCGMessage.CG_Sys_GetTime();
-        game.Until(() => RoleDataCenter.IsFunctionOpened(96));
-        game.Click("SceneUIPanelCity/CityGrabField");
-        game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        Open();
 
         // The normal area's first page: the weakest other role holds its second mine, the rest are empty.
         Others fiora = Others.Of(game.Role.Server).Last();
@@ -70,5 +67,146 @@ public class MineTests : IClassFixture<InCity>
         Assert.False(Mine.Of(game.Role.Server).ContainsKey(103));
         Assert.NotEqual(game.Role.Info.roleKey, Mine.Of(game.Role.Server)[202].Uid);
         Assert.Equal(gold, game.Role.Res.gold);
+    }
+
+    [Fact]
+    public void C_AHelperLeavesWithItsShareAndTheOwnersHoursEndTheMine()
+    {
+        Open();
+        // Help on the gold area's held mine: the role is its helper, and the area shows it.
+        game.Click("GrabMinePanle/btn_gold");
+        game.Screen.Frames(5);
+        game.Click("GrabMinePanle/currmineData/mine2/icon");
+        game.Click("GrabMineDetailPanel/Btn_grabhelp");
+        game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == game.Role.Info.name);
+        Assert.Equal("（ 协助加成10% ）", game.Text("GrabMineDetailPanel/RewardDescLabel"));
+        game.Click("GrabMineDetailPanel/btnClose");
+        game.Until(() => game.Text("GrabMinePanle/mymineData/GoldMine/GoldLabel") == "协助中");
+
+        // The owner of the normal area's first mine sets six hours; when they are up the mine is
+        // free and the owner has its yield: 120 a minute for 360 minutes.
+        game.Click("GrabMinePanle/btn_normal");
+        game.Screen.Frames(5);
+        game.Click("GrabMinePanle/currmineData/mine1/icon");
+        game.Until(() => game.Screen.Find("GrabMineDetailPanel/SelfMark") != null);
+        game.Click("GrabMineDetailPanel/Btn_set");
+        game.Click("GrabMineSetTimePanel/Button_add");
+        game.Click("GrabMineSetTimePanel/btnOK");
+        game.Until(() => Mine.Of(game.Role.Server)[101].SetTime == 6);
+        game.Click("GrabMineDetailPanel/btnClose");
+        int mineral = game.Role.Res.mineral;
+        game.Role.Server.ClockShift += TimeSpan.FromHours(6);
+        game.Click("GrabMinePanle/btnGrabInfo");
+        game.Until(() => game.Screen.Tree().Contains("开采结束，获得43200矿石"));
+        Assert.Equal(mineral + 43200, game.Role.Res.mineral);
+        Assert.False(Mine.Of(game.Role.Server).ContainsKey(101));
+        game.Click("GrabMineMessagePanel/btnClose");
+
+        // The helper leaves with the constant row's fifth of the owner's yield.
+        mineral = game.Role.Res.mineral;
+        Mine.Holding held = Mine.Of(game.Role.Server)[202];
+        int share = Mine.Yield(game.Role.Server, StaticDataCenter.GetMineDataByID(202), held).output / 5;
+        game.Click("GrabMinePanle/btn_gold");
+        game.Screen.Frames(5);
+        game.Click("GrabMinePanle/currmineData/mine2/icon");
+        game.Until(() => game.Screen.Find("GrabMineDetailPanel/Btn_cancel/leaveLabel") != null);
+        game.Click("GrabMineDetailPanel/Btn_cancel");
+        game.Click("UILogPanel/OKBtn");
+        game.Until(() => held.Helpers.Count == 0);
+        Assert.InRange(game.Role.Res.mineral - mineral, share, share + 40);
+        game.Click("GrabMineDetailPanel/btnClose");
+        game.Click("GrabMinePanle/btnClose");
+    }
+
+    [Fact]
+    public void D_ALootWonTakesTheMineAndTheRobbedStrikesBackFromTheLog()
+    {
+        Strong(game.Role, 20000);
+        Open();
+        game.Click("GrabMinePanle/btn_normal");
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine4") != null);
+        // Looting the weakest role's mine: the replay, won, takes it and the robbable share.
+        long fiora = Mine.Of(game.Role.Server)[102].Uid;
+        int mineral = game.Role.Res.mineral;
+        game.Click("GrabMinePanle/currmineData/mine2/icon");
+        game.Click("GrabMineDetailPanel/Btn_grab");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 60), game.Screen.Tree());
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Equal("抢矿成功", game.Text("PVPResultPanel/lblPvpGrabMine"));
+        Assert.True(game.Role.Res.mineral > mineral);
+        Back();
+        game.Until(() => game.Screen.Find("GrabMinePanle/mymineData/NormalMine/NormalLabel")?.GetComponent<UILabel>().text == "开采中");
+        Assert.Equal(game.Role.Info.roleKey, Mine.Of(game.Role.Server)[102].Uid);
+        Assert.NotEqual(fiora, game.Role.Info.roleKey);
+
+        // Another player takes it; the role's log tells so, and its strike back wins it again.
+        Role rival = game.Role.Server.RoleOf("777001");
+        foreach (int heroId in new[] { 101, 102, 103 })
+            Heroes.Add(rival, heroId);
+        Strong(rival, 50000);
+        Assert.Equal(Mine.LootWon, Mine.Attack(rival, 102, game.Role.Info.roleKey, Mine.LootWon).result.status);
+        Strong(rival, 1);
+        game.Screen.Frames(41 * 30); // the mine panel asks for its page every 40 seconds
+        Assert.DoesNotContain(GrabMineDataCenter.CurrentMineMsg.infoList, i => i.mineId == 102);
+        game.Click("GrabMinePanle/btnGrabInfo");
+        game.Until(() => game.Screen.Find("myMsgPage/ScrollView/grid").GetComponentsInChildren<GrabMineMessageMyItem>().Any(i => i.objFightBtn.gameObject.activeInHierarchy));
+        GrabMineMessageMyItem robbed = game.Screen.Find("myMsgPage/ScrollView/grid").GetComponentsInChildren<GrabMineMessageMyItem>().Single(i => i.objFightBtn.gameObject.activeInHierarchy);
+        Assert.Equal("矿点被夺", robbed.lblTitle.text);
+        game.Click("grid/" + robbed.name + "/ObjMailType2/objFightBtn");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 60), game.Screen.Tree());
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Equal(game.Role.Info.roleKey, Mine.Of(game.Role.Server)[102].Uid);
+        Back();
+
+        // The owner kicks a helper, who leaves with its share (here none yet) and a line in its log.
+        Assert.Equal(0, Mine.Help(rival, 102));
+        game.Click("GrabMinePanle/currmineData/mine2/icon");
+        game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == rival.Info.name);
+        game.Click("GrabMineDetailPanel/HelperContainer/helper1/removeBtn");
+        game.Click("UILogPanel/OKBtn");
+        game.Until(() => Mine.Of(game.Role.Server)[102].Helpers.Count == 0);
+        Assert.Equal(Mine.Kicked, Mine.LogOf(game.Role.Server, rival.Info.roleKey).Last().status);
+        game.Click("GrabMineDetailPanel/btnClose");
+        game.Click("GrabMinePanle/btnClose");
+    }
+
+    private void Open()
+    {
+        // The mine war opens at level 35 (below it the building only tells so: CityTests).
+        for (int i = 0; i < 20 && game.Role.Info.lv < 35; i++)
+            game.Role.AddExp(90000);
+        SystemCGMessage.CG_Sys_GetTime();
+        game.Until(() => RoleDataCenter.IsFunctionOpened(96));
+        if (game.Screen.Find("CompetitiveEntranceUIpanel/scrollView/grid/0") == null)
+            game.Click("SceneUIPanelCity/CityGrabField");
+        game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine1") != null);
+    }
+
+    /// <summary>Back from a fight to the mines (the city first shows the functions that the levels gained opened, if any).</summary>
+    private void Back()
+    {
+        game.Click("PVPResultPanel/backBtn");
+        game.Until(() => game.Screen.Find("GrabMinePanle/mymineData") != null || game.Screen.Find("OpenNewFunctionPanel/ctrlRoot") != null);
+        if (game.Screen.Find("GrabMinePanle/mymineData") != null)
+            return;
+        while (game.Screen.Find("OpenNewFunctionPanel/ctrlRoot") != null)
+        {
+            game.Click("OpenNewFunctionPanel/ctrlRoot");
+            game.Screen.Frames(10);
+        }
+        Open();
+    }
+
+    /// <summary>Gives the role's heroes the stats and the arena lineup of a fight's winner (or loser).</summary>
+    private static void Strong(Role role, int attack)
+    {
+        foreach (HeroAttributeBean hero in Heroes.Of(role).List)
+        {
+            hero.attack = attack;
+            hero.hp = attack * 10;
+            hero.armor = attack / 10;
+        }
+        role.State<Arena.State>().Lineup = Heroes.Of(role).List.Take(3).Select((h, i) => new ArenaEmbattleInfo { heroKey = h.key, index = i }).ToList();
     }
 }

@@ -118,20 +118,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Mine_Help, (s, m) =>
             {
                 var req = s.Read<CG_Mine_Help_Msg>(m);
-                mineTemplateVO row = s.Server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == req.mineId);
-                int feedback = 0;
-                if (row == null || !Settled(s.Server).TryGetValue(row.ID, out Holding h) || h.Uid == s.Role.Info.roleKey)
-                    feedback = NotYours;
-                else if (h.Helpers.Count >= row.helpnum)
-                    feedback = HelpersFull;
-                else if (InArea(s.Server, s.Role, row.areaid))
-                    feedback = AreaHeld;
-                else
-                {
-                    h.Helpers.Add(new HelperData { uid = s.Role.Info.roleKey, name = s.Role.Info.name, vipLvl = s.Role.Info.vipLv });
-                    Log(s.Server, 0, new MineLogData { handelName = s.Role.Info.name, eventName = "协助", mineId = row.ID });
-                }
-                s.Send(NetMessageType.GC_Mine_Help, new GC_Mine_Help_Msg { feedback = feedback, mineId = req.mineId });
+                s.Send(NetMessageType.GC_Mine_Help, new GC_Mine_Help_Msg { feedback = Help(s.Role, req.mineId), mineId = req.mineId });
             });
             server.On(NetMessageType.CG_Mine_Kick, (s, m) =>
             {
@@ -177,12 +164,12 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Mine_Loot, (s, m) =>
             {
                 var req = s.Read<CG_Mine_Loot_Msg>(m);
-                Attack(s, req.mineId, Settled(s.Server).TryGetValue(req.mineId, out Holding h) ? h.Uid : 0, LootWon);
+                Send(s, Attack(s.Role, req.mineId, Settled(s.Server).TryGetValue(req.mineId, out Holding h) ? h.Uid : 0, LootWon));
             });
             server.On(NetMessageType.CG_Mine_BeatBack, (s, m) =>
             {
                 var req = s.Read<CG_Mine_BeatBack_Msg>(m);
-                Attack(s, req.mineId, req.uid, BeatBackWon);
+                Send(s, Attack(s.Role, req.mineId, req.uid, BeatBackWon));
             });
             server.On(NetMessageType.CG_Mine_LogData, (s, m) =>
             {
@@ -194,43 +181,61 @@ namespace Servers.Game
             });
         }
 
-        /// <summary>A fight of the role against the holder of a mine, who must be uid: a win takes the mine and the robbable share.</summary>
-        private static void Attack(Session s, int mineId, long uid, int won)
+        /// <summary>The role helps on a held mine: the refusal, or 0.</summary>
+        public static int Help(Role role, int mineId)
         {
-            Role role = s.Role;
-            Dictionary<int, Holding> mines = Settled(s.Server);
-            mineTemplateVO row = s.Server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == mineId);
+            mineTemplateVO row = role.Server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == mineId);
+            if (row == null || !Settled(role.Server).TryGetValue(row.ID, out Holding h) || h.Uid == role.Info.roleKey)
+                return NotYours;
+            if (h.Helpers.Count >= row.helpnum)
+                return HelpersFull;
+            if (InArea(role.Server, role, row.areaid))
+                return AreaHeld;
+            h.Helpers.Add(new HelperData { uid = role.Info.roleKey, name = role.Info.name, vipLvl = role.Info.vipLv });
+            Log(role.Server, 0, new MineLogData { handelName = role.Info.name, eventName = "协助", mineId = row.ID });
+            return 0;
+        }
+
+        private static void Send(Session s, (GC_Grab_Result_Msg result, GC_PVP_Battle_Msg record) fight)
+        {
+            s.Send(NetMessageType.GC_Grab_Result, fight.result);
+            if (fight.record != null)
+                s.Send(NetMessageType.GC_PVP_Battle, fight.record);
+        }
+
+        /// <summary>A fight of the role against the holder of a mine, who must be uid: a win takes the mine and the robbable share.</summary>
+        public static (GC_Grab_Result_Msg result, GC_PVP_Battle_Msg record) Attack(Role role, int mineId, long uid, int won)
+        {
+            GameServer server = role.Server;
+            Dictionary<int, Holding> mines = Settled(server);
+            mineTemplateVO row = server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == mineId);
             Holding h = row != null && mines.TryGetValue(row.ID, out Holding held) ? held : null;
-            Others other = h == null ? null : Others.Get(s.Server, h.Uid);
-            Role holder = h == null ? null : RoleByKey(s.Server, h.Uid);
+            Others other = h == null ? null : Others.Get(server, h.Uid);
+            Role holder = h == null ? null : RoleByKey(server, h.Uid);
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
-            int feedback = h == null || h.Uid != uid ? Changed : h.Uid == role.Info.roleKey ? NotYours : InArea(s.Server, role, row.areaid) ? AreaHeld
+            int feedback = h == null || h.Uid != uid ? Changed : h.Uid == role.Info.roleKey ? NotYours : InArea(server, role, row.areaid) ? AreaHeld
                 : lineup.Count == 0 ? NoLineup : !Items.Take(role, row.costtype, row.costId, row.costnum) ? TooLittle : 0;
             if (feedback != 0)
-            {
-                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
-                return;
-            }
+                return (new GC_Grab_Result_Msg { feedback = feedback }, null);
             PvpSide defender = other != null ? Arena.SideOf(other) : Arena.SideOf(holder, Arena.LineupOf(holder));
-            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), defender);
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(server, Arena.SideOf(role, lineup), defender);
             long video = PvpBattle.Store(role, record);
             long theirVideo = holder == null ? 0 : PvpBattle.Store(holder, record);
             var result = new GC_Grab_Result_Msg { status = record.iswin == 1 ? won : won + 1 };
             if (record.iswin == 1)
             {
-                int rob = Yield(s.Server, row, h).rob;
-                produceTemplateVO unit = s.Server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
+                int rob = Yield(server, row, h).rob;
+                produceTemplateVO unit = server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
                 Items.Give(role, unit.produceunittimetype, unit.produceunittimeid, rob);
                 result.rewardsList.Add(new RewardsList { rewardDataList = { new RewardData { rewardKind = unit.produceunittimetype, rewardId = unit.produceunittimeid, rewardCount = rob } } });
-                End(s.Server, row.ID, h, Robbed, new MineLogData { videoId = theirVideo, handelUid = role.Info.roleKey, handelName = role.Info.name, result = 1, loot = rob });
+                End(server, row.ID, h, Robbed, new MineLogData { videoId = theirVideo, handelUid = role.Info.roleKey, handelName = role.Info.name, result = 1, loot = rob });
                 mines[row.ID] = HoldingOf(role);
-                Log(s.Server, role.Info.roleKey, new MineLogData { videoId = video, eventName = h.Name, type = Owner, status = Seized, result = 1, mineId = row.ID, income = rob });
-                Log(s.Server, 0, new MineLogData { handelName = role.Info.name, eventName = "夺取", mineId = row.ID });
+                Log(server, role.Info.roleKey, new MineLogData { videoId = video, eventName = h.Name, type = Owner, status = Seized, result = 1, mineId = row.ID, income = rob });
+                Log(server, 0, new MineLogData { handelName = role.Info.name, eventName = "夺取", mineId = row.ID });
             }
             else
-                Log(s.Server, h.Uid, new MineLogData { videoId = theirVideo, handelUid = role.Info.roleKey, handelName = role.Info.name, type = Owner, status = Robbed, result = 0, mineId = row.ID });
-            s.Send(NetMessageType.GC_Grab_Result, result);
-            s.Send(NetMessageType.GC_PVP_Battle, record);
+                Log(server, h.Uid, new MineLogData { videoId = theirVideo, handelUid = role.Info.roleKey, handelName = role.Info.name, type = Owner, status = Robbed, result = 0, mineId = row.ID });
+            return (result, record);
         }
 
         /// <summary>The held mines, after paying out and freeing those whose hours are up.</summary>
