@@ -10,6 +10,13 @@
 // level, an artifact advances to the next grade's level 1 for the ArtifactGrade row of its grade.
 // An artifact keeps what was spent on it (strengCost, advanceCost); broken down, it gives back the
 // constant row's artifactenhancereturn (per 10000) of that, as UIArifactSplitResultPanel shows it.
+// Baptize (CG_Succinct_Artifact): an artifact has a stat slot for each succinctIdN of its row; the
+// slots asked for (ids 3 to 6) are drawn anew from that id's ArtifactRefine rows up to the
+// artifact's grade, a value within the row's range, for the ArtifactRefineCost row of the slots left
+// locked (the constant row's artifactsuccinctitemid, then diamonds). Inheritance
+// (CG_Transmit_Artifact): for its level row's inheritcost diamonds, a strengthened artifact hands its
+// grade, level, luck, what was spent on it and its stats to an untouched one of another kind, and
+// starts again at its first grade.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,11 +31,13 @@ namespace Servers.Game
         public const int NoArtifact = -11701, AtTop = -11702, NoItems = -11703, NoDiamonds = -11704;
         // Advance refusals: not at the grade's last level (or no next grade), too few materials.
         public const int NotAdvanceable = -11705, NoMaterials = -11706, Worn = -11707;
+        // Baptize refusals: no slot asked for (or one not open), too few baptize items. Inheritance: not a strengthened artifact to an untouched one of another kind.
+        public const int NoSlots = -11708, NoBaptizeItems = -11709, NotInheritable = -11710;
         // Automatic strengthen's stop: the items ran out (1), the level rose (2).
         public const int StopNoItems = 1, StopLevelUp = 2;
 
         /// <summary>What a new role starts with: an artifact row's id and strengthen items.</summary>
-        public const int FirstArtifact = 1001, FirstItems = 30, FirstAdvanceItems = 10, AdvanceItem = 107;
+        public const int FirstArtifact = 1001, SecondArtifact = 1002, FirstItems = 30, FirstAdvanceItems = 10, AdvanceItem = 107;
         private static readonly Random Luck = new Random();
 
         public class State
@@ -50,6 +59,7 @@ namespace Servers.Game
                 {
                     state.Started = true;
                     state.List.Add(Make(s.Role, FirstArtifact));
+                    state.List.Add(Make(s.Role, SecondArtifact));
                 }
                 s.Send(NetMessageType.GC_Show_Artifact_List, new GC_Show_Artifact_List_Msg { showArtifactList = state.List });
             });
@@ -74,6 +84,16 @@ namespace Servers.Game
             {
                 CG_Resolve_Artifact_Msg req = s.Read<CG_Resolve_Artifact_Msg>(m);
                 s.Send(NetMessageType.GC_Resolve_Artifact, new GC_Resolve_Artifact_Msg { feedback = Resolve(s.Role, req.artifactKey) });
+            });
+            server.On(NetMessageType.CG_Succinct_Artifact, (s, m) =>
+            {
+                CG_Succinct_Artifact_Msg req = s.Read<CG_Succinct_Artifact_Msg>(m);
+                s.Send(NetMessageType.GC_Succinct_Artifact, new GC_Succinct_Artifact_Msg { feedback = Baptize(s.Role, req.artifactKey, req.succinctPropList) });
+            });
+            server.On(NetMessageType.CG_Transmit_Artifact, (s, m) =>
+            {
+                CG_Transmit_Artifact_Msg req = s.Read<CG_Transmit_Artifact_Msg>(m);
+                s.Send(NetMessageType.GC_Transmit_Artifact, new GC_Transmit_Artifact_Msg { feedback = Inherit(s.Role, req.formArtifactKey, req.toArtifactKey) });
             });
             server.On(NetMessageType.CG_Automatic_Streng_Artifact, (s, m) =>
             {
@@ -115,9 +135,17 @@ namespace Servers.Game
 
         private static ArtifactData Make(Role role, int artifactId)
         {
-            ArtifactTemplateVO row = role.Server.Tables.Rows<ArtifactTemplateVO>().First(r => r.artifactID == artifactId);
-            return new ArtifactData { artifactKey = Of(role).NextKey++, artifactId = artifactId, artifactGrade = row.basicgrade, lv = 1 };
+            ArtifactTemplateVO row = Row(role, artifactId);
+            return new ArtifactData { artifactKey = Of(role).NextKey++, artifactId = artifactId, artifactGrade = row.basicgrade, lv = 1, succinctPropList = Slots(row) };
         }
+
+        private static ArtifactTemplateVO Row(Role role, int artifactId) => role.Server.Tables.Rows<ArtifactTemplateVO>().First(r => r.artifactID == artifactId);
+
+        private static int[] SuccinctIds(ArtifactTemplateVO row) => new[] { row.succinctId1, row.succinctId2, row.succinctId3, row.succinctId4 };
+
+        /// <summary>An open, empty stat slot for each succinct id of the row.</summary>
+        private static List<SuccinctPropData> Slots(ArtifactTemplateVO row)
+            => SuccinctIds(row).Where(id => id != 0).Select(id => new SuccinctPropData { artifactGrade = row.basicgrade }).ToList();
 
         /// <summary>The item a strengthen takes (the constant row's artifactenhanceitemid).</summary>
         public static int ItemId(Role role) => Const(role).artifactenhanceitemid;
@@ -216,6 +244,70 @@ namespace Servers.Game
                 Bag.AddItem(role, c.artifactenhanceitemid, items);
             if (materials > 0 && advance != null)
                 Bag.AddItem(role, advance.itmeID, materials);
+            return 0;
+        }
+    
+        /// <summary>Draws the slots asked for (3 to 6) anew, paid by the ArtifactRefineCost row of the stats left locked.</summary>
+        public static int Baptize(Role role, long key, List<int> slotIds)
+        {
+            ArtifactData artifact = Get(role, key);
+            if (artifact == null)
+                return NoArtifact;
+            List<int> slots = slotIds.Select(id => id - 3).Distinct().ToList();
+            if (slots.Count == 0 || slots.Any(i => i < 0 || i >= artifact.succinctPropList.Count))
+                return NoSlots;
+            int locked = artifact.succinctPropList.Count - slots.Count;
+            ArtifactRefineCostTemplateVO cost = role.Server.Tables.Rows<ArtifactRefineCostTemplateVO>().FirstOrDefault(r => r.lockNum == locked);
+            if (cost == null)
+                return NoSlots;
+            int item = Const(role).artifactsuccinctitemid;
+            if (Bag.CountOf(role, item) < cost.costItem)
+                return NoBaptizeItems;
+            if (!role.PayDiamond(cost.costDiamond))
+                return NoDiamonds;
+            Bag.TakeItem(role, item, cost.costItem);
+            if (cost.costDiamond > 0)
+                role.PushRes();
+            artifact.succinctCost += cost.costItem;
+            int[] ids = SuccinctIds(Row(role, artifact.artifactId));
+            for (int i = 0; i < artifact.succinctPropList.Count; i++)
+            {
+                SuccinctPropData prop = artifact.succinctPropList[i];
+                prop.lockState = slots.Contains(i) ? 0 : 1;
+                List<ArtifactRefineTemplateVO> rows = role.Server.Tables.Rows<ArtifactRefineTemplateVO>().Where(r => r.succinctId == ids[i] && r.attributeGrade <= artifact.artifactGrade).ToList();
+                if (!slots.Contains(i) || rows.Count == 0)
+                    continue;
+                ArtifactRefineTemplateVO drawn = rows[Luck.Next(rows.Count)];
+                prop.propKind = drawn.attributeType;
+                prop.attributeGrade = drawn.attributeGrade;
+                prop.propValue = Luck.Next(drawn.attributeFloor, drawn.attributetoplimit + 1);
+            }
+            Push(role, artifact);
+            return 0;
+        }
+
+        /// <summary>A strengthened, unworn artifact hands what it has to an untouched, unworn one of another kind, for its level row's inheritcost diamonds.</summary>
+        public static int Inherit(Role role, long fromKey, long toKey)
+        {
+            ArtifactData from = Get(role, fromKey), to = Get(role, toKey);
+            if (from == null || to == null)
+                return NoArtifact;
+            if (from.heroKey != 0 || to.heroKey != 0)
+                return Worn;
+            ArtifactTemplateVO fromRow = Row(role, from.artifactId), toRow = Row(role, to.artifactId);
+            bool strengthened = from.artifactGrade > fromRow.basicgrade || from.lv > 1;
+            bool untouched = to.artifactGrade == toRow.basicgrade && to.lv == 1 && to.succinctPropList.All(p => p.propValue == 0);
+            if (from.artifactId == to.artifactId || !strengthened || !untouched)
+                return NotInheritable;
+            if (!role.PayDiamond(LevelRow(role, from).inheritcost))
+                return NoDiamonds;
+            role.PushRes();
+            (to.artifactGrade, to.lv, to.artifactLuck, to.strengCost, to.advanceCost, to.succinctCost, to.succinctPropList) =
+                (from.artifactGrade, from.lv, from.artifactLuck, from.strengCost, from.advanceCost, from.succinctCost, from.succinctPropList);
+            (from.artifactGrade, from.lv, from.artifactLuck, from.strengCost, from.advanceCost, from.succinctCost, from.succinctPropList) =
+                (fromRow.basicgrade, 1, 0, 0, 0, 0, Slots(fromRow));
+            Push(role, from);
+            Push(role, to);
             return 0;
         }
     }
