@@ -13,7 +13,7 @@ public class ArtifactTests : IClassFixture<InCity>
 
     public ArtifactTests(InCity city) => this.city = city;
 
-    private ArtifactData Sword => Artifact.Of(city.Role).List.Single();
+    private ArtifactData Sword => Artifact.Of(city.Role).List.Single(a => a.artifactId == Artifact.FirstArtifact);
 
     private string Notice()
     {
@@ -28,9 +28,10 @@ public class ArtifactTests : IClassFixture<InCity>
         // The day's sign-in calendar opens over the city once its data is in.
         city.Click("SignInPanel/btnClose");
         city.Click("ArtifactBagBtn");
-        Assert.Equal("[0eed00]轩辕剑[-]", city.Text("ArtifactBagPanel(Clone)/ArtifactList/grid/0/lblName"));
-        Assert.Equal("120", city.Text("ArtifactBagPanel(Clone)/ArtifactList/grid/0/lblStrengthAddValue1"));
-        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/0/btnQiangHua");
+        // The bag sorts the second kind (盘古斧) first while both are at the same grade and level.
+        Assert.Equal("[0eed00]轩辕剑[-]", city.Text("ArtifactBagPanel(Clone)/ArtifactList/grid/1/lblName"));
+        Assert.Equal("120", city.Text("ArtifactBagPanel(Clone)/ArtifactList/grid/1/lblStrengthAddValue1"));
+        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/1/btnQiangHua");
         Assert.Equal("0/100", city.Text(Page + "objUpLevelPanel/lblLuckyValue"));
         Assert.Equal("30", city.Text(Page + "objUpLevelPanel/lblOwnLuckyItemNum"));
         city.Click(Page + "objUpLevelPanel/btnStrength");
@@ -96,8 +97,8 @@ public class ArtifactTests : IClassFixture<InCity>
         Assert.Equal(Artifact.AtTop, Artifact.Strengthen(city.Role, Sword.artifactKey, out bool up));
         Assert.Equal(Artifact.AtTop, Artifact.QuickStrengthen(city.Role, Sword.artifactKey));
         Assert.False(up);
-        // No rows of a grade 4: grade 3 is the last.
-        Assert.Equal(Artifact.NotAdvanceable, Artifact.Advance(city.Role, Sword.artifactKey));
+        // The ArtifactGrade row of grade 3 asks 10 advance stones; 5 are left.
+        Assert.Equal(Artifact.NoMaterials, Artifact.Advance(city.Role, Sword.artifactKey));
         city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
         city.Click("ArtifactBagPanel(Clone)/_CloseBtn");
     }
@@ -114,12 +115,146 @@ public class ArtifactTests : IClassFixture<InCity>
         Assert.Equal(back.ToString(), city.Text("ArifactSplitResultPanel(Clone)/List/grid/0/icon/lblNumber"));
         Assert.Equal("4", city.Text("ArifactSplitResultPanel(Clone)/List/grid/1/icon/lblNumber"));
         city.Click("ArifactSplitResultPanel(Clone)/confirmBtn");
-        // With no artifact left, the bag shows where one comes from.
-        Assert.Equal("[0eed00]轩辕剑[-]", city.Text("MaterialOriginPanel(Clone)/materialIcon/lblName"));
-        Assert.Empty(Artifact.Of(city.Role).List);
+        // The strengthen page turns to the artifact left.
+        city.Until(() => city.Text(Page + "lblArtifactName") == "[0eed00]盘古斧[-]");
+        Assert.DoesNotContain(Artifact.Of(city.Role).List, a => a.artifactId == Artifact.FirstArtifact);
         Assert.Equal(items + back, Bag.CountOf(city.Role, Artifact.ItemId(city.Role)));
         Assert.Equal(5 + 4, Bag.CountOf(city.Role, Artifact.AdvanceItem));
-        city.Click("MaterialOriginPanel(Clone)/closeBtn");
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
         city.Click("ArtifactBagPanel(Clone)/_CloseBtn");
+    }
+}
+
+// Artifact baptize, details and inheritance (job 9): from the bag's baptize button a stat slot is
+// drawn from the ArtifactRefine rows for the ArtifactRefineCost row's refine stones, and refused with
+// too few; the detail popup shows the drawn stat; the strengthened sword passes its level and stat
+// to the untouched 盘古斧 for the level row's diamonds. One game serves the class; the tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ArtifactBaptizeTests : IClassFixture<InCity>
+{
+    private const string Baptize = "ArtifactBaptizePanel(Clone)/";
+    private const string Inherit = "ArtifactInheritancePanel(Clone)/";
+    private const int Stone = 105;
+    private readonly InCity city;
+
+    public ArtifactBaptizeTests(InCity city) => this.city = city;
+
+    private ArtifactData Of(int id) => Artifact.Of(city.Role).List.Single(a => a.artifactId == id);
+
+    /// <summary>The stat as the panels show it: 攻击 (kind 1) or 生命 (kind 3), green for grade 2.</summary>
+    private static string Name(SuccinctPropData p) => "[0eed00]" + (p.propKind == 1 ? "攻击" : "生命") + ":[-]";
+
+    [Fact]
+    public void A_BaptizesTheSwordsStatFromTheBag()
+    {
+        city.Click("SignInPanel/btnClose");
+        city.Click("ArtifactBagBtn");
+        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/1/btnXiLian");
+        Assert.Equal("[0eed00]轩辕剑[-]", city.Text(Baptize + "lblArtifactName"));
+        Assert.Equal("可洗炼", city.Text(Baptize + "succientAtt1/lblSuccientProperty"));
+        Assert.Equal("2", city.Text(Baptize + "lblRefineCostItem"));
+        Assert.Equal("20", city.Text(Baptize + "lblRefineCostOwnItem"));
+        city.Click(Baptize + "btnRefine");
+        city.Until(() => city.Text(Baptize + "lblRefineCostOwnItem") == "18");
+        SuccinctPropData stat = Of(Artifact.FirstArtifact).succinctPropList.Single();
+        // A grade-2 sword draws one of the grade-2 rows of its succinct id: attack 20-50 or life 200-500.
+        Assert.Equal(2, stat.attributeGrade);
+        Assert.InRange(stat.propValue, stat.propKind == 1 ? 20 : 200, stat.propKind == 1 ? 50 : 500);
+        Assert.Equal(Name(stat), city.Text(Baptize + "succientAtt1/lblSuccientProperty"));
+        Assert.Equal("[0eed00]" + stat.propValue + "[-]", city.Text(Baptize + "succientAtt1/lblSuccientAddValue"));
+        // The one stat can't be locked: a baptize changes at least one.
+        city.Click(Baptize + "succientAtt1");
+        Assert.Equal("[ffffff]至少保留一条属性不锁定[-]", city.Text("UIPopTipsManager/FlyTips(Clone)/noticeST"));
+        // The preview lists each kind's top value by grade.
+        city.Click(Baptize + "btnPreview");
+        Assert.Equal("攻击", city.Text("ArtifactBaptizePreviewPanel(Clone)/List/grid/0/lblAttType"));
+        Assert.Equal("[0eed00]50[-]", city.Text("ArtifactBaptizePreviewPanel(Clone)/List/grid/0/lblGrade2Value"));
+        Assert.Equal("[00def2]100[-]", city.Text("ArtifactBaptizePreviewPanel(Clone)/List/grid/0/lblGrade3Value"));
+        Assert.Equal("[0eed00]500[-]", city.Text("ArtifactBaptizePreviewPanel(Clone)/List/grid/1/lblGrade2Value"));
+        city.Click("ArtifactBaptizePreviewPanel(Clone)/_CloseBtn");
+    }
+
+    [Fact]
+    public void B_RefusesWithTooFewStones()
+    {
+        Bag.TakeItem(city.Role, Stone, 17);
+        // The client still counts 18 and asks; the server refuses and its reply brings the count.
+        city.Click(Baptize + "btnRefine");
+        Assert.Equal("Not enough refine stones to baptize.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => BagDataCenter.GetItemNumByID(Stone) == 1);
+        // Now the client sends no request and shows where stones come from.
+        city.Click(Baptize + "btnRefine");
+        Assert.Equal("[0eed00]精炼石[-]", city.Text("MaterialOriginPanel(Clone)/materialIcon/lblName"));
+        city.Click("MaterialOriginPanel(Clone)/closeBtn");
+        Assert.Equal(1, Bag.CountOf(city.Role, Stone));
+        Assert.Equal(Artifact.NoSlots, Artifact.Baptize(city.Role, Of(Artifact.FirstArtifact).artifactKey, new System.Collections.Generic.List<int>()));
+        Bag.AddItem(city.Role, Stone, 17);
+    }
+
+    [Fact]
+    public void C_ShowsTheDetailAndTheNextGrade()
+    {
+        SuccinctPropData stat = Of(Artifact.FirstArtifact).succinctPropList.Single();
+        city.Click(Baptize + "_CloseBtn");
+        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/1/equipIcon");
+        Assert.Equal("[0eed00]轩辕剑[-]", city.Text("ArtifactShowDetailPanel(Clone)/lblName"));
+        Assert.Equal("Lv.1", city.Text("ArtifactShowDetailPanel(Clone)/lblOrnamentEnhanceLev"));
+        Assert.Equal("1200", city.Text("ArtifactShowDetailPanel(Clone)/lblStrengthAddValue2"));
+        Assert.Equal(Name(stat), city.Text("ArtifactShowDetailPanel(Clone)/lblRefineProperty1"));
+        Assert.Equal("[0eed00]" + stat.propValue + "[-]", city.Text("ArtifactShowDetailPanel(Clone)/lblRefineValue1"));
+        city.Click("ArtifactShowDetailPanel(Clone)/btnArtifactJingLian");
+        // Grade 3 has an ArtifactGrade row: the next grade can be previewed, and closing it returns to the baptize panel.
+        city.Click(Baptize + "previewNextBtn");
+        city.Click("ArtifactPreviewNextArtifactPanel(Clone)/_CloseBtn");
+        Assert.Equal("[0eed00]轩辕剑[-]", city.Text(Baptize + "lblArtifactName"));
+    }
+
+    [Fact]
+    public void D_PassesTheSwordsLevelAndStatToAnUntouchedArtifact()
+    {
+        SuccinctPropData stat = Of(Artifact.FirstArtifact).succinctPropList.Single();
+        city.Click(Baptize + "EnhanceBtn");
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/strongerPanel/objUpLevelPanel/btnAutoUpGrade");
+        city.Until(() => city.Text("ArtifactStrongerAndAdvancePanel(Clone)/strongerPanel/artifactNameCur") == "[0eed00]轩辕剑[-]Lv.2");
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
+        // At level 2 the sword sorts first.
+        city.Click("ArtifactBagPanel(Clone)/ArtifactList/grid/0/btnXiLian");
+        city.Click(Baptize + "btnInherit");
+        city.Click(Inherit + "btnInherit");
+        city.Until(() => city.Screen.Find("UIPopTipsManager/FlyTips(Clone)/noticeST")?.GetComponent<UILabel>().text == "[ffffff]请先选择传承的神兵[-]");
+        city.Click(Inherit + "currentNotHaveArtifact");
+        city.Click(Inherit + "choosePanel/List/grid/0");
+        city.Click(Inherit + "choosePanel/btnOk");
+        city.Click(Inherit + "nextNotHaveArtifact");
+        city.Click(Inherit + "choosePanel/List/grid/0");
+        city.Click(Inherit + "choosePanel/btnOk");
+        Assert.Equal("[0eed00]盘古斧", city.Text(Inherit + "nextHaveArtifact/artifactNext/lblName"));
+        Assert.Equal("100", city.Text(Inherit + "inheritanceConsume"));
+        Assert.Equal("1400", city.Text(Inherit + "artifactPropsGroup/baseProNameCur2"));
+        Assert.Equal("绿品属性", city.Text(Inherit + "artifactPropsGroup/sealCur1"));
+        Assert.Equal("未激活", city.Text(Inherit + "artifactPropsGroup/sealNext1"));
+        int diamonds = city.Role.Res.diamond;
+        city.Click(Inherit + "btnInherit");
+        // Passed on, the strengthen page shows the axe at the sword's level; the sword starts again.
+        city.Until(() => city.Screen.Find("ArtifactStrongerAndAdvancePanel(Clone)/strongerPanel/artifactNameCur") != null);
+        Assert.Equal("[0eed00]盘古斧[-]Lv.2", city.Text("ArtifactStrongerAndAdvancePanel(Clone)/strongerPanel/artifactNameCur"));
+        Assert.Equal(diamonds - 100, city.Role.Res.diamond);
+        ArtifactData sword = Of(Artifact.FirstArtifact), axe = Of(Artifact.SecondArtifact);
+        Assert.Equal((1, 0), (sword.lv, sword.succinctPropList.Single().propValue));
+        Assert.Equal((2, stat.propValue), (axe.lv, axe.succinctPropList.Single().propValue));
+    }
+
+    [Fact]
+    public void E_RefusesAnUntouchedArtifactAndTooFewDiamonds()
+    {
+        long sword = Of(Artifact.FirstArtifact).artifactKey, axe = Of(Artifact.SecondArtifact).artifactKey;
+        Assert.Equal(Artifact.NotInheritable, Artifact.Inherit(city.Role, sword, axe));
+        int diamonds = city.Role.Res.diamond;
+        city.Role.Res.diamond = 99;
+        Assert.Equal(Artifact.NoDiamonds, Artifact.Inherit(city.Role, axe, sword));
+        Assert.Equal((2, 1), (Of(Artifact.SecondArtifact).lv, Of(Artifact.FirstArtifact).lv));
+        city.Role.Res.diamond = diamonds;
+        city.Click("ArtifactStrongerAndAdvancePanel(Clone)/_CloseBtn");
     }
 }

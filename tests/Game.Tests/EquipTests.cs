@@ -153,4 +153,27 @@ public class EquipTests : IClassFixture<InCity>
         city.Click("EquipEnhanceAndRefiningPanel(Clone)/_CloseBtn");
         city.Click("EquipListPanel(Clone)/_CloseBtn");
     }
+
+    [Fact]
+    public void H_ShowsAPiecesDetailAndOpensItsRefinePage()
+    {
+        const string Detail = "EquipDetailPanel(Clone)/";
+        city.Click("EquipmentBtn");
+        city.Click("EquipListPanel(Clone)/EquipList/grid/0/awardctrl");
+        Assert.Equal("[00def2]青钢剑[-]", city.Text(Detail + "nameLabel"));
+        Assert.Equal("Lv." + Sword.lv, city.Text(Detail + "lvLabel"));
+        Assert.Equal("1", city.Text(Detail + "starlLabel"));
+        // The tier's kept stats on top of the base: attack, then the refine rows' four stats.
+        Assert.Equal("攻击:", city.Text(Detail + "property1"));
+        Assert.Equal("生命:", city.Text(Detail + "refineGroup/att1/lblAtt"));
+        city.Click(Detail + "refineBtn");
+        Assert.Equal("400/600", city.Text(Refine + "atts/att1/lblValue"));
+        city.Click("EquipEnhanceAndRefiningPanel(Clone)/_CloseBtn");
+        // A green piece has no refine page: its detail shows no refine button.
+        city.Click("EquipListPanel(Clone)/EquipList/grid/1/awardctrl");
+        Assert.Equal("[0eed00]青铜剑[-]", city.Text(Detail + "nameLabel"));
+        Assert.Null(city.Screen.Find(Detail + "refineBtn"));
+        city.Click(Detail + "_CloseBtn");
+        city.Click("EquipListPanel(Clone)/_CloseBtn");
+    }
 }
