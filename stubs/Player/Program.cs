@@ -1,7 +1,7 @@
 // Stand-in for the Unity player on an Android phone, as a console program: it boots the game with
 // the stand-in servers in this process and reads commands, one a line, from a file given as an
 // argument or from stdin.
-//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--guide] [--log]]
+//   dotnet run --project stubs/Player [-- [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--guide] [--level N] [--log]]
 using System;
 using System.IO;
 
@@ -17,6 +17,7 @@ namespace Player
             int platform = 0;
             bool log = false;
             bool guide = false;
+            int level = 0;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -26,8 +27,9 @@ namespace Player
                     case "--platform": platform = int.Parse(args[++i]); break;
                     case "--log": log = true; break;
                     case "--guide": guide = true; break;
+                    case "--level": level = int.Parse(args[++i]); break;
                     case "--help":
-                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--guide] [--log]\n" + Commands.Help);
+                        Console.WriteLine("Player [SCRIPT] [--data DIR] [--game-port N] [--platform N] [--guide] [--level N] [--log]\n" + Commands.Help);
                         return 0;
                     default: script = args[i]; break;
                 }
@@ -42,6 +44,8 @@ namespace Player
             GameBoot boot = GameBoot.Start(data, gamePort, platform);
             // The game server's setting: new roles start at the guide's first step.
             boot.Game.NewRolesStartTheGuide = guide;
+            // The game server's setting: new roles are raised to this level by the server's own exp.
+            boot.Game.NewRolesLevel = level;
             // The phone's text messages (verification codes), as the player would read them.
             boot.Login.TextSent += (phone, text) => Console.WriteLine("[text to " + phone + "] " + text);
             var commands = new Commands(boot, Console.Out);

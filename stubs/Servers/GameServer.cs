@@ -26,6 +26,9 @@ namespace Servers
         /// <summary>Server setting: new roles start at the guide's first step instead of with it done.</summary>
         public bool NewRolesStartTheGuide;
 
+        /// <summary>Server setting: new roles are raised to this level by the server's own exp (the PlayerExp rows).</summary>
+        public int NewRolesLevel;
+
         /// <summary>The server's clock: local time, shifted by ClockShift (a test's setting).</summary>
         public DateTime Now => DateTime.Now + ClockShift;
         public TimeSpan ClockShift;
@@ -60,7 +63,11 @@ namespace Servers
         public Role RoleOf(string uid)
         {
             if (!Roles.TryGetValue(uid, out Role role))
+            {
                 Roles[uid] = role = new Role(this, long.Parse(uid), NewRolesStartTheGuide);
+                for (int lv = role.Info.lv; lv < NewRolesLevel && Tables.Rows<PlayerExpTemplateVO>().Any(r => r.lv == lv + 1); lv++)
+                    role.AddExp(Tables.Rows<PlayerExpTemplateVO>().First(r => r.lv == lv).exp - role.Info.curExp);
+            }
             return role;
         }
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using com.game.module.net;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
@@ -6,7 +7,9 @@ using Xunit;
 // The PVE campaign and its battles (jobs 40 and 41): from the main city's instance entrance to the
 // campaign map, a wave's detail, the battle that the client's own engine runs to its end, and the
 // settlement that the game server gives for the client's report. The tests share one game and run
-// in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost.
+// in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost; then, the role raised to
+// level 35 and 40 by the server's own exp, the elite wave that 101 opened (its tries, reset, bought
+// tries and chest) and the nightmare wave that the elite wave opened, behind its PvP check.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class WarTests : IClassFixture<InCity>
 {
@@ -167,5 +170,215 @@ public class WarTests : IClassFixture<InCity>
         Assert.Null(city.Screen.Find("UIPostedPanel"));
         Assert.Equal(3, city.Role.Physical.physical);
         city.Click("UILogPanel/OKBtn");
+    }
+
+    /// <summary>Raises the role by the server's own exp to the level, with its stamina full again, as the client sees it.</summary>
+    private void RaiseTo(int level, int function)
+    {
+        for (int i = 0; i < 20 && city.Role.Info.lv < level; i++)
+            city.Role.AddExp(200000);
+        city.Role.Physical.physical = 200;
+        city.Role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = city.Role.Physical });
+        SystemCGMessage.CG_Sys_GetTime();
+        city.Until(() => RoleDataCenter.IsFunctionOpened(function) && RoleDataCenter.strengthEnergyInfo.physical == 200);
+        city.Click("LevelUpNotepanel/okButton");
+        city.Idle();
+    }
+
+    /// <summary>From the city to a tab of the campaign map (btnGoToSpecial, btnGoToNightmare).</summary>
+    private void OpenTab(string tab)
+    {
+        city.Click("SceneUIPanelCity/CityInstanceEntrance");
+        Assert.True(city.Screen.Until("FbLevelMap/effectArrow"), city.Screen.Tree());
+        city.Click("FbLevelMap/" + tab);
+        city.Until(() => UIFbLevelPanel.instance.curSelectedTab != UIFbLevelPanel.TAB_NORMAL_BATTLE && city.Screen.Find("FbLevelMap/effectArrow") != null);
+    }
+
+    private void BackToCity(string panel)
+    {
+        city.Click(panel + "/backBtn");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        city.Idle();
+    }
+
+    [Fact]
+    public void H_TheEliteWaveOpensAtLevel35AndIsFoughtForTheDaysTries()
+    {
+        // Wave 101 (A) opened the elite wave 111; its tab stays shut below level 35.
+        Assert.Equal(111, city.Role.War.maxWaveEssence);
+        city.Click("FbWaveDetailUIpanel/btnClose");
+        city.Click("FbLevelMap/btnGoToSpecial");
+        Assert.Equal("35级开启精英副本", city.Text("UILogPanel/logText"));
+        city.Click("UILogPanel/OKBtn");
+        city.Click("FbLevelUIPanel/btnClose");
+
+        RaiseTo(35, War.EliteFunction);
+        OpenTab("btnGoToSpecial");
+        Assert.Equal("2/2", city.Text("jyTotalFightTimes/lblJYTotalFightTimes"));
+        city.Click("FbLevelMap/wave1");
+        Assert.True(city.Screen.Until("FbWaveDetailUIpanel/objJY/jyChallengeBtn"), city.Screen.Tree());
+        Assert.Equal("1/1", city.Text("objJY/jyAlreadyFightTimes/lblJYAlreadyFightTimes"));
+        city.Click("objJY/jyChallengeBtn");
+        Assert.True(city.Screen.Until("UIPostedPanel/btnFighting", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        city.Click("UIPostedPanel/btnFighting");
+        Assert.True(city.Screen.Until("FbJieSuanUIpanel/winPanel/backBtn", 120), city.Screen.Tree());
+        Assert.Equal(3, War.Of(city.Role).Waves[111].star);
+        Assert.Equal(1, city.Role.War.eliteWaveUseTimes);
+        // The elite wave opened the nightmare wave.
+        Assert.Equal(121, city.Role.War.maxHardWave);
+        BackToCity("winPanel");
+    }
+
+    [Fact]
+    public void I_AResetGivesTheEliteWaveItsTriesBackOnceADay()
+    {
+        long diamond = city.Role.Res.diamond;
+        OpenTab("btnGoToSpecial");
+        Assert.Equal("1/2", city.Text("jyTotalFightTimes/lblJYTotalFightTimes"));
+        city.Click("FbLevelMap/wave1");
+        Assert.Equal("0/1", city.Text("objJY/jyAlreadyFightTimes/lblJYAlreadyFightTimes"));
+        city.Click("objJY/btnJYReset");
+        Assert.Equal("今日剩余重置次数：[5eff19]1/1[-]", city.Text("FbResetUIPanel/labelRemainResetTimes"));
+        Assert.Equal("40", city.Text("FbResetUIPanel/canBuyGroup/lableCost"));
+        city.Click("FbResetUIPanel/normalOkBtn");
+        city.Until(() => city.Screen.Find("FbWaveDetailUIpanel/objJY/jyAlreadyFightTimes/lblJYAlreadyFightTimes")?.GetComponent<UILabel>().text == "1/1");
+        Assert.Equal(diamond - 40, city.Role.Res.diamond);
+        Assert.Equal(1, War.Of(city.Role).Waves[111].resetTimes);
+
+        // The three-star wave swept once: the day's last elite try.
+        city.Click("objJY/btnJYSaoDang");
+        Assert.True(city.Screen.Until("FbSaoDangResultpanel/btnOK"), city.Screen.Tree());
+        city.Click("FbSaoDangResultpanel/btnOK");
+        Assert.Equal(2, city.Role.War.eliteWaveUseTimes);
+
+        // No try left (the mistake): the client tells so, and the server refuses a start past it.
+        city.Until(() => city.Screen.Find("objJY/jyChallengeBtn") != null && city.Screen.Find("objJY/btnJYReset") == null);
+        city.Click("objJY/jyChallengeBtn");
+        city.Until(() => city.Screen.Tree().Contains("今日精英副本挑战次数不足"));
+        WarCGMessage.CG_War_Start(0, 111, 1);
+        city.Until(() => city.Screen.Tree().Contains("No challenges left today."));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Null(city.Screen.Find("UIPostedPanel"));
+        city.Click("FbWaveDetailUIpanel/btnClose");
+    }
+
+    [Fact]
+    public void J_EliteTriesAreBoughtForDiamondsUpToTheVipRows()
+    {
+        // Too few diamonds (the mistake): the panel tells so and sends nothing.
+        int diamond = city.Role.Res.diamond;
+        city.Role.Res.diamond = 10;
+        city.Role.PushRes();
+        SystemCGMessage.CG_Sys_GetTime();
+        city.Until(() => RoleDataCenter.roleInfoData.roleResBean.diamond == 10);
+        city.Click("jyTotalFightTimes/btnJYBuyFightTimes");
+        Assert.Equal("购买挑战次数", city.Text("FbResetUIPanel/labelTitle"));
+        Assert.Equal("30", city.Text("FbResetUIPanel/canBuyGroup/lableCost"));
+        city.Click("FbResetUIPanel/normalOkBtn");
+        city.Until(() => city.Screen.Tree().Contains("元宝不足"));
+        Assert.Equal(0, city.Role.War.eleteWaveBuyTimes);
+        // Past the client, the server refuses it too.
+        WarCGMessage.CG_Buy_EliteWaveTimes();
+        city.Until(() => city.Screen.Tree().Contains("Not enough diamonds."));
+        city.Click("UILogPanel/OKBtn");
+
+        city.Role.Res.diamond = diamond;
+        city.Role.PushRes();
+        SystemCGMessage.CG_Sys_GetTime();
+        city.Until(() => RoleDataCenter.roleInfoData.roleResBean.diamond == diamond);
+        city.Click("jyTotalFightTimes/btnJYBuyFightTimes");
+        city.Click("FbResetUIPanel/normalOkBtn");
+        city.Until(() => city.Text("jyTotalFightTimes/lblJYTotalFightTimes") == "1/2");
+        Assert.Equal(1, city.Role.War.eleteWaveBuyTimes);
+        Assert.Equal(diamond - 30, city.Role.Res.diamond);
+
+        // VIP 0 buys once and resets once a day: both panels show none left and offer a recharge.
+        city.Click("jyTotalFightTimes/btnJYBuyFightTimes");
+        Assert.Equal("今日购买次数已用完", city.Text("FbResetUIPanel/cannotBuyGroup/cannotBuyTip"));
+        Assert.Null(city.Screen.Find("FbResetUIPanel/normalOkBtn"));
+        Assert.NotNull(city.Screen.Find("FbResetUIPanel/rechargeBtn"));
+        city.Click("FbResetUIPanel/btnCancel");
+        city.Click("FbLevelMap/wave1");
+        city.Click("objJY/btnJYReset");
+        Assert.Equal("今日剩余重置次数：[ff1f00]0/1[-]", city.Text("FbResetUIPanel/labelRemainResetTimes"));
+        Assert.Equal("今日重置次数已用完", city.Text("FbResetUIPanel/cannotBuyGroup/cannotBuyTip"));
+        city.Click("FbResetUIPanel/btnCancel");
+        WarCGMessage.CG_Reset_WaveInfo(111);
+        city.Until(() => city.Screen.Tree().Contains("No challenges left today."));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(1, War.Of(city.Role).Waves[111].resetTimes);
+        city.Click("FbWaveDetailUIpanel/btnClose");
+    }
+
+    [Fact]
+    public void K_TheEliteChaptersChestIsClaimedByItsStars()
+    {
+        long gold = city.Role.Res.gold;
+        Assert.Equal("3", city.Text("award/lableStarNumber"));
+        city.Click("award/awardBox1");
+        city.Click("FbStarAwardUIpanel/btnGetAward");
+        Assert.True(city.Screen.Until("CommonRewardPanel"), city.Screen.Tree());
+        city.Until(() => city.Screen.Find("award/awardBox1/objAlreadyOpen") != null);
+        Assert.Equal(gold + 2000, city.Role.Res.gold);
+        Assert.Contains(War.Elite * 1000000L + 11, War.Of(city.Role).Chests);
+        // Taken once: again, past the client, refused.
+        WarCGMessage.CG_EliteWar_getReward(1, 1);
+        city.Until(() => city.Screen.Tree().Contains("This chest cannot be claimed."));
+        city.Click("UILogPanel/OKBtn");
+        Assert.Equal(gold + 2000, city.Role.Res.gold);
+        city.Click("FbLevelUIPanel/btnClose");
+    }
+
+    [Fact]
+    public void L_TheNightmareWaveIsFoughtOnceItsPvpCheckIsWon()
+    {
+        RaiseTo(40, War.NightmareFunction);
+        OpenTab("btnGoToNightmare");
+        city.Click("FbLevelMap/wave1");
+        Assert.Equal(StormLocalization.Get("PvPCheck_Desc_121"), city.Text("FbChallengeUIpanel/lblWaveDes"));
+        // No lineup yet (the mistake): the server refuses the check.
+        city.Click("FbChallengeUIpanel/btnEnter");
+        city.Until(() => city.Screen.Tree().Contains("Set your defence lineup first."));
+        city.Click("UILogPanel/OKBtn");
+
+        // The lineup of the role's heroes, trained past the row's opponent.
+        foreach (HeroAttributeBean hero in Heroes.Of(city.Role).List)
+        {
+            hero.attack = 20000;
+            hero.hp = 200000;
+            Heroes.Push(city.Role, hero);
+        }
+        city.Click("FbChallengeUIpanel/btnBuZheng");
+        city.Click("ArenaLineUpPanel/btnAuto");
+        city.Click("ArenaLineUpPanel/btnSave");
+        city.Click("ArenaLineUpPanel/btnClose");
+        city.Until(() => Arena.LineupOf(city.Role).Count > 0);
+        city.Click("FbChallengeUIpanel/btnEnter");
+        city.Until(() => city.Screen.Find("PVPPanel") != null);
+        Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 60), city.Screen.Tree());
+        Assert.Equal(StormLocalization.Get("openPvPCheckWin"), city.Text("PVPResultPanel/lblPassedPVPCheck"));
+        Assert.Equal(1, War.Of(city.Role).Waves[121].isPvp);
+
+        // Back on the nightmare map the wave opens its detail and is fought.
+        city.Click("PVPResultPanel/backBtn");
+        Assert.True(city.Screen.Until("FbLevelMap/effectArrow", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        city.Click("FbLevelMap/wave1");
+        city.Click("FbWaveDetailUIpanel/objJY/jyChallengeBtn");
+        Assert.True(city.Screen.Until("UIPostedPanel/btnFighting", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        foreach (string slot in new[] { "0 No Hero", "1 No Hero" })
+        {
+            Assert.True(city.Screen.Until(slot), city.Screen.Tree());
+            Player.Commands.Tap(city.Screen.Find(slot));
+            city.Click("heroGrid/0");
+        }
+        city.Click("UIPostedPanel/btnFighting");
+        Assert.True(city.Screen.Until("FbJieSuanUIpanel/winPanel/backBtn", 120), city.Screen.Tree());
+        Assert.Equal(1, city.Role.War.hardWaveUseTimes);
+        Assert.Equal(3, War.Of(city.Role).Waves[121].star);
+        BackToCity("winPanel");
     }
 }
