@@ -381,4 +381,28 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal(3, War.Of(city.Role).Waves[121].star);
         BackToCity("winPanel");
     }
+
+    [Fact]
+    public void M_ANormalWavesTriesAreResetForTheRowsDiamonds()
+    {
+        // Wave 101's day's tries swept to the last, its challenge gives way to the reset.
+        int diamond = city.Role.Res.diamond;
+        OpenWave(1);
+        while (War.Of(city.Role).Waves[101].num < 10)
+        {
+            city.Click("objPT/btnSaoDangTimes");
+            city.Click("FbSaoDangResultpanel/btnOK");
+        }
+        city.Until(() => city.Text("objPT/lblCanFightTimes") == "0/10");
+        Assert.Null(city.Screen.Find("objPT/ptChallengeBtn"));
+        city.Click("objPT/btnPTReset");
+        Assert.Equal("今日剩余重置次数：[5eff19]1/1[-]", city.Text("FbResetUIPanel/labelRemainResetTimes"));
+        Assert.Equal("50", city.Text("FbResetUIPanel/canBuyGroup/lableCost"));
+        city.Click("FbResetUIPanel/normalOkBtn");
+        city.Until(() => city.Text("objPT/lblCanFightTimes") == "10/10");
+        Assert.Equal(diamond - 50, city.Role.Res.diamond);
+        Assert.Equal(1, War.Of(city.Role).Waves[101].resetTimes);
+        city.Click("FbWaveDetailUIpanel/btnClose");
+        city.Click("FbLevelUIPanel/btnClose");
+    }
 }
