@@ -44,7 +44,7 @@ namespace Player
             GameBoot boot = GameBoot.Start(data, gamePort, platform);
             // The game server's setting: new roles start at the guide's first step.
             boot.Game.NewRolesStartTheGuide = guide;
-            // The game server's setting: new roles are raised to this level by the server's own exp.
+            // The game server's setting: the level new roles start at.
             boot.Game.NewRolesLevel = level;
             // The phone's text messages (verification codes), as the player would read them.
             boot.Login.TextSent += (phone, text) => Console.WriteLine("[text to " + phone + "] " + text);
