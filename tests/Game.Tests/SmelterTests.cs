@@ -94,4 +94,113 @@ public class SmelterTests : IClassFixture<InCity>
         Assert.Equal(2, armour.lv);
         Assert.Equal(10, city.Role.Res.diamond);
     }
+
+    /// <summary>Sends the server's pushes of a change a test made on its side to the client, with a heartbeat.</summary>
+    private void Flush(System.Func<bool> arrived)
+    {
+        NetService.sendHeartbeatTime = 0;
+        city.Until(arrived);
+    }
+
+    [Fact]
+    public void E_BreakDownARecruitedHero()
+    {
+        city.Click("UILogPanel(Clone)/OKBtn");
+        HeroAttributeBean hero = Heroes.Add(city.Role, 90003);
+        hero.lv = 3;
+        hero.exp = 50;
+        Heroes.Push(city.Role, hero);
+        Flush(() => HeroDataCenter.GetHeroData().Any(h => h.heroServerData.key == hero.key && h.heroServerData.lv == 3));
+        city.Click("RetrievePanel(Clone)/tabs/heroSplitTab");
+        // Nothing chosen: the tab's own notice.
+        city.Click("heroSplit/doBtn");
+        city.Until(() => city.Screen.Tree().Contains("请先放入武将"));
+        Assert.Equal("1000", city.Text("heroSplit/herosoulLabel"));
+        // The start heroes are kept from the furnace; the recruited one fills the first slot.
+        city.Click("heroSplit/addBtn");
+        Assert.Contains("碧水术士", city.Text("heroSplit/slot0/icon/lblName"));
+        city.Click("heroSplit/doBtn");
+        // Its grade's 30 hero souls, and its levels' exp (100 + 200 + 50) to the exp pool.
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/1/icon/lblNumber")?.GetComponent<UILabel>().text == "350");
+        Assert.Equal("30", city.Text("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber"));
+        Assert.Equal("350", city.Text("UIRetrieveResultPanel(Clone)/List/grid/1/icon/lblNumber"));
+        long pool = city.Role.Res.expPool;
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => city.Text("heroSplit/herosoulLabel") == "1030");
+        Assert.DoesNotContain(HeroDataCenter.GetHeroData(), h => h.heroServerData.key == hero.key);
+        Assert.Null(Heroes.Get(city.Role, hero.key));
+        Assert.Equal(pool + 350, city.Role.Res.expPool);
+    }
+
+    [Fact]
+    public void F_RebornALevelledHero()
+    {
+        HeroAttributeBean hero = Heroes.Add(city.Role, 90004);
+        hero.lv = 4;
+        Heroes.Push(city.Role, hero);
+        int diamonds = city.Role.Res.diamond = 1000;
+        city.Role.PushRes();
+        Flush(() => HeroDataCenter.GetHeroData().Any(h => h.heroServerData.key == hero.key && h.heroServerData.lv == 4));
+        city.Click("RetrievePanel(Clone)/tabs/heroRebornTab");
+        city.Click("heroReborn/addBtn");
+        Assert.Contains("铁甲卫士", city.Text("heroReborn/slot0/icon/lblName"));
+        Assert.Equal("150", city.Text("heroReborn/costNum"));
+        city.Click("heroReborn/doBtn");
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber")?.GetComponent<UILabel>().text == "600");
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => HeroDataCenter.GetHeroData().Any(h => h.heroServerData.key == hero.key && h.heroServerData.lv == 1));
+        Assert.Equal(diamonds - 150, city.Role.Res.diamond);
+        // Nothing is left to reset.
+        city.Click("heroReborn/addBtn");
+        city.Until(() => city.Screen.Tree().Contains("没有培养过的武将"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+    }
+
+    [Fact]
+    public void G_ResetTheRefinedBlade()
+    {
+        OrnamentsInfo blade = Ornament.Of(city.Role).List.First(o => o.itemId == 101);
+        blade.lv = 2;
+        blade.exp = 50;
+        blade.refinelv = 1;
+        Ornament.Push(city.Role, Ornament.UpdateModify, blade);
+        Flush(() => OrnamentDataCenter.GetShiPingByKey(blade.key).OrnamentBagInfo.refinelv == 1);
+        int diamonds = city.Role.Res.diamond;
+        long gold = city.Role.Res.gold;
+        city.Click("RetrievePanel(Clone)/tabs/ornamentRebornTab");
+        city.Click("ornamentReborn/addBtn");
+        Assert.Equal("Lv.2", city.Text("ornamentReborn/slot0/enhanceLv"));
+        Assert.Equal("60", city.Text("ornamentReborn/costLabel"));
+        city.Click("ornamentReborn/doBtn");
+        // The fed exp (250 for two levels + 50) as three exp ornaments and its gold, the refine's gold, potion and copy.
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber")?.GetComponent<UILabel>().text == "1300");
+        Assert.Equal(new[] { "1300", "3", "1", "1" }, Enumerable.Range(0, 4).Select(i => city.Text("UIRetrieveResultPanel(Clone)/List/grid/" + i + "/icon/lblNumber")));
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => OrnamentDataCenter.GetShiPingByKey(blade.key).OrnamentBagInfo.lv == 0);
+        Assert.Equal((0, 0, 0), (blade.lv, blade.exp, blade.refinelv));
+        Assert.Equal(diamonds - 60, city.Role.Res.diamond);
+        Assert.Equal(gold + 1300, city.Role.Res.gold);
+        Assert.Equal(6, Ornament.Of(city.Role).List.Count(o => o.itemId == 107));
+        Assert.Equal(3, Ornament.Of(city.Role).List.Count(o => o.itemId == 101));
+    }
+
+    [Fact]
+    public void H_TheServerRefusesHeroesItKeepsOrNothingToReset()
+    {
+        // A start hero, whose row keeps it from the furnace, and a reset of one at level 1.
+        HeroAttributeBean kept = Heroes.Of(city.Role).List.First(h => h.heroId == 103);
+        var split = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = kept.key, itemType = ItemInfo.HERO, count = 1 } };
+        SmelterCGMessage.CG_Smelter_Decompose((int)ERetrieveItemType.Hero, split);
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+        Assert.NotNull(Heroes.Get(city.Role, kept.key));
+        kept.lv = 1;
+        kept.traitLv = 0;
+        SmelterCGMessage.CG_Smelter_Recover((int)ERetrieveItemType.Hero, split);
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+    }
 }
