@@ -151,4 +151,42 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Null(Ornament.Chip(city.Role, 10103));
     }
+
+    private const string Truce = "ornamentSuiPianPanel/mianzhanPanel/";
+
+    [Fact]
+    public void H_BuyAndUseTruceThenARivalUnderTruce()
+    {
+        long diamonds = city.Role.Res.diamond;
+        city.Click("ornamentSuiPianPanel/btnMianZhan");
+        Assert.Equal("[fc62eb]8小时免战[-]", city.Text(Truce + "iconMZ8/lblName"));
+        city.Click(Truce + "iconMZ1");
+        Assert.Equal("20", city.Text(Truce + "buyMZPanel/lblPrice"));
+        // None held (the mistake): using one leads to where it comes from.
+        city.Click(Truce + "buyMZPanel/btnUse");
+        city.Until(() => city.Screen.Find("MaterialOriginPanel(Clone)") != null);
+        Assert.Contains("1小时免战牌", city.Text("MaterialOriginPanel(Clone)/materialIcon/lblName"));
+        city.Click("MaterialOriginPanel(Clone)/closeBtn");
+        city.Click(Truce + "buyMZPanel/btnBuy");
+        city.Until(() => city.Text(Truce + "buyMZPanel/lblOwnNumber") == "[ffffff]1[-]");
+        Assert.Equal(diamonds - 20, city.Role.Res.diamond);
+        city.Click(Truce + "buyMZPanel/btnUse");
+        city.Until(() => city.Text(Truce + "buyMZPanel/lblOwnNumber") == "[ff1f00]0[-]");
+        city.Until(() => city.Text("ornamentSuiPianPanel/lblMianZhanCD").StartsWith("00:59:"));
+        Assert.InRange(city.Role.Info.nowarTime, 3590000, 3600000);
+
+        // Under truce, grabbing a player asks first; the rival is under truce too, and the server refuses.
+        Others rival = Others.Of(city.Role.Server)[0];
+        rival.Info.nowarTime = 3600000;
+        city.Role.Physical.energy = 100;
+        city.Click("suipianItems/chip2");
+        city.Until(() => city.Screen.Find("pickChoosePlayerPanel/List/grid/0/btnQiangDuo") != null);
+        city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
+        Assert.Equal("抢夺其他玩家将失去免战状态，是否继续？", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Tree().Contains("That player is under truce."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        rival.Info.nowarTime = 0;
+        Assert.InRange(city.Role.Info.nowarTime, 1, 3600000);
+    }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game server's bag requests (the client's BagInfoGCHandler group): using items
-// (what the item row's gift gives), selling stacks for the rows' gold, and composing equipment from
+// (what the item row's gift gives; the snatch's truce items are handed on to Ornament), selling stacks for the rows' gold, and composing equipment from
 // its fragments. The bag's changes go out through Bag's pushes.
 using System;
 using System.Collections.Generic;
@@ -27,6 +27,11 @@ namespace Servers.Game
                 if (refusal != 0)
                 {
                     s.Send(NetMessageType.GC_UpDate_ItemBagInfo_List, new GC_UpDate_ItemBagInfo_List_Msg { feedback = refusal, bagType = Bag.ItemBag });
+                    return;
+                }
+                if (Ornament.IsTruceItem(s.Role, row.itmeID))
+                {
+                    Ornament.UseTruce(s.Role, row, req.count);
                     return;
                 }
                 Bag.TakeItem(s.Role, stack.itemId, req.count);

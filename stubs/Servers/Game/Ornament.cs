@@ -8,7 +8,10 @@
 // The snatch: the role's ornament chips (a chip of ornament N is row N * 100 + i, i = 1..stack), sent
 // at login; the rivals for a chip are the server's other roles; a grab (one fight, the constant row's
 // energy) is fought by PvpBattle with the arena lineup, its record replayed by the client, a win
-// gives the chip and a grab ends the role's truce; a full set of chips composes into the ornament.
+// gives the chip and a grab ends the role's truce; a rival under truce (its info's nowarTime) can't be
+// grabbed; a full set of chips composes into the ornament. Truce time: the constant row's truce items
+// (mianzhan1, mianzhan2), used through the bag's CG_UseItem_BagInfo, each add their item row's
+// lasttime (minutes) to the role's truce, which its info's nowarTime counts down (milliseconds left).
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -19,7 +22,7 @@ namespace Servers.Game
     {
         /// <summary>Refusals, ErrorTemplate codes the client shows.</summary>
         public const int NoSuchOrnament = -1701, TooLittleGold = -1702, AtTopLevel = -1703, TooFewMaterials = -1704;
-        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708;
+        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708, UnderTruce = -1709;
         // GC_Grab_Result statuses of a single grab, as PVPResultPanel reads them.
         public const int GrabWon = 12, GrabLost = 13;
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
@@ -37,6 +40,7 @@ namespace Servers.Game
             /// <summary>Two of the blade's three chips.</summary>
             public List<OrnamentsChipInfo> Chips = new List<OrnamentsChipInfo> { new OrnamentsChipInfo { key = 1, code = 10101, count = 1 }, new OrnamentsChipInfo { key = 2, code = 10102, count = 1 } };
             public int RivalPage;
+            public System.DateTime TruceEnds;
         }
 
         public static State Of(Role role) => role.State<State>();
@@ -67,8 +71,27 @@ namespace Servers.Game
             Push(role, UpdateModify, o);
         }
 
+        /// <summary>Whether the item is one of the constant row's truce items.</summary>
+        public static bool IsTruceItem(Role role, int itemId)
+        {
+            constantTemplateVO c = role.Server.Tables.Rows<constantTemplateVO>().First(r => r.id == 1);
+            return itemId != 0 && (itemId == c.mianzhan1 || itemId == c.mianzhan2);
+        }
+
+        /// <summary>Uses up truce items: each adds its row's lasttime in minutes to the role's truce; pushed in the role's info.</summary>
+        public static void UseTruce(Role role, ItemTemplateVO row, int count)
+        {
+            Bag.TakeItem(role, row.itmeID, count);
+            State state = Of(role);
+            System.DateTime now = role.Server.Now;
+            state.TruceEnds = (state.TruceEnds > now ? state.TruceEnds : now).AddMinutes((double)row.lasttime * count);
+            role.Info.nowarTime = (long)(state.TruceEnds - now).TotalMilliseconds;
+            role.PushInfo();
+        }
+
         public override void Register(GameServer server)
         {
+            server.AtLogin(s => s.Role.Info.nowarTime = System.Math.Max(0, (long)(Of(s.Role).TruceEnds - s.Server.Now).TotalMilliseconds));
             server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsInfo_List, new GC_Get_OrnamentsInfo_List_Msg { updateOrnamentsList = Of(s.Role).List }));
             server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
             server.On(NetMessageType.CG_Get_OrnamentsChipList, (s, m) => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
@@ -188,7 +211,8 @@ namespace Servers.Game
             Others other = Others.Get(s.Server, req.rolekey);
             int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
-            int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup : role.Physical.energy < cost ? NoEnergy : 0;
+            int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup
+                : other.Info.nowarTime > 0 ? UnderTruce : role.Physical.energy < cost ? NoEnergy : 0;
             if (feedback != 0)
             {
                 s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
@@ -197,6 +221,7 @@ namespace Servers.Game
             role.Physical.energy -= cost;
             role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
             role.Info.nowarTime = 0;
+            Of(role).TruceEnds = default;
             role.PushInfo();
             GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup });
             PvpBattle.Store(role, record);
