@@ -189,4 +189,75 @@ public class OrnamentTests : IClassFixture<InCity>
         rival.Info.nowarTime = 0;
         Assert.InRange(city.Role.Info.nowarTime, 1, 3600000);
     }
+
+    private const string Result = "OrnamentQiangDuoResultpanel(Clone)/";
+
+    [Fact]
+    public void I_FiveGrabsOfARobot()
+    {
+        // The robots follow the players in the list; they offer the five grabs from VIP 1 on.
+        Assert.Contains(city.Text("pickChoosePlayerPanel/List/grid/4/lblName"), Ornament.Robots(city.Role).Select(r => r.Info.name));
+        Assert.Null(city.Screen.Find("pickChoosePlayerPanel/List/grid/4/btnQiangWuCi"));
+        city.Role.Info.vipLv = 1;
+        city.Role.PushInfo();
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.vipLv == 1);
+        city.Click("suipianItems/chip2");
+        city.Until(() => city.Screen.Find("pickChoosePlayerPanel/List/grid/4/btnQiangWuCi") != null);
+        Assert.Null(city.Screen.Find("pickChoosePlayerPanel/List/grid/0/btnQiangWuCi"));
+        int energy = city.Role.Physical.energy;
+        city.Click("pickChoosePlayerPanel/List/grid/4/btnQiangWuCi");
+        city.Until(() => city.Screen.Find(Result + "labelPickTimes") != null);
+        // The strong lineup wins the chip in the first grab, with its card.
+        Assert.Equal("共抢夺1次", city.Text(Result + "labelPickTimes"));
+        Assert.Equal("获得了[00def2]破军刃碎片3[-]", city.Text(Result + "labelGetSuiPian"));
+        Assert.Equal(1, Ornament.Chip(city.Role, 10103).count);
+        Assert.Equal(energy - StaticDataCenter.GetConstVO().energyConsumption, city.Role.Physical.energy);
+        Assert.True(city.Role.Info.nowarTime > 0);
+        city.Click(Result + "btnClose");
+        city.Until(() => city.Screen.Find("suipianItems/chip2/suipianImg/lblNumber")?.GetComponent<UILabel>().text == "[ffffff]1[-]");
+    }
+
+    [Fact]
+    public void J_OneKeyGrabWantsItsVipLevelThenGathersTheSet()
+    {
+        // At VIP 0 the client sends the player to recharge first (the mistake).
+        city.Click("ornamentSuiPianPanel/btnOneKeyPick");
+        Assert.Equal("VIP3开启一键抢夺，是否前往充值？", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/CancelBtn");
+        city.Role.Info.vipLv = 3;
+        city.Role.PushInfo();
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.vipLv == 3);
+        city.Click("ornamentSuiPianPanel/btnOneKeyPick");
+        Assert.Equal("是否一键抢夺[00def2]破军刃[-]的全部碎片？", city.Text("ornamentSuiPianPanel/lblOneKeyPickOrnamentNotice"));
+        city.Click("ornamentSuiPianPanel/objOneKeyPickConfirmPanel/btnOk");
+        // The two missing chips, grabbed until won: a card a grab, and the chips.
+        city.Until(() => city.Screen.Find(Result + "labelPickTimes") != null);
+        var awards = city.Screen.Find(Result + "gridView/gridAward").GetComponentsInChildren<UIIconCtrl>().Select(i => i.lblName.text).ToList();
+        Assert.Equal(2, awards.Count(a => a.Contains("碎片")));
+        Assert.Equal("共抢夺" + (awards.Count - 2) + "次", city.Text(Result + "labelPickTimes"));
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { 10101, 10102, 10103 }.Select(c => Ornament.Chip(city.Role, c)?.count ?? 0));
+        city.Click(Result + "btnClose");
+        city.Until(() => city.Text("ornamentSuiPianPanel/labelHeCheng") == StormLocalization.Get("Bag_button_Synthesis"));
+    }
+
+    [Fact]
+    public void K_TheServerRefusesMultiGrabsTheRoleCannotDo()
+    {
+        // Five grabs of a player, five grabs and a one-key grab below their VIP levels.
+        OrnamentCGMessage.CG_Grab_OrnamentsChip(Others.Of(city.Role.Server)[0].Info.roleKey, 10103, Ornament.FiveGrabs);
+        city.Until(() => city.Screen.Tree().Contains("That rival can't be raided."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+        city.Role.Info.vipLv = 0;
+        OrnamentCGMessage.CG_Grab_OrnamentsChip(Ornament.Robots(city.Role)[0].Info.roleKey, 10201, Ornament.FiveGrabs);
+        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low for that."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+        OrnamentCGMessage.CG_Grab_OrnamentsChip(0, 102, Ornament.OneKeyGrabs);
+        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low for that."));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.Null(Ornament.Chip(city.Role, 10201));
+    }
 }

@@ -120,7 +120,7 @@ namespace Servers.Game
             s.Send(NetMessageType.GC_PVP_Battle, record);
         }
 
-        private static CardTemplateVO Draw(List<CardTemplateVO> cards, Random random)
+        public static CardTemplateVO Draw(List<CardTemplateVO> cards, Random random)
         {
             int roll = random.Next(Math.Max(1, cards.Sum(c => c.weight)));
             foreach (CardTemplateVO card in cards)

@@ -6,9 +6,11 @@
 // allows) and refining (the Refine row of the grade and next refine level: gold, an item and untouched
 // copies of the same ornament). The heroes' gear slots dress ornaments through Dress.
 // The snatch: the role's ornament chips (a chip of ornament N is row N * 100 + i, i = 1..stack), sent
-// at login; the rivals for a chip are the server's other roles; a grab (one fight, the constant row's
-// energy) is fought by PvpBattle with the arena lineup, its record replayed by the client, a win
-// gives the chip and a grab ends the role's truce; a rival under truce (its info's nowarTime) can't be
+// at login; the rivals for a chip are the server's other roles (type 1) and two robots (type 2); a grab
+// (one fight, the constant row's energy) is fought by PvpBattle with the arena lineup, its record
+// replayed by the client, a win gives the chip and a grab of a player ends the role's truce; the five
+// grabs of a robot and the one-key grab of a whole set (VIP rows' automaticSnatch) are fought at once,
+// each round drawing a card of the Card rows, and shown by OrnamentQiangDuoResultpanel; a rival under truce (its info's nowarTime) can't be
 // grabbed; a full set of chips composes into the ornament. Truce time: the constant row's truce items
 // (mianzhan1, mianzhan2), used through the bag's CG_UseItem_BagInfo, each add their item row's
 // lasttime (minutes) to the role's truce, which its info's nowarTime counts down (milliseconds left).
@@ -22,9 +24,14 @@ namespace Servers.Game
     {
         /// <summary>Refusals, ErrorTemplate codes the client shows.</summary>
         public const int NoSuchOrnament = -1701, TooLittleGold = -1702, AtTopLevel = -1703, TooFewMaterials = -1704;
-        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708, UnderTruce = -1709;
+        public const int NoSuchRival = -1705, NoEnergy = -1706, NoLineup = -1707, TooFewChips = -1708, UnderTruce = -1709, VipTooLow = -1710;
         // GC_Grab_Result statuses of a single grab, as PVPResultPanel reads them.
         public const int GrabWon = 12, GrabLost = 13;
+        // The multi-grabs' statuses: five grabs done (OrnamentQiangDuoResultpanel), a one-key grab that
+        // completed the set or stopped short (both open it as a one-key result).
+        public const int GrabFiveDone = 11, GrabAllComplete = 14, GrabAllStopped = 15;
+        // CG_Grab_OrnamentsChip types besides a single grab (CommonEnumType.Grab_OrnamentsChip, and 3 of the one-key confirm).
+        public const int FiveGrabs = 2, OneKeyGrabs = 3;
         public const int UpdateDelete = 0, UpdateAdd = 1, UpdateModify = 2;
         public const int ExpOrnament = 7;
 
@@ -103,11 +110,7 @@ namespace Servers.Game
                     state.RivalPage++;
                 List<Others> others = Others.Of(s.Server);
                 var rivals = Enumerable.Range(0, System.Math.Min(4, others.Count)).Select(i => others[(state.RivalPage * 4 + i) % others.Count]).Distinct();
-                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => new RoleInfo
-                {
-                    rolekey = o.Info.roleKey, type = 1, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty,
-                    heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
-                }).ToList() });
+                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => Rival(o, 1)).Concat(Robots(s.Role).Select(o => Rival(o, 2))).ToList() });
             });
             server.On(NetMessageType.CG_Grab_OrnamentsChip, (s, m) => Grab(s, s.Read<CG_Grab_OrnamentsChip_Msg>(m)));
             server.On(NetMessageType.CG_Streng_Compose, (s, m) =>
@@ -205,11 +208,45 @@ namespace Servers.Game
             role.Push(NetMessageType.GC_UpDate_OrnamentsChipInfo_List, new GC_UpDate_OrnamentsChipInfo_List_Msg { statusType = status, updateOrnamentsChipList = new List<OrnamentsChipInfo> { chip } });
         }
 
+        private static RoleInfo Rival(Others o, int type) => new RoleInfo
+        {
+            rolekey = o.Info.roleKey, type = type, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty,
+            heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
+        };
+
+        private static readonly string[] RobotNames = { "Bandit", "Brigand" };
+
+        /// <summary>The snatch's robots (rivals of type 2): weaker lineups of the hero rows, five levels below the role.</summary>
+        public static List<Others> Robots(Role role)
+        {
+            List<HeroTemplateVO> rows = role.Server.Tables.Rows<HeroTemplateVO>();
+            int lv = System.Math.Max(1, role.Info.lv - 5);
+            return Enumerable.Range(0, RobotNames.Length).Select(i =>
+            {
+                var robot = new Others { Info = new RoleInfoBean { roleKey = 800001 + i, name = RobotNames[i], image = 1, lv = lv } };
+                for (int h = 0; h < rows.Count && h < 3; h++)
+                {
+                    HeroTemplateVO row = rows[(i + h) % rows.Count];
+                    robot.Lineup.Add(new HeroAttributeBean { key = robot.Info.roleKey * 10 + h, heroId = row.heroID, lv = lv, fightPower = (row.attack + row.hp / 10 + row.armor + row.magicResistance) * lv / 2, attack = row.attack * lv / 2, hp = row.hp * lv / 2, armor = row.armor * lv / 2, magicResistance = row.magicResistance * lv / 2, finishFateIds = string.Empty });
+                }
+                robot.Power = robot.Lineup.Sum(h => h.fightPower);
+                return robot;
+            }).ToList();
+        }
+
         private static void Grab(Session s, CG_Grab_OrnamentsChip_Msg req)
         {
             Role role = s.Role;
-            Others other = Others.Get(s.Server, req.rolekey);
-            int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
+            if (req.type == FiveGrabs || req.type == OneKeyGrabs)
+            {
+                GC_Grab_Result_Msg many = req.type == FiveGrabs ? GrabFive(role, req) : GrabAll(role, req);
+                role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+                s.Send(NetMessageType.GC_Grab_Result, many);
+                return;
+            }
+            Others robot = Robots(role).FirstOrDefault(o => o.Info.roleKey == req.rolekey);
+            Others other = Others.Get(s.Server, req.rolekey) ?? robot;
+            int cost = EnergyCost(role);
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
             int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup
                 : other.Info.nowarTime > 0 ? UnderTruce : role.Physical.energy < cost ? NoEnergy : 0;
@@ -220,10 +257,13 @@ namespace Servers.Game
             }
             role.Physical.energy -= cost;
             role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
-            role.Info.nowarTime = 0;
-            Of(role).TruceEnds = default;
-            role.PushInfo();
-            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup });
+            if (robot == null)
+            {
+                role.Info.nowarTime = 0;
+                Of(role).TruceEnds = default;
+                role.PushInfo();
+            }
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(role, lineup), Arena.SideOf(other));
             PvpBattle.Store(role, record);
             var result = new GC_Grab_Result_Msg { status = record.iswin == 1 ? GrabWon : GrabLost };
             if (record.iswin == 1)
@@ -233,6 +273,93 @@ namespace Servers.Game
             }
             s.Send(NetMessageType.GC_Grab_Result, result);
             s.Send(NetMessageType.GC_PVP_Battle, record);
+        }
+
+        private static int EnergyCost(Role role) => role.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
+
+        /// <summary>
+        /// One round of a multi-grab against a robot: its energy, a fight, a card drawn by the Card rows'
+        /// weights and given, and on a win the chip (in the round's rewards, or only in the chip list).
+        /// </summary>
+        private static bool Round(Role role, Others robot, int chip, GC_Grab_Result_Msg result, bool chipInRewards)
+        {
+            role.Physical.energy -= EnergyCost(role);
+            bool won = PvpBattle.Fight(role.Server, Arena.SideOf(role, Arena.LineupOf(role)), Arena.SideOf(robot)).iswin == 1;
+            var round = new RewardsList();
+            CardTemplateVO card = Arena.Draw(role.Server.Tables.Rows<CardTemplateVO>(), Odds);
+            if (card != null)
+            {
+                round.cardId = card.ID;
+                Items.Give(role, card.itmeType, card.itmeID, card.itmeNum);
+            }
+            if (won)
+            {
+                AddChip(role, chip, 1);
+                result.chipList.Add(chip);
+                if (chipInRewards)
+                    round.rewardDataList.Add(new RewardData { rewardKind = (int)EItemType.ornaments, rewardId = chip, rewardCount = 1 });
+            }
+            result.rewardsList.Add(round);
+            return won;
+        }
+
+        private static readonly System.Random Odds = new System.Random();
+
+        private static VipPrivilegeTemplateVO Vip(Role role) => role.Server.Tables.Rows<VipPrivilegeTemplateVO>().FirstOrDefault(v => v.vipLv == role.Info.vipLv);
+
+        /// <summary>
+        /// Five grabs of a chip from a robot (type 2; the VIP row's loots5 or the PentaGrab function),
+        /// stopping at the first win or when the energy runs out.
+        /// </summary>
+        private static GC_Grab_Result_Msg GrabFive(Role role, CG_Grab_OrnamentsChip_Msg req)
+        {
+            Others robot = Robots(role).FirstOrDefault(o => o.Info.roleKey == req.rolekey);
+            bool allowed = Vip(role)?.loots5 == 1 || role.OpenFunctions.Contains((int)FengBao.Static.EmFunctionID.OrnamentPentaGrab);
+            int feedback = robot == null || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : !allowed ? VipTooLow : Arena.LineupOf(role).Count == 0 ? NoLineup
+                : role.Physical.energy < EnergyCost(role) ? NoEnergy : 0;
+            var result = new GC_Grab_Result_Msg { feedback = feedback, status = GrabFiveDone };
+            for (int i = 0; feedback == 0 && i < 5 && role.Physical.energy >= EnergyCost(role); i++)
+                if (Round(role, robot, req.ornamentsChipCode, result, true))
+                    break;
+            return result;
+        }
+
+        /// <summary>
+        /// The one-key grab (type 3, for VIP levels whose row allows it): every missing chip of the ornament
+        /// grabbed from the robots until won or the energy runs out; with the flag (sent as the role key)
+        /// the constant row's energy item is used when it does. Status: the set complete, or not.
+        /// </summary>
+        private static GC_Grab_Result_Msg GrabAll(Role role, CG_Grab_OrnamentsChip_Msg req)
+        {
+            OrnamentsTemplateVO row = Row(role, req.ornamentsChipCode);
+            VipPrivilegeTemplateVO vip = Vip(role);
+            int feedback = row == null || row.stack == 0 ? NoSuchRival : vip == null || vip.automaticSnatch != 1 ? VipTooLow : Arena.LineupOf(role).Count == 0 ? NoLineup : 0;
+            var result = new GC_Grab_Result_Msg { feedback = feedback };
+            var missing = feedback != 0 ? new List<int>() : Enumerable.Range(1, row.stack).Select(i => row.ornamentsID * 100 + i).Where(c => (Chip(role, c)?.count ?? 0) == 0).ToList();
+            List<Others> robots = Robots(role);
+            for (int n = 0; missing.Count > 0 && n < 100; n++)
+            {
+                if (role.Physical.energy < EnergyCost(role) && !(req.rolekey == 1 && UseEnergyItem(role)))
+                    break;
+                if (Round(role, robots[n % robots.Count], missing[0], result, false))
+                    missing.RemoveAt(0);
+            }
+            if (feedback == 0 && result.rewardsList.Count == 0)
+                result.feedback = NoEnergy;
+            result.status = missing.Count == 0 ? GrabAllComplete : GrabAllStopped;
+            return result;
+        }
+
+        /// <summary>Uses one of the constant row's energy items, if the row names one and the role holds it.</summary>
+        private static bool UseEnergyItem(Role role)
+        {
+            int itemId = role.Server.Tables.Rows<constantTemplateVO>().First(r => r.id == 1).energyCode;
+            ItemTemplateVO item = role.Server.Tables.Rows<ItemTemplateVO>().FirstOrDefault(r => r.itmeID == itemId);
+            giftTemplateVO gift = item == null ? null : role.Server.Tables.Rows<giftTemplateVO>().FirstOrDefault(g => g.giftID == item.useID);
+            if (gift == null || !Bag.TakeItem(role, itemId, 1))
+                return false;
+            role.Physical.energy += BagInfo.Contents(gift).Where(c => c.type == (int)EItemType.Energy).Sum(c => c.number);
+            return true;
         }
 
         /// <summary>Each ornament named takes one of each of its chips.</summary>
