@@ -1,6 +1,7 @@
 // Stand-in for the game server's bag requests (the client's BagInfoGCHandler group): using items
-// (what the item row's gift gives; the snatch's truce items are handed on to Ornament), selling stacks for the rows' gold, and composing equipment from
-// its fragments. The bag's changes go out through Bag's pushes.
+// (what the item row's gift gives; the snatch's truce items are handed on to Ornament), selling
+// stacks for the rows' gold, and composing equipment from its fragments. The bag's changes go out
+// through Bag's pushes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
