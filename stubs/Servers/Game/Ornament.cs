@@ -92,13 +92,15 @@ namespace Servers.Game
             State state = Of(role);
             System.DateTime now = role.Server.Now;
             state.TruceEnds = (state.TruceEnds > now ? state.TruceEnds : now).AddMinutes((double)row.lasttime * count);
-            role.Info.nowarTime = (long)(state.TruceEnds - now).TotalMilliseconds;
             role.PushInfo();
         }
 
+        /// <summary>The milliseconds left of the role's truce, as its info's nowarTime counts them.</summary>
+        public static long TruceLeft(Role role) => System.Math.Max(0, (long)(Of(role).TruceEnds - role.Server.Now).TotalMilliseconds);
+
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Role.Info.nowarTime = System.Math.Max(0, (long)(Of(s.Role).TruceEnds - s.Server.Now).TotalMilliseconds));
+            server.AtLogin(s => s.Role.Info.nowarTime = TruceLeft(s.Role));
             server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsInfo_List, new GC_Get_OrnamentsInfo_List_Msg { updateOrnamentsList = Of(s.Role).List }));
             server.AtLogin(s => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
             server.On(NetMessageType.CG_Get_OrnamentsChipList, (s, m) => s.Send(NetMessageType.GC_Get_OrnamentsChipInfo_List, new GC_Get_OrnamentsChipInfo_List_Msg { updateOrnamentsChipList = Of(s.Role).Chips }));
@@ -259,7 +261,6 @@ namespace Servers.Game
             role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
             if (robot == null)
             {
-                role.Info.nowarTime = 0;
                 Of(role).TruceEnds = default;
                 role.PushInfo();
             }

@@ -73,7 +73,12 @@ namespace Servers.Game
         public IEnumerable<int> FunctionsMet()
             => Server.Tables.Rows<NewFunctionTemplateVO>().Where(r => r.openLv <= Info.lv).Select(r => r.ID);
 
-        public void PushInfo() => Push(NetMessageType.GC_Update_Role, new GC_Update_Role_Msg { roleInfoBean = Info });
+        /// <summary>Pushes the role's info, with the truce left as of now.</summary>
+        public void PushInfo()
+        {
+            Info.nowarTime = Ornament.TruceLeft(this);
+            Push(NetMessageType.GC_Update_Role, new GC_Update_Role_Msg { roleInfoBean = Info });
+        }
 
         public void PushRes() => Push(NetMessageType.GC_Update_RoleRes, new GC_Update_RoleRes_Msg { roleResBean = Res });
 
