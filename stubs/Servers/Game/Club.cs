@@ -275,6 +275,7 @@ namespace Servers.Game
                     me.LastLogin = s.Server.Now;
                     s.Send(NetMessageType.GC_Load_Club_Info, new GC_Load_Club_Info_Msg { isAffiche = 1, clubInfo = Public(s, c), myInfo = Mine(me), noticeInfo = new NoticeInfoBean { notice = c.Notice, affiche = c.Affiche } });
                     s.Send(NetMessageType.GC_Load_Club_Log_Info, new GC_Load_Club_Log_Info_Msg { logInfoList = c.Log });
+                    ClubGift.Load(s, c);
                 }
                 s.Send(NetMessageType.GC_Enter_Club, new GC_Enter_Club_Msg { feedback = code });
             });
