@@ -125,9 +125,31 @@ public class ClubBossTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void D_OutsideItsHoursTheBossCannotBeAttacked()
+    public void D_TheKillingBlowPaysTheKillRowAndTheBossIsGone()
+    {
+        foreach (HeroAttributeBean hero in Heroes.Of(city.Role).List)
+        {
+            hero.attack = 50000;
+            hero.hp = 500000;
+        }
+        int contribution = Club.MemberOf(city.Role).Cur;
+        city.Click(Panel + "bom/btnChallenge");
+        Assert.True(city.Screen.Until("ClubBossResultPanel(Clone)/killPanel/okBtn", 60), city.Screen.Tree());
+        Assert.Equal(0, ClubBoss.Of(city.Role.Server, Club.ClubOf(city.Role)).Hp);
+        Assert.Equal(contribution + 20 + 100, Club.MemberOf(city.Role).Cur);
+
+        city.Click("ClubBossResultPanel(Clone)/killPanel/okBtn");
+        Shows(Panel + "bossHpRateLabel", "0%");
+        Assert.True(Shown(Panel + "IsKilledStatus"));
+        Assert.False(Shown(Panel + "bom/btnChallenge"));
+        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "The club boss is not out now.");
+    }
+
+    [Fact]
+    public void E_OutsideItsHoursTheBossCannotBeAttacked()
     {
         ClubBoss.AttemptsOf(city.Role).Used = 0;
+        ClubBoss.Of(city.Role.Server, Club.ClubOf(city.Role)).Hp = 1000;
         ServerTime(12);
         ClubCGMessage.CG_CLUBBOSS_DATA(city.Role.Info.clubId, true);
         Shows(Panel + "bom/challengeTimesLabel", "6");
