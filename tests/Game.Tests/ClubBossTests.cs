@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
@@ -54,7 +53,6 @@ public class ClubBossTests : IClassFixture<InCity>
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.True(city.Screen.Until("ClubMainUIPanel(Clone)", 30), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
-        city.Role.State<Arena.State>().Lineup = Heroes.Of(city.Role).List.Take(3).Select((h, i) => new ArenaEmbattleInfo { heroKey = h.key, index = i }).ToList();
 
         city.Click("ClubInstance");
         city.Click("ClubCompetitiveEntranceUIpanel(Clone)/scrollView/grid/0");
@@ -65,6 +63,12 @@ public class ClubBossTests : IClassFixture<InCity>
         Assert.True(Shown(Panel + "right/rank/signOfHaveData"));
         long gold = city.Role.Res.gold;
 
+        // The lineup button sets the arena lineup that fights the boss.
+        city.Click(Panel + "bom/btnTeam");
+        city.Click("ClubArenaLineUpPanel(Clone)/btnAuto");
+        city.Click("ClubArenaLineUpPanel(Clone)/btnSave");
+        city.Click("ClubArenaLineUpPanel(Clone)/btnClose");
+        city.Until(() => Arena.LineupOf(city.Role).Count == 3);
         city.Click(Panel + "bom/btnChallenge");
         Assert.True(city.Screen.Until("ClubBossResultPanel(Clone)/rewardPanel/okBtn", 60), city.Screen.Tree());
         ClubBoss.Boss boss = ClubBoss.Of(city.Role.Server, Club.ClubOf(city.Role));
