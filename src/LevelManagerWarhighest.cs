@@ -103,7 +103,8 @@ public class LevelManagerWarhighest : LevelManagerBase
     public void Update()
     {
         // Handles only the lowest pending slot per frame; the flag clears only once that slot's
-        // model exists, so other pending slots wait behind it.
+        // model exists and is shown (the choose panel hides the carousel), so other pending slots
+        // wait behind it.
         if (setModeGrayFlag > 0)
         {
             int bossIndex = 0;
@@ -135,7 +136,7 @@ public class LevelManagerWarhighest : LevelManagerBase
             {
                 bossIndex = 6;
             }
-            if (bossModelList[bossIndex] != null)
+            if (bossModelList[bossIndex] != null && bossModelList[bossIndex].activeInHierarchy)
             {
                 setModeGrayFlag = setModeGrayFlag & ~(1 << bossIndex);
                 List<WarhighestBean> beanList = WarhighestDataCenter.GetCurweekend();

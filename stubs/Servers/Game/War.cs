@@ -54,7 +54,15 @@ namespace Servers.Game
                     Of(s.Role).Posted[req.LevelId] = req.HeroXYInfoList;
                 s.Send(NetMessageType.GC_War_Hero_In, msg);
             });
-            server.On(NetMessageType.CG_War_Report, (s, m) => Report(s, s.Read<CG_War_Report_Msg>(m)));
+            server.On(NetMessageType.CG_War_Report, (s, m) =>
+            {
+                // A strongest-hero wave (Warhighest.cs) reports through the same request.
+                CG_War_Report_Msg req = s.Read<CG_War_Report_Msg>(m);
+                if (Warhighest.Started(s.Role) != 0 && Warhighest.Started(s.Role) == req.warReportInfo.waveId)
+                    Warhighest.Report(s, req);
+                else
+                    Report(s, req);
+            });
             server.On(NetMessageType.CG_War_getReward, (s, m) =>
             {
                 CG_War_getReward_Msg req = s.Read<CG_War_getReward_Msg>(m);
