@@ -65,6 +65,7 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
         Assert.True(city.Screen.Until("FbJieSuanUIpanel", 120), city.Screen.Tree());
         city.Until(() => city.Screen.Find("winPanel/lblJifen")?.GetComponent<UILabel>().text == "130");
         Assert.Equal(130, Warhighest.Of(city.Role).Scores[9101]);
+        Assert.Equal(new long[] { 101, 102 }, Warhighest.Of(city.Role).Posted[1].Select(h => h.key).OrderBy(k => k));
 
         // Back in the scene the boss's waves show the score, and the second wave is open.
         city.Click("winPanel/wrHighestBackBtnAnimation");
