@@ -79,6 +79,10 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
         city.Until(() => city.Screen.Find("WarHighestRankingPanel/scrollView/rankGrid/0/JiFenLabel")?.GetComponent<UILabel>().text == "130");
         Assert.Equal(city.Role.Info.name, city.Text("WarHighestRankingPanel/scrollView/rankGrid/0/nameLabel"));
         Assert.Equal("1", city.Text("WarHighestRankingPanel/selftRankLabel"));
+        // Its second tab: the WarhighestReward rows by rank.
+        city.Click("WarHighestRankingPanel/tabctrl/tabReward");
+        city.Until(() => city.Screen.Find("WarHighestRankingPanel/scrollView/rankGrid/1/rankLabel")?.GetComponent<UILabel>().text == "2~10");
+        Assert.Equal("10万", city.Text("WarHighestRankingPanel/scrollView/rankGrid/0/awardGrid/awardItem(Clone)/lblNumber"));
         city.Click("WarHighestRankingPanel/btnClose");
         city.Click("WarHighestChoosePanel/btnClose");
         city.Click("WarHighestPveUIpanel/btnClose");
