@@ -156,11 +156,11 @@ public class CompetitionDataCenter
     }
 
     /// <summary>
-    /// A sign-up reply with feedback 0 means the player is in.
+    /// A sign-up reply with feedback 1000 (success) means the player is in.
     /// </summary>
     public static void ReceiveSignUpState(GC_ContestSignup_Msg msg)
     {
-        if (msg.feedback == 0)
+        if (msg.feedback == 1000)
         {
             HasSignUp = true;
         }
@@ -173,7 +173,7 @@ public class CompetitionDataCenter
     /// </summary>
     public static void ReceiveBettingState(GC_Contest_Betting_Msg msg)
     {
-        BetRoleSuccess = msg.feedback == 0;
+        BetRoleSuccess = msg.feedback == 1000;
         if (BetRoleSuccess)
         {
             ContestCGMessage.CG_Get_MainContestInfo();
@@ -198,7 +198,7 @@ public class CompetitionDataCenter
     /// </summary>
     public static void ReceiveMyHeroList(GC_Update_SelfHeroList_Msg msg)
     {
-        if (msg.feedback == 0)
+        if (msg.feedback == 1000)
         {
             ContestCGMessage.CG_Get_SelfScheduleInfo(false);
         }
@@ -435,6 +435,9 @@ public class CompetitionDataCenter
         BettingType = 0;
         BetRoleInfoList = new List<ContestRoleInfo>();
         BetRoleSuccess = false;
+        // The pages call these back at once when they open; without their data they wait for it.
+        DynamicDataCenter.RemoveData(EmDataType.Competition_MyBattleData);
+        DynamicDataCenter.RemoveData(EmDataType.Competition_MyHistory);
 
         if (all)
         {

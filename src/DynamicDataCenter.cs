@@ -69,6 +69,14 @@ public class DynamicDataCenter
         }
     }
 
+    /// <summary>
+    /// Drops the type's stored payload; its callbacks stay subscribed.
+    /// </summary>
+    public static void RemoveData(EmDataType type)
+    {
+        dataMap.Remove(type);
+    }
+
     public static void RemoveDataAndRelatedCallBack(EmDataType type)
     {
         dataMap.Remove(type);

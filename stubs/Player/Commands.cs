@@ -31,6 +31,7 @@ namespace Player
             "click NAME|PATH     tap an object\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
             "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
+            "clock [+D] HH:MM    set the game server's clock to HH:MM, D days from today (its ClockShift)\n" +
             "quit                end";
 
         /// <summary>Runs one command line; false when it was quit.</summary>
@@ -85,6 +86,13 @@ namespace Player
                     else
                         boot.Channel.SignIn(arg);
                     break;
+                case "clock":
+                    {
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        DateTime at = DateTime.Today.AddDays(a.Length > 1 ? int.Parse(a[0], CultureInfo.InvariantCulture) : 0) + TimeSpan.Parse(a[a.Length - 1], CultureInfo.InvariantCulture);
+                        boot.Game.ClockShift = at - DateTime.Now;
+                        break;
+                    }
                 case "quit":
                 case "exit":
                     return false;

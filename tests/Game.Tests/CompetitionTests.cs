@@ -33,7 +33,7 @@ public class CompetitionTests
         ContestGCHandler.GC_ContestSignup(refused);
         Assert.False(CompetitionDataCenter.HasSignUp);
 
-        ContestGCHandler.GC_ContestSignup(new GC_ContestSignup_Msg());
+        ContestGCHandler.GC_ContestSignup(new GC_ContestSignup_Msg { feedback = 1000 });
         Assert.True(CompetitionDataCenter.HasSignUp);
 
         // Closing the panel clears the server's data but keeps the flag a battle record needs.

@@ -1,7 +1,7 @@
 // Stand-in for the game server's rankings (the client's RankGCHandler group, and what a board's row
 // opens: the player's lineup, one hero and its gear, GC_Show_RoleHero, GC_Select_RoleHero and
 // GC_Get_Equipment_Ornaments): the power, stage, hero and gear boards, ordered from the roles the
-// server keeps (the players' and the other roles), at most constant rankingList rows, and where the
+// server keeps (the players' and the other roles; the contest's by its places), at most constant rankingList rows, and where the
 // asking role stands.
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +57,7 @@ namespace Servers.Game
 
         /// <summary>The board: roles with something to rank, best first (ties by level).</summary>
         public static List<Entry> Board(GameServer server, int rankType)
-            => Entries(server).Where(e => Value(e, rankType) > 0).OrderByDescending(e => Value(e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+            => rankType == (int)ERankingType.CompetitionRanking ? Contest.Ranking(server).Select(k => Entries(server).First(e => e.Info.roleKey == k)).ToList() : Entries(server).Where(e => Value(e, rankType) > 0).OrderByDescending(e => Value(e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
 
         private static T Row<T>(Entry e, int rank) where T : RankInfo, new()
             => new T { roleKey = e.Info.roleKey, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vip = e.Info.vipLv, star = e.Stars, fightPower = e.Power, rank = rank, clubFlag = string.Empty };

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Servers.Game;
+using Xunit;
+
+// The cross-server contest (job 48) on the game server's clock: the HUD's notice at level 31, the
+// sign-up with a lineup, a bet, an audition round fought and replayed, its reward, the knockout, the
+// day after's review and ranking, and the contest shop. The tests share one game and run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class ContestTests : IClassFixture<InCity>
+{
+    private readonly InCity game;
+
+    public ContestTests(InCity game)
+    {
+        this.game = game;
+    }
+
+    private void At(int days, int hour, int minute) => game.Role.Server.ClockShift = DateTime.Today.AddDays(days).AddHours(hour).AddMinutes(minute) - DateTime.Now;
+
+    private Contest.Entrant Me => Contest.Advance(game.Role.Server).Entrants.FirstOrDefault(e => e.Role == game.Role);
+
+    /// <summary>Time moves on while the panel is open; the city asks the contest's state again as it comes back, and the entrance opens the panel on it.</summary>
+    private void ReopenAt(int days, int hour, int minute)
+    {
+        At(days, hour, minute);
+        game.Click("CompetitionPanel/btnClose");
+        game.Until(() => game.Screen.Find("CompetitionPanel") == null);
+        game.Click("CityArena");
+        game.Click("CompetitiveEntranceUIpanel/scrollView/grid/1");
+        game.Until(() => game.Screen.Find("CompetitionPanel/tabCtrl") != null);
+    }
+
+    [Fact]
+    public void A_SignUpFromTheHudWithALineup()
+    {
+        At(0, 12, 0);
+        game.Role.AddExp(90000);
+        game.Click("LevelUpNotepanel/okButton");
+        game.Click("OpenNewFunctionPanel/ctrlRoot");
+        game.Until(() => game.Screen.Find("OpenNewFunctionPanel") == null);
+        game.Until(() => game.Screen.Find("competitionMainUICtrl/noticeLabel")?.GetComponent<UILabel>().text == "沙场报名中");
+        game.Click("MainCityUIPanel/competitionMainUICtrl");
+
+        // A sign-up without heroes, past the client's check: the server refuses it.
+        ContestCGMessage.CG_ContestSignup(new List<ArenaEmbattleInfo>());
+        game.Until(() => game.Screen.Tree().Contains("The lineup needs 1 to 5 of your heroes."));
+        game.Click("UILogPanel/OKBtn");
+        Assert.Null(Me);
+
+        game.Click("signUpGroup/lightSignUpBtn");
+        game.Click("CompetitionLineUpPanel/btnAuto");
+        game.Click("CompetitionLineUpPanel/btnSave");
+        game.Until(() => game.Screen.Find("signUpGroup/graySignUpBtn") != null);
+        Assert.Equal(Heroes.Of(game.Role).List.Count, Me.Lineup.Count);
+        game.Click("CompetitionLineUpPanel/btnClose");
+    }
+
+    [Fact]
+    public void B_BetOnAnEntrantDuringTheSignUp()
+    {
+        long gold = game.Role.Res.gold;
+        game.Click("mainFieldPage/betbutton");
+        game.Until(() => game.Screen.Find("CompetitionBetPanel/scroll/grid/6") != null);
+        Assert.Equal("Brenna", game.Text("CompetitionBetPanel/scroll/grid/0/nameLabel"));
+        Assert.Equal("1.50", game.Text("CompetitionBetPanel/scroll/grid/0/betOdds"));
+        game.Click("CompetitionBetPanel/scroll/grid/0/notBetGroup/btnAdvance");
+        game.Until(() => game.Screen.Find("CompetitionBetPanel/scroll/grid/0/alreadyBetGroup") != null);
+        Assert.Equal("10000", game.Text("CompetitionBetPanel/scroll/grid/0/alreadyBetGroup/alreadyBetCost"));
+        Assert.Null(game.Screen.Find("CompetitionBetPanel/scroll/grid/1/notBetGroup"));
+        Assert.Equal(gold - 10000, game.Role.Res.gold);
+
+        // A second bet, past the client's check: refused.
+        ContestCGMessage.CG_Contest_Betting(900001, 1);
+        game.Until(() => game.Screen.Tree().Contains("You have bet already."));
+        game.Click("UILogPanel/OKBtn");
+        game.Click("CompetitionBetPanel/btnClose");
+    }
+
+    [Fact]
+    public void C_AuditionRoundIsFoughtAndReplayed()
+    {
+        ReopenAt(0, 20, 3);
+        // Signed up: the panel opens on the role's own fights.
+        game.Until(() => game.Screen.Find("myFightPage/scroll/grid/0/roundNumLabel") != null);
+        Assert.Equal("海选第1轮", game.Text("myFightPage/scroll/grid/0/roundNumLabel"));
+        Assert.Equal(string.Format("共1场，胜{0}场", Me.Win), game.Text("myFightPage/battleResultLabel"));
+        Assert.Equal(Me.Integral.ToString(), game.Text("myFightPage/battleScore"));
+
+        game.Click("myFightPage/scroll/grid/0/recordbtn");
+        game.Until(() => game.Screen.Find("PVPPanel") != null);
+        Assert.True(game.Screen.Until("pvpReportOBJ/btnBack", 90), game.Screen.Tree());
+        game.Click("pvpReportOBJ/btnBack");
+        game.Until(() => game.Screen.Find("myFightPage/scroll/grid/0/rewardBox") != null);
+
+        game.Click("tabCtrl/tabMainField");
+        game.Until(() => game.Screen.Find("preelectionGroup/resultList") != null);
+        Assert.Equal("第1轮战斗结束", game.Text("preelectionGroup/fightStateLable"));
+        game.Until(() => game.Text("preelectionGroup/resultList").Contains("Stand-in"));
+    }
+
+    [Fact]
+    public void D_RewardOfAFoughtMatchByThePlace()
+    {
+        game.Click("tabCtrl/tabMyFight");
+        long gold = game.Role.Res.gold;
+        int place = Contest.Places(Contest.Advance(game.Role.Server)).IndexOf(Me) + 1;
+        CompetitionRankRewardTemplateVO row = CompetitionRankRewardTemplateVODataCenter.instance.array.First(r => r.topLimit <= place && place <= r.lowerLimit);
+        game.Click("myFightPage/scroll/grid/0/rewardBox");
+        game.Until(() => game.Screen.Find("myFightPage/scroll/grid/0/rewardBox") == null && game.Screen.Find("myFightPage/scroll/grid/0/recordbtn") != null);
+        Assert.Equal(gold + row.itemNum1, game.Role.Res.gold);
+
+        // Taken once only.
+        ContestCGMessage.CG_Get_ContestReward(1, 1);
+        game.Until(() => game.Screen.Tree().Contains("No reward to take."));
+        game.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void E_KnockoutBracketOfTheBestEight()
+    {
+        ReopenAt(0, 20, 48);
+        game.Click("tabCtrl/tabMainField");
+        game.Until(() => game.Screen.Find("mainFieldPage/top8Ctrl/couple1/roleA/roleNameLabel") != null);
+        Contest.Run run = Contest.Advance(game.Role.Server);
+        Assert.Equal(6, run.Bracket.Count);
+        Assert.Equal(run.Bracket[1].A.Name, game.Text("top8Ctrl/couple1/roleA/roleNameLabel"));
+        Assert.Equal("半决赛", game.Text("top8Ctrl/lblTitle"));
+    }
+
+    [Fact]
+    public void F_DayAfterReviewRankingAndBetPaid()
+    {
+        Contest.Run day = Contest.Advance(game.Role.Server);
+        long gold = game.Role.Res.gold;
+        ReopenAt(1, 12, 0);
+        List<Contest.Entrant> places = Contest.Places(day);
+        Assert.Equal(7, day.Bracket.Count);
+        // The bet was on the strongest (odds 1.50): paid when it won the final.
+        Assert.Equal(gold + (places[0].Name == "Brenna" ? 15000 : 0), game.Role.Res.gold);
+
+        // The day before's top three on the podium; the review shows its bracket.
+        game.Until(() => game.Screen.Find("top3/rank1/roleNameLabel")?.GetComponent<UILabel>().text == places[0].Name);
+        Assert.Equal(places[1].Name, game.Text("top3/rank2/roleNameLabel"));
+        game.Click("tabCtrl/tabReview");
+        game.Until(() => game.Screen.Find("reviewPage/top8Ctrl/champion/roleNameLabel") != null);
+        Assert.Equal(places[0].Name, game.Text("reviewPage/top8Ctrl/champion/roleNameLabel"));
+
+        game.Click("reviewPage/btnPre");
+        game.Until(() => game.Screen.Find("myYesterday/runkNum") != null);
+        Assert.Equal((places.IndexOf(day.Entrants.First(e => e.Role == game.Role)) + 1).ToString(), game.Text("myYesterday/runkNum"));
+        Assert.Equal("海选第1轮", game.Text("myYesterday/scroll/grid/" + (day.Matches.Concat(day.Bracket).Count(x => x.A.Role == game.Role || x.B?.Role == game.Role) - 1) + "/fightRoundLabel"));
+
+        game.Click("CompetitionPanel/btnRank");
+        game.Until(() => game.Screen.Find("CompetitionRankingPanel/rankScroll/grid/0/nameLabel") != null);
+        Assert.Equal(places[0].Name, game.Text("rankScroll/grid/0/nameLabel"));
+        game.Click("CompetitionRankingPanel/btnClose");
+    }
+
+    [Fact]
+    public void G_ContestShopPaidInArtifactEssence()
+    {
+        int essence = game.Role.Res.artifactessence;
+        long gold = game.Role.Res.gold;
+        game.Click("CompetitionPanel/btnExchange");
+        game.Click("CompetitionShop/tab1/ScrollView/shopItemGrid/0/buyBtn");
+        game.Click("ShopMulBuy/btnConfirm");
+        game.Until(() => game.Role.Res.gold == gold + 20000);
+        Assert.Equal(essence - 100, game.Role.Res.artifactessence);
+        game.Click("CompetitionShop/btnClose");
+    }
+}
