@@ -79,13 +79,32 @@ public class ContestTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void C_AuditionRoundIsFoughtAndReplayed()
+    public void C_LineupChangedWhileARoundIsPrepared()
+    {
+        // Before the rounds (the mistake): the client keeps the lineup.
+        game.Click("tabCtrl/tabMyFight");
+        game.Click("myFightPage/formationbtn");
+        game.Until(() => game.Screen.Tree().Contains("noticeST \"[ffffff]只有准备阶段可以调整阵容[-]\""));
+
+        ReopenAt(0, 20, 1);
+        game.Until(() => game.Screen.Find("myFightPage/scroll/grid/0/roundNumLabel") != null);
+        Assert.Equal("海选准备中，可调整阵容", game.Text("myFightPage/scroll/grid/0/battleTips"));
+        game.Click("myFightPage/formationbtn");
+        game.Click("CompetitionHeroUpPanel/upHeroes/upHero1");
+        game.Click("CompetitionHeroUpPanel/btnSave");
+        // One place left free: the client asks first.
+        game.Click("UILogPanel/OKBtn");
+        game.Until(() => Me.Lineup.Count == Heroes.Of(game.Role).List.Count - 1);
+        game.Click("CompetitionHeroUpPanel/btnClose");
+    }
+
+    [Fact]
+    public void D_AuditionRoundIsFoughtAndReplayed()
     {
         ReopenAt(0, 20, 3);
         // Signed up: the panel opens on the role's own fights.
-        game.Until(() => game.Screen.Find("myFightPage/scroll/grid/0/roundNumLabel") != null);
+        game.Until(() => game.Screen.Find("myFightPage/battleResultLabel")?.GetComponent<UILabel>().text == string.Format("共1场，胜{0}场", Me.Win));
         Assert.Equal("海选第1轮", game.Text("myFightPage/scroll/grid/0/roundNumLabel"));
-        Assert.Equal(string.Format("共1场，胜{0}场", Me.Win), game.Text("myFightPage/battleResultLabel"));
         Assert.Equal(Me.Integral.ToString(), game.Text("myFightPage/battleScore"));
 
         game.Click("myFightPage/scroll/grid/0/recordbtn");
@@ -101,7 +120,7 @@ public class ContestTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void D_RewardOfAFoughtMatchByThePlace()
+    public void E_RewardOfAFoughtMatchByThePlace()
     {
         game.Click("tabCtrl/tabMyFight");
         long gold = game.Role.Res.gold;
@@ -118,19 +137,18 @@ public class ContestTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void E_KnockoutBracketOfTheBestEight()
+    public void F_KnockoutBracketOfTheBestEight()
     {
         ReopenAt(0, 20, 48);
         game.Click("tabCtrl/tabMainField");
-        game.Until(() => game.Screen.Find("mainFieldPage/top8Ctrl/couple1/roleA/roleNameLabel") != null);
         Contest.Run run = Contest.Advance(game.Role.Server);
         Assert.Equal(6, run.Bracket.Count);
-        Assert.Equal(run.Bracket[1].A.Name, game.Text("top8Ctrl/couple1/roleA/roleNameLabel"));
-        Assert.Equal("半决赛", game.Text("top8Ctrl/lblTitle"));
+        game.Until(() => game.Screen.Find("mainFieldPage/top8Ctrl/lblTitle")?.GetComponent<UILabel>().text == "半决赛");
+        Assert.Equal(run.Bracket[1].A.Name, game.Text("mainFieldPage/top8Ctrl/couple1/roleA/roleNameLabel"));
     }
 
     [Fact]
-    public void F_DayAfterReviewRankingAndBetPaid()
+    public void G_DayAfterReviewRankingAndBetPaid()
     {
         Contest.Run day = Contest.Advance(game.Role.Server);
         long gold = game.Role.Res.gold;
@@ -148,18 +166,18 @@ public class ContestTests : IClassFixture<InCity>
         Assert.Equal(places[0].Name, game.Text("reviewPage/top8Ctrl/champion/roleNameLabel"));
 
         game.Click("reviewPage/btnPre");
-        game.Until(() => game.Screen.Find("myYesterday/runkNum") != null);
-        Assert.Equal((places.IndexOf(day.Entrants.First(e => e.Role == game.Role)) + 1).ToString(), game.Text("myYesterday/runkNum"));
+        string rank = (places.IndexOf(day.Entrants.First(e => e.Role == game.Role)) + 1).ToString();
+        game.Until(() => game.Screen.Find("myYesterday/runkNum")?.GetComponent<UILabel>().text == rank);
         Assert.Equal("海选第1轮", game.Text("myYesterday/scroll/grid/" + (day.Matches.Concat(day.Bracket).Count(x => x.A.Role == game.Role || x.B?.Role == game.Role) - 1) + "/fightRoundLabel"));
 
         game.Click("CompetitionPanel/btnRank");
-        game.Until(() => game.Screen.Find("CompetitionRankingPanel/rankScroll/grid/0/nameLabel") != null);
-        Assert.Equal(places[0].Name, game.Text("rankScroll/grid/0/nameLabel"));
+        game.Until(() => game.Screen.Find("CompetitionRankingPanel/rankScroll/grid/0/nameLabel")?.GetComponent<UILabel>().text == places[0].Name);
+        Assert.Equal(places[1].Name, game.Text("CompetitionRankingPanel/rankScroll/grid/1/nameLabel"));
         game.Click("CompetitionRankingPanel/btnClose");
     }
 
     [Fact]
-    public void G_ContestShopPaidInArtifactEssence()
+    public void H_ContestShopPaidInArtifactEssence()
     {
         int essence = game.Role.Res.artifactessence;
         long gold = game.Role.Res.gold;
