@@ -29,7 +29,7 @@ public class ArenaTests : IClassFixture<InCity>
         }
         game.Click("CityArena");
         game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
-        Assert.Equal("7", game.Text("ArenaPanel/curRank"));
+        game.Until(() => game.Screen.Find("ArenaPanel/curRank")?.GetComponent<UILabel>().text == "7");
         game.Until(() => HeroDataCenter.GetHeroData().All(h => h.heroServerData.lv == 40));
 
         game.Click("ArenaPanel/btnFormation");
