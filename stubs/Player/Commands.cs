@@ -31,6 +31,7 @@ namespace Player
             "click NAME|PATH     tap an object\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
             "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
+            "clock HH:MM         set the game server's clock to that time of today\n" +
             "quit                end";
 
         /// <summary>Runs one command line; false when it was quit.</summary>
@@ -84,6 +85,9 @@ namespace Player
                         boot.Channel.Cancel();
                     else
                         boot.Channel.SignIn(arg);
+                    break;
+                case "clock":
+                    boot.Game.ClockShift = DateTime.Today + TimeSpan.Parse(arg, CultureInfo.InvariantCulture) - DateTime.Now;
                     break;
                 case "quit":
                 case "exit":

@@ -54,7 +54,13 @@ namespace Servers.Game
                     Of(s.Role).Posted[req.LevelId] = req.HeroXYInfoList;
                 s.Send(NetMessageType.GC_War_Hero_In, msg);
             });
-            server.On(NetMessageType.CG_War_Report, (s, m) => Report(s, s.Read<CG_War_Report_Msg>(m)));
+            server.On(NetMessageType.CG_War_Report, (s, m) =>
+            {
+                // A club castle's PVE wave is the club battle's (ClubBattle.Report).
+                CG_War_Report_Msg req = s.Read<CG_War_Report_Msg>(m);
+                if (!ClubBattle.Report(s, req))
+                    Report(s, req);
+            });
             server.On(NetMessageType.CG_War_getReward, (s, m) =>
             {
                 CG_War_getReward_Msg req = s.Read<CG_War_getReward_Msg>(m);
