@@ -237,10 +237,10 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
     /// <param name="type">1:城墙英雄配置2：竞技场阵容配置3：世界BOSS阵容配置4：军团战阵容配置）</param>
     public static void SaveHeroInSucess(int type)
     {
-        // Only type 2 is handled here; any other type logs and leaves the saved lineup unchanged.
-        if (type != 2)
+        // Only the PVP type is handled here; any other type logs and leaves the saved lineup unchanged.
+        if (type != (int)eClubInstanceHeroBoutType.PVP)
         {
-            Debug.LogError("SaveHeroInSucess Error: type(" + type + ") != 2");
+            Debug.LogError("SaveHeroInSucess Error: type(" + type + ") != " + (int)eClubInstanceHeroBoutType.PVP);
             return;
         }
         ClubBattleDataCenter.SavePvpHerosInList(heroInList);

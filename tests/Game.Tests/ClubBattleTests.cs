@@ -70,4 +70,45 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Until(() => city.Text("castles/castle1/labelPve") == Key("ClubCastle_11_pvp"));
         Assert.Equal(Key("clubfb_alreadypass"), city.Text("ClubFbEntrancePanel(Clone)/labelTips"));
     }
+
+    [Fact]
+    public void B_TheBossIsFoughtByALineupWithAChallengeBoughtWhenNoneIsLeftAndAnInspire()
+    {
+        // The first castle's boss (A won its wave with the day's one challenge): no lineup yet.
+        city.Click("castles/castle1");
+        city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
+        Assert.Equal(Key("OrnamentPick_doubtful"), city.Text("fightBtn/fightLabel"));
+        city.Click("ClubFbPVPPanel(Clone)/fightBtn");
+        city.Click("ScrollView/heroListGrid/0");
+        city.Click("ClubFbPvpLineUpPanel(Clone)/btnClose");
+        city.Until(() => city.Text("ClubFbPVPPanel(Clone)/fightBtn/fightLabel") == Key("WorldBoss_Button_Fight"));
+        Assert.Single(Servers.Game.ClubBattle.Of(city.Role).Pvp[11]);
+
+        // No challenge left: the fight offers one for the constant row's 50 diamonds instead.
+        int diamonds = city.Role.Res.diamond;
+        city.Click("ClubFbPVPPanel(Clone)/fightBtn");
+        Assert.Equal(string.Format(Key("MoneyNotic_GoldEnough"), 50), city.Text("MoneyNoticPanel(Clone)/contentLabel"));
+        Assert.Null(city.Screen.Find("PVPPanel(Clone)"));
+        city.Click("MoneyNoticPanel(Clone)/okButton");
+        city.Until(() => city.Text("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes") == "1/1");
+        Assert.Equal(diamonds - 50, city.Role.Res.diamond);
+
+        // Inspiring: the first ClubInspirePVP row's 20 diamonds for 5% more attack.
+        city.Click("ClubFbPVPPanel(Clone)/inspireBtn");
+        city.Click("MoneyNoticPanel(Clone)/okButton");
+        city.Until(() => city.Text("ClubFbPVPPanel(Clone)/inspirePercentage") == string.Format(Key("club_battle_pvp_inspire_percent"), 5));
+        Assert.Equal(diamonds - 70, city.Role.Res.diamond);
+
+        // The fight is the server's, replayed; the boss (hero 104 at level 30: 42000 hp) keeps the damage it took.
+        city.Click("ClubFbPVPPanel(Clone)/fightBtn");
+        Assert.True(city.Screen.Until("ClubFbResultPanel(Clone)/btnOK", 120), city.Screen.Tree());
+        Assert.NotNull(city.Screen.Find("ClubFbResultPanel(Clone)/loseTitle"));
+        Servers.Game.ClubBattle.Fb fb = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role));
+        long damage = fb.Damage[11][city.Role.Info.roleKey];
+        Assert.True(damage > 0);
+        Assert.Equal(42000, fb.BossHp[11] + damage);
+        city.Click("ClubFbResultPanel(Clone)/btnOK");
+        Assert.True(city.Screen.Until("ClubFbEntrancePanel(Clone)", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+    }
 }

@@ -252,6 +252,86 @@ namespace Servers.Game
                 CG_Club_Battle_Pvp_HeroIn_Msg req = s.Read<CG_Club_Battle_Pvp_HeroIn_Msg>(m);
                 Post(s, req.clubId, req.castleId, req.HeroXYInfoList, Of(s.Role).Pvp, (int)eClubInstanceHeroBoutType.PVP);
             });
+            Register2(server);
+        }
+
+        private static void Register2(GameServer server)
+        {
+            server.On(NetMessageType.CG_Club_BuyChallenge_Info, (s, m) =>
+            {
+                CG_Club_BuyChallenge_Info_Msg req = s.Read<CG_Club_BuyChallenge_Info_Msg>(m);
+                Fb fb = Mine(s, req.clubId, out Club.Data club);
+                int code = fb == null || fb.Helps.GetValueOrDefault(s.Role.Info.roleKey)?.castleId != req.castleId ? NotYours : !s.Role.PayDiamond(Const(s.Server).clubBattleCost) ? TooLittle : Session.Success;
+                if (code == Session.Success)
+                {
+                    Of(s.Role).Bought++;
+                    s.Role.PushRes();
+                }
+                s.Send(NetMessageType.GC_Club_BuyChallenge_Info, new GC_Club_BuyChallenge_Info_Msg { feedback = code, castleId = req.castleId, challenge = (byte)Math.Max(0, Left(s.Role)) });
+            });
+            server.On(NetMessageType.CG_Club_Battle_Inspire, (s, m) =>
+            {
+                Fb fb = Mine(s, s.Read<CG_Club_Battle_Inspire_Msg>(m).clubId, out Club.Data club);
+                State st = Of(s.Role);
+                ClubInspirePVPTemplateVO row = s.Server.Tables.Rows<ClubInspirePVPTemplateVO>().FirstOrDefault(r => r.id == st.Inspired + 1);
+                VipPrivilegeTemplateVO vip = s.Server.Tables.Rows<VipPrivilegeTemplateVO>().FirstOrDefault(r => r.ID == s.Role.Info.vipLv + 1);
+                int code = fb == null ? NotYours : row == null || st.Inspired >= (vip?.clubInspire ?? 0) ? InspiredOut : !s.Role.PayDiamond(row.cost) ? TooLittle : Session.Success;
+                if (code == Session.Success)
+                {
+                    st.Inspired++;
+                    s.Role.PushRes();
+                }
+                s.Send(NetMessageType.GC_Club_Battle_Inspire, new GC_Club_Battle_Inspire_Msg { feedback = code, clubHeroInspireInfo = new ClubHeroInspireInfo { rolekey = s.Role.Info.roleKey, inspireCount = st.Inspired } });
+            });
+            server.On(NetMessageType.CG_Club_Battle_Challenge, (s, m) =>
+            {
+                CG_Club_Battle_Challenge_Msg req = s.Read<CG_Club_Battle_Challenge_Msg>(m);
+                Fb fb = Mine(s, req.clubId, out Club.Data club);
+                ClubBattleTemplateVO row = fb == null || fb.Helps.GetValueOrDefault(s.Role.Info.roleKey)?.castleId != req.castleId ? null : Castles(s.Server, fb).FirstOrDefault(r => r.castleID == req.castleId);
+                List<HeroAttributeBean> lineup = (Of(s.Role).Pvp.GetValueOrDefault(req.castleId) ?? new List<HeroXYInfo>()).Select(x => fb.Helps.GetValueOrDefault(x.key)).Where(h => h?.castleId == req.castleId).Select(h => h.heroDetailed).ToList();
+                int code = row == null || !PveDone(fb, row) || Killed(fb, row) || lineup.Count == 0 ? NotYours : Status(s.Server) != Fighting ? NotNow : Left(s.Role) <= 0 ? NoChallenges : Session.Success;
+                s.Send(NetMessageType.GC_Club_Battle_Challenge, new GC_Club_Battle_Challenge_Msg { feedback = code, castleId = req.castleId, clubWaveType = req.clubWaveType });
+                if (code != Session.Success)
+                    return;
+                Of(s.Role).Used++;
+                // Inspiring raises the lineup's attack by the row's attribute (per 10000).
+                int bonus = s.Server.Tables.Rows<ClubInspirePVPTemplateVO>().FirstOrDefault(r => r.id == Of(s.Role).Inspired)?.attribute ?? 0;
+                List<HeroAttributeBean> fighters = lineup.Select(h => new HeroAttributeBean { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, hp = h.hp, attack = h.attack * (10000 + bonus) / 10000, armor = h.armor, crit = h.crit, critDamage = h.critDamage, fightPower = h.fightPower, finishFateIds = string.Empty }).ToList();
+                HeroAttributeBean boss = Boss(s.Server, row);
+                boss.hp = (int)fb.BossHp[row.castleID];
+                HeroTemplateVO hero = s.Server.Tables.Rows<HeroTemplateVO>().FirstOrDefault(h => h.heroID == row.PVPBossID);
+                GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(s.Role, fighters), new PvpSide { Key = row.castleID, Name = hero?.nameType ?? string.Empty, Level = boss.lv, Heroes = { boss } });
+                long hurt = Math.Min(boss.hp, record.battleInfoList.SelectMany(b => b.roundInfoList).Where(r => (r.attackType & (PvpBattle.DefendRound | PvpBattle.InitRound)) == 0).Sum(r => -r.enemyDamagehp));
+                fb.BossHp[row.castleID] -= hurt;
+                if (!fb.Damage.ContainsKey(row.castleID))
+                    fb.Damage[row.castleID] = new Dictionary<long, long>();
+                fb.Damage[row.castleID][s.Role.Info.roleKey] = fb.Damage[row.castleID].GetValueOrDefault(s.Role.Info.roleKey) + hurt;
+                if (Castles(s.Server, fb).All(r => Killed(fb, r)) && Level(s.Server, fb.FightLevel + 1) != null)
+                    fb.OpenLevel = Math.Max(fb.OpenLevel, fb.FightLevel + 1);
+                s.Send(NetMessageType.GC_War_End, new GC_War_End_Msg { win = Killed(fb, row) ? 1 : 0, num = 1, RewardsList = { new RewardsInfo() } });
+                s.Send(NetMessageType.GC_Club_Pvp_Rank, new GC_Club_Pvp_Rank_Msg { clubId = club.Id, castleId = row.castleID, clubBattleRPvpRankInfoList = Ranks(s.Server, fb, row) });
+                SendCastles(s, fb);
+                s.Send(NetMessageType.GC_PVP_Battle, record);
+            });
+            server.On(NetMessageType.CG_Club_Battle_Rank, (s, m) =>
+            {
+                s.Read<CG_Club_Battle_Rank_Msg>(m);
+                int rank = 0;
+                s.Send(NetMessageType.GC_Club_Battle_Rank, new GC_Club_Battle_Rank_Msg
+                {
+                    clubBattleRankInfoList = Club.Of(s.Server).Select(c => (c, fb: Of(s.Server, c))).OrderByDescending(t => t.fb.OpenLevel).ThenByDescending(t => t.c.Lv)
+                        .Select(t => new ClubBattleRankInfo { clubId = t.c.Id, clubName = t.c.Name, clubLordName = t.c.Members.FirstOrDefault(x => x.Title == ClubDataCenter.JOB_ZHANGMEN)?.Name ?? string.Empty, clubPeopleNum = t.c.Members.Count, level = t.c.Lv, progress = t.fb.OpenLevel, rank = ++rank }).ToList()
+                });
+            });
+            server.On(NetMessageType.CG_Club_Level_Info, (s, m) =>
+            {
+                CG_Club_Level_Info_Msg req = s.Read<CG_Club_Level_Info_Msg>(m);
+                Fb fb = Mine(s, req.clubId, out Club.Data club);
+                int code = fb == null || req.selectLevel > fb.OpenLevel || Level(s.Server, req.selectLevel) == null ? NotYours : !Right(s, j => j.chooseCopy) ? NoRight : Session.Success;
+                if (code == Session.Success)
+                    fb.SelectLevel = req.selectLevel;
+                s.Send(NetMessageType.GC_Club_Level_Info, new GC_Club_Level_Info_Msg { feedback = code, openLevel = fb?.OpenLevel ?? 0, activeLevel = fb?.FightLevel ?? 0, selectLevel = fb?.SelectLevel ?? 0 });
+            });
         }
 
         /// <summary>Keeps the role's posting of its castle's heroes.</summary>
