@@ -111,4 +111,22 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.True(city.Screen.Until("ClubFbEntrancePanel(Clone)", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
     }
+
+    [Fact]
+    public void C_TheClubsRankByTheLevelOpenedAndTheLevelsShowTheirAwards()
+    {
+        city.Click("ClubFbEntrancePanel(Clone)/btnRank");
+        city.Until(() => city.Screen.Find("ClubFBRankPanel(Clone)/clubFbRanking")?.GetComponent<UILabel>().text == "1");
+        Assert.Equal(Key("ClubLevel_1"), city.Text("ClubFBRankPanel(Clone)/clubFbProgress"));
+        Assert.Equal("Aldric's Hall", city.Text("rankItemGrid/0/clubName"));
+        Assert.Equal("3/30", city.Text("rankItemGrid/0/clubMenberNumLabel"));
+        city.Click("ClubFBRankPanel(Clone)/btnClose");
+
+        // The level chosen for the next day: the one row, open, its win award the 2000 gold of A.
+        city.Click("ClubFbEntrancePanel(Clone)/btnTomorrow");
+        Assert.Equal(Key("ClubLevel_1"), city.Text("battlesSuperGrid/0/levelNameLable"));
+        Assert.NotNull(city.Screen.Find("battlesSuperGrid/0/alreadyOpen"));
+        Assert.Equal("2000", city.Text("awards/awardWin/AwardItem(Clone)/lblNumber"));
+        city.Click("ClubFBSelectedLevelPanel(Clone)/btnClose");
+    }
 }
