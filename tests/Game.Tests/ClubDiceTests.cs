@@ -3,7 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // The club dice (job 56): from the club scene's ClubShakeDice building, a roll of the server's dice,
-// a diamond reroll refused for too few diamonds, and banking the ClubDodHero row of the hero faces.
+// a diamond reroll refused for too few diamonds, and banking the ClubDodHero row of the hero faces;
+// then the dice shop paid with the points the banked dice gave. The tests run in name order.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubDiceTests : IClassFixture<InCity>
 {
     private readonly InCity city;
@@ -66,5 +68,29 @@ public class ClubDiceTests : IClassFixture<InCity>
         Assert.Equal(faces, st.Banked);
         city.Until(() => city.Screen.Find("ShakeDicePanel(Clone)/numRank/ScrollView/grid")?.transform.childCount == 1);
         city.Click("ShakeDicePanel(Clone)/btnClose");
+    }
+
+    [Fact]
+    public void TheDiceShopSellsForThePointsTheBankedDiceGave()
+    {
+        // The banked row's second reward is the club contribution the dice shop's rows are priced in.
+        Club.Member me = Club.MemberOf(city.Role);
+        int points = me.Cur;
+        Assert.True(points >= 10);
+        long gold = city.Role.Res.gold;
+        int items = Bag.CountOf(city.Role, 5);
+        city.Click("ClubShakeDice");
+        city.Click("ShakeDicePanel(Clone)/btnShop");
+        city.Click("ShakeDiceShopPanel(Clone)/tab1/ScrollView/shopItemGrid/0/buyBtn");
+        city.Until(() => me.Cur == points - 10);
+        Assert.Equal(gold + 10000, city.Role.Res.gold);
+
+        // Its one purchase gone from the list, the next row costs more points than are left: nothing is bought.
+        city.Until(() => city.Screen.Find("ShakeDiceShopPanel(Clone)/tab1/ScrollView/shopItemGrid/0/costNum")?.GetComponent<UILabel>().text == "500");
+        city.Click("ShakeDiceShopPanel(Clone)/tab1/ScrollView/shopItemGrid/0/buyBtn");
+        Assert.True(city.Screen.Until("MaterialOriginPanel(Clone)"), city.Screen.Tree());
+        city.Idle();
+        Assert.Equal(points - 10, me.Cur);
+        Assert.Equal(items, Bag.CountOf(city.Role, 5));
     }
 }

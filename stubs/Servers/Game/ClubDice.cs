@@ -1,7 +1,8 @@
 // Stand-in for the game server's club dice (the client's ClubDiceGCHandler group): a member's rolls of
 // the day, the five dice drawn by the server (imageCount = hero faces), rerolls of the other dice (the
 // constant row's free ones, then diamonds by the ClubDodHeroChange rows), banking the ClubDodHero row's
-// rewards of the hero faces; the club and member lists of the hero faces banked. The client never sends
+// rewards of the hero faces (the second, club contribution, the dice shop's currency); the club and member
+// lists of the hero faces banked and the club's best banker. The client never sends
 // CG_Club_Enter_Dice: the state goes out with the rank list the panel asks for on opening.
 using System;
 using System.Collections.Generic;
@@ -55,6 +56,11 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Club_Dice_Rank, (s, m) =>
             {
                 Enter(s);
+                // The role's club's best banker of hero faces (ClubShakeDiceDataCenter keeps it).
+                var best = (Club.ClubOf(s.Role)?.Members ?? new List<Club.Member>()).Select(x => (x, n: s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == x.Uid)?.State<State>().Banked ?? 0))
+                    .OrderByDescending(t => t.n).FirstOrDefault();
+                if (best.n > 0)
+                    s.Send(NetMessageType.GC_Club_Dice_Best, new GC_Club_Dice_Best_Msg { roleName = best.x.Name, imageCount = best.n });
                 var reply = new GC_Club_Dice_Rank_Msg();
                 int rank = 0;
                 foreach (var c in Club.Of(s.Server).Select(c => (c, n: c.Members.Sum(x => s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == x.Uid)?.State<State>().Banked ?? 0)))
