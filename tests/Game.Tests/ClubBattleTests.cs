@@ -4,9 +4,10 @@ using UnityEngine;
 using Xunit;
 
 // The club battle (job 54): from the club scene's ClubInstance building through the entrance list to
-// the castles; a hero lent to a castle before the hours (the ClubLevel row's gold), and in the hours
-// the castle's PVE wave fought by the castle's heroes on the battle engine, whose win opens the
-// castle's boss. One game serves the class; the tests run in name order.
+// the castles; a hero lent to a castle before the hours (the ClubLevel row's gold), taken down and up
+// again, and in the hours the castle's PVE wave fought by the castle's heroes on the battle engine,
+// whose win opens the castle's boss: its lineup, a challenge bought when none is left, an inspire and
+// the replayed fight; the club ranking and the levels. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubBattleTests : IClassFixture<InCity>
 {
@@ -45,6 +46,16 @@ public class ClubBattleTests : IClassFixture<InCity>
         ClubHeroHelpInfo mine = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).Helps[city.Role.Info.roleKey];
         Assert.Equal(11, mine.castleId);
         Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+
+        // A post with the changeHero right takes a castle's hero down to the idle ones and up again.
+        Assert.Equal(Key("clubfb_switchhero"), city.Text("info/btmModify/btmLabelButton"));
+        city.Click("info/btmModify");
+        city.Click("slots/slot0");
+        city.Until(() => city.Screen.Find("slots/slot0/emptyMark") != null);
+        Assert.Equal(Servers.Game.ClubBattle.Idle, mine.castleId);
+        city.Click("ScrollView/btmHeroGrid/0");
+        city.Until(() => city.Screen.Find("slots/slot0/heroPortrait") != null);
+        Assert.Equal(11, mine.castleId);
         city.Click("ClubFbHelpHeroPanel(Clone)/btnClose");
 
         // In the hours: the castle's wave, fought by the lent hero, won.
