@@ -1,6 +1,6 @@
 // Stand-in for the phone's screen and touch input: the active UI printed as an indented tree of
 // object names with label texts, input values and toggle states, and taps and typing given as
-// commands, one a line. Taps go through the NGUI replacement's click dispatch (UICamera).
+// commands, one a line. Taps and drags go through the NGUI replacement's dispatch (UICamera).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,9 +29,10 @@ namespace Player
             "until NAME [S]      run frames until NAME is on screen (at most S seconds, default 30)\n" +
             "tree                print the active UI\n" +
             "click NAME|PATH     tap an object\n" +
+            "drag NAME|PATH TO   press an object, move the finger onto TO (of the UI or the scene) and let go\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
             "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
-            "clock HH:MM         set the game server's clock to that time of today\n" +
+            "clock [+D] HH:MM    set the game server's clock to HH:MM, D days from today (its ClockShift)\n" +
             "quit                end";
 
         /// <summary>Runs one command line; false when it was quit.</summary>
@@ -70,6 +71,14 @@ namespace Player
                             Tap(go);
                         break;
                     }
+                case "drag":
+                    {
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        GameObject go = Find(a[0]), target = a.Length > 1 ? Find(a[1]) : null;
+                        if (go == null || target == null || !UICamera.Drag(go, target))
+                            output.WriteLine("not on screen: " + (go == null ? a[0] : arg));
+                        break;
+                    }
                 case "type":
                     {
                         string[] a = arg.Split(new[] { ' ' }, 2);
@@ -87,8 +96,12 @@ namespace Player
                         boot.Channel.SignIn(arg);
                     break;
                 case "clock":
-                    boot.Game.ClockShift = DateTime.Today + TimeSpan.Parse(arg, CultureInfo.InvariantCulture) - DateTime.Now;
-                    break;
+                    {
+                        string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        DateTime at = DateTime.Today.AddDays(a.Length > 1 ? int.Parse(a[0], CultureInfo.InvariantCulture) : 0) + TimeSpan.Parse(a[a.Length - 1], CultureInfo.InvariantCulture);
+                        boot.Game.ClockShift = at - DateTime.Now;
+                        break;
+                    }
                 case "quit":
                 case "exit":
                     return false;

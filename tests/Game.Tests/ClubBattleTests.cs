@@ -30,7 +30,9 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.True(city.Screen.Until("ClubMainUIPanel(Clone)", 30), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
         city.Click("ClubInstance");
-        city.Click("ClubCompetitiveEntranceUIpanel(Clone)/scrollView/grid/0");
+        // The club boss comes first in the list, the club battle second.
+        Assert.Equal(Key("Club_Function_4"), city.Text("ClubCompetitiveEntranceUIpanel(Clone)/scrollView/grid/1/nameLabel"));
+        city.Click("ClubCompetitiveEntranceUIpanel(Clone)/scrollView/grid/1");
         city.Until(() => city.Screen.Find("ClubFbEntrancePanel(Clone)/labelTips")?.GetComponent<UILabel>().text == Key("clubfb_nothelp"));
         Assert.Equal(Key("ClubCastle_11_pve"), city.Text("castles/castle1/labelPve"));
 

@@ -5,8 +5,9 @@ using Servers.Game;
 using Xunit;
 
 // The beginners' guide (job 4), on a game server whose new roles start at the guide's first step:
-// the newbie battle with its in-battle dialogue, the story, the first campaign wave and the guide's
-// dialogues in the city; the server keeps each step the client syncs, so a restart resumes there.
+// the newbie battle with its in-battle dialogue and skill drag, the story, the first campaign wave and
+// the guide's dialogues in the city; the server keeps each step the client syncs, so a restart resumes
+// there; the finished guide leaves the role at the level every role starts at.
 public class GuideTests : IDisposable
 {
     private readonly GameBoot boot;
@@ -81,8 +82,21 @@ public class GuideTests : IDisposable
         NextWords("Dialogue_1_1");
         Assert.Equal(100, Role.GuideStep);
         NextWords("Dialogue_1_2");
+
+        // The finger shows the drag of the first hero's skill from its button onto the enemies' path, the
+        // game held still; the player drags it there (the skill's circle where the ray from the battle
+        // camera meets the ground) and the skill is cast, which spends its energy.
+        Assert.True(screen.Until("BeginnersGuidePanel/guidePointer/dragAnimation"), screen.Tree());
+        Assert.Equal(2, StepOnServer(2));
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Assert.Equal("50/100", screen.Find("UIBattlePanel/energyCtrl/slederText").GetComponent<UILabel>().text);
+        Assert.True(UICamera.Drag(screen.Find("BeginnersGuidePanel/guidePointer/clickArea"), screen.Find("Path1/point_1")));
+        // The drag ends both steps (two syncs in one frame, which the server may take in either order).
+        Assert.InRange(StepOnServer(3), 3, 4);
+        Assert.Equal(1, WaveRecord.instance.warReportUser.ds);
+        Assert.NotEqual(0f, UnityEngine.Time.timeScale);
+        Assert.Equal("20/100", screen.Find("UIBattlePanel/energyCtrl/slederText").GetComponent<UILabel>().text);
         Assert.True(screen.Until("FbJieSuanUIpanel/winPanel/refightBtn", 120), screen.Tree());
-        Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
 
         // The story, then the campaign's first wave.
         Click("FbJieSuanUIpanel/winPanel/refightBtn");
@@ -105,8 +119,6 @@ public class GuideTests : IDisposable
 
         // In the city the guide goes on with its dialogue; the server keeps the step reached.
         Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
-        // The first wave levelled the role up: the guide waits until its notice is closed.
-        Click("LevelUpNotepanel/okButton");
         NextWords("Dialogue_2_1");
         Assert.Equal(600, Role.GuideStep);
         Assert.Equal(2, Role.State<Newguide.Progress>().DetailedStep);
@@ -137,5 +149,8 @@ public class GuideTests : IDisposable
         // Past the group's last step: the forced guide is done (the client syncs one past it, then once more
         // on the last forced group, two requests in one frame), and a next entry starts no guide.
         Assert.InRange(StepOnServer(5), 5, 6);
+        // The guide leaves the role where every role starts: the level, and the functions its rows open there.
+        Assert.Equal(Role.StartLevel, Role.Info.lv);
+        Assert.Equal(Role.StartLevel, RoleDataCenter.roleInfoData.roleInfoBean.lv);
     }
 }

@@ -37,8 +37,6 @@ namespace Servers.Game
             Res = new RoleResBean { diamond = 5000, gold = 500000, exploit = 1000, herosoul = 1000, expPool = 100000, essence = 1000, goldPetScore = 1000, artifactessence = 1000, turntableessence = 1000, mineral = 1000 };
             War = new RoleWarBean { curMapId = 1, curWaveId = 1, maxWave = 101 };
             GuideStep = startTheGuide ? 0 : GuideDone;
-            if (startTheGuide)
-                Info.lv = 1;
             OpenFunctions.UnionWith(FunctionsMet());
             PlayerExpTemplateVO row = server.Tables.Rows<PlayerExpTemplateVO>().FirstOrDefault(r => r.lv == Info.lv);
             Physical.physical = row?.physical ?? 0;
@@ -73,7 +71,12 @@ namespace Servers.Game
         public IEnumerable<int> FunctionsMet()
             => Server.Tables.Rows<NewFunctionTemplateVO>().Where(r => r.openLv <= Info.lv).Select(r => r.ID);
 
-        public void PushInfo() => Push(NetMessageType.GC_Update_Role, new GC_Update_Role_Msg { roleInfoBean = Info });
+        /// <summary>Pushes the role's info, with the truce left as of now.</summary>
+        public void PushInfo()
+        {
+            Info.nowarTime = Ornament.TruceLeft(this);
+            Push(NetMessageType.GC_Update_Role, new GC_Update_Role_Msg { roleInfoBean = Info });
+        }
 
         public void PushRes() => Push(NetMessageType.GC_Update_RoleRes, new GC_Update_RoleRes_Msg { roleResBean = Res });
 
