@@ -86,11 +86,11 @@ namespace Servers.Game
             });
             server.On(NetMessageType.CG_War_Report, (s, m) =>
             {
-                // A strongest-hero wave (Warhighest.cs) reports through the same request.
+                // A strongest-hero wave (Warhighest.cs) and a club castle's PVE wave (ClubBattle.Report) report through the same request.
                 CG_War_Report_Msg req = s.Read<CG_War_Report_Msg>(m);
                 if (Warhighest.Started(s.Role) != 0 && Warhighest.Started(s.Role) == req.warReportInfo.waveId)
                     Warhighest.Report(s, req);
-                else
+                else if (!ClubBattle.Report(s, req))
                     Report(s, req);
             });
             server.On(NetMessageType.CG_War_getReward, (s, m) =>
