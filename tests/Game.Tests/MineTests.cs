@@ -74,8 +74,9 @@ public class MineTests : IClassFixture<InCity>
     {
         Open();
         // Help on the gold area's held mine: the role is its helper, and the area shows it.
+        string evander = Others.Of(game.Role.Server)[^2].Info.name;
         game.Click("GrabMinePanle/btn_gold");
-        game.Screen.Frames(5);
+        game.Until(() => game.Text("GrabMinePanle/currmineData/mine2/nameLabel") == evander && game.Screen.Find("GrabMinePanle/currmineData/mine3") == null);
         game.Click("GrabMinePanle/currmineData/mine2/icon");
         game.Click("GrabMineDetailPanel/Btn_grabhelp");
         game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == game.Role.Info.name);
@@ -86,7 +87,7 @@ public class MineTests : IClassFixture<InCity>
         // The owner of the normal area's first mine sets six hours; when they are up the mine is
         // free and the owner has its yield: 120 a minute for 360 minutes.
         game.Click("GrabMinePanle/btn_normal");
-        game.Screen.Frames(5);
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine4") != null);
         game.Click("GrabMinePanle/currmineData/mine1/icon");
         game.Until(() => game.Screen.Find("GrabMineDetailPanel/SelfMark") != null);
         game.Click("GrabMineDetailPanel/Btn_set");
@@ -107,7 +108,7 @@ public class MineTests : IClassFixture<InCity>
         Mine.Holding held = Mine.Of(game.Role.Server)[202];
         int share = Mine.Yield(game.Role.Server, StaticDataCenter.GetMineDataByID(202), held).output / 5;
         game.Click("GrabMinePanle/btn_gold");
-        game.Screen.Frames(5);
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine3") == null);
         game.Click("GrabMinePanle/currmineData/mine2/icon");
         game.Until(() => game.Screen.Find("GrabMineDetailPanel/Btn_cancel/leaveLabel") != null);
         game.Click("GrabMineDetailPanel/Btn_cancel");
