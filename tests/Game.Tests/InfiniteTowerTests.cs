@@ -1,0 +1,156 @@
+using Servers.Game;
+using Xunit;
+
+// The infinite tower (job 43): the CityInfiniteTower building's entrance loads the tower's scene with
+// InfiniteTowerPanel; an attribute is picked, the floor's three stages are fought on the server and
+// replayed, the floor's star rewards shown; the floor reward is claimed once from the ranking panel;
+// the treasure is bought; a lost floor is reset, and the floor cleared with full stars swept.
+[TestCaseOrderer("StartTests+ByName", "Game.Tests")]
+public class InfiniteTowerTests : IClassFixture<InCity>
+{
+    private readonly InCity game;
+
+    public InfiniteTowerTests(InCity game)
+    {
+        this.game = game;
+    }
+
+    private void Fight(int stage, string difficulty)
+    {
+        game.Until(() => game.Screen.Find("levelCtrlGroup/level" + stage + "/canChallenge") != null);
+        game.Click("levelCtrlGroup/level" + stage);
+        game.Click("InfiniteTowerChooseDifficultyPanel/" + difficulty + "/btnChallenge");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 120), game.Screen.Tree());
+    }
+
+    private void Back()
+    {
+        game.Click("PVPResultPanel/backBtn");
+        game.Until(() => !LoadingManager.IsLoading() && game.Screen.Find("InfiniteTowerPanel/scores") != null);
+    }
+
+    [Fact]
+    public void A_TheFirstFloorIsClimbedAtTheHardestDifficulty()
+    {
+        game.Click("CityInfiniteTower");
+        game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        game.Until(() => game.Screen.Find("InfiniteTowerPanel/chooseAttributePage/item0") != null);
+        Assert.Equal("第1层", game.Text("floorTitleGroup/floorNumber"));
+        Assert.Equal("第1关 青锋剑客", game.Text("levelCtrlGroup/level1/bossName"));
+
+        // The first pick is free; the lineup is the arena's.
+        game.Click("chooseAttributePage/item0");
+        game.Until(() => game.Text("InfiniteTowerPanel/attributeAddition") == "生命 [8ffe4c]+5%[-]...");
+        game.Click("levelCtrlGroup/level1");
+        Assert.Equal("3", game.Text("InfiniteTowerChooseDifficultyPanel/C/cStarNum"));
+        game.Click("InfiniteTowerChooseDifficultyPanel/btnEmbattle");
+        game.Click("ArenaLineUpPanel/btnAuto");
+        game.Click("ArenaLineUpPanel/btnSave");
+        game.Click("ArenaLineUpPanel/btnClose");
+        game.Until(() => ArenaDataCenter.GetMyFormation().Count == 3);
+
+        long gold = game.Role.Res.gold;
+        int diamond = game.Role.Res.diamond;
+        game.Click("InfiniteTowerChooseDifficultyPanel/C/btnChallenge");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 120), game.Screen.Tree());
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/winOBJ"));
+        Assert.Contains("lblNumber \"3000\"", game.Screen.Tree());
+        Back();
+        Fight(2, "C");
+        Back();
+        Fight(3, "C");
+        Back();
+
+        // The floor's 9 stars pay its three star tiers; the second floor is next.
+        game.Until(() => game.Screen.Find("CommonRewardPanel/labelTipText") != null);
+        Assert.Equal("第1层通关，共获得9星", game.Text("CommonRewardPanel/labelTipText"));
+        Assert.Equal(gold + 3000 * 3 + 12000, game.Role.Res.gold);
+        Assert.Equal(diamond + 60, game.Role.Res.diamond);
+        Assert.Equal("第2层", game.Text("floorTitleGroup/floorNumber"));
+        Assert.Equal("9", game.Text("scores/bestScoresInHistory"));
+        game.Click("CommonRewardPanel/btnClose");
+
+        // The next floor's pick costs stars now.
+        game.Click("chooseAttributePage/item2");
+        game.Until(() => game.Text("scores/availableStars") == "3");
+        game.Click("InfiniteTowerPanel/btnCurFloorAward");
+        Assert.Equal("0", game.Text("InfiniteTowerAwardsPreviewPanel/starCount"));
+        Assert.NotNull(game.Screen.Find("InfiniteTowerAwardsPreviewPanel/tierA/notGot"));
+        game.Click("InfiniteTowerAwardsPreviewPanel/btnClose");
+    }
+
+    [Fact]
+    public void B_TheFloorRewardIsTakenOnce()
+    {
+        game.Click("InfiniteTowerPanel/btnRank");
+        game.Until(() => game.Screen.Find("ClimbRankingPanel/rankPage/rankView/grid/0/starLabel") != null);
+        Assert.Equal("9", game.Text("rankView/grid/0/starLabel"));
+        game.Click("ClimbRankingPanel/tabCtrl/tabFloorReward");
+        Assert.Equal("历史最高通关：第1层", game.Text("floorRewardPage/labelMaxFloor"));
+        Assert.NotNull(game.Screen.Find("floorRewardView/grid/1/substandardBtn"));
+
+        int diamond = game.Role.Res.diamond;
+        game.Click("floorRewardView/grid/0/getBtn");
+        game.Until(() => game.Screen.Find("floorRewardView/grid/0/gotBtn") != null);
+        Assert.Equal(diamond + 20, game.Role.Res.diamond);
+        game.Click("CommonRewardPanel/btnClose");
+
+        // Taken twice (sent past the hidden button): refused.
+        ClimbCGMessage.CG_Pass_Reward(1);
+        game.Until(() => game.Screen.Tree().Contains("This floor reward is taken already."));
+        game.Click("UILogPanel/OKBtn");
+        Assert.Equal(diamond + 20, game.Role.Res.diamond);
+        game.Click("ClimbRankingPanel/btnClose");
+    }
+
+    [Fact]
+    public void C_TheTreasureIsBoughtOnce()
+    {
+        long gold = game.Role.Res.gold;
+        int diamond = game.Role.Res.diamond;
+        game.Click("InfiniteTowerPanel/infiniteTreasureBtn");
+        Assert.Equal("80", game.Text("infiniteTreasurePage/curPrice"));
+        game.Click("infiniteTreasurePage/buyBtn");
+        game.Until(() => game.Screen.Find("infiniteTreasurePage/purchasedBtn") != null);
+        Assert.Equal(gold + 50000, game.Role.Res.gold);
+        Assert.Equal(diamond - 80, game.Role.Res.diamond);
+        game.Click("infiniteTreasurePage/btnClose");
+    }
+
+    [Fact]
+    public void D_ALostFloorIsResetAndTheFullStarFloorSwept()
+    {
+        Fight(1, "A");
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/loseOBJ"));
+        Back();
+        Assert.Equal("第2层挑战失败，请重置后再来", game.Text("failedTip/failedTipText"));
+        Assert.Equal("1/1", game.Text("resetGroup/resetTimes"));
+
+        int diamond = game.Role.Res.diamond;
+        game.Click("resetGroup/enabledResetBtn");
+        game.Click("UILogPanel/OKBtn");
+        game.Until(() => game.Screen.Find("floorTitleGroup/floorNumber")?.GetComponent<UILabel>().text == "第1层");
+        Assert.Equal(diamond - 20, game.Role.Res.diamond);
+        Assert.NotNull(game.Screen.Find("sweepGroup/btnSweep"));
+
+        // The new round's first pick is free again; the floor cleared with 9 stars is swept.
+        game.Click("chooseAttributePage/item1");
+        game.Until(() => game.Screen.Find("chooseAttributePage") == null);
+        long gold = game.Role.Res.gold;
+        game.Click("sweepGroup/btnSweep");
+        game.Until(() => game.Screen.Find("sweepResultPage/btnOk") != null);
+        Assert.Equal("3000", game.Text("sweepResultPage/award0/awardACount"));
+        Assert.Equal(gold + 3000 * 3 + 12000, game.Role.Res.gold);
+        game.Click("sweepResultPage/btnOk");
+        game.Until(() => game.Text("floorTitleGroup/floorNumber") == "第2层");
+        Assert.Equal("9", game.Text("chooseAttributePage/tip1/availableStars"));
+    }
+
+    [Fact]
+    public void E_TheTowerIsLeftForTheCity()
+    {
+        game.Click("InfiniteTowerPanel/btnClose");
+        game.Until(() => !LoadingManager.IsLoading() && game.Screen.Find("CompetitiveEntranceUIpanel/lblTitle") != null);
+        Assert.Equal("无尽之塔", game.Text("CompetitiveEntranceUIpanel/lblTitle"));
+    }
+}
