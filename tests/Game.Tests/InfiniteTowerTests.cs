@@ -118,7 +118,32 @@ public class InfiniteTowerTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void D_ALostFloorIsResetAndTheFullStarFloorSwept()
+    public void D_TheHiddenFloorOpenedByNineStarsIsFoughtOnce()
+    {
+        int diamond = game.Role.Res.diamond;
+        game.Click("InfiniteTowerPanel/mysteriousFloorBtn");
+        Assert.Equal("30", game.Text("mysteriousFloorPage/award0/lblNumber"));
+        game.Click("mysteriousFloorPage/btnChallenge");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 120), game.Screen.Tree());
+        Assert.NotNull(game.Screen.Find("PVPResultPanel/winOBJ"));
+        Back();
+        Assert.Equal(diamond + 30, game.Role.Res.diamond);
+        Assert.Null(game.Screen.Find("InfiniteTowerPanel/mysteriousFloorBtn"));
+
+        // The hidden floor's intro plays after the treasure's (the code shows one at a time).
+        game.Until(() => game.Screen.Find("OpenFunctionPanel/ctrlRoot/funcName") != null);
+        Assert.Equal("神秘试炼", game.Text("OpenFunctionPanel/ctrlRoot/funcName"));
+        game.Click("OpenFunctionPanel/ctrlRoot");
+        game.Until(() => game.Screen.Find("OpenFunctionPanel") == null);
+
+        // One try: a second is refused.
+        ClimbCGMessage.CG_Dekaron_HiddenPass();
+        game.Until(() => game.Screen.Tree().Contains("This stage cannot be challenged now."));
+        game.Click("UILogPanel/OKBtn");
+    }
+
+    [Fact]
+    public void E_ALostFloorIsResetAndTheFullStarFloorSwept()
     {
         Fight(1, "A");
         Assert.NotNull(game.Screen.Find("PVPResultPanel/loseOBJ"));
@@ -133,21 +158,32 @@ public class InfiniteTowerTests : IClassFixture<InCity>
         Assert.Equal(diamond - 20, game.Role.Res.diamond);
         Assert.NotNull(game.Screen.Find("sweepGroup/btnSweep"));
 
-        // The new round's first pick is free again; the floor cleared with 9 stars is swept.
+        // The new round's first pick is free again. The floor fought before may skip its replay.
         game.Click("chooseAttributePage/item1");
         game.Until(() => game.Screen.Find("chooseAttributePage") == null);
+        game.Click("levelCtrlGroup/level1");
+        game.Click("InfiniteTowerChooseDifficultyPanel/C/btnChallenge");
+        game.Until(() => game.Screen.Find("PVPPanel/labelSkip")?.GetComponent<UILabel>().text == "跳过");
+        game.Click("PVPPanel/btnSkip");
+        Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 10), game.Screen.Tree());
+        Back();
+
+        // The floor cleared with 9 stars: its other stages are swept at the hardest difficulty and
+        // pay the star tiers not reached yet.
         long gold = game.Role.Res.gold;
         game.Click("sweepGroup/btnSweep");
         game.Until(() => game.Screen.Find("sweepResultPage/btnOk") != null);
+        Assert.Equal("第二关", game.Text("sweepResultPage/award0/levelTitle"));
         Assert.Equal("3000", game.Text("sweepResultPage/award0/awardACount"));
-        Assert.Equal(gold + 3000 * 3 + 12000, game.Role.Res.gold);
+        Assert.Null(game.Screen.Find("sweepResultPage/award2"));
+        Assert.Equal(gold + 3000 * 2 + 10000, game.Role.Res.gold);
         game.Click("sweepResultPage/btnOk");
         game.Until(() => game.Text("floorTitleGroup/floorNumber") == "第2层");
         Assert.Equal("9", game.Text("chooseAttributePage/tip1/availableStars"));
     }
 
     [Fact]
-    public void E_TheTowerIsLeftForTheCity()
+    public void F_TheTowerIsLeftForTheCity()
     {
         game.Click("InfiniteTowerPanel/btnClose");
         game.Until(() => !LoadingManager.IsLoading() && game.Screen.Find("CompetitiveEntranceUIpanel/lblTitle") != null);

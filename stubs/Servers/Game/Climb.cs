@@ -2,12 +2,12 @@
 // stages, each at three difficulties: the EndlessDekaron row floor*100 + stage*10 + difficulty. A stage
 // is a PvpBattle fight of the role's arena lineup, raised by the attributes picked this round, against
 // the row's robots (hero rows at the row's wave as level); it is won when the fight is won with no more
-// heroes lost than the row's condition 1 allows. A win gives the row's stars and rewards; the third
-// stage clears the floor: the layer rewards of its 3, 6 and 9 star tiers (rows x13, x23, x33), a full
-// 9 stars makes the floor sweepable (and opens the hidden floor of the Mystical row whose lv is the
-// floor), the next floor offers the AttributeBonus rows (stars spent, free at none) and a Treasure row
-// by weight. A loss ends the round until a reset (the VIP row's endlessCount a day, at the RestartCost
-// rows' diamonds). Sweeping clears a sweepable floor at difficulty 3. The LayerReward rows are claimed
+// heroes lost than the row's condition 1 allows. A win gives the row's stars and rewards, and the layer
+// rewards of the floor's star tiers (3, 6, 9: rows x13, x23, x33) that they reach; the third stage
+// clears the floor: a full 9 stars makes it sweepable (and opens the hidden floor of the Mystical row
+// whose lv is the floor, one try at its robots), the next floor offers the AttributeBonus rows (stars
+// spent, free at none) and a Treasure row by weight. A loss ends the round until a reset (the VIP row's endlessCount a day, at the RestartCost
+// rows' diamonds). Sweeping clears the rest of a sweepable floor at difficulty 3. The LayerReward rows are claimed
 // once each from the best floor cleared; the ranking is by best stars.
 using System;
 using System.Collections.Generic;
@@ -111,7 +111,7 @@ namespace Servers.Game
                     EndlessDekaronTemplateVO row = Row(s.Server, state.Floor, state.Pass, 3);
                     Items.Give(s.Role, row.rewardType1, row.rewardID1, row.rewardNum1);
                     Items.Give(s.Role, row.rewardType2, row.rewardID2, row.rewardNum2);
-                    AddStars(state, row.star);
+                    AddStars(s.Role, state, row.star);
                 }
                 ClearFloor(s.Role, false);
                 s.Send(NetMessageType.GC_Sweep_Steps, new GC_Sweep_Steps_Msg());
@@ -175,7 +175,7 @@ namespace Servers.Game
                     new RewardData { rewardKind = row.rewardType2, rewardId = row.rewardID2, rewardCount = row.rewardNum2 } } });
                 Items.Give(role, row.rewardType1, row.rewardID1, row.rewardNum1);
                 Items.Give(role, row.rewardType2, row.rewardID2, row.rewardNum2);
-                AddStars(state, row.star);
+                AddStars(s.Role, state, row.star);
                 if (++state.Pass > 3)
                     ClearFloor(role, true);
             }
@@ -216,30 +216,32 @@ namespace Servers.Game
             s.Send(NetMessageType.GC_Dekaron_HiddenPass, new GC_Dekaron_HiddenPass_Msg());
         }
 
-        private static void AddStars(State state, int stars)
+        /// <summary>A stage's stars; a star tier of the floor (3, 6, 9: rows x13, x23, x33) reached by them pays its layer rewards.</summary>
+        private static void AddStars(Role role, State state, int stars)
         {
+            int before = state.Stars.Sum();
             state.Stars.Add(stars);
             state.CurrentStar += stars;
             state.RoundStar += stars;
             state.TodayMaxStar = Math.Max(state.TodayMaxStar, state.RoundStar);
             state.HistoryMaxStar = Math.Max(state.HistoryMaxStar, state.RoundStar);
-        }
-
-        /// <summary>The floor's three stages are done: its layer rewards, then the next floor (or the top reached).</summary>
-        private static void ClearFloor(Role role, bool fought)
-        {
-            State state = Of(role);
-            GameServer server = role.Server;
-            int total = state.Stars.Sum();
             for (int tier = 1; tier <= 3; tier++)
             {
-                EndlessDekaronTemplateVO layer = Row(server, state.Floor, tier, 3);
-                if (layer == null || total < tier * 3)
+                EndlessDekaronTemplateVO layer = Row(role.Server, state.Floor, tier, 3);
+                if (layer == null || before >= tier * 3 || before + stars < tier * 3)
                     continue;
                 Items.Give(role, layer.rewardLayerType1, layer.rewardLayerID1, layer.rewardLayerNum1);
                 Items.Give(role, layer.rewardLayerType2, layer.rewardLayerID2, layer.rewardLayerNum2);
                 Items.Give(role, layer.rewardLayerType3, layer.rewardLayerID3, layer.rewardLayerNum3);
             }
+        }
+
+        /// <summary>The floor's three stages are done: the next floor (or the top reached).</summary>
+        private static void ClearFloor(Role role, bool fought)
+        {
+            State state = Of(role);
+            GameServer server = role.Server;
+            int total = state.Stars.Sum();
             state.HistoryMaxPass = Math.Max(state.HistoryMaxPass, state.Floor);
             state.UpStars = fought ? state.Stars.ToList() : new List<int>();
             if (total >= 9)
