@@ -134,7 +134,13 @@ public class InfiniteTowerTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Find("OpenFunctionPanel/ctrlRoot/funcName") != null);
         Assert.Equal("神秘试炼", game.Text("OpenFunctionPanel/ctrlRoot/funcName"));
         game.Click("OpenFunctionPanel/ctrlRoot");
-        game.Until(() => game.Screen.Find("OpenFunctionPanel") == null);
+        // Its last effect ends on the wall clock (TimerSchedule), a second later.
+        for (int i = 0; i < 200 && game.Screen.Find("OpenFunctionPanel") != null; i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            game.Screen.Frames(1);
+        }
+        Assert.Null(game.Screen.Find("OpenFunctionPanel"));
 
         // One try: a second is refused.
         ClimbCGMessage.CG_Dekaron_HiddenPass();
@@ -179,7 +185,8 @@ public class InfiniteTowerTests : IClassFixture<InCity>
         Assert.Equal(gold + 3000 * 2 + 10000, game.Role.Res.gold);
         game.Click("sweepResultPage/btnOk");
         game.Until(() => game.Text("floorTitleGroup/floorNumber") == "第2层");
-        Assert.Equal("9", game.Text("chooseAttributePage/tip1/availableStars"));
+        game.Until(() => game.Screen.Find("chooseAttributePage/tip1/availableStars")?.GetComponent<UILabel>().text == "9");
+        Assert.Equal(9, Climb.Of(game.Role).CurrentStar);
     }
 
     [Fact]
