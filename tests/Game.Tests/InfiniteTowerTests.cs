@@ -166,7 +166,7 @@ public class InfiniteTowerTests : IClassFixture<InCity>
 
         // The new round's first pick is free again. The floor fought before may skip its replay.
         game.Click("chooseAttributePage/item1");
-        game.Until(() => game.Screen.Find("chooseAttributePage") == null);
+        game.Until(() => game.Text("InfiniteTowerPanel/attributeAddition") == "攻击 [8ffe4c]+5%[-]...");
         game.Click("levelCtrlGroup/level1");
         game.Click("InfiniteTowerChooseDifficultyPanel/C/btnChallenge");
         game.Until(() => game.Screen.Find("PVPPanel/labelSkip")?.GetComponent<UILabel>().text == "跳过");
