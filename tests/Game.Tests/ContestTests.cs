@@ -153,8 +153,9 @@ public class ContestTests : IClassFixture<InCity>
         Contest.Run day = Contest.Advance(game.Role.Server);
         long gold = game.Role.Res.gold;
         ReopenAt(1, 12, 0);
+        // The server finishes the day before at the first request of the new day.
+        game.Until(() => day.Bracket.Count == 7);
         List<Contest.Entrant> places = Contest.Places(day);
-        Assert.Equal(7, day.Bracket.Count);
         // The bet was on the strongest (odds 1.50): paid when it won the final.
         Assert.Equal(gold + (places[0].Name == "Brenna" ? 15000 : 0), game.Role.Res.gold);
 
