@@ -1211,7 +1211,7 @@ public class LevelManagerBattle : LevelManagerBase
 
     public static void NPCDead(NpcAI npcai)
     {
-        instance.WinLose(true);
+        instance.WinLose(false);
     }
 
     private void DeactiveAllEnmey()

@@ -1,7 +1,8 @@
 // Stand-in for the game server's daily instances (the client's WarDailyGCHandler group, the KunLun
 // mirror): the tries a day by the VIP rows (dailyInstance), the tries bought (buyDailyInstance, at the
 // BattleReset rows of battleType 3), a run started (stamina taken), the heroes posted, and the end that
-// the client's own battle engine reports, rewarded by the instance's Reward and Bonus rows.
+// the client's own battle engine reports (the kills, the boss's life left or the protected NPC's),
+// rewarded by the instance's Reward and Bonus rows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,9 +99,10 @@ namespace Servers.Game
         }
 
         /// <summary>
-        /// The started run's end: a try used, and the rewards for its value as the client's battle panel
-        /// counts them (the Reward row's item per whole step of the value, and the item of the last
-        /// Bonus row whose threshold the value passes), given and listed in a GC_War_End.
+        /// The started run's end: a try used, and the rewards for its score as the client's battle panel
+        /// counts them (the Reward row's item per whole step of the score, and the item of the last
+        /// Bonus row whose threshold the score passes), given and listed in a GC_War_End. A protect run
+        /// whose NPC was killed is lost.
         /// </summary>
         private static void End(Session s, WarDailyEnd req)
         {
@@ -108,8 +110,8 @@ namespace Servers.Game
             DailyInstanceTemplateVO row = s.Server.Tables.Rows<DailyInstanceTemplateVO>().FirstOrDefault(r => r.ID == req.warDailyId);
             BattleNormalSetVO wave = row == null ? null : s.Server.Tables.Rows<BattleNormalSetVO>().FirstOrDefault(r => r.waveID == row.battleID);
             var end = new GC_War_End_Msg { waveId = wave?.waveID ?? 0, num = 1 };
-            int spawned = wave == null ? 0 : wave.monster.Split('|', StringSplitOptions.RemoveEmptyEntries).Sum(e => int.Parse(e.Split(',')[3]));
-            if (wave == null || state.Started != req.warDailyId || req.warDailyValue < 0 || (wave.gameMode == 1 && req.warDailyValue > spawned))
+            int score = wave == null ? -1 : Score(s.Server, wave, req.warDailyValue);
+            if (wave == null || state.Started != req.warDailyId || score < 0)
             {
                 end.feedback = War.NotOpen;
                 s.Send(NetMessageType.GC_War_End, end);
@@ -117,18 +119,43 @@ namespace Servers.Game
             }
             state.Started = 0;
             state.Used++;
-            end.win = end.star = 1;
+            end.win = end.star = wave.gameMode == 3 && req.warDailyValue == 0 ? 0 : 1;
             var rewards = new RewardsInfo();
             end.RewardsList.Add(rewards);
             RewardTemplateVO reward = s.Server.Tables.Rows<RewardTemplateVO>().FirstOrDefault(r => r.ID == row.rewardType);
             if (reward != null && reward.rewardValues > 0)
-                Give(s.Role, rewards, reward.itemType, reward.itemID, req.warDailyValue / reward.rewardValues * reward.itemNum);
+                Give(s.Role, rewards, reward.itemType, reward.itemID, score / reward.rewardValues * reward.itemNum);
             List<BonusTemplateVO> bonuses = row.bonusType.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(id => s.Server.Tables.Rows<BonusTemplateVO>().FirstOrDefault(r => r.ID == int.Parse(id))).Where(b => b != null).ToList();
-            BonusTemplateVO bonus = bonuses.LastOrDefault(b => req.warDailyValue > b.bonusValues1) ?? bonuses.FirstOrDefault();
+            BonusTemplateVO bonus = bonuses.LastOrDefault(b => score > b.bonusValues1) ?? bonuses.FirstOrDefault();
             if (bonus != null)
                 Give(s.Role, rewards, bonus.itemType, bonus.itemID, bonus.itemNum);
             s.Role.Push(NetMessageType.GC_WarDaily_ChallengeTimes, Times(s.Role));
             s.Send(NetMessageType.GC_War_End, end);
+        }
+
+        /// <summary>
+        /// The score of a run's reported value by its wave's mode, as the client's battle panel counts
+        /// it: the kills (mode 1), the boss's life lost (mode 2: the value is its life left) or the
+        /// NPC's life left (mode 3), both in ten-thousandths of the row's life at the wave's ratio;
+        /// -1 for a value the wave can't give.
+        /// </summary>
+        private static int Score(GameServer server, BattleNormalSetVO wave, int value)
+        {
+            List<string[]> monsters = wave.monster.Split('|', StringSplitOptions.RemoveEmptyEntries).Select(e => e.Split(',')).ToList();
+            long life = 0;
+            if (wave.gameMode == 1)
+                life = monsters.Sum(e => int.Parse(e[3]));
+            else if (wave.gameMode == 2)
+                life = (server.Tables.Rows<MonsterTemplateVO>().FirstOrDefault(r => r.boss > 0 && monsters.Any(e => int.Parse(e[1]) == r.monsterID))?.hp ?? 0L) * wave.hpRatio / 100;
+            else if (wave.gameMode == 3)
+                life = (server.Tables.Rows<HeroTemplateVO>().FirstOrDefault(r => r.heroID == wave.defenseModeNPC)?.hp ?? 0L) * wave.hpRatio / 100;
+            if (value < 0 || value > life)
+                return -1;
+            if (wave.gameMode == 2)
+                return (int)(10000f - value * 10000f / life);
+            if (wave.gameMode == 3)
+                return (int)(value * 10000f / life);
+            return value;
         }
 
         private static void Give(Role role, RewardsInfo rewards, int type, int id, int count)
