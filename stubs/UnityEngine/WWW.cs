@@ -19,6 +19,9 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction
     {
         private static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { UseCookies = false });
+        // Requests go one at a time in the order made, as over one connection, so their answers come back in that order.
+        private static readonly object s_Lock = new object();
+        private static System.Threading.Tasks.Task s_Queue = System.Threading.Tasks.Task.CompletedTask;
 
         private readonly string m_Url;
         private readonly string m_FilePath;
@@ -61,7 +64,8 @@ namespace UnityEngine
                     Finish("<url> malformed");
                     return;
                 }
-                System.Threading.Tasks.Task.Run(() => Send(uri, postData, headers));
+                lock (s_Lock)
+                    s_Queue = System.Threading.Tasks.TaskExtensions.Unwrap(s_Queue.ContinueWith(_ => Send(uri, postData, headers)));
             }
         }
 
