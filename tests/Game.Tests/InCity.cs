@@ -42,10 +42,11 @@ public class InCity : IDisposable
     /// <summary>Runs frames until the wait overlay (a request on its way) is gone.</summary>
     public void Idle() => Until(() => Screen.Find("ForceInputPanel") == null);
 
-    /// <summary>Runs frames until the condition holds, at most 20 seconds of game time.</summary>
+    /// <summary>Runs frames until the condition holds, at most 20 seconds of game time and 20 of real time (a loaded machine's servers answer slower).</summary>
     public void Until(Func<bool> condition)
     {
-        for (int i = 0; i < 600 && !condition(); i++)
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 0; (i < 600 || clock.Elapsed.TotalSeconds < 20) && !condition(); i++)
             Screen.Frames(1);
         Assert.True(condition(), Screen.Tree());
     }

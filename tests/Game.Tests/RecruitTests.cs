@@ -101,4 +101,23 @@ public class RecruitTests : IClassFixture<InCity>
         Assert.Equal(2000, city.Role.Res.diamond);
         Assert.Equal(heroes, Heroes.Of(city.Role).List.Count);
     }
+
+    [Fact]
+    public void E_ARoleOfTheGoalLevelWithoutTheGoalHeroIsToldSoAtARecruit()
+    {
+        // The constant row's goal: hero 90005 from level 31; the role has not got it (B's ten-pull may have drawn it).
+        Heroes.Of(city.Role).List.RemoveAll(h => h.heroId == 90005);
+        city.Role.AddExp(90000);
+        city.Role.Res.diamond = 5000;
+        SystemCGMessage.CG_Sys_GetTime();
+        city.Click("LevelUpNotepanel/okButton");
+        OpenRecruit();
+        if (city.Screen.Find("RecruitUIpanel/DiamondBack") != null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne");
+        city.Until(() => city.Screen.Find("DialoguePanel/leftVersion/labelWords")?.GetComponent<UILabel>().text == "紫霄真人尚未归入麾下，限时招募可得！");
+        city.Click("DialoguePanel/btnWords");
+        city.Click("RecruitResultUIpanel");
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+    }
 }

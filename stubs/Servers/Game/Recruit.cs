@@ -1,7 +1,8 @@
 // Stand-in for the game server's recruit (RecruitGCHandler): the recruit list with its free-draw
 // timers and the next draw of each cycle (CG_Show_Recruit), and single or ten-pull recruits
 // (CG_Hero_Recruit) that take the free draw, the items or the diamonds of the PubFree row and draw
-// heroes by the weights (odds) of the box rows that the Recruitycle row of each draw names.
+// heroes by the weights (odds) of the box rows that the Recruitycle row of each draw names; a role of
+// the constant row's goal level that has not got its goal hero is told so first (GC_Hero_Recruit_Specially).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +49,9 @@ namespace Servers.Game
                     // A limited recruit's row gives the event's points (rewardItemNum).
                     if (CycleType(row.recruitType) == 3)
                         LimitRecruit.AddScore(s.Role, row.rewardItemNum);
+                    constantTemplateVO goal = s.Server.Tables.Rows<constantTemplateVO>().First(r => r.id == 1);
+                    if (goal.goalHero != 0 && s.Role.Info.lv >= goal.goalHeroLevel && Heroes.Of(s.Role).List.All(h => h.heroId != goal.goalHero))
+                        s.Send(NetMessageType.GC_Hero_Recruit_Specially, new GC_Hero_Recruit_Specially_Msg());
                 }
                 s.Send(NetMessageType.GC_Hero_Recruit, reply);
             });
