@@ -162,6 +162,8 @@ public class ContestTests : IClassFixture<InCity>
         // The day before's top three on the podium; the review shows its bracket.
         game.Until(() => game.Screen.Find("top3/rank1/roleNameLabel")?.GetComponent<UILabel>().text == places[0].Name);
         Assert.Equal(places[1].Name, game.Text("top3/rank2/roleNameLabel"));
+        // The review opens once the new day's status (sign-up) is in.
+        game.Until(() => CompetitionDataCenter.Status == EmCompetitionStatus.CONTEST_STATUS_SIGNUP);
         game.Click("tabCtrl/tabReview");
         game.Until(() => game.Screen.Find("reviewPage/top8Ctrl/champion/roleNameLabel") != null);
         Assert.Equal(places[0].Name, game.Text("reviewPage/top8Ctrl/champion/roleNameLabel"));

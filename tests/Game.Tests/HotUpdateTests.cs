@@ -61,8 +61,10 @@ public class HotUpdateTests : IDisposable
     public void AnUnchangedListDownloadsNothing()
     {
         Start(login => login.ResourceBranch = "1000");
-        Assert.Contains(boot.Login.Requests, r => r.Contains("md5InfoFile_1000.txt"));
-        Assert.DoesNotContain(boot.Login.Requests, r => r.StartsWith("/Res/"));
+        string[] requests;
+        lock (boot.Login.Requests) requests = boot.Login.Requests.ToArray();
+        Assert.Contains(requests, r => r.Contains("md5InfoFile_1000.txt"));
+        Assert.DoesNotContain(requests, r => r.StartsWith("/Res/"));
         Assert.False(File.Exists(Path.Combine(data, "bgm_city.unity3d")));
     }
 

@@ -76,7 +76,8 @@ public class StartTests : IClassFixture<StartTests.Booted>
         Click("normalLoginPanel/btnLogin");
         screen.Frames(30);
         Assert.Equal(StormLocalization.Get("Account_Length_Short"), Text("normalLoginPanel/lblErrorNotice"));
-        Assert.DoesNotContain(game.Boot.Login.Requests, r => r.Contains("login.py"));
+        lock (game.Boot.Login.Requests)
+            Assert.DoesNotContain(game.Boot.Login.Requests, r => r.Contains("login.py"));
 
         // Wrong password: the login server refuses and the panel shows its refusal.
         UICamera.Type(screen.Find("popupListAccount/inputAccount"), "player1");
