@@ -206,9 +206,14 @@ namespace Servers.Game
             };
         }
 
-        /// <summary>Takes the broken-down hero's equipment and ornaments off.</summary>
+        /// <summary>Takes the broken-down hero's equipment, ornaments and artifacts off.</summary>
         private static void Unwear(Role role, long heroKey)
         {
+            foreach (ArtifactData artifact in Artifact.Of(role).List.Where(a => a.heroKey == heroKey))
+            {
+                artifact.heroKey = 0;
+                Artifact.Push(role, artifact);
+            }
             foreach (EquipBagInfo equip in Bag.Of(role).Equips.Where(e => e.heroKey == heroKey))
             {
                 equip.heroKey = 0;
