@@ -59,6 +59,9 @@ namespace Servers
                 push(session);
         }
 
+        /// <summary>The role with that role key, or null (a role not made yet, or another server's).</summary>
+        public Role RoleByKey(long roleKey) => Roles.Values.FirstOrDefault(r => r.Info.roleKey == roleKey);
+
         /// <summary>The account's role, made at its first entry.</summary>
         public Role RoleOf(string uid)
         {

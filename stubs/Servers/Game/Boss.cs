@@ -161,7 +161,7 @@ namespace Servers.Game
 
         private static List<BossRole> Ranking(GameServer server, Day day) => day.Hurt.OrderByDescending(h => h.Value).Select((h, i) =>
         {
-            Role role = server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == h.Key);
+            Role role = server.RoleByKey(h.Key);
             return new BossRole { rolekey = h.Key, nickname = role?.Info.name ?? string.Empty, ranking = i + 1, hurt = h.Value, image = role?.Info.image ?? 0, lv = role?.Info.lv ?? 0, vip = role?.Info.vipLv ?? 0, clubFlag = string.Empty };
         }).ToList();
     }

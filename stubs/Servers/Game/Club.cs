@@ -150,7 +150,7 @@ namespace Servers.Game
         private static void Remove(GameServer server, Data c, Member member)
         {
             c.Members.Remove(member);
-            Role role = server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == member.Uid);
+            Role role = server.RoleByKey(member.Uid);
             if (role != null) role.Info.clubId = 0;
             Others other = Others.Get(server, member.Uid);
             if (other != null) other.Info.clubId = 0;
@@ -442,7 +442,7 @@ namespace Servers.Game
                 else if (code == Session.Success)
                 {
                     c.Applicants.Remove(applicant);
-                    Role role = s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == req.uid);
+                    Role role = s.Server.RoleByKey(req.uid);
                     Others other = Others.Get(s.Server, req.uid);
                     if ((role?.Info.clubId ?? other?.Info.clubId ?? 0) != 0)
                         state = 1;

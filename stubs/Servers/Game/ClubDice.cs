@@ -57,13 +57,13 @@ namespace Servers.Game
             {
                 Enter(s);
                 // The role's club's best banker of hero faces (ClubShakeDiceDataCenter keeps it).
-                var best = (Club.ClubOf(s.Role)?.Members ?? new List<Club.Member>()).Select(x => (x, n: s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == x.Uid)?.State<State>().Banked ?? 0))
+                var best = (Club.ClubOf(s.Role)?.Members ?? new List<Club.Member>()).Select(x => (x, n: s.Server.RoleByKey(x.Uid)?.State<State>().Banked ?? 0))
                     .OrderByDescending(t => t.n).FirstOrDefault();
                 if (best.n > 0)
                     s.Send(NetMessageType.GC_Club_Dice_Best, new GC_Club_Dice_Best_Msg { roleName = best.x.Name, imageCount = best.n });
                 var reply = new GC_Club_Dice_Rank_Msg();
                 int rank = 0;
-                foreach (var c in Club.Of(s.Server).Select(c => (c, n: c.Members.Sum(x => s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == x.Uid)?.State<State>().Banked ?? 0)))
+                foreach (var c in Club.Of(s.Server).Select(c => (c, n: c.Members.Sum(x => s.Server.RoleByKey(x.Uid)?.State<State>().Banked ?? 0)))
                              .OrderByDescending(t => t.n))
                     reply.clubDiceRankList.Add(new ClubDiceRankBean
                     {
@@ -78,7 +78,7 @@ namespace Servers.Game
                 var reply = new GC_Club_Show_Image_Msg();
                 int rank = 0;
                 foreach (var x in (Club.Get(s.Server, req.clubId)?.Members ?? new List<Club.Member>())
-                             .Select(x => (x, n: s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == x.Uid)?.State<State>().Banked ?? 0)).OrderByDescending(t => t.n))
+                             .Select(x => (x, n: s.Server.RoleByKey(x.Uid)?.State<State>().Banked ?? 0)).OrderByDescending(t => t.n))
                     reply.clubDiceRoleList.Add(new ClubDiceRoleBean
                     {
                         roleKey = x.x.Uid, rank = ++rank, roleName = x.x.Name, roleLevel = x.x.Lv, roleVip = x.x.Vip, image = x.x.Image, roleImageCount = x.n,

@@ -364,7 +364,7 @@ namespace Servers.Game
                 Entrant champion = run.Bracket.Count == 7 ? run.Bracket[6].Winner : null;
                 foreach (KeyValuePair<long, KeyValuePair<long, int>> bet in run.Bets)
                 {
-                    Role better = server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == bet.Key);
+                    Role better = server.RoleByKey(bet.Key);
                     Entrant on = run.Entrants.First(e => e.Key == bet.Value.Key);
                     if (better != null && on == champion)
                     {

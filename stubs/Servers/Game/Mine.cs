@@ -211,7 +211,7 @@ namespace Servers.Game
             mineTemplateVO row = server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == mineId);
             Holding h = row != null && mines.TryGetValue(row.ID, out Holding held) ? held : null;
             Others other = h == null ? null : Others.Get(server, h.Uid);
-            Role holder = h == null ? null : RoleByKey(server, h.Uid);
+            Role holder = h == null ? null : server.RoleByKey(h.Uid);
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
             int feedback = h == null || h.Uid != uid ? Changed : h.Uid == role.Info.roleKey ? NotYours : InArea(server, role, row.areaid) ? AreaHeld
                 : lineup.Count == 0 ? NoLineup : !Items.Take(role, row.costtype, row.costId, row.costnum) ? TooLittle : 0;
@@ -291,13 +291,11 @@ namespace Servers.Game
 
         private static void Pay(GameServer server, long roleKey, int amount)
         {
-            Role role = RoleByKey(server, roleKey);
+            Role role = server.RoleByKey(roleKey);
             produceTemplateVO unit = server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
             if (role != null && amount > 0)
                 Items.Give(role, unit.produceunittimetype, unit.produceunittimeid, amount);
         }
-
-        private static Role RoleByKey(GameServer server, long roleKey) => server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == roleKey);
 
         private static Holding HoldingOf(Role role) => new Holding { Uid = role.Info.roleKey, Name = role.Info.name, Level = role.Info.lv, Vip = role.Info.vipLv, Power = Heroes.Of(role).List.Sum(x => x.fightPower), Since = role.Server.Now };
 
@@ -310,7 +308,7 @@ namespace Servers.Game
 
         private static void Log(GameServer server, long roleKey, MineLogData entry)
         {
-            if (roleKey != 0 && RoleByKey(server, roleKey) == null)
+            if (roleKey != 0 && server.RoleByKey(roleKey) == null)
                 return;
             Dictionary<long, List<MineLogData>> byRole = logs.GetValue(server, _ => new Logs()).ByRole;
             if (!byRole.TryGetValue(roleKey, out List<MineLogData> list))

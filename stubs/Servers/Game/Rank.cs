@@ -128,7 +128,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Get_Equipment_Ornaments, (s, m) =>
             {
                 CG_Get_Equipment_Ornaments_Msg req = s.Read<CG_Get_Equipment_Ornaments_Msg>(m);
-                Role owner = s.Server.Roles.Values.FirstOrDefault(r => r.Info.roleKey == req.uid);
+                Role owner = s.Server.RoleByKey(req.uid);
                 List<HeroEquipInfo> worn = owner == null ? new List<HeroEquipInfo>()
                     : Bag.Of(owner).Equips.Where(e => e.heroKey == req.heroid).Select(e => new HeroEquipInfo { templateId = e.equipId, type = 1, lv = e.lv }).ToList();
                 s.Send(NetMessageType.GC_Get_Equipment_Ornaments, new GC_Get_Equipment_Ornaments_Msg { heroEquipInfoList = worn });
