@@ -127,7 +127,7 @@ namespace Servers.Game
                 HelperData helper = h?.Helpers.FirstOrDefault(x => x.uid == req.uid);
                 if (helper != null)
                 {
-                    Leave(s.Server, req.mineId, h, helper, new MineLogData { handelUid = h.Uid, handelName = h.Name, type = Helper, status = Kicked });
+                    Leave(s.Server, req.mineId, h, helper, Output(s.Server, req.mineId, h), new MineLogData { handelUid = h.Uid, handelName = h.Name, type = Helper, status = Kicked });
                     Log(s.Server, 0, new MineLogData { handelName = helper.name, eventName = "被请离", mineId = req.mineId });
                 }
                 s.Send(NetMessageType.GC_Mine_Kick, new GC_Mine_Kick_Msg { feedback = helper == null ? NotYours : 0, uid = req.uid, mineId = req.mineId });
@@ -158,7 +158,7 @@ namespace Servers.Game
                 Holding h = Settled(s.Server).TryGetValue(req.mineId, out Holding held) ? held : null;
                 HelperData helper = h?.Helpers.FirstOrDefault(x => x.uid == s.Role.Info.roleKey);
                 if (helper != null)
-                    Leave(s.Server, req.mineId, h, helper, new MineLogData { handelUid = helper.uid, handelName = helper.name, type = Helper, status = Ended });
+                    Leave(s.Server, req.mineId, h, helper, Output(s.Server, req.mineId, h), new MineLogData { handelUid = helper.uid, handelName = helper.name, type = Helper, status = Ended });
                 s.Send(NetMessageType.GC_Mine_Helper_GiveUp, new GC_Mine_Helper_GiveUp_Msg { feedback = helper == null ? NotYours : 0, mineId = req.mineId });
             });
             server.On(NetMessageType.CG_Mine_Loot, (s, m) =>
@@ -225,8 +225,8 @@ namespace Servers.Game
             if (record.iswin == 1)
             {
                 int rob = Yield(server, row, h).rob;
-                produceTemplateVO unit = server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
-                Items.Give(role, unit.produceunittimetype, unit.produceunittimeid, rob);
+                produceTemplateVO unit = Unit(server);
+                Pay(server, role.Info.roleKey, rob);
                 result.rewardsList.Add(new RewardsList { rewardDataList = { new RewardData { rewardKind = unit.produceunittimetype, rewardId = unit.produceunittimeid, rewardCount = rob } } });
                 End(server, row.ID, h, Robbed, new MineLogData { videoId = theirVideo, handelUid = role.Info.roleKey, handelName = role.Info.name, result = 1, loot = rob });
                 mines[row.ID] = HoldingOf(role);
@@ -254,7 +254,7 @@ namespace Servers.Game
         {
             int seconds = (int)Math.Min((server.Now - h.Since).TotalSeconds, Hours(h) * 3600);
             List<produceTemplateVO> produce = server.Tables.Rows<produceTemplateVO>();
-            produceTemplateVO first = produce.First(p => p.ID == 1);
+            produceTemplateVO first = Unit(server);
             produceTemplateVO now = produce.FirstOrDefault(p => p.ID == Math.Max(1, (seconds + 3599) / 3600)) ?? produce.Last();
             int speed = first.produceunittimenum * row.ratio / 10000 * (10 + h.Helpers.Count) / 10;
             int output = speed * (seconds / 60);
@@ -267,8 +267,7 @@ namespace Servers.Game
         /// <summary>Ends a holding: the owner is paid the yield less what was robbed, each helper its share, and each is told in its log.</summary>
         private static void End(GameServer server, int mineId, Holding h, int status, MineLogData robbed)
         {
-            mineTemplateVO row = server.Tables.Rows<mineTemplateVO>().First(r => r.ID == mineId);
-            int output = Yield(server, row, h).output;
+            int output = Output(server, mineId, h);
             Of(server).Remove(mineId);
             int income = output - (robbed?.loot ?? 0);
             Pay(server, h.Uid, income);
@@ -276,23 +275,29 @@ namespace Servers.Game
             owner.type = Owner; owner.status = status; owner.mineId = mineId; owner.income = income;
             Log(server, h.Uid, owner);
             foreach (HelperData helper in h.Helpers.ToList())
-                Leave(server, mineId, h, helper, new MineLogData { videoId = robbed?.videoId ?? 0, handelUid = robbed?.handelUid ?? h.Uid, handelName = robbed?.handelName ?? h.Name, type = Helper, status = status });
+                Leave(server, mineId, h, helper, output, new MineLogData { videoId = robbed?.videoId ?? 0, handelUid = robbed?.handelUid ?? h.Uid, handelName = robbed?.handelName ?? h.Name, type = Helper, status = status });
         }
 
-        /// <summary>A helper leaves a mine with its share so far, told in its log.</summary>
-        private static void Leave(GameServer server, int mineId, Holding h, HelperData helper, MineLogData log)
+        /// <summary>A held mine's yield so far.</summary>
+        private static int Output(GameServer server, int mineId, Holding h) => Yield(server, server.Tables.Rows<mineTemplateVO>().First(r => r.ID == mineId), h).output;
+
+        /// <summary>A helper leaves a mine with its share of the owner's yield so far, told in its log.</summary>
+        private static void Leave(GameServer server, int mineId, Holding h, HelperData helper, int output, MineLogData log)
         {
-            int share = Share(server, Yield(server, server.Tables.Rows<mineTemplateVO>().First(r => r.ID == mineId), h).output);
+            int share = Share(server, output);
             h.Helpers.Remove(helper);
             Pay(server, helper.uid, share);
             log.mineId = mineId; log.income = share;
             Log(server, helper.uid, log);
         }
 
+        /// <summary>The first produce row: the rate a minute and what a mine yields.</summary>
+        private static produceTemplateVO Unit(GameServer server) => server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
+
         private static void Pay(GameServer server, long roleKey, int amount)
         {
             Role role = server.RoleByKey(roleKey);
-            produceTemplateVO unit = server.Tables.Rows<produceTemplateVO>().First(p => p.ID == 1);
+            produceTemplateVO unit = Unit(server);
             if (role != null && amount > 0)
                 Items.Give(role, unit.produceunittimetype, unit.produceunittimeid, amount);
         }
