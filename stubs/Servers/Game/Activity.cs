@@ -40,7 +40,7 @@ namespace Servers.Game
         };
 
         /// <summary>The panel each jump event opens.</summary>
-        public static readonly Dictionary<int, string> Jumps = new Dictionary<int, string> { [1] = "BettingPanel", [2] = "RoulettePanel", [ExchangeId] = "OperationActivityExchangePanel" };
+        public static readonly Dictionary<int, string> Jumps = new Dictionary<int, string> { [1] = "BettingPanel", [2] = "RoulettePanel", [ExchangeId] = "OperationActivityExchangePanel", [LimitRecruit.ActivityId] = UIPanelDefine.LimitRecruitPanel };
 
         private static ActivityList Event(int id, ActivityType type, ActivtyTemplateType model, string name)
             => new ActivityList { operType = 1, activityId = id, modelType = (int)model, activityType = (int)type, type = (int)type, activityName = name, activityNotice = name, activityPic = "0" };

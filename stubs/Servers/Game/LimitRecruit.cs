@@ -53,7 +53,7 @@ namespace Servers.Game
         {
             server.AtLogin(s => s.Send(NetMessageType.GC_Show_Activity, new GC_Show_Activity_Msg
             {
-                activityList = new List<ActivityList> { new ActivityList { operType = 1, activityId = ActivityId, type = (int)ActivityType.LIMIT_RECRUIT, activityName = "limit_find_hero", activityNotice = string.Empty, activityPic = string.Empty } }
+                activityList = new List<ActivityList> { new ActivityList { operType = 1, activityId = ActivityId, modelType = (int)ActivtyTemplateType.Jump, activityType = (int)ActivityType.LIMIT_RECRUIT, type = (int)ActivityType.LIMIT_RECRUIT, activityName = "限时招募", activityNotice = "限时招募", activityPic = "0" } }
             }));
             server.On(NetMessageType.CG_Show_LimitRecruitDetail, (s, m) =>
             {
