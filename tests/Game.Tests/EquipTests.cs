@@ -130,6 +130,28 @@ public class EquipTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void F1_ARerollLeavesAStatAtItsLimit()
+    {
+        // The attack kept at its limit (40) shows MAX: rerolls draw no change for it, and a kept one leaves it there.
+        Bag.AddItem(city.Role, Equip.StoneId, 20);
+        EquipFinishSuccinct kept = Equip.Of(city.Role).Kept[Sword.key];
+        Reroll();
+        Equip.Of(city.Role).Drawn[Sword.key].value1 = 40 - kept.curValue1;
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
+        city.Until(() => city.Text(Refine + "atts/att0/lblValue") == "40/40");
+        for (int i = 0; i < 3; i++)
+        {
+            Reroll();
+            Assert.Equal(0, Equip.Of(city.Role).Drawn[Sword.key].value1);
+            Assert.Equal("MAX", city.Text(Refine + "atts/att0/lblAddValue"));
+        }
+        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
+        city.Until(() => city.Screen.Find(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt") == null);
+        Assert.Equal(40, kept.curValue1);
+        Assert.Equal("40/40", city.Text(Refine + "atts/att0/lblValue"));
+    }
+
+    [Fact]
     public void G_FullStatsRiseATier()
     {
         long gold = city.Role.Res.gold;

@@ -154,7 +154,11 @@ namespace Servers.Game
 
         /// <summary>Pushes an artifact whose fields a job changed (or added, or deleted).</summary>
         public static void Push(Role role, ArtifactData artifact, int kind = UpdateModify)
-            => role.Push(NetMessageType.GC_UpDate_Artifact_List, new GC_UpDate_Artifact_List_Msg { statusType = kind, updateArtifactList = new List<ArtifactData> { artifact } });
+        {
+            role.Push(NetMessageType.GC_UpDate_Artifact_List, new GC_UpDate_Artifact_List_Msg { statusType = kind, updateArtifactList = new List<ArtifactData> { artifact } });
+            // The hero wearing it counts it in its stats.
+            Heroes.Refill(role, artifact.heroKey);
+        }
 
         private static void LevelUp(Role role, ArtifactData artifact)
         {

@@ -130,6 +130,7 @@ namespace Servers.Game
             equip.lv += lvUp;
             role.PushRes();
             Bag.PushEquip(role, equip);
+            Heroes.Refill(role, equip.heroKey);
             return 0;
         }
     
@@ -158,7 +159,7 @@ namespace Servers.Game
         /// <summary>
         /// A reroll: the way's SuccinctID row (1 stones, 2 stones and gold, 3 stones and diamonds) times the count
         /// is paid; each draw changes each stat by up to a tenth of its limit down and as many tenths up as the way's
-        /// number, within 0 and the limit; of several draws the best sum is offered.
+        /// number, within 0 and the limit (a stat at its limit, which the client shows as MAX, is left); of several draws the best sum is offered.
         /// </summary>
         public static int Reroll(Role role, long key, int way, int times)
         {
@@ -186,7 +187,7 @@ namespace Servers.Game
                 for (int i = 0; i < 4; i++)
                 {
                     int step = Math.Max(1, limits[i] / 10);
-                    draw[i] = Math.Clamp(Crit.Next(-step, step * way + 1), -values[i], Math.Max(0, limits[i] - values[i]));
+                    draw[i] = values[i] >= limits[i] ? 0 : Math.Clamp(Crit.Next(-step, step * way + 1), -values[i], limits[i] - values[i]);
                 }
                 if (best == null || draw.Sum() > best.Sum())
                     best = draw;
@@ -207,6 +208,7 @@ namespace Servers.Game
             kept.curValue3 += drawn.value3;
             kept.curValue4 += drawn.value4;
             drawn.value1 = drawn.value2 = drawn.value3 = drawn.value4 = 0;
+            Heroes.Refill(role, Piece(role, key)?.heroKey ?? 0);
             return 0;
         }
 
@@ -227,6 +229,7 @@ namespace Servers.Game
             if (!Items.Take(role, price.itmeType1, price.itmeID1, price.itmeNum1))
                 return price.itmeType1 == (int)EItemType.Gold ? NoGold : NoStones;
             kept.grade++;
+            Heroes.Refill(role, equip.heroKey);
             return 0;
         }
     }

@@ -69,11 +69,14 @@ namespace Servers.Game
                         worn.heroKey = 0;
                         Artifact.Push(s.Role, worn);
                     }
+                    long was = artifact?.heroKey ?? 0;
                     if (artifact != null)
                     {
                         artifact.heroKey = req.heroKey;
                         Artifact.Push(s.Role, artifact);
                     }
+                    // The heroes it left, or the one whose artifact came off, count it no more.
+                    Heroes.Refill(s.Role, artifact == null ? req.heroKey : was == req.heroKey ? 0 : was);
                 }
                 s.Send(NetMessageType.GC_Equip_Artifact, new GC_Equip_Artifact_Msg { feedback = code });
             });

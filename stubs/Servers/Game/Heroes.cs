@@ -1,7 +1,9 @@
 // Stand-in for the game server: the role's heroes and hero fragments, the store that the hero,
 // recruit, equipment and battle jobs share. A hero's stats follow its rows: the Hero row at level 1,
-// the GrowupLv row's growth for each further level, the Growupskill row of its trait level and the
-// equipment it wears. The whole lists and each hero's skills go to the client at login; a change is
+// the GrowupLv row's growth for each further level, the Growupskill row of its trait level, and what
+// it wears: equipment with its refine, ornaments and the artifact, counted as the client's pages count
+// them; its power as the client's BagDataCenter counts power. A hero the role holds, gained again,
+// comes as its fragments (Gain). The whole lists and each hero's skills go to the client at login; a change is
 // pushed as the changed heroes (GC_HeroDetailedList_Show merges by key) or fragments.
 using System.Collections.Generic;
 using System.Linq;
@@ -104,33 +106,98 @@ namespace Servers.Game
             int levels = hero.lv - 1;
             GrowupLvTemplateVO growth = tables.Rows<GrowupLvTemplateVO>().FirstOrDefault(r => r.LvID == row.grade * 100 + row.heroType % 10) ?? new GrowupLvTemplateVO();
             GrowupskillTemplateVO trait = tables.Rows<GrowupskillTemplateVO>().FirstOrDefault(r => r.ID == row.heroID * 100 + hero.traitLv) ?? new GrowupskillTemplateVO();
-            int attack = row.attack + levels * growth.attackUp + trait.attackUp;
-            int hp = row.hp + levels * growth.hpUp + trait.hpUp;
-            int armor = row.armor + levels * growth.armorUp + trait.armorUp;
-            int magic = row.magicResistance + levels * growth.magicResistanceUp + trait.magicResistanceUp;
+            // The stats by the client's EquipRefineType numbers: 1 attack, 2 armor, 3 hp, 4 crit, 5 tenacity, 6 dodge, 7 hit, 8 block, 9 storm, 10 magic resistance.
+            int[] stat = new int[11];
+            stat[1] = row.attack + levels * growth.attackUp + trait.attackUp;
+            stat[2] = row.armor + levels * growth.armorUp + trait.armorUp;
+            stat[3] = row.hp + levels * growth.hpUp + trait.hpUp;
+            stat[4] = row.crit + levels * growth.critUp + trait.critUp;
+            stat[5] = row.tenacity + levels * growth.tenacityUp + trait.tenacityUp;
+            stat[6] = row.dodge + levels * growth.dodgeUp + trait.dodgeUp;
+            stat[7] = row.hit + levels * growth.hitUp + trait.hitUp;
+            stat[8] = row.block + levels * growth.blockUp + trait.blockUp;
+            stat[9] = row.storm + levels * growth.stormUp + trait.stormUp;
+            stat[10] = row.magicResistance + levels * growth.magicResistanceUp + trait.magicResistanceUp;
+            void Add(int type, int value)
+            {
+                if (type > 0 && type < stat.Length)
+                    stat[type] += value;
+            }
             foreach (EquipBagInfo equip in Bag.Of(role).Equips.Where(e => e.heroKey == hero.key))
             {
                 EquipTemplateVO e = tables.Rows<EquipTemplateVO>().FirstOrDefault(r => r.equipID == equip.equipId);
                 if (e == null)
                     continue;
-                attack += e.attack + e.attackUp * equip.lv;
-                hp += e.hp + e.hpUp * equip.lv;
-                armor += e.armor + e.armorUp * equip.lv;
-                magic += e.magicResistance + e.magicResistanceUp * equip.lv;
+                Add(1, e.attack + e.attackUp * equip.lv);
+                Add(3, e.hp + e.hpUp * equip.lv);
+                Add(2, e.armor + e.armorUp * equip.lv);
+                Add(10, e.magicResistance + e.magicResistanceUp * equip.lv);
+                // Its refine, as BagDataCenter.GetEquipmentRefineAttValue counts it: the kept value and the full limits of the tiers passed.
+                SuccinctTemplateVO refine = tables.Rows<SuccinctTemplateVO>().FirstOrDefault(r => r.equipID == equip.equipId);
+                if (refine != null && Equip.Of(role).Kept.TryGetValue(equip.key, out EquipFinishSuccinct kept))
+                {
+                    float scale = kept.grade > 0 ? 1 : 0;
+                    foreach (SuccinctslimitTemplateVO passed in tables.Rows<SuccinctslimitTemplateVO>().Where(r => r.ID >= 1 && r.ID < kept.grade))
+                        scale += 1 + passed.succinctStagelimit / 1000000f;
+                    Add(refine.succinct1, kept.curValue1 + (int)(refine.limit1 * scale));
+                    Add(refine.succinct2, kept.curValue2 + (int)(refine.limit2 * scale));
+                    Add(refine.succinct3, kept.curValue3 + (int)(refine.limit3 * scale));
+                    Add(refine.succinct4, kept.curValue4 + (int)(refine.limit4 * scale));
+                }
             }
-            hero.attack = attack;
-            hero.hp = hp;
-            hero.armor = armor;
-            hero.magicResistance = magic;
+            // Ornaments at their level (as OrnamentDetailPanel lists them); their refine row's per cents (hundredths, shown as "%") raise
+            // the hero's attack and hp by that share and add to the rates, which are hundredths of a per cent themselves.
+            int[] refinePercent = new int[stat.Length];
+            foreach (OrnamentsInfo ornament in Ornament.Of(role).List.Where(o => o.heroKey == hero.key))
+            {
+                OrnamentsTemplateVO o = Ornament.Row(role, ornament.itemId);
+                if (o == null)
+                    continue;
+                Add(1, o.attack + o.attackUp * ornament.lv);
+                Add(3, o.hp + o.hpUp * ornament.lv);
+                Add(7, o.hit + o.hitUp * ornament.lv);
+                Add(4, o.crit + o.critUp * ornament.lv);
+                Add(6, o.dodge + o.dodgeUp * ornament.lv);
+                Add(5, o.tenacity + o.tenacityup * ornament.lv);
+                Add(8, o.block + o.blockup * ornament.lv);
+                Add(9, o.storm + o.stormup * ornament.lv);
+                OrnamentsRefineTemplateVO r = tables.Rows<OrnamentsRefineTemplateVO>().FirstOrDefault(x => x.ornamentsid == ornament.itemId && x.lv == ornament.refinelv);
+                if (r != null)
+                    foreach ((int type, int value) in new[] { (1, r.attackUp2), (3, r.hpUp2), (7, r.hitUp2), (4, r.critUp2), (6, r.dodgeUp2), (5, r.tenacityup2), (8, r.blockUp2), (9, r.stormUp2) })
+                        refinePercent[type] += value;
+            }
+            // The artifact: its level row's stats (as ArtifactShowDetailPanel lists them) and its baptized stats (kinds 1, 2, 3 and 10 flat, the rates in hundredths).
+            foreach (ArtifactData artifact in Artifact.Of(role).List.Where(a => a.heroKey == hero.key))
+            {
+                ArtifactLevelTemplateVO a = tables.Rows<ArtifactLevelTemplateVO>().FirstOrDefault(x => x.artifactlv == artifact.artifactGrade * 100 + artifact.lv);
+                if (a != null)
+                {
+                    Add(1, a.attack);
+                    Add(3, a.hp);
+                    Add(2, a.armor);
+                    Add(10, a.magicResistance);
+                }
+                foreach (SuccinctPropData prop in artifact.succinctPropList)
+                    Add(prop.propKind, prop.propValue);
+            }
+            foreach (int type in new[] { 1, 3 })
+                stat[type] += (int)((long)stat[type] * refinePercent[type] / 10000);
+            foreach (int type in new[] { 4, 5, 6, 7, 8, 9 })
+                stat[type] += refinePercent[type];
+            hero.attack = stat[1];
+            hero.hp = stat[3];
+            hero.armor = stat[2];
+            hero.magicResistance = stat[10];
             hero.attackSpeed = row.attackSpeed + levels * growth.attackSpeedUp + trait.attackSpeedUp;
-            hero.hit = row.hit + levels * growth.hitUp + trait.hitUp;
-            hero.dodge = row.dodge + levels * growth.dodgeUp + trait.dodgeUp;
-            hero.crit = row.crit + levels * growth.critUp + trait.critUp;
+            hero.hit = stat[7];
+            hero.dodge = stat[6];
+            hero.crit = stat[4];
             hero.critDamage = row.critDamage + levels * growth.critDamageUp + trait.critDamageUp;
-            hero.tenacity = row.tenacity + levels * growth.tenacityUp + trait.tenacityUp;
-            hero.block = row.block + levels * growth.blockUp + trait.blockUp;
-            hero.storm = row.storm + levels * growth.stormUp + trait.stormUp;
-            hero.fightPower = attack * 2 + hp / 5 + armor + magic + hero.hit + hero.dodge + hero.crit + hero.tenacity + hero.block + hero.storm;
+            hero.tenacity = stat[5];
+            hero.block = stat[8];
+            hero.storm = stat[9];
+            // The power as the client counts it (BagDataCenter: 战力值 = attack * 10 + armor * 5 + magic resistance * 5 + hp).
+            hero.fightPower = hero.attack * 10L + hero.armor * 5L + hero.magicResistance * 5L + hero.hp;
 
             List<int> done = Fates(role, hero, row);
             List<string> had = hero.finishFateIds.Split(',').Where(id => id.Length > 0).ToList();
@@ -162,6 +229,16 @@ namespace Servers.Game
                     done.Add(story.ID);
             }
             return done;
+        }
+
+        /// <summary>Fills again and pushes the role's hero with that key (one whose gear changed), if any.</summary>
+        public static void Refill(Role role, long heroKey)
+        {
+            HeroAttributeBean hero = Get(role, heroKey);
+            if (hero == null)
+                return;
+            Fill(role, hero);
+            Push(role, hero);
         }
 
         /// <summary>Pushes heroes whose fields a job changed.</summary>

@@ -58,7 +58,12 @@ namespace Servers.Game
 
         /// <summary>Pushes the change of these ornaments (one of the Update kinds).</summary>
         public static void Push(Role role, int statusType, params OrnamentsInfo[] list)
-            => role.Push(NetMessageType.GC_UpDate_OrnamentsInfo_List, new GC_UpDate_OrnamentsInfo_List_Msg { statusType = statusType, updateOrnamentsList = list.ToList() });
+        {
+            role.Push(NetMessageType.GC_UpDate_OrnamentsInfo_List, new GC_UpDate_OrnamentsInfo_List_Msg { statusType = statusType, updateOrnamentsList = list.ToList() });
+            // The heroes wearing them count them in their stats.
+            foreach (long heroKey in list.Select(o => o.heroKey).Distinct())
+                Heroes.Refill(role, heroKey);
+        }
 
         /// <summary>A new ornament of this row for the role, pushed.</summary>
         public static OrnamentsInfo Add(Role role, int itemId)
@@ -74,8 +79,11 @@ namespace Servers.Game
         {
             OrnamentsInfo o = Get(role, key);
             if (o == null) return;
+            long was = o.heroKey;
             o.heroKey = heroKey;
             Push(role, UpdateModify, o);
+            if (was != heroKey)
+                Heroes.Refill(role, was);
         }
 
         /// <summary>Whether the item is one of the constant row's truce items.</summary>
