@@ -13,6 +13,9 @@ public class LimitRecruitTests : IClassFixture<InCity>
 
     public LimitRecruitTests(InCity city) => this.city = city;
 
+    /// <summary>The heroes the role holds, and those it holds again as the fragments that compose one.</summary>
+    private int Gained() => Heroes.Of(city.Role).List.Count + Heroes.Of(city.Role).Fragments.Sum(f => f.count / HeroFragmentTemplateVODataCenter.GetTemplateVO(f.heroFragmentId).synthesis);
+
     [Fact]
     public void A_TenRecruitGivesPointsThatMoveTheBoard()
     {
@@ -24,14 +27,14 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal("未上榜", city.Text("limit_find_hero/rank/mine/lblRank"));
         city.Until(() => city.Text("limit_find_hero/recruitTen/lblDiamond") == "2800");
 
-        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        int diamonds = city.Role.Res.diamond, heroes = Gained();
         city.Click("limit_find_hero/recruitTen");
         city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
         city.Click("RecruitResultUIpanel");
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
 
         Assert.Equal(diamonds - 2800, city.Role.Res.diamond);
-        Assert.Equal(heroes + 10, Heroes.Of(city.Role).List.Count);
+        Assert.Equal(heroes + 10, Gained());
         Assert.Equal(100, LimitRecruit.Of(city.Role).Score);
         Assert.Equal(city.Role.Info.name, city.Text("limit_find_hero/rank/scrollView/grid/0/lblName"));
         Assert.Equal("100", city.Text("limit_find_hero/rank/scrollView/grid/0/lblScore"));
@@ -77,7 +80,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
     [Fact]
     public void D_TheFreeRecruitIsRefusedWhileItCoolsDown()
     {
-        int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
+        int diamonds = city.Role.Res.diamond, heroes = Gained();
         Assert.Equal("免费", city.Text("limit_find_hero/recruitOne/lblFree"));
         city.Click("limit_find_hero/recruitOne");
         city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
@@ -92,7 +95,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(diamonds, city.Role.Res.diamond);
-        Assert.Equal(heroes + 1, Heroes.Of(city.Role).List.Count);
+        Assert.Equal(heroes + 1, Gained());
         Assert.Equal("110", city.Text("limit_find_hero/rank/mine/lblScore"));
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Servers.Game;
 using Xunit;
@@ -58,12 +59,16 @@ public class RecruitTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
 
         Assert.Equal(diamonds - 2500, city.Role.Res.diamond);
+        // A card shows a hero new to the role, or the fragments of one it holds (a draw repeats within ten).
         var drawn = Heroes.Of(city.Role).List.Skip(heroes).ToList();
-        Assert.Equal(10, drawn.Count);
-        // The fifth special draw of each cycle comes from the purple box.
-        Assert.Contains(drawn, h => h.heroId == 90005 || h.heroId == 90006);
+        int heroCards = 0;
         for (int i = 0; i < 10; i++)
-            Assert.Contains(HeroName(drawn[i].heroId), city.Text("RecruitResultUIpanel/grid/card" + i + "/hero/lblName"));
+            if (city.Screen.Find("RecruitResultUIpanel/grid/card" + i + "/hero") != null)
+                Assert.Contains(HeroName(drawn[heroCards++].heroId), city.Text("RecruitResultUIpanel/grid/card" + i + "/hero/lblName"));
+            else
+                Assert.NotEmpty(city.Text("RecruitResultUIpanel/grid/card" + i + "/fragment/lblName"));
+        Assert.Equal(drawn.Count, heroCards);
+        Assert.True(heroCards < 10);
         Assert.Equal("再招十次", city.Text("RecruitResultUIpanel/funcCtrl/btnAgain/Label"));
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
@@ -118,6 +123,30 @@ public class RecruitTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("DialoguePanel/leftVersion/labelWords")?.GetComponent<UILabel>().text == "紫霄真人尚未归入麾下，限时招募可得！");
         city.Click("DialoguePanel/btnWords");
         city.Click("RecruitResultUIpanel");
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+    }
+
+    [Fact]
+    public void F_AHeroTheRoleHoldsComesAsTheFragmentsThatComposeIt()
+    {
+        // The role holds every hero of the boxes.
+        foreach (int heroId in new[] { 90001, 90002, 90003, 90004, 90005, 90006 }.Where(id => Heroes.Of(city.Role).List.All(h => h.heroId != id)))
+            Heroes.Add(city.Role, heroId);
+        city.Role.Res.diamond = 5000;
+        int heroes = Heroes.Of(city.Role).List.Count;
+        var before = Heroes.Of(city.Role).Fragments.ToDictionary(f => f.heroFragmentId, f => f.count);
+        OpenRecruit();
+        if (city.Screen.Find("RecruitUIpanel/DiamondBack") != null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne");
+        city.Click("RecruitResultUIpanel");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+
+        Assert.Equal(heroes, Heroes.Of(city.Role).List.Count);
+        HeroFragmentMsgBean got = Heroes.Of(city.Role).Fragments.Single(f => f.count != before.GetValueOrDefault(f.heroFragmentId));
+        int synthesis = HeroFragmentTemplateVODataCenter.GetTemplateVO(got.heroFragmentId).synthesis;
+        Assert.Equal(before.GetValueOrDefault(got.heroFragmentId) + synthesis, got.count);
+        Assert.Equal("已拥有该武将，转化为" + synthesis + "个碎片", city.Text("RecruitResultUIpanel/lblFragment"));
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
 }

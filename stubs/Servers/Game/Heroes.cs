@@ -80,6 +80,24 @@ namespace Servers.Game
             return hero;
         }
 
+        /// <summary>
+        /// A hero the role gains (a recruit, a reward): a new one, or, for one the role holds, the fragments that
+        /// compose it (the fragment row its Hero row names, that row's synthesis count); a hero of the rarest
+        /// kind, whose row names no fragment, comes as a second hero. The fragment id and count, or (0, 0) for a hero.
+        /// </summary>
+        public static (int fragmentId, int count) Gain(Role role, int heroId)
+        {
+            int fragmentId = Of(role).List.Any(h => h.heroId == heroId) ? Row(role, heroId)?.fragmentID ?? 0 : 0;
+            HeroFragmentTemplateVO fragment = role.Server.Tables.Rows<HeroFragmentTemplateVO>().FirstOrDefault(r => fragmentId != 0 && r.heroID == fragmentId);
+            if (fragment == null)
+            {
+                Add(role, heroId);
+                return (0, 0);
+            }
+            AddFragment(role, fragment.heroID, fragment.synthesis);
+            return (fragment.heroID, fragment.synthesis);
+        }
+
         private static HeroAttributeBean Make(Role role, int heroId)
         {
             HeroAttributeBean hero = new HeroAttributeBean { key = Of(role).NextKey++, heroId = heroId, lv = 1, traitLv = 0, finishFateIds = string.Empty };

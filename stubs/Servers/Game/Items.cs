@@ -61,7 +61,7 @@ namespace Servers.Game
                 case EItemType.ClubContribute: Club.AddContribution(role, (int)count); return;
                 case EItemType.Hero:
                     for (int i = 0; i < count; i++)
-                        Heroes.Add(role, id);
+                        Heroes.Gain(role, id);
                     return;
                 case EItemType.NormalItem:
                 case EItemType.GoodieBag:

@@ -121,8 +121,13 @@ namespace Servers.Game
                 ItemLibraryTemplateVO drawn = Pick(rows.Where(r => r.libraryID == library).ToList());
                 if (drawn == null)
                     continue;
-                Items.Give(role, drawn.itemType, drawn.itemID, drawn.itemNum);
-                rewards.Add(new LotteryRewardInfo { itemType = drawn.itemType, itemId = drawn.itemID, itemCount = drawn.itemNum, isMessage = drawn.message != 0 ? 1 : 0 });
+                LotteryRewardInfo reward = new LotteryRewardInfo { itemType = drawn.itemType, itemId = drawn.itemID, itemCount = drawn.itemNum, isMessage = drawn.message != 0 ? 1 : 0 };
+                if (drawn.itemType != (int)EItemType.Hero)
+                    Items.Give(role, drawn.itemType, drawn.itemID, drawn.itemNum);
+                // A hero the role holds comes as its fragments.
+                else if (Heroes.Gain(role, drawn.itemID) is (int fragmentId, int count) && fragmentId != 0)
+                    (reward.itemType, reward.itemId, reward.itemCount) = ((int)EItemType.HeroDebris, fragmentId, count);
+                rewards.Add(reward);
                 if (drawn.message != 0)
                     lock (log)
                     {

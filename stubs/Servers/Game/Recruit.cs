@@ -1,8 +1,8 @@
 // Stand-in for the game server's recruit (RecruitGCHandler): the recruit list with its free-draw
 // timers and the next draw of each cycle (CG_Show_Recruit), and single or ten-pull recruits
 // (CG_Hero_Recruit) that take the free draw, the items or the diamonds of the PubFree row and draw
-// heroes by the weights (odds) of the box rows that the Recruitycle row of each draw names; a role of
-// the constant row's goal level that has not got its goal hero is told so first (GC_Hero_Recruit_Specially).
+// heroes by the weights (odds) of the box rows that the Recruitycle row of each draw names (a hero the
+// role holds comes as its fragments: Heroes.Gain), the list pushed after; a role of the constant row's goal level that has not got its goal hero is told so first (GC_Hero_Recruit_Specially).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,6 +54,9 @@ namespace Servers.Game
                         s.Send(NetMessageType.GC_Hero_Recruit_Specially, new GC_Hero_Recruit_Specially_Msg());
                 }
                 s.Send(NetMessageType.GC_Hero_Recruit, reply);
+                // The free timers changed: the recruit panels' buttons read them.
+                if (reply.feedback == 0)
+                    s.Send(NetMessageType.GC_Show_Recruit, Show(s.Role));
             });
         }
 
@@ -128,8 +131,8 @@ namespace Servers.Game
                 int heroId = DrawFromBox(role, cycle == null ? 0 : cycle.boxID);
                 if (heroId == 0)
                     continue;
-                Heroes.Add(role, heroId);
-                drawn.Add(new RecruitHeroInfo { isFragment = 0, heroId = heroId, count = 1 });
+                (int fragmentId, int count) = Heroes.Gain(role, heroId);
+                drawn.Add(fragmentId == 0 ? new RecruitHeroInfo { isFragment = 0, heroId = heroId, count = 1 } : new RecruitHeroInfo { isFragment = 1, heroId = fragmentId, count = count });
             }
             return drawn;
         }
