@@ -35,4 +35,18 @@ public class TaskTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Tree().Contains("This task is not finished yet."));
         Assert.Equal(31, city.Role.Info.lv);
     }
+
+    [Fact]
+    public void C_ALevelUpPushesTheTasksAndTheStamina()
+    {
+        // Exp that brings level 32: the level task is finished at once, and the level-up note counts from the stamina and energy the role had.
+        int physical = city.Role.Physical.physical, energy = city.Role.Physical.energy;
+        city.Role.AddExp(96100 - city.Role.Info.curExp);
+        SystemCGMessage.CG_Sys_GetTime();
+        city.Until(() => city.Screen.Find("LevelUpNotepanel/okButton") != null);
+        Assert.Equal(physical.ToString(), city.Text("LevelUpNotepanel/labelGroup/labelStrengthFrom"));
+        Assert.Equal(energy.ToString(), city.Text("LevelUpNotepanel/labelGroup/labelEnergyFrom"));
+        city.Click("LevelUpNotepanel/okButton");
+        city.Until(() => city.Text("TaskPanel/ScrollView/taskGrid/0/taskProgressLabel") == "[00ff00]32/32");
+    }
 }

@@ -82,17 +82,25 @@ namespace Servers.Game
 
         /// <summary>
         /// Adds exp; each full PlayerExp row's exp raises the level. The role's info is pushed, and the
-        /// functions that the new level opens (GC_Update_OpenFunction).
+        /// functions that the new level opens (GC_Update_OpenFunction); a level-up also pushes the stamina and the tasks.
         /// </summary>
         public void AddExp(int exp)
         {
             Info.curExp += exp;
             var levels = Server.Tables.Rows<PlayerExpTemplateVO>();
             PlayerExpTemplateVO row;
+            int from = Info.lv;
             while ((row = levels.FirstOrDefault(r => r.lv == Info.lv)) != null && levels.Any(r => r.lv == Info.lv + 1) && Info.curExp >= row.exp)
             {
                 Info.curExp -= row.exp;
                 Info.lv++;
+            }
+            if (Info.lv > from)
+            {
+                // The stamina and energy (with the gifts of the levels reached), which LevelUpNotePanel shows from and to, and the tasks that count the level.
+                var reached = levels.Where(r => r.lv > from && r.lv <= Info.lv).ToList();
+                Servers.Game.Physical.Add(this, reached.Sum(r => r.giftGiving), reached.Sum(r => r.giftEnergy));
+                Push(NetMessageType.GC_Task_AllTaskList, Task.List(this));
             }
             PushInfo();
             List<int> opened = FunctionsMet().Where(id => !OpenFunctions.Contains(id)).ToList();
