@@ -111,4 +111,18 @@ public class GodBeastTests : IClassFixture<InCity>
         Assert.Equal(1, Souls.Pet.petid);
         city.Click("GodBeastPanel(Clone)/btnClose");
     }
+
+    [Fact]
+    public void H_TheBeastRidesInTheRolesFightRecord()
+    {
+        // The limited recruit's demo fight is fought by the role's side: its record carries the beast, which the PvP panel shows.
+        ActivityCGMessage.CG_Activity_Pvp(90005);
+        city.Until(() => city.Screen.Find("PVPPanel") != null);
+        Assert.Equal(1, PvpDataCenter.leftInfo.godBeast.petid);
+        Assert.Equal(Souls.Pet.flagid1, PvpDataCenter.leftInfo.godBeast.flagid1);
+        Assert.Equal(0, PvpDataCenter.rightInfo.godBeast.petid);
+        Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 90), city.Screen.Tree());
+        city.Click("PVPResultPanel/backBtn");
+        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game server's PvP replays (the client's PvpGCHandler group): CG_PVP_Battle_Report
 // sends again a record that a fight stored for the role (PvpBattle.Store): its result as a watched
-// report (GC_Grab_Result status 35 won, 36 lost, which PVPResultPanel shows after the replay), then the
+// report (GC_Grab_Result status 35 when the record's right side won, 36 when its left side did: PVPResultPanel's
+// PvpVSInfoCtrl gives the mark to the right side, the one a mailed report's role defended), then the
 // record as GC_PVP_Battle; an id the role has no record of is refused.
 using com.game.module.net;
 
@@ -22,7 +23,7 @@ namespace Servers.Game
                     s.Send(NetMessageType.GC_PVP_Battle, new GC_PVP_Battle_Msg { feedback = NoRecord, myName = string.Empty, enemyName = string.Empty });
                     return;
                 }
-                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { status = record.iswin == 1 ? 35 : 36 });
+                s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { status = record.iswin == 1 ? 36 : 35 });
                 s.Send(NetMessageType.GC_PVP_Battle, record);
             });
         }

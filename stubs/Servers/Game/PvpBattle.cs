@@ -19,7 +19,8 @@ namespace Servers.Game
         public string Name;
         public int Level;
         public int Image;
-        public Pet GodBeast = new Pet();
+        /// <summary>The side's god beast; left unset, a role's own (Flag), else none.</summary>
+        public Pet GodBeast;
         public List<HeroAttributeBean> Heroes = new List<HeroAttributeBean>();
     }
 
@@ -54,8 +55,8 @@ namespace Servers.Game
             List<Fighter> left = Fighters(server, a), right = Fighters(server, b);
             GC_PVP_Battle_Msg msg = new GC_PVP_Battle_Msg
             {
-                myName = a.Name, myLv = a.Level, myImage = a.Image, myGodBeast = a.GodBeast,
-                enemyName = b.Name, enemyLv = b.Level, enemyImage = b.Image, enemyGodBeast = b.GodBeast,
+                myName = a.Name, myLv = a.Level, myImage = a.Image, myGodBeast = a.GodBeast ?? BeastOf(server, a.Key),
+                enemyName = b.Name, enemyLv = b.Level, enemyImage = b.Image, enemyGodBeast = b.GodBeast ?? BeastOf(server, b.Key),
                 myHeroList = left.Select(HeroBeanOf).ToList(),
                 enemyHeroList = right.Select(HeroBeanOf).ToList(),
             };
@@ -103,6 +104,8 @@ namespace Servers.Game
             msg.iswin = r >= right.Count && l < left.Count ? 1 : 0;
             return msg;
         }
+
+        private static Pet BeastOf(GameServer server, long key) => server.RoleByKey(key) is Role role ? Flag.Of(role).Pet : new Pet();
 
         /// <summary>Keeps a record for the role and gives its id.</summary>
         public static long Store(Role role, GC_PVP_Battle_Msg record)
