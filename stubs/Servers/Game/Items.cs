@@ -1,6 +1,6 @@
 // Stand-in for the game server: what a row's (item type, id, count) means for the role, the way
 // the client counts it (ShopUtil.GetCostOwnNum, MaterialOriginPanel): the currencies of the role's
-// resources, bag items and equipment, heroes. Every job that pays or rewards by the rows goes through here.
+// resources, stamina and energy, bag items and equipment, heroes. Every job that pays or rewards by the rows goes through here.
 namespace Servers.Game
 {
     public static class Items
@@ -13,6 +13,8 @@ namespace Servers.Game
             {
                 case EItemType.Gold: return res.gold;
                 case EItemType.Diamond: return res.diamond;
+                case EItemType.Strength: return role.Physical.physical;
+                case EItemType.Energy: return role.Physical.energy;
                 case EItemType.Honor: return res.exploit;
                 case EItemType.herosoul: return res.herosoul;
                 case EItemType.Essence: return res.essence;
@@ -57,6 +59,8 @@ namespace Servers.Game
                 case EItemType.Mineral: res.mineral += (int)count; break;
                 case EItemType.RouletteScore: res.turntableessence += (int)count; break;
                 case EItemType.PlayerExp: role.AddExp((int)count); return;
+                case EItemType.Strength: Physical.Add(role, (int)count, 0); return;
+                case EItemType.Energy: Physical.Add(role, 0, (int)count); return;
                 case EItemType.vipnumber: role.Info.vipIntegral += (int)count; role.PushInfo(); return;
                 case EItemType.ClubContribute: Club.AddContribution(role, (int)count); return;
                 case EItemType.Hero:
