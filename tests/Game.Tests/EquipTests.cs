@@ -144,11 +144,11 @@ public class EquipTests : IClassFixture<InCity>
             Reroll();
             Assert.Equal(0, Equip.Of(city.Role).Drawn[Sword.key].value1);
             Assert.Equal("MAX", city.Text(Refine + "atts/att0/lblAddValue"));
+            city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
+            city.Until(() => city.Screen.Find(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt") == null);
+            Assert.Equal(40, kept.curValue1);
+            Assert.Equal("40/40", city.Text(Refine + "atts/att0/lblValue"));
         }
-        city.Click(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt");
-        city.Until(() => city.Screen.Find(Refine + "objRefineAtt/objectRefineBtn/btnSaveRefineAtt") == null);
-        Assert.Equal(40, kept.curValue1);
-        Assert.Equal("40/40", city.Text(Refine + "atts/att0/lblValue"));
     }
 
     [Fact]
