@@ -89,8 +89,9 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal(diamonds, city.Role.Res.diamond);
         Assert.Equal(110, LimitRecruit.Of(city.Role).Score);
 
-        // The event's card still shows the free draw: the server refuses it until the cooldown ends.
-        city.Click("limit_find_hero/recruitOne");
+        // The recruit list comes with the reply: the card counts down to the next free draw, which the server refuses until then.
+        city.Until(() => city.Screen.Find("limit_find_hero/recruitOne/lblFree") == null);
+        RecruitCGMessage.CG_Hero_Recruit(5, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
         Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");

@@ -52,11 +52,10 @@ namespace Servers.Game
                     constantTemplateVO goal = s.Server.Tables.Rows<constantTemplateVO>().First(r => r.id == 1);
                     if (goal.goalHero != 0 && s.Role.Info.lv >= goal.goalHeroLevel && Heroes.Of(s.Role).List.All(h => h.heroId != goal.goalHero))
                         s.Send(NetMessageType.GC_Hero_Recruit_Specially, new GC_Hero_Recruit_Specially_Msg());
+                    // The free timers changed: the recruit panels' buttons read them.
+                    s.Role.Push(NetMessageType.GC_Show_Recruit, Show(s.Role));
                 }
                 s.Send(NetMessageType.GC_Hero_Recruit, reply);
-                // The free timers changed: the recruit panels' buttons read them.
-                if (reply.feedback == 0)
-                    s.Send(NetMessageType.GC_Show_Recruit, Show(s.Role));
             });
         }
 
