@@ -5,7 +5,8 @@
 // else its hero row's times its level), a crit by the row's crit chance (per mille) and crit damage
 // (per cent), and a skill, at double damage, when the side's anger (mp) has reached 40 (+10 an
 // attack, +5 a hit taken, the side keeps it from hero to hero). A pair still standing after 30
-// rounds is a draw (both leave). The records are kept per role for CG_PVP_Battle_Report.
+// rounds is a draw (both leave). A role's side carries its god beast (Flag). The records are kept per
+// role for CG_PVP_Battle_Report.
 using System;
 using System.Collections.Generic;
 using System.Linq;
