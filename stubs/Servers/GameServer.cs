@@ -33,6 +33,18 @@ namespace Servers
         public DateTime Now => DateTime.Now + ClockShift;
         public TimeSpan ClockShift;
 
+        /// <summary>The hour the server's day changes, as the client's texts say (Mail_Content_Notice: 服务器将于每日5点刷新次数).</summary>
+        public const int DayChangeHour = 5;
+
+        /// <summary>The server's day by its clock, changing at DayChangeHour: every daily limit counts from it.</summary>
+        public DateTime Today => Now.AddHours(-DayChangeHour).Date;
+
+        /// <summary>The server's week: the Monday of its day (weekly limits count from it).</summary>
+        public DateTime Week => Today.AddDays(-(((int)Today.DayOfWeek + 6) % 7));
+
+        /// <summary>When the server's next day begins.</summary>
+        public DateTime NextDay => Today.AddDays(1).AddHours(DayChangeHour);
+
         private readonly Dictionary<short, Action<Session, MsgReader>> handlers = new Dictionary<short, Action<Session, MsgReader>>();
         private readonly List<Action<Session>> loginPushes = new List<Action<Session>>();
         private readonly Dictionary<string, string> sessionUsers = new Dictionary<string, string>();

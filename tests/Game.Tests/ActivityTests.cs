@@ -88,7 +88,7 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("OperationActivityExchangePanel/btnClose");
         city.Click("RouletteBtn");
         city.Click("RoulettePanel/btnOneTime");
-        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
+        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == city.Role.Server.Today);
         city.Click("OperationActivityBtn");
         OpenEvent("每日转盘");
         // The event began the day before the server: this is its second day.

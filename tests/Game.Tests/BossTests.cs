@@ -13,7 +13,7 @@ public class BossTests : IClassFixture<InCity>
     public BossTests(InCity game)
     {
         this.game = game;
-        Boss.Clock = () => DateTime.Today.AddHours(12.5);
+        game.Role.Server.ClockShift = DateTime.Today.AddHours(12.5) - DateTime.Now;
     }
 
     private void Shows(string path, string text) => game.Until(() => game.Screen.Find(path)?.GetComponent<UILabel>().text == text);
@@ -96,7 +96,7 @@ public class BossTests : IClassFixture<InCity>
     [Fact]
     public void D_OutsideItsHoursTheBossCannotBeAttacked()
     {
-        Boss.Clock = () => DateTime.Today.AddDays(1).AddHours(20);
+        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(20) - DateTime.Now;
         BossCGMessage.CG_Get_BossList();
         Shows("WorldBossUIPanel/lblRemainBlood", "100%");
         Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -98,5 +99,21 @@ public class MallTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Find("itemGrid/item0/buyBtn") != null);
         Assert.Equal(string.Format(StormLocalization.Get("MysteryShopRefreshFree"), 1, 2), game.Text("MysteryShopPanel/freerefresh"));
         game.Click("MysteryShopPanel/btnClose");
+    }
+
+    [Fact]
+    public void ADailyLimitComesBackAtTheServersDayChange()
+    {
+        // Row 102 (今日限购 2) bought out, a third refused; at 05:00 the next server day it sells again.
+        int diamonds = game.Role.Res.diamond;
+        MallCGMessage.CG_Buy_Mall(1, 102, 2);
+        game.Until(() => game.Role.Res.diamond == diamonds + 100);
+        MallCGMessage.CG_Buy_Mall(1, 102, 1);
+        game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
+        game.Click("UILogPanel/OKBtn");
+        game.Role.Server.ClockShift = game.Role.Server.NextDay - DateTime.Now;
+        MallCGMessage.CG_Buy_Mall(1, 102, 1);
+        game.Until(() => RoleDataCenter.roleInfoData.roleResBean.diamond == diamonds + 150);
+        game.Role.Server.ClockShift = TimeSpan.Zero;
     }
 }

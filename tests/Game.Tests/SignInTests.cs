@@ -38,8 +38,8 @@ public class SignInTests : IClassFixture<InCity>
     {
         SignIn.State st = city.Role.State<SignIn.State>();
         st.Days7 = 7;
-        st.Last = SignIn.Today.AddDays(-1);
-        Assert.Equal(new[] { SignIn.Normal, SignIn.Luxury }, SignIn.List(st).ConvertAll(i => i.type));
+        st.Last = city.Role.Server.Today.AddDays(-1);
+        Assert.Equal(new[] { SignIn.Normal, SignIn.Luxury }, SignIn.List(st, city.Role.Server.Today).ConvertAll(i => i.type));
         SignInCGMessage.CG_SignIn(SignIn.Luxury);
         city.Until(() => city.Screen.Tree().Contains("Recharge today"));
     }

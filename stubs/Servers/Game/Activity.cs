@@ -164,7 +164,7 @@ namespace Servers.Game
             var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, curDay = today };
             for (int i = 1; i <= (id == LevelGoalId ? LevelGoals.Length : 8); i++)
             {
-                bool met = id == LevelGoalId ? role.Info.lv >= LevelGoals[i - 1][0] : i == today && role.State<TurnTable.State>().LastSpin == DateTime.UtcNow.Date;
+                bool met = id == LevelGoalId ? role.Info.lv >= LevelGoals[i - 1][0] : i == today && role.State<TurnTable.State>().LastSpin == role.Server.Today;
                 RewardData reward = id == LevelGoalId ? new RewardData { rewardKind = LevelGoals[i - 1][1], rewardId = LevelGoals[i - 1][2], rewardCount = LevelGoals[i - 1][3] }
                     : new RewardData { rewardKind = (int)EItemType.Diamond, rewardId = (int)EItemType.Diamond, rewardCount = 20 * i };
                 msg.activityItemBeanList.Add(new ActivityItemBean

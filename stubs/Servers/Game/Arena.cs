@@ -1,10 +1,11 @@
 // Stand-in for the game server's arena (the client's ArenaGCHandler group): one ranking per server of
 // the other roles and each player who has looked at it (a newcomer enters below the last), the role's
-// defence lineup, and challenges. A challenge costs the constant row's energy, is a PvpBattle fight
-// of the role's lineup against the opponent's (GC_Grab_Result status 1 won / 2 lost, with a card drawn
-// by weight from the Card rows and given, then GC_PVP_Battle); a win over a better-ranked role swaps
-// the two ranks, and a rank better than the role's best pays the ArenaHistory rows' diamonds for each
-// place climbed (GC_Arena_History). The other roles are the server's (Others), ranked best first.
+// defence lineup, and challenges. A challenge costs the constant row's energy, counts in the day's
+// challenges (and the daily chores), is a PvpBattle fight of the role's lineup against the opponent's
+// (GC_Grab_Result status 1 won / 2 lost, with a card drawn by weight from the Card rows and given,
+// then GC_PVP_Battle); a win over a better-ranked role swaps the two ranks, and a rank better than
+// the role's best pays the ArenaHistory rows' diamonds for each place climbed (GC_Arena_History).
+// The other roles are the server's (Others), ranked best first.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +30,24 @@ namespace Servers.Game
         {
             public List<ArenaEmbattleInfo> Lineup = new List<ArenaEmbattleInfo>();
             public int Best;
+            /// <summary>The challenges made on the server day Day.</summary>
+            public int Challenges;
+            public DateTime Day;
+        }
+
+        /// <summary>The arena's function (its NewFunction row, the daily chores that count its challenges).</summary>
+        public const int FunctionId = 12;
+
+        /// <summary>The role's challenges of the server's day (none yet after the day change).</summary>
+        public static int ChallengesToday(Role role)
+        {
+            State state = role.State<State>();
+            if (state.Day != role.Server.Today)
+            {
+                state.Day = role.Server.Today;
+                state.Challenges = 0;
+            }
+            return state.Challenges;
         }
 
         private static readonly ConditionalWeakTable<GameServer, Board> boards = new ConditionalWeakTable<GameServer, Board>();
@@ -87,6 +106,9 @@ namespace Servers.Game
                 return;
             }
             role.Physical.energy -= cost;
+            ChallengesToday(role);
+            role.State<State>().Challenges++;
+            TaskDaily.Done(role, FunctionId);
             role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
             GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, SideOf(role, lineup), SideOf(other));
             PvpBattle.Store(role, record);

@@ -20,9 +20,6 @@ namespace Servers.Game
         /// <summary>Refusals (ErrorTemplate rows): the boss is not out, no attempts left, no more to buy, too few diamonds.</summary>
         public const int NotOut = -2706, NoAttempts = -2707, NoMoreToBuy = -2708, NoDiamonds = -2709;
 
-        /// <summary>The server's clock for the boss's hours.</summary>
-        public static Func<DateTime> Clock = () => DateTime.Now;
-
         /// <summary>The day's boss: its hp and the damage each role dealt.</summary>
         public class Day
         {
@@ -45,10 +42,10 @@ namespace Servers.Game
         public static Day Today(GameServer server)
         {
             Day day = days.GetValue(server, s => new Day());
-            if (day.Date != Clock().Date)
+            if (day.Date != server.Today)
             {
                 day.LastRanking = Ranking(server, day);
-                day.Date = Clock().Date;
+                day.Date = server.Today;
                 day.MaxHp = day.Hp = Row(server)?.hp ?? 0;
                 day.Hurt.Clear();
             }
@@ -124,16 +121,16 @@ namespace Servers.Game
         private static bool IsOut(GameServer server, Day day)
         {
             constantTemplateVO c = server.Tables.Rows<constantTemplateVO>().FirstOrDefault();
-            int hour = Clock().Hour;
+            int hour = server.Now.Hour;
             return c != null && day.Hp > 0 && c.worldBossOpenTimeHour <= hour && hour < c.worldBossCloseTimeHour;
         }
 
         private static Attempts AttemptsOf(Role role)
         {
             Attempts attempts = role.State<Attempts>();
-            if (attempts.Date != Clock().Date)
+            if (attempts.Date != role.Server.Today)
             {
-                attempts.Date = Clock().Date;
+                attempts.Date = role.Server.Today;
                 attempts.Used = attempts.Bought = 0;
             }
             return attempts;

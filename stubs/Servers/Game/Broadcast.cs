@@ -51,7 +51,7 @@ namespace Servers.Game
         public static int FreeLeft(Role role)
         {
             State state = role.State<State>();
-            DateTime day = DateTime.Now.AddHours(-5).Date;
+            DateTime day = role.Server.Today;
             if (state.Renewed != day)
             {
                 state.Renewed = day;

@@ -45,7 +45,7 @@ namespace Servers.Game
         private static GC_Get_SeckillCharge_Msg SaleMsg(Role role)
         {
             SaleList sale = SaleOf(role);
-            return new GC_Get_SeckillCharge_Msg { seckillid = sale?.saleID ?? -1, status = role.State<Sale>().Status, surplustime = (long)(System.DateTime.Today.AddDays(1) - System.DateTime.Now).TotalMilliseconds };
+            return new GC_Get_SeckillCharge_Msg { seckillid = sale?.saleID ?? -1, status = role.State<Sale>().Status, surplustime = (long)(role.Server.NextDay - role.Server.Now).TotalMilliseconds };
         }
 
         /// <summary>For tests only: an order of the pack that the billing side reports paid.</summary>

@@ -36,9 +36,9 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State state = role.State<State>();
-            if (state.Day != role.Server.Now.Date)
+            if (state.Day != role.Server.Today)
             {
-                state.Day = role.Server.Now.Date;
+                state.Day = role.Server.Today;
                 state.ResetsUsed = state.TodayMaxStar = 0;
             }
             return state;

@@ -115,9 +115,9 @@ namespace Servers.Game
         /// <summary>A new day clears the day's donations and opened chests.</summary>
         private static void NewDay(Session s, Data c)
         {
-            if (c.Day == s.Server.Now.Date)
+            if (c.Day == s.Server.Today)
                 return;
-            c.Day = s.Server.Now.Date;
+            c.Day = s.Server.Today;
             c.Donated.Clear();
             c.Opened.Clear();
             c.Score = 0;
@@ -259,7 +259,7 @@ namespace Servers.Game
                 Data club = null;
                 if (code == Session.Success)
                 {
-                    club = new Data { Id = Of(s.Server).Max(c => c.Id) + 1, Name = req.clumName, Flag = req.clubFlag, LimitCond = req.limitCond, LimitLv = req.limitLv, LimitVip = req.limitVipLv, Day = s.Server.Now.Date };
+                    club = new Data { Id = Of(s.Server).Max(c => c.Id) + 1, Name = req.clumName, Flag = req.clubFlag, LimitCond = req.limitCond, LimitLv = req.limitLv, LimitVip = req.limitVipLv, Day = s.Server.Today };
                     Of(s.Server).Add(club);
                     Join(s.Role, club, ClubDataCenter.JOB_ZHANGMEN);
                     OthersApply(s.Server, club);

@@ -73,9 +73,9 @@ namespace Servers.Game
                         castleId = castles.Count == 0 ? Idle : castles[fb.Helps.Count % castles.Count].castleID,
                     };
             }
-            if (fb.Day != server.Now.Date)
+            if (fb.Day != server.Today)
             {
-                fb.Day = server.Now.Date;
+                fb.Day = server.Today;
                 fb.FightLevel = fb.SelectLevel;
                 fb.BossHp.Clear();
                 fb.Damage.Clear();
@@ -105,9 +105,9 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State st = role.State<State>();
-            if (st.Day != role.Server.Now.Date)
+            if (st.Day != role.Server.Today)
             {
-                st.Day = role.Server.Now.Date;
+                st.Day = role.Server.Today;
                 st.Used = st.Bought = st.Inspired = 0;
             }
             return st;

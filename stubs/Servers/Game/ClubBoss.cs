@@ -43,11 +43,11 @@ namespace Servers.Game
         public static Boss Of(GameServer server, Club.Data club)
         {
             Boss boss = bosses.GetValue(club, c => new Boss());
-            if (boss.Date != server.Now.Date)
+            if (boss.Date != server.Today)
             {
                 if (boss.Date != default && boss.Hp == 0 && Row(server, boss.Lv + 1) != null)
                     boss.Lv++;
-                boss.Date = server.Now.Date;
+                boss.Date = server.Today;
                 clubBossTemplate row = Row(server, boss.Lv);
                 boss.MaxHp = boss.Hp = row == null ? 0 : row.hp * row.hpRatio / 10000;
                 boss.Hurt.Clear();
@@ -69,9 +69,9 @@ namespace Servers.Game
         public static Attempts AttemptsOf(Role role)
         {
             Attempts attempts = role.State<Attempts>();
-            if (attempts.Date != role.Server.Now.Date)
+            if (attempts.Date != role.Server.Today)
             {
-                attempts.Date = role.Server.Now.Date;
+                attempts.Date = role.Server.Today;
                 attempts.Used = attempts.Bought = 0;
             }
             return attempts;

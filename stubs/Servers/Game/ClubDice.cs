@@ -30,9 +30,9 @@ namespace Servers.Game
         private static State Of(Role role)
         {
             State st = role.State<State>();
-            if (st.Day != role.Server.Now.Date)
+            if (st.Day != role.Server.Today)
             {
-                st.Day = role.Server.Now.Date;
+                st.Day = role.Server.Today;
                 st.Rolls = RollsADay;
                 if (st.Status == 0) st.Faces = 0;
             }

@@ -55,9 +55,9 @@ namespace Servers.Game
         public static Gifts Of(GameServer server, Club.Data club)
         {
             Gifts g = gifts.GetValue(club, c => new Gifts());
-            if (g.Day != server.Now.Date)
+            if (g.Day != server.Today)
             {
-                g.Day = server.Now.Date;
+                g.Day = server.Today;
                 g.Packets.RemoveAll(p => p.OfClub);
                 foreach (ClubFeeTemplateVO row in server.Tables.Rows<ClubFeeTemplateVO>().GroupBy(r => r.feeType).Select(t => t.OrderBy(r => r.feeLevel).First()))
                     g.Packets.Add(new Packet { Key = g.NextKey++, Row = row, Sender = club.Name, OfClub = true, Left = row.feeRewardNum });
@@ -68,9 +68,9 @@ namespace Servers.Game
         public static State StateOf(Role role)
         {
             State st = role.State<State>();
-            if (st.Day != role.Server.Now.Date)
+            if (st.Day != role.Server.Today)
             {
-                st.Day = role.Server.Now.Date;
+                st.Day = role.Server.Today;
                 st.Sends = st.Grabs = 0;
             }
             return st;

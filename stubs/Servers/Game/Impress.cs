@@ -26,7 +26,7 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State state = role.State<State>();
-            DateTime day = DateTime.Now.AddHours(-5).Date;
+            DateTime day = role.Server.Today;
             if (state.Day != day)
             {
                 state.Day = day;
@@ -84,7 +84,7 @@ namespace Servers.Game
                     s.Send(NetMessageType.GC_Ballot, new GC_Ballot_Msg { feedback = NoDraw, canBallot = state.CanBallot, BallotsList = new List<BallotBean>() });
                     return;
                 }
-                Random draw = new Random((int)(s.Role.Info.roleKey * 31 + state.Ballots.Count + DateTime.Now.DayOfYear));
+                Random draw = new Random((int)(s.Role.Info.roleKey * 31 + state.Ballots.Count + s.Server.Today.DayOfYear));
                 long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
                 for (int i = 0; i < times; i++)
                     state.Ballots.Add(new BallotBean { BallotCode = draw.Next(1000, 10000), time = now + i });
@@ -106,7 +106,7 @@ namespace Servers.Game
         /// </summary>
         public static List<BallotRankBean> Rank(GameServer server)
         {
-            int day = DateTime.Now.AddHours(-5).DayOfYear;
+            int day = server.Today.DayOfYear;
             var draws = server.Roles.Values.SelectMany(r => Of(r).Ballots.Select(b => (r.Info.name, b)))
                 .Concat(Others.Of(server).Select(o => (o.Info.name, new BallotBean { BallotCode = new Random((int)o.Info.roleKey + day).Next(1000, 10000) })))
                 .OrderByDescending(d => d.Item2.BallotCode).ToList();

@@ -29,9 +29,9 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State state = role.State<State>();
-            if (state.Day != DateTime.UtcNow.Date)
+            if (state.Day != role.Server.Today)
             {
-                state.Day = DateTime.UtcNow.Date;
+                state.Day = role.Server.Today;
                 state.UsedToday.Clear();
             }
             return state;

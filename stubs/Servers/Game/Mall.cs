@@ -1,7 +1,9 @@
 // Stand-in for the game server: the table-driven shops (MallGCHandler). The goods are the PvPshop
 // rows; the role's bought count of each goes to the client at login (GC_Show_Mall_List), and a buy
 // (CG_Buy_Mall) is priced as the rows say, paid in the row's currency, counted against the row's
-// limit for the role's VIP level and given into the role.
+// limit for the role's VIP level (a daily row's a server day, a weekly row's a server week) and given
+// into the role.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -16,7 +18,11 @@ namespace Servers.Game
         public class State
         {
             public Dictionary<int, int> Bought = new Dictionary<int, int>();
+            /// <summary>The server day and week whose buys the daily (model 3) and weekly (model 4) rows' counts hold.</summary>
+            public DateTime Day, Week;
         }
+
+        public const int DailyModel = 3, WeeklyModel = 4;
 
         public override void Register(GameServer server)
         {
@@ -33,7 +39,20 @@ namespace Servers.Game
             });
         }
 
-        private static int Bought(Role role, int shopId) => role.State<State>().Bought.TryGetValue(shopId, out int n) ? n : 0;
+        private static int Bought(Role role, int shopId) => StateOf(role).Bought.TryGetValue(shopId, out int n) ? n : 0;
+
+        /// <summary>The role's buys, the daily rows' gone at the server's day change and the weekly rows' at its week's.</summary>
+        private static State StateOf(Role role)
+        {
+            State state = role.State<State>();
+            GameServer server = role.Server;
+            foreach (PvPshopTemplateVO row in server.Tables.Rows<PvPshopTemplateVO>())
+                if ((row.shopModel == DailyModel && state.Day != server.Today) || (row.shopModel == WeeklyModel && state.Week != server.Week))
+                    state.Bought.Remove(row.ID);
+            state.Day = server.Today;
+            state.Week = server.Week;
+            return state;
+        }
 
         private static MallInfo Info(Role role, PvPshopTemplateVO row)
         {
@@ -71,7 +90,7 @@ namespace Servers.Game
                 return LimitReached;
             if (!Items.Take(role, row.coinType, 0, Price(row, bought, count)))
                 return TooLittleCurrency;
-            role.State<State>().Bought[row.ID] = bought + count;
+            StateOf(role).Bought[row.ID] = bought + count;
             Items.Give(role, row.itmeType, row.itmeID, (long)row.theNumber * count);
             return Session.Success;
         }

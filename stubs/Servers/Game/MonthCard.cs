@@ -21,9 +21,9 @@ namespace Servers.Game
         }
 
         /// <summary>The card as the client reads it (EmMonthCardStatus: 0 not bought, 1 to claim, 2 claimed).</summary>
-        private static MonthCardInfo Info(int id, (int LeftDays, DateTime Claimed) card)
+        private static MonthCardInfo Info(int id, (int LeftDays, DateTime Claimed) card, DateTime today)
         {
-            int status = card.LeftDays <= 0 ? 0 : card.Claimed == DateTime.Today ? 2 : 1;
+            int status = card.LeftDays <= 0 ? 0 : card.Claimed == today ? 2 : 1;
             return new MonthCardInfo { rechargeId = id, status = status, leftDays = card.LeftDays };
         }
 
@@ -33,26 +33,26 @@ namespace Servers.Game
             Cards cards = role.State<Cards>();
             cards.List.TryGetValue(pack.statusID, out var card);
             cards.List[pack.statusID] = card = (Math.Max(card.LeftDays, 0) + 30, card.Claimed);
-            role.Push(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { monthCardList = Info(pack.statusID, card) });
+            role.Push(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { monthCardList = Info(pack.statusID, card, role.Server.Today) });
         }
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_Show_MonthCard_Info, new GC_Show_MonthCard_Info_Msg { monthCardList = s.Role.State<Cards>().List.Select(c => Info(c.Key, c.Value)).ToList() }));
+            server.AtLogin(s => s.Send(NetMessageType.GC_Show_MonthCard_Info, new GC_Show_MonthCard_Info_Msg { monthCardList = s.Role.State<Cards>().List.Select(c => Info(c.Key, c.Value, s.Server.Today)).ToList() }));
             server.On(NetMessageType.CG_Get_MonthCard, (s, m) =>
             {
                 var req = s.Read<CG_Get_MonthCard_Msg>(m);
                 ChargeTemplateVO pack = s.Server.Tables.Rows<ChargeTemplateVO>().FirstOrDefault(r => r.ID == req.rechargeId && r.isMonthCard > 0);
                 Cards cards = s.Role.State<Cards>();
-                if (pack == null || !cards.List.TryGetValue(pack.statusID, out var card) || Info(pack.statusID, card).status != 1)
+                if (pack == null || !cards.List.TryGetValue(pack.statusID, out var card) || Info(pack.statusID, card, s.Server.Today).status != 1)
                 {
-                    s.Send(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { feedback = ClaimedToday, monthCardList = pack != null && cards.List.TryGetValue(pack.statusID, out card) ? Info(pack.statusID, card) : new MonthCardInfo { rechargeId = req.rechargeId } });
+                    s.Send(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { feedback = ClaimedToday, monthCardList = pack != null && cards.List.TryGetValue(pack.statusID, out card) ? Info(pack.statusID, card, s.Server.Today) : new MonthCardInfo { rechargeId = req.rechargeId } });
                     return;
                 }
-                cards.List[pack.statusID] = card = (card.LeftDays - 1, DateTime.Today);
+                cards.List[pack.statusID] = card = (card.LeftDays - 1, s.Server.Today);
                 s.Role.Res.diamond += pack.monthCardDailyGet;
                 s.Role.PushRes();
-                s.Send(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { monthCardList = Info(pack.statusID, card) });
+                s.Send(NetMessageType.GC_Update_MonthCard_Info, new GC_Update_MonthCard_Info_Msg { monthCardList = Info(pack.statusID, card, s.Server.Today) });
             });
         }
     }

@@ -2,7 +2,7 @@
 // drawn by weight from the MysticalShop rows of its level, each bought once; a refresh draws them
 // anew, free while the free refreshes that the role's VipPrivilege row gives last (one comes back
 // each freeCD of setting row 1), else for the setting's refresh token, else for its diamonds, at
-// most the VIP row's paid refreshes.
+// most the VIP row's paid refreshes a server day.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +20,8 @@ namespace Servers.Game
         {
             public List<MysteryShopInfo> Offers = new List<MysteryShopInfo>();
             public int FreeRefreshes = -1, PaidRefreshes;
+            /// <summary>The server day whose paid refreshes PaidRefreshes counts.</summary>
+            public DateTime Day;
             /// <summary>When the next free refresh comes back (while fewer than the setting's are left).</summary>
             public DateTime FreeBack;
         }
@@ -42,7 +44,7 @@ namespace Servers.Game
                 if (state.FreeRefreshes > 0)
                 {
                     if (state.FreeRefreshes-- == Vip(s).mysticalShopFree)
-                        state.FreeBack = DateTime.UtcNow.AddMilliseconds(setting.freeCD);
+                        state.FreeBack = s.Server.Now.AddMilliseconds(setting.freeCD);
                 }
                 else if (!Items.Take(s.Role, setting.itemType, setting.itemID, setting.itemNum))
                 {
@@ -86,11 +88,13 @@ namespace Servers.Game
             State state = s.Role.State<State>();
             VipPrivilegeTemplateVO vip = Vip(s);
             if (state.FreeRefreshes < 0)
-            {
                 state.FreeRefreshes = vip.mysticalShopFree;
+            if (state.Day != s.Server.Today)
+            {
+                state.Day = s.Server.Today;
                 state.PaidRefreshes = vip.mysticalShop;
             }
-            while (state.FreeRefreshes < vip.mysticalShopFree && DateTime.UtcNow >= state.FreeBack)
+            while (state.FreeRefreshes < vip.mysticalShopFree && s.Server.Now >= state.FreeBack)
             {
                 state.FreeRefreshes++;
                 state.FreeBack = state.FreeBack.AddMilliseconds(Setting(s).freeCD);
@@ -119,7 +123,7 @@ namespace Servers.Game
             s.Send(NetMessageType.GC_Show_MysteryShop, new GC_Show_MysteryShop_Msg
             {
                 refreshTimes = state.PaidRefreshes, freeRefreshTimes = state.FreeRefreshes,
-                freecdTime = waiting ? (long)(state.FreeBack - DateTime.UtcNow).TotalMilliseconds : 0
+                freecdTime = waiting ? (long)(state.FreeBack - s.Server.Now).TotalMilliseconds : 0
             });
             s.Send(NetMessageType.GC_MysteryShop_List, new GC_MysteryShop_List_Msg { MysteryShopInfoList = state.Offers });
         }

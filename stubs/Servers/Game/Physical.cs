@@ -23,7 +23,7 @@ namespace Servers.Game
         public static PhysicalInfo Of(Role role)
         {
             State state = role.State<State>();
-            role.Physical.freeAddPhysicalStatus = state.ClaimedDay == role.Server.Now.Date ? state.ClaimedId : 0;
+            role.Physical.freeAddPhysicalStatus = state.ClaimedDay == role.Server.Today ? state.ClaimedId : 0;
             return role.Physical;
         }
 
@@ -56,7 +56,7 @@ namespace Servers.Game
                 }
                 State state = s.Role.State<State>();
                 state.ClaimedId = row.ID;
-                state.ClaimedDay = now.Date;
+                state.ClaimedDay = s.Server.Today;
                 Add(s.Role, row.resumeNum, 0);
                 s.Send(NetMessageType.GC_Free_Add_Physical, new GC_Free_Add_Physical_Msg());
             });

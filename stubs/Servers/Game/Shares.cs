@@ -37,7 +37,7 @@ namespace Servers.Game
             server.AtLogin(s =>
             {
                 State st = s.Role.State<State>();
-                st.ActiveDays.Add(DateTime.UtcNow.Date);
+                st.ActiveDays.Add(s.Server.Today);
                 s.Send(NetMessageType.GC_Get_Share, MainInfo(s.Role));
                 s.Send(NetMessageType.GC_Get_InvitationRewardList, new GC_Get_InvitationRewardList_Msg { rewardidlist = new List<int>(st.ClaimedTiers) });
                 s.Send(NetMessageType.GC_Get_ShareList, new GC_Get_ShareList_Msg { shareList = s.Server.Tables.Rows<ShareTemplateVO>().Select(r => new Share { shareid = r.taskID, status = StatusOf(s.Role, r) }).ToList() });
@@ -91,25 +91,25 @@ namespace Servers.Game
                 State st = s.Role.State<State>();
                 s.Send(NetMessageType.GC_Get_ActionCount, new GC_Get_ActionCount_Msg
                 {
-                    yestodayactivecount = ActiveOn(st, DateTime.UtcNow.Date.AddDays(-1)),
-                    todayactivecount = ActiveOn(st, DateTime.UtcNow.Date),
-                    getactionstatus = st.ActionRewardDay == DateTime.UtcNow.Date ? 1 : 0,
+                    yestodayactivecount = ActiveOn(st, s.Server.Today.AddDays(-1)),
+                    todayactivecount = ActiveOn(st, s.Server.Today),
+                    getactionstatus = st.ActionRewardDay == s.Server.Today ? 1 : 0,
                 });
             });
             server.On(NetMessageType.CG_Get_ActionReward, (s, m) =>
             {
                 s.Read<CG_Get_ActionReward_Msg>(m);
                 State st = s.Role.State<State>();
-                int active = ActiveOn(st, DateTime.UtcNow.Date.AddDays(-1));
+                int active = ActiveOn(st, s.Server.Today.AddDays(-1));
                 ActiveTemplateVO tier = s.Server.Tables.Rows<ActiveTemplateVO>().FirstOrDefault(r => r.activeNum1 <= active && active <= r.activeNum2);
                 var reply = new GC_Get_ActionReward_Msg();
                 if (tier == null)
                     reply.feedback = NotReached;
-                else if (st.ActionRewardDay == DateTime.UtcNow.Date)
+                else if (st.ActionRewardDay == s.Server.Today)
                     reply.feedback = Claimed;
                 else
                 {
-                    st.ActionRewardDay = DateTime.UtcNow.Date;
+                    st.ActionRewardDay = s.Server.Today;
                     Give(s, (tier.itemRewardType1, tier.itemRewardAmount1), (tier.itemRewardType2, tier.itemRewardAmount2), (tier.itemRewardType3, tier.itemRewardAmount3));
                 }
                 s.Send(NetMessageType.GC_Get_ActionReward, reply);

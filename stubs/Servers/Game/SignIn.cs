@@ -22,20 +22,18 @@ namespace Servers.Game
             public int LastType;
         }
 
-        public static DateTime Today => DateTime.UtcNow.Date;
-
         public override void Register(GameServer server)
         {
             server.On(NetMessageType.CG_Show_SignIn, (s, m) =>
             {
                 s.Read<CG_Show_SignIn_Msg>(m);
-                s.Send(NetMessageType.GC_Show_SignIn, new GC_Show_SignIn_Msg { signInList = List(s.Role.State<State>()) });
+                s.Send(NetMessageType.GC_Show_SignIn, new GC_Show_SignIn_Msg { signInList = List(s.Role.State<State>(), s.Server.Today) });
             });
             server.On(NetMessageType.CG_SignIn, (s, m) =>
             {
                 int type = s.Read<CG_SignIn_Msg>(m).type;
                 State st = s.Role.State<State>();
-                SignInInfo info = List(st).Find(i => i.type == type);
+                SignInInfo info = List(st, s.Server.Today).Find(i => i.type == type);
                 GC_SignIn_Msg reply = new GC_SignIn_Msg { signInInfo = info ?? new SignInInfo { type = type } };
                 if (info == null || info.status == 1)
                     reply.feedback = SignedToday;
@@ -43,7 +41,7 @@ namespace Servers.Game
                     reply.feedback = RechargeFirst;
                 else
                 {
-                    st.Last = Today;
+                    st.Last = s.Server.Today;
                     st.LastType = type;
                     TaskDaily.Done(s.Role, FunctionId);
                     if (type == SevenDays)
@@ -63,7 +61,7 @@ namespace Servers.Game
                         if (row != null)
                             Items.Give(s.Role, row.itemType1, row.itemId1, row.item1);
                     }
-                    reply.signInInfo = List(st).Find(i => i.type == type);
+                    reply.signInInfo = List(st, s.Server.Today).Find(i => i.type == type);
                 }
                 s.Send(NetMessageType.GC_SignIn, reply);
             });
@@ -74,9 +72,9 @@ namespace Servers.Game
         /// is over), then the 30-day ones. The current day's status: 0 to sign, 1 signed, 3 the luxury
         /// day that waits for a recharge (the billing stand-in pays nothing).
         /// </summary>
-        public static List<SignInInfo> List(State st)
+        public static List<SignInInfo> List(State st, DateTime day)
         {
-            bool today = st.Last == Today;
+            bool today = st.Last == day;
             if (st.Days7 < 7 || (today && st.LastType == SevenDays))
                 return new List<SignInInfo> { new SignInInfo { type = SevenDays, progress = today ? st.Days7 : st.Days7 + 1, status = today ? 1 : 0 } };
             int progress = today ? st.Days30 : st.Days30 % 30 + 1;

@@ -58,7 +58,7 @@ namespace Servers.Game
             State state = s.Role.State<State>();
             if (!state.Shops.TryGetValue(type, out Shop shop))
                 state.Shops[type] = shop = new Shop();
-            if (DateTime.UtcNow >= shop.Refresh)
+            if (s.Server.Now >= shop.Refresh)
             {
                 int rowType = type == SpecialPriceShopGCHandler.NormalSpecialShop ? (int)EMPallamShopType.SpecialPriceShop : (int)EMPallamShopType.ClubShop;
                 List<OnSaleShopTemplateVO> pool = s.Server.Tables.Rows<OnSaleShopTemplateVO>().Where(r => r.shopType == rowType).ToList();
@@ -69,7 +69,7 @@ namespace Servers.Game
                     pool.Remove(row);
                     shop.Offers.Add(new SpecialPriceShopInfo { shopId = row.ID, count = row.stock });
                 }
-                shop.Refresh = DateTime.UtcNow + RefreshPeriod;
+                shop.Refresh = s.Server.Now + RefreshPeriod;
             }
             return shop;
         }
@@ -91,7 +91,7 @@ namespace Servers.Game
             s.Send(NetMessageType.GC_Show_SpecialPriceShop, new GC_Show_SpecialPriceShop_Msg
             {
                 shopType = type, specialPriceShopInfoList = shop.Offers,
-                reFreshcdTime = (long)(shop.Refresh - DateTime.UtcNow).TotalMilliseconds
+                reFreshcdTime = (long)(shop.Refresh - s.Server.Now).TotalMilliseconds
             });
         }
     }

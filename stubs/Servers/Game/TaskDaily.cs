@@ -1,7 +1,8 @@
 // Stand-in for the game server's daily chores (the daily half of the client's TaskGCHandler group):
 // the dailytask rows with the role's counts, which go up when the role does what a chore's "go"
 // function is (its travelID); a finished chore's reward, exp and points once; the point chests of
-// the dailychest rows once each.
+// the dailychest rows once each; all of them a server day's.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -17,6 +18,22 @@ namespace Servers.Game
             public Dictionary<int, TaskDailyData> Tasks = new Dictionary<int, TaskDailyData>();
             public int Points;
             public List<int> Boxes = new List<int>();
+            /// <summary>The server day the counts, points and chests are of.</summary>
+            public DateTime Day;
+        }
+
+        /// <summary>The role's chores of the server's day: a new day starts them afresh.</summary>
+        private static State StateOf(Role role)
+        {
+            State st = role.State<State>();
+            if (st.Day != role.Server.Today)
+            {
+                st.Day = role.Server.Today;
+                st.Tasks.Clear();
+                st.Points = 0;
+                st.Boxes.Clear();
+            }
+            return st;
         }
 
         public override void Register(GameServer server)
@@ -38,7 +55,7 @@ namespace Servers.Game
                     Items.Give(s.Role, row.rewardType1, row.rewardID1, row.rewardNum1);
                     Items.Give(s.Role, row.rewardType2, row.rewardID2, row.rewardNum2);
                     Items.Give(s.Role, (int)EItemType.PlayerExp, 0, row.playerExp * s.Role.Info.lv);
-                    s.Role.State<State>().Points += row.points;
+                    StateOf(s.Role).Points += row.points;
                     PushTask(s.Role, task);
                     PushPoints(s.Role);
                 }
@@ -47,7 +64,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_TaskDaily_IntegrationReward, (s, m) =>
             {
                 int id = s.Read<CG_TaskDaily_IntegrationReward_Msg>(m).rewardId;
-                State st = s.Role.State<State>();
+                State st = StateOf(s.Role);
                 dailychestTemplateVO row = s.Server.Tables.Rows<dailychestTemplateVO>().FirstOrDefault(r => r.id == id);
                 GC_TaskDaily_IntegrationReward_Msg reply = new GC_TaskDaily_IntegrationReward_Msg();
                 if (row == null || st.Points < row.code)
@@ -69,7 +86,7 @@ namespace Servers.Game
 
         private static TaskDailyData Of(Role role, int id)
         {
-            State st = role.State<State>();
+            State st = StateOf(role);
             if (!st.Tasks.TryGetValue(id, out TaskDailyData task))
                 st.Tasks[id] = task = new TaskDailyData { taskId = id };
             return task;
@@ -77,7 +94,7 @@ namespace Servers.Game
 
         public static GC_DailyTask_List_Msg List(Role role)
         {
-            State st = role.State<State>();
+            State st = StateOf(role);
             return new GC_DailyTask_List_Msg
             {
                 integral = st.Points,
@@ -105,7 +122,7 @@ namespace Servers.Game
 
         private static void PushPoints(Role role)
         {
-            State st = role.State<State>();
+            State st = StateOf(role);
             role.Push(NetMessageType.GC_DailyTask_Integration, new GC_DailyTask_Integration_Msg { integral = st.Points, boxids = string.Join(",", st.Boxes) });
         }
     }

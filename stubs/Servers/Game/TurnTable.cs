@@ -42,7 +42,7 @@ namespace Servers.Game
                 State st = s.Role.State<State>();
                 s.Send(NetMessageType.GC_Show_TurnTable, new GC_Show_TurnTable_Msg
                 {
-                    trurnTableScore = s.Role.Res.turntableessence, freeTime = TimeLeft(), poolDiamond = pool, remainFreeTime = FreeIn(st),
+                    trurnTableScore = s.Role.Res.turntableessence, freeTime = TimeLeft(), poolDiamond = pool, remainFreeTime = FreeIn(s.Server, st),
                     oneTurnCost = OneCost, tenTurnCost = TenCost, oneTurnScore = OneScore, oneTurnGivePool = OneGivePool,
                     personRecordList = st.Log.ToList(), serverRecordList = serverLog.ToList(), rewardItemDataList = Wheel.Select(w => w.Prize).ToList(),
                 });
@@ -52,14 +52,14 @@ namespace Servers.Game
                 int count = s.Read<CG_Play_TurnTable_Msg>(m).playCount == 10 ? 10 : 1;
                 State st = s.Role.State<State>();
                 GC_Play_TurnTable_Msg reply = new GC_Play_TurnTable_Msg();
-                bool free = count == 1 && FreeIn(st) == 0;
+                bool free = count == 1 && FreeIn(s.Server, st) == 0;
                 if (!free && !s.Role.PayDiamond(count == 1 ? OneCost : TenCost))
                     reply.feedback = TooFewDiamonds;
                 else
                 {
                     if (free)
-                        st.NextFree = DateTime.UtcNow.AddDays(1);
-                    st.LastSpin = DateTime.UtcNow.Date;
+                        st.NextFree = s.Server.Now.AddDays(1);
+                    st.LastSpin = s.Server.Today;
                     for (int i = 0; i < count; i++)
                     {
                         pool += OneGivePool;
@@ -81,7 +81,7 @@ namespace Servers.Game
                 reply.trurnTableScore = s.Role.Res.turntableessence;
                 reply.freeTime = TimeLeft();
                 reply.poolDiamond = pool;
-                reply.remainFreeTime = FreeIn(st);
+                reply.remainFreeTime = FreeIn(s.Server, st);
                 reply.personRecordList = st.Log.ToList();
                 reply.serverRecordList = serverLog.ToList();
                 s.Send(NetMessageType.GC_Play_TurnTable, reply);
@@ -92,6 +92,6 @@ namespace Servers.Game
         private static long TimeLeft() => Math.Max(0, Activity.EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 
         /// <summary>The time (ms) until the role's next free spin, 0 when it has one.</summary>
-        private static int FreeIn(State st) => (int)Math.Max(0, (st.NextFree - DateTime.UtcNow).TotalMilliseconds);
+        private static int FreeIn(GameServer server, State st) => (int)Math.Max(0, (st.NextFree - server.Now).TotalMilliseconds);
     }
 }

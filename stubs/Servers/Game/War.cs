@@ -42,7 +42,7 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State war = role.State<State>();
-            DateTime day = role.Server.Now.AddHours(-5).Date;
+            DateTime day = role.Server.Today;
             if (war.Day != day)
             {
                 war.Day = day;

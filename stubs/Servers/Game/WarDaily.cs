@@ -28,7 +28,7 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State state = role.State<State>();
-            DateTime day = role.Server.Now.AddHours(-5).Date;
+            DateTime day = role.Server.Today;
             if (state.Day != day)
             {
                 state.Day = day;
