@@ -17,20 +17,12 @@ public class ArenaTests : IClassFixture<InCity>
     }
 
     [Fact]
-    public void A_ChallengeWonIsReplayedAndSwapsTheRanks()
+    public void A_ChallengeOfTheWeakestRivalWonIsReplayedAndSwapsTheRanks()
     {
-        // The role's heroes, trained far past the last-ranked role's lineup.
-        foreach (HeroAttributeBean hero in Heroes.Of(game.Role).List)
-        {
-            hero.lv = 40;
-            hero.attack = 20000;
-            hero.hp = 200000;
-            Heroes.Push(game.Role, hero);
-        }
+        // The role's heroes as a new role has them: the last-ranked rival is met below their power.
         game.Click("CityArena");
         game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
         game.Until(() => game.Screen.Find("ArenaPanel/curRank")?.GetComponent<UILabel>().text == "7");
-        game.Until(() => HeroDataCenter.GetHeroData().All(h => h.heroServerData.lv == 40));
 
         game.Click("ArenaPanel/btnFormation");
         game.Click("ArenaLineUpPanel/btnAuto");

@@ -63,7 +63,7 @@ public class ContestTests : IClassFixture<InCity>
         long gold = game.Role.Res.gold;
         game.Click("mainFieldPage/betbutton");
         game.Until(() => game.Screen.Find("CompetitionBetPanel/scroll/grid/6") != null);
-        Assert.Equal("Brenna", game.Text("CompetitionBetPanel/scroll/grid/0/nameLabel"));
+        Assert.Equal("Aldric", game.Text("CompetitionBetPanel/scroll/grid/0/nameLabel"));
         Assert.Equal("1.50", game.Text("CompetitionBetPanel/scroll/grid/0/betOdds"));
         game.Click("CompetitionBetPanel/scroll/grid/0/notBetGroup/btnAdvance");
         game.Until(() => game.Screen.Find("CompetitionBetPanel/scroll/grid/0/alreadyBetGroup") != null);
@@ -157,7 +157,7 @@ public class ContestTests : IClassFixture<InCity>
         game.Until(() => day.Bracket.Count == 7);
         List<Contest.Entrant> places = Contest.Places(day);
         // The bet was on the strongest (odds 1.50): paid when it won the final.
-        Assert.Equal(gold + (places[0].Name == "Brenna" ? 15000 : 0), game.Role.Res.gold);
+        Assert.Equal(gold + (places[0].Name == "Aldric" ? 15000 : 0), game.Role.Res.gold);
 
         // The day before's top three on the podium; the review shows its bracket.
         game.Until(() => game.Screen.Find("top3/rank1/roleNameLabel")?.GetComponent<UILabel>().text == places[0].Name);

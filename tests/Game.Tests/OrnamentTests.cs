@@ -96,13 +96,6 @@ public class OrnamentTests : IClassFixture<InCity>
     [Fact]
     public void E_SnatchTheMissingChipFromARival()
     {
-        foreach (HeroAttributeBean hero in Heroes.Of(city.Role).List)
-        {
-            hero.lv = 40;
-            hero.attack = 20000;
-            hero.hp = 200000;
-            Heroes.Push(city.Role, hero);
-        }
         int energy = city.Role.Physical.energy;
         city.Click("CityShop");
         Assert.Equal("[ff1f00]0[-]", city.Text("suipianItems/chip2/suipianImg/lblNumber"));
@@ -119,7 +112,8 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("ArenaLineUpPanel/btnClose");
         city.Until(() => Arena.LineupOf(city.Role).Count == 3);
 
-        city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
+        // The weaker robot (after the four players) is within the new role's reach.
+        city.Click("pickChoosePlayerPanel/List/grid/4/btnQiangDuo");
         city.Until(() => city.Screen.Find("PVPPanel") != null);
         Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 60), city.Screen.Tree());
         Assert.NotNull(city.Screen.Find("PVPResultPanel/winOBJ"));

@@ -5,7 +5,7 @@
 // (GC_Grab_Result status 1 won / 2 lost, with a card drawn by weight from the Card rows and given,
 // then GC_PVP_Battle); a win over a better-ranked role swaps the two ranks, and a rank better than
 // the role's best pays the ArenaHistory rows' diamonds for each place climbed (GC_Arena_History).
-// The other roles are the server's (Others), ranked best first.
+// The other roles are the server's (Others), ranked best first, met at the role's level and power.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -110,7 +110,7 @@ namespace Servers.Game
             role.State<State>().Challenges++;
             TaskDaily.Done(role, FunctionId);
             role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
-            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, SideOf(role, lineup), SideOf(other));
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, SideOf(role, lineup), SideOf(Others.Facing(role, other)));
             PvpBattle.Store(role, record);
 
             int mine = RankOf(role), theirs = board.Ranked.IndexOf(roleKey) + 1;
@@ -163,7 +163,7 @@ namespace Servers.Game
                 fightPower = LineupOf(role).Sum(h => PvpBattle.PowerOf(role.Server, h)),
                 rank = rank,
                 clubFlag = string.Empty,
-                arenaInfoList = Others.Of(role.Server).Select(o => InfoOf(role.Server, o)).ToList(),
+                arenaInfoList = Others.Of(role.Server).Select(o => InfoOf(role.Server, Others.Facing(role, o))).ToList(),
             };
         }
 

@@ -340,7 +340,7 @@ namespace Servers.Game
                 if (board.Today != null && Play(server, board.Today, long.MaxValue) > 0)
                     board.Last = board.Today;
                 board.Today = new Run { Day = now.Date };
-                foreach (Others other in Others.Of(server))
+                foreach (Others other in Others.Of(server).Select(o => server.Role == null ? o : Others.Facing(server.Role, o)))
                     board.Today.Entrants.Add(new Entrant { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Vip = other.Info.vipLv, Image = other.Info.image, Other = other });
             }
             Play(server, board.Today, (long)(now - now.Date).TotalMilliseconds - rules.auditionStart);

@@ -74,7 +74,7 @@ namespace Servers.Game
                 var reply = new GC_Tab_Data_Msg { tab = req.tab, areaId = req.areaId };
                 foreach (mineTemplateVO row in s.Server.Tables.Rows<mineTemplateVO>().Where(r => r.tab == req.tab && r.areaid == req.areaId))
                     if (mines.TryGetValue(row.ID, out Holding h))
-                        reply.mineList.Add(new MineData { uid = h.Uid, name = h.Name, level = h.Level, viplvl = h.Vip, fightPower = h.Power, mineId = row.ID, time = (int)(s.Server.Now - h.Since).TotalSeconds });
+                        reply.mineList.Add(new MineData { uid = h.Uid, name = h.Name, level = h.Level, viplvl = h.Vip, fightPower = Others.Get(s.Server, h.Uid) is Others o ? Others.Facing(s.Role, o).Power : h.Power, mineId = row.ID, time = (int)(s.Server.Now - h.Since).TotalSeconds });
                 foreach (var mine in mines.Where(p => p.Value.Uid == s.Role.Info.roleKey || p.Value.Helpers.Any(x => x.uid == s.Role.Info.roleKey)))
                     reply.infoList.Add(new MyMineInfo { mineId = mine.Key, status = mine.Value.Uid == s.Role.Info.roleKey ? Owner : Helper });
                 s.Send(NetMessageType.GC_Tab_Data, reply);
@@ -217,7 +217,7 @@ namespace Servers.Game
                 : lineup.Count == 0 ? NoLineup : !Items.Take(role, row.costtype, row.costId, row.costnum) ? TooLittle : 0;
             if (feedback != 0)
                 return (new GC_Grab_Result_Msg { feedback = feedback }, null);
-            PvpSide defender = other != null ? Arena.SideOf(other) : Arena.SideOf(holder, Arena.LineupOf(holder));
+            PvpSide defender = other != null ? Arena.SideOf(Others.Facing(role, other)) : Arena.SideOf(holder, Arena.LineupOf(holder));
             GC_PVP_Battle_Msg record = PvpBattle.Fight(server, Arena.SideOf(role, lineup), defender);
             long video = PvpBattle.Store(role, record);
             long theirVideo = holder == null ? 0 : PvpBattle.Store(holder, record);

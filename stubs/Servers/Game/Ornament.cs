@@ -112,7 +112,7 @@ namespace Servers.Game
                     state.RivalPage++;
                 List<Others> others = Others.Of(s.Server);
                 var rivals = Enumerable.Range(0, System.Math.Min(4, others.Count)).Select(i => others[(state.RivalPage * 4 + i) % others.Count]).Distinct();
-                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => Rival(o, 1)).Concat(Robots(s.Role).Select(o => Rival(o, 2))).ToList() });
+                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => Rival(Others.Facing(s.Role, o), 1)).Concat(Robots(s.Role).Select(o => Rival(o, 2))).ToList() });
             });
             server.On(NetMessageType.CG_Grab_OrnamentsChip, (s, m) => Grab(s, s.Read<CG_Grab_OrnamentsChip_Msg>(m)));
             server.On(NetMessageType.CG_Streng_Compose, (s, m) =>
@@ -218,7 +218,7 @@ namespace Servers.Game
 
         private static readonly string[] RobotNames = { "Bandit", "Brigand" };
 
-        /// <summary>The snatch's robots (rivals of type 2): weaker lineups of the hero rows, five levels below the role.</summary>
+        /// <summary>The snatch's robots (rivals of type 2): lineups of the hero rows, met at 60% and 80% of the role's power.</summary>
         public static List<Others> Robots(Role role)
         {
             List<HeroTemplateVO> rows = role.Server.Tables.Rows<HeroTemplateVO>();
@@ -232,7 +232,7 @@ namespace Servers.Game
                     robot.Lineup.Add(new HeroAttributeBean { key = robot.Info.roleKey * 10 + h, heroId = row.heroID, lv = lv, fightPower = (row.attack + row.hp / 10 + row.armor + row.magicResistance) * lv / 2, attack = row.attack * lv / 2, hp = row.hp * lv / 2, armor = row.armor * lv / 2, magicResistance = row.magicResistance * lv / 2, finishFateIds = string.Empty });
                 }
                 robot.Power = robot.Lineup.Sum(h => h.fightPower);
-                return robot;
+                return Others.Facing(role, robot, 0.6 + 0.2 * i);
             }).ToList();
         }
 
@@ -247,7 +247,7 @@ namespace Servers.Game
                 return;
             }
             Others robot = Robots(role).FirstOrDefault(o => o.Info.roleKey == req.rolekey);
-            Others other = Others.Get(s.Server, req.rolekey) ?? robot;
+            Others other = Others.Get(s.Server, req.rolekey) is Others o ? Others.Facing(role, o) : robot;
             int cost = EnergyCost(role);
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
             int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup

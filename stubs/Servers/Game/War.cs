@@ -202,7 +202,7 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Update_WavePvp, new GC_Update_WavePvp_Msg { feedback = feedback, WaveInfo = new WaveInfo { waveId = waveId } });
                 return;
             }
-            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(s.Role, lineup), Arena.SideOf(robot));
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(s.Role, lineup), Arena.SideOf(Others.Facing(s.Role, robot)));
             PvpBattle.Store(s.Role, record);
             WaveInfo wave = Wave(s.Role, row);
             if (record.iswin == 1)
