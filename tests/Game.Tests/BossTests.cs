@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
@@ -13,7 +14,7 @@ public class BossTests : IClassFixture<InCity>
     public BossTests(InCity game)
     {
         this.game = game;
-        game.Role.Server.ClockShift = DateTime.Today.AddHours(12.5) - DateTime.Now;
+        game.Role.Server.ClockShift = DateTime.Today.AddHours(12) - DateTime.Now;
     }
 
     private void Shows(string path, string text) => game.Until(() => game.Screen.Find(path)?.GetComponent<UILabel>().text == text);
@@ -29,7 +30,6 @@ public class BossTests : IClassFixture<InCity>
     {
         game.Click("CityGuillotineForMonsters");
         Shows("WorldBossUIPanel/lblTodayCanFightTimes", "3/3");
-        Shows("WorldBossUIPanel/lblRemainBlood", "100%");
         game.Click("WorldBossUIPanel/btnChangeTeam");
         game.Click("ArenaLineUpPanel/btnAuto");
         game.Click("ArenaLineUpPanel/btnSave");
@@ -40,7 +40,7 @@ public class BossTests : IClassFixture<InCity>
         Attack();
         Boss.Day day = Boss.Today(game.Role.Server);
         long hurt = day.Hurt[game.Role.Info.roleKey];
-        Assert.True(hurt > 0 && day.Hp == day.MaxHp - hurt);
+        Assert.True(hurt > 0 && day.Hp == day.MaxHp - day.Hurt.Values.Sum());
         Assert.Equal(gold + hurt / 10, game.Role.Res.gold);
         Assert.True(game.Screen.Until("rewardPanel/okBtn", 30), game.Screen.Tree());
 
@@ -74,12 +74,9 @@ public class BossTests : IClassFixture<InCity>
     [Fact]
     public void C_TheKillingBlowShowsTheKillPanelAndTheBossIsGone()
     {
+        // Ten seconds before the close the other roles' attacks have left the boss little hp: a new role's blow falls it.
         game.Role.State<Boss.Attempts>().Used = 0;
-        foreach (HeroAttributeBean hero in Heroes.Of(game.Role).List)
-        {
-            hero.attack = 50000;
-            hero.hp = 500000;
-        }
+        game.Role.Server.ClockShift = DateTime.Today.AddHours(13).AddSeconds(-10) - DateTime.Now;
         BossCGMessage.CG_Get_BossList();
         Attack();
         Assert.True(game.Screen.Until("killPanel/okBtn", 30), game.Screen.Tree());
@@ -96,7 +93,7 @@ public class BossTests : IClassFixture<InCity>
     [Fact]
     public void D_OutsideItsHoursTheBossCannotBeAttacked()
     {
-        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(20) - DateTime.Now;
+        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(10) - DateTime.Now;
         BossCGMessage.CG_Get_BossList();
         Shows("WorldBossUIPanel/lblRemainBlood", "100%");
         Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));

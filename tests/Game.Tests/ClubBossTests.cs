@@ -97,11 +97,12 @@ public class ClubBossTests : IClassFixture<InCity>
         Assert.Equal("1", city.Text("ClubBossPlayerRankingPanel(Clone)/scroll/rankGrid/0/DareNumLabel"));
         city.Click("ClubBossPlayerRankingPanel(Clone)/btnClose");
 
-        // The club whose boss has lost the most hp comes first.
+        // The clubs whose bosses lost the most hp come first: the other clubs' members have fought theirs for half the hours.
+        int clubs = Club.Of(city.Role.Server).Count;
         city.Click(Panel + "right/btnClubRank");
-        Shows("ClubBossClubRankingPanel(Clone)/rankLabel", "1");
-        Assert.Equal("Boss Hall", city.Text("ClubBossClubRankingPanel(Clone)/scroll/rankGrid/0/nameLabel"));
-        Assert.Equal(Club.Of(city.Role.Server).Count, city.Screen.Find("ClubBossClubRankingPanel(Clone)/scroll/rankGrid").transform.childCount);
+        Shows("ClubBossClubRankingPanel(Clone)/rankLabel", clubs.ToString());
+        Assert.Equal("Boss Hall", city.Text("ClubBossClubRankingPanel(Clone)/scroll/rankGrid/" + (clubs - 1) + "/nameLabel"));
+        Assert.Equal(clubs, city.Screen.Find("ClubBossClubRankingPanel(Clone)/scroll/rankGrid").transform.childCount);
         city.Click("ClubBossClubRankingPanel(Clone)/btnClose");
     }
 

@@ -6,7 +6,7 @@
 // gold (GC_Boss_battle_reward), the killing blow also the constant row's kill gift (lastkill). Attempts
 // a day are the constant row's, more bought (CG_Buy_BattleCount) up to the VIP row's count at the
 // WorldBossBuy rows' prices. The ranking (CG_Get_BossRanking) is by damage, type 1 today's, type 2 the
-// last day's.
+// last day's. The other roles attack it too through its hours (OthersAttack), so it falls by the close.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,7 +49,30 @@ namespace Servers.Game
                 day.MaxHp = day.Hp = Row(server)?.hp ?? 0;
                 day.Hurt.Clear();
             }
+            constantTemplateVO c = server.Tables.Rows<constantTemplateVO>().FirstOrDefault();
+            if (c != null)
+                day.Hp = OthersAttack(server, c.worldBossOpenTimeHour, c.worldBossCloseTimeHour, day.MaxHp, day.Hp, Others.Of(server).Select(o => o.Info.roleKey).ToList(), day.Hurt, null);
             return day;
+        }
+
+        /// <summary>
+        /// The other roles' attacks on a boss up to the server's time: through the boss's hours they bring
+        /// its hp down to the share of the hours left (none at the close), the damage of each minute the
+        /// next other role's in turn (its hurt and its attacks counted). What the players dealt comes
+        /// first, so a player's blow late in the hours can fall the boss. Gives the hp left.
+        /// </summary>
+        public static long OthersAttack(GameServer server, int openHour, int closeHour, long maxHp, long hp, List<long> others, Dictionary<long, long> hurt, Dictionary<long, int> dares)
+        {
+            double hours = (closeHour - openHour) * 3600.0;
+            double done = Math.Min(hours, Math.Max(0, (server.Now - server.Today.AddHours(openHour)).TotalSeconds));
+            long left = (long)(maxHp * (hours - done) / Math.Max(1, hours));
+            if (others.Count == 0 || hp <= left || done <= 0)
+                return hp;
+            long other = others[(int)(done / 60) % others.Count];
+            hurt[other] = (hurt.TryGetValue(other, out long before) ? before : 0) + hp - left;
+            if (dares != null)
+                dares[other] = (dares.TryGetValue(other, out int n) ? n : 0) + 1;
+            return left;
         }
 
         public override void Register(GameServer server)
@@ -158,8 +181,8 @@ namespace Servers.Game
 
         private static List<BossRole> Ranking(GameServer server, Day day) => day.Hurt.OrderByDescending(h => h.Value).Select((h, i) =>
         {
-            Role role = server.RoleByKey(h.Key);
-            return new BossRole { rolekey = h.Key, nickname = role?.Info.name ?? string.Empty, ranking = i + 1, hurt = h.Value, image = role?.Info.image ?? 0, lv = role?.Info.lv ?? 0, vip = role?.Info.vipLv ?? 0, clubFlag = string.Empty };
+            RoleInfoBean info = server.RoleByKey(h.Key)?.Info ?? Others.Get(server, h.Key)?.Info;
+            return new BossRole { rolekey = h.Key, nickname = info?.name ?? string.Empty, ranking = i + 1, hurt = h.Value, image = info?.image ?? 0, lv = info?.lv ?? 0, vip = info?.vipLv ?? 0, clubFlag = string.Empty };
         }).ToList();
     }
 }

@@ -6,7 +6,8 @@
 // damage comes off the boss and pays the level's type 1 clubBosskillReward row, the killing blow also
 // its type 2 row. Attempts a day are the constant row's clubBossBattleCount, more bought
 // (CG_BUY_DARE_NUM) up to clubBossBuyCount at the clubBossBuy rows' prices. The rankings are the
-// club's members by damage today and the clubs by boss level and hp left.
+// club's members by damage today and the clubs by boss level and hp left. The club's other members
+// (the server's other roles) attack it through its hours as the world boss's do (Boss.OthersAttack).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +54,9 @@ namespace Servers.Game
                 boss.Hurt.Clear();
                 boss.Dares.Clear();
             }
+            // The club's other members attack it through its hours too.
+            constantTemplateVO c = Constant(server);
+            boss.Hp = Game.Boss.OthersAttack(server, c.clubBossOpenTimeHour, c.clubBossCloseTimeHour, boss.MaxHp, boss.Hp, club.Members.Where(m => Others.Get(server, m.Uid) != null).Select(m => m.Uid).ToList(), boss.Hurt, boss.Dares);
             return boss;
         }
 
