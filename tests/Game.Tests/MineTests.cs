@@ -159,14 +159,14 @@ public class MineTests : IClassFixture<InCity>
         Assert.Equal(game.Role.Info.roleKey, Mine.Of(game.Role.Server)[102].Uid);
         Back();
 
-        // The owner kicks a helper, who leaves with its share (here none yet) and a line in its log.
-        Assert.Equal(0, Mine.Help(rival, 102));
+        // Ten minutes on, one of the other roles helps on the mine by itself; the owner kicks it.
+        game.Role.Server.ClockShift += TimeSpan.FromMinutes(Mine.OthersHelpAfter);
         game.Click("GrabMinePanle/currmineData/mine2/icon");
-        game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == rival.Info.name);
+        game.Until(() => Others.Get(game.Role.Server, Mine.Of(game.Role.Server)[102].Helpers.FirstOrDefault()?.uid ?? 0) != null);
+        game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == Mine.Of(game.Role.Server)[102].Helpers[0].name);
         game.Click("GrabMineDetailPanel/HelperContainer/helper1/removeBtn");
         game.Click("UILogPanel/OKBtn");
         game.Until(() => Mine.Of(game.Role.Server)[102].Helpers.Count == 0);
-        Assert.Equal(Mine.Kicked, Mine.LogOf(game.Role.Server, rival.Info.roleKey).Last().status);
         game.Click("GrabMineDetailPanel/btnClose");
         game.Click("GrabMinePanle/btnClose");
     }

@@ -11,7 +11,8 @@
 // yield and each helper the constant row's share of it. A loot (CG_Mine_Loot) or a strike back from
 // the log (CG_Mine_BeatBack) is a fight against the holder's lineup: a win takes the mine and the
 // robbable share. Each of these is written into the logs (CG_Mine_LogData): the roles' own, and the
-// server's of what everyone did.
+// server's of what everyone did. The other roles move on the players' mines by themselves (OthersMove):
+// one helps on a mine held ten minutes, one loots a mine held an hour.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,6 +43,8 @@ namespace Servers.Game
             public DateTime Since;
             public int SetTime;
             public List<HelperData> Helpers = new List<HelperData>();
+            /// <summary>Whether the other roles have helped on it, and looted it (each once a holding).</summary>
+            public bool Helped, Looted;
         }
 
         /// <summary>The logs: each role's own by role key, and the server's (key 0).</summary>
@@ -244,7 +247,53 @@ namespace Servers.Game
             Dictionary<int, Holding> mines = Of(server);
             foreach (var mine in mines.Where(p => (server.Now - p.Value.Since).TotalSeconds >= Hours(p.Value) * 3600).ToList())
                 End(server, mine.Key, mine.Value, Ended, null);
+            OthersMove(server, mines);
             return mines;
+        }
+
+        /// <summary>When the other roles help on and loot a player's mine: minutes after it was taken.</summary>
+        public const int OthersHelpAfter = 10, OthersLootAfter = 60;
+
+        /// <summary>
+        /// The other roles' moves on the players' mines, up to the server's time: on a mine held ten
+        /// minutes the strongest other role free in the area helps (while the row has room); on a mine
+        /// held an hour one of middle strength still free loots, in a fight of its lineup (met at the
+        /// holder's power) against the holder's arena lineup, written into the holder's log with the
+        /// record to strike back from; a win takes the mine and the robbable share.
+        /// </summary>
+        private static void OthersMove(GameServer server, Dictionary<int, Holding> mines)
+        {
+            foreach (var mine in mines.ToList())
+            {
+                Holding h = mine.Value;
+                Role holder = server.RoleByKey(h.Uid);
+                mineTemplateVO row = server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == mine.Key);
+                double minutes = (server.Now - h.Since).TotalMinutes;
+                List<Others> free = holder == null || row == null ? new List<Others>() : Others.Of(server).Where(o => !InArea(server, o.Info.roleKey, row.areaid)).ToList();
+                if (!h.Helped && minutes >= OthersHelpAfter && free.Count > 0 && h.Helpers.Count < row.helpnum)
+                {
+                    Others helper = free[0];
+                    h.Helped = true;
+                    h.Helpers.Add(new HelperData { uid = helper.Info.roleKey, name = helper.Info.name, vipLvl = helper.Info.vipLv });
+                    Log(server, 0, new MineLogData { handelName = helper.Info.name, eventName = "协助", mineId = row.ID });
+                    free.Remove(helper);
+                }
+                if (h.Looted || minutes < OthersLootAfter || free.Count == 0)
+                    continue;
+                h.Looted = true;
+                Others rival = Others.Facing(holder, free[free.Count / 2]);
+                GC_PVP_Battle_Msg record = PvpBattle.Fight(server, Arena.SideOf(rival), Arena.SideOf(holder, Arena.LineupOf(holder)));
+                long video = PvpBattle.Store(holder, record);
+                if (record.iswin != 1)
+                {
+                    Log(server, h.Uid, new MineLogData { videoId = video, handelUid = rival.Info.roleKey, handelName = rival.Info.name, type = Owner, status = Robbed, result = 0, mineId = row.ID });
+                    continue;
+                }
+                int rob = Yield(server, row, h).rob;
+                End(server, row.ID, h, Robbed, new MineLogData { videoId = video, handelUid = rival.Info.roleKey, handelName = rival.Info.name, result = 1, loot = rob });
+                mines[row.ID] = new Holding { Uid = rival.Info.roleKey, Name = rival.Info.name, Level = rival.Info.lv, Vip = rival.Info.vipLv, Power = rival.Power, Since = server.Now };
+                Log(server, 0, new MineLogData { handelName = rival.Info.name, eventName = "夺取", mineId = row.ID });
+            }
         }
 
         private static int Hours(Holding h) => h.SetTime > 0 ? h.SetTime : 24;
@@ -305,7 +354,9 @@ namespace Servers.Game
         private static Holding HoldingOf(Role role) => new Holding { Uid = role.Info.roleKey, Name = role.Info.name, Level = role.Info.lv, Vip = role.Info.vipLv, Power = Heroes.Of(role).List.Sum(x => x.fightPower), Since = role.Server.Now };
 
         /// <summary>Whether the role holds or helps on a mine in the area.</summary>
-        private static bool InArea(GameServer server, Role role, int area) => Of(server).Any(p => (p.Value.Uid == role.Info.roleKey || p.Value.Helpers.Any(x => x.uid == role.Info.roleKey))
+        private static bool InArea(GameServer server, Role role, int area) => InArea(server, role.Info.roleKey, area);
+
+        private static bool InArea(GameServer server, long key, int area) => Of(server).Any(p => (p.Value.Uid == key || p.Value.Helpers.Any(x => x.uid == key))
             && server.Tables.Rows<mineTemplateVO>().Any(r => r.ID == p.Key && r.areaid == area));
 
         /// <summary>A role's log (0: the server's), newest last.</summary>
