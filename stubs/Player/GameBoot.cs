@@ -14,6 +14,8 @@ namespace Player
         /// <summary>The login server's port, as the setting file's centerServerAddress names it.</summary>
         public const int LoginPort = 18081;
         public const int DefaultGamePort = 18082;
+        /// <summary>The login server's accounts, kept in the phone's data folder so that a second start logs in again.</summary>
+        public const string AccountsFile = "accounts.json";
 
         public LoginServer Login { get; private set; }
         public GameServer Game { get; private set; }
@@ -30,7 +32,7 @@ namespace Player
         public static GameBoot Start(string persistentDataPath, int gamePort = DefaultGamePort, int platformType = 0)
         {
             var boot = new GameBoot();
-            boot.Login = new LoginServer(LoginPort);
+            boot.Login = new LoginServer(LoginPort, System.IO.Path.Combine(persistentDataPath, AccountsFile));
             boot.Game = new GameServer(gamePort, boot.Login.Accounts);
             // id, name, host, port, state (index into the tag images), working (0 or 1)
             boot.Login.GameServers.Add("1,Stand-in,127.0.0.1," + gamePort + ",1,1");

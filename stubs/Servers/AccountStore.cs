@@ -1,6 +1,9 @@
-// Stand-in for the login server's account database: accounts kept in memory for the life of the
-// process. Guests are keyed by their device id, registered accounts by name and password.
+// Stand-in for the login server's account database: accounts kept in a file (JSON) when it is given
+// one, so that they outlive the process, else in memory. Guests are keyed by their device id,
+// registered accounts by name and password, channel users by channel and user.
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 namespace Servers
 {
@@ -21,6 +24,40 @@ namespace Servers
         private readonly Dictionary<string, Account> byChannel = new Dictionary<string, Account>();
         private readonly Dictionary<long, Account> byId = new Dictionary<long, Account>();
         private long nextUserId = 10001;
+        private readonly string file;
+
+        /// <summary>What the file holds.</summary>
+        private class Saved
+        {
+            public long Next { get; set; }
+            public Dictionary<string, Account> ByName { get; set; }
+            public Dictionary<string, Account> ByDevice { get; set; }
+            public Dictionary<string, Account> ByChannel { get; set; }
+        }
+
+        private static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+
+        /// <summary>The accounts of the file (none yet when it does not exist), kept in it; in memory only without one.</summary>
+        public AccountStore(string file = null)
+        {
+            this.file = file;
+            if (file == null || !File.Exists(file))
+                return;
+            Saved saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(file), Json);
+            nextUserId = saved.Next;
+            foreach (var (from, to) in new[] { (saved.ByName, byName), (saved.ByDevice, byDevice), (saved.ByChannel, byChannel) })
+                foreach (var pair in from)
+                    byId[(to[pair.Key] = pair.Value).UserId] = pair.Value;
+        }
+
+        /// <summary>Writes the accounts to the file, after each change.</summary>
+        public void Save()
+        {
+            if (file == null)
+                return;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            File.WriteAllText(file, JsonSerializer.Serialize(new Saved { Next = nextUserId, ByName = byName, ByDevice = byDevice, ByChannel = byChannel }, Json));
+        }
 
         private Account Create(string password)
         {
@@ -38,6 +75,7 @@ namespace Servers
                 account = Create(string.Empty);
                 account.IsGuest = true;
                 byDevice[device] = account;
+                Save();
             }
             return account;
         }
@@ -50,6 +88,7 @@ namespace Servers
             Account account = Create(password);
             account.Phone = phone;
             byName[name] = account;
+            Save();
             return account;
         }
 
@@ -75,7 +114,10 @@ namespace Servers
         public Account Channel(string channel, string user)
         {
             if (!byChannel.TryGetValue(channel + "/" + user, out Account account))
+            {
                 byChannel[channel + "/" + user] = account = Create(string.Empty);
+                Save();
+            }
             return account;
         }
 

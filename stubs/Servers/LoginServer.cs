@@ -23,7 +23,7 @@ namespace Servers
         /// <summary>The centre URL's file name, as the setting file's centerServerAddress names it.</summary>
         public const string CenterName = "clientCenterData.py";
 
-        public AccountStore Accounts { get; } = new AccountStore();
+        public AccountStore Accounts { get; }
 
         /// <summary>The game servers in the list, as "id,name,host,port,state,working".</summary>
         public List<string> GameServers { get; } = new List<string>();
@@ -57,8 +57,10 @@ namespace Servers
             return token;
         }
 
-        public LoginServer(int port) : base(port)
+        /// <summary>The login server on that port, its accounts kept in accountsFile (in memory without one).</summary>
+        public LoginServer(int port, string accountsFile = null) : base(port)
         {
+            Accounts = new AccountStore(accountsFile);
         }
 
         private string Base => "http://127.0.0.1:" + Port;
@@ -163,6 +165,7 @@ namespace Servers
                         if (account.Phone != phone)
                             return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_HASBIND_OTHERPHONE));
                         account.Password = Random.Shared.Next(100000, 1000000).ToString();
+                        Accounts.Save();
                         Text(phone, account.Password);
                         return Reply.Text(Code(EmErrorNotice.FINDPASSWORD_SUCC));
                     }

@@ -4,18 +4,21 @@ using System.Linq;
 using Player;
 using Xunit;
 
-// The rest of the login (job 1): phone registration with the code the login server texts, and
-// password recovery to the bound phone.
+// The rest of the login (job 1): phone registration with the code the login server texts,
+// password recovery to the bound phone, and the account saved for the next start.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class LoginTests : IDisposable
 {
-    private readonly GameBoot boot;
-    private readonly Commands screen;
+    private readonly string phone = Path.Combine(Path.GetTempPath(), "login-tests-" + Guid.NewGuid().ToString("N"));
+    private GameBoot boot;
+    private Commands screen;
 
-    public LoginTests()
+    public LoginTests() => Start();
+
+    private void Start()
     {
         Restart.Game();
-        boot = GameBoot.Start(Path.Combine(Path.GetTempPath(), "login-tests-" + Guid.NewGuid().ToString("N")));
+        boot = GameBoot.Start(phone);
         screen = new Commands(boot, TextWriter.Null);
     }
 
@@ -80,5 +83,28 @@ public class LoginTests : IDisposable
         string password = boot.Login.TextMessages.Single(m => m.Key == "13900005678").Value;
         Assert.NotNull(boot.Login.Accounts.Login("player2", password));
         Assert.Null(boot.Login.Accounts.Login("player2", "secret2"));
+    }
+
+    [Fact]
+    public void AnAccountRegisteredLogsInAgainAfterARestart()
+    {
+        Click("ChooseLoginTypePanel/btnAccountLogin");
+        Click("uiTab/tabRegist");
+        UICamera.Type(screen.Find("normalRegistPanel/inputAccount"), "alice1");
+        UICamera.Type(screen.Find("normalRegistPanel/inputPassword"), "secret1");
+        UICamera.Type(screen.Find("normalRegistPanel/inputPasswordConfirm"), "secret1");
+        UICamera.Type(screen.Find("normalRegistPanel/inputPhoneNumber"), "13700001111");
+        Click("normalRegistPanel/toggleAgreenment");
+        Click("normalRegistPanel/btnRegist");
+        Assert.True(screen.Until("LoginGamePanel/btnEnterGame"), screen.Tree());
+
+        // A new start of the phone, servers and all: the login form has the saved account, and the login server knows it.
+        boot.Stop();
+        Start();
+        Assert.True(screen.Until("normalLoginPanel/btnLogin", 60), screen.Tree());
+        Assert.Equal("alice1", screen.Find("normalLoginPanel/popupListAccount/inputAccount").GetComponent<UIInput>().value);
+        UICamera.Type(screen.Find("normalLoginPanel/inputPassword"), "secret1");
+        Click("normalLoginPanel/btnLogin");
+        Assert.True(screen.Until("LoginGamePanel/btnEnterGame"), screen.Tree());
     }
 }
