@@ -48,6 +48,16 @@ public class RankTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void BB_TheClubBoardListsTheClubsAndTheRoleHasNone()
+    {
+        city.Click("rankTabListGrid/5");
+        city.Until(() => city.Screen.Find("rankGrid/0/leaderLabel") != null);
+        Assert.Equal(Club.Of(city.Boot.Game).Count, city.Screen.Find("RankList/rankGrid").transform.childCount);
+        Assert.Equal(Club.Of(city.Boot.Game)[0].Name, city.Text("rankGrid/0/nameLabel"));
+        Assert.Equal("未上榜", city.Text("TotalRankingPanel/selftRankLabel"));
+    }
+
+    [Fact]
     public void C_AnUnknownPlayersLineupIsRefused()
     {
         ArenaCGMessage.CG_Show_RoleHero(12345);

@@ -1,8 +1,9 @@
 // Stand-in for the game server's rankings (the client's RankGCHandler group, and what a board's row
 // opens: the player's lineup, one hero and its gear, GC_Show_RoleHero, GC_Select_RoleHero and
-// GC_Get_Equipment_Ornaments): the power, stage, hero and gear boards, ordered from the roles the
-// server keeps (the players' and the other roles; the contest's by its places), at most constant rankingList rows, and where the
-// asking role stands.
+// GC_Get_Equipment_Ornaments): the arena, power, stage, hero, gear, ornament, tower-star and contest
+// boards, ordered from the roles the server keeps (the players' and the other roles; the arena's and
+// the contest's by their places), at most constant rankingList rows, and where the asking role
+// stands; and the club board (CG_Show_Club_Rank, answered as ClubGCHandler reads it) by level and exp.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -21,6 +22,8 @@ namespace Servers.Game
             public int Stars;
             /// <summary>Gear board: a score and the orange and purple pieces.</summary>
             public int GearScore, Orange, Purple;
+            /// <summary>Ornament board's score and the tower's best stars.</summary>
+            public int OrnamentScore, TowerStars;
         }
 
         /// <summary>Every role the boards rank: the players' roles and the other roles.</summary>
@@ -34,33 +37,42 @@ namespace Servers.Game
                 {
                     Info = r.Info, Heroes = heroes, Power = heroes.Count > 0 ? heroes.Sum(h => h.fightPower) : r.Info.lv * 1000L,
                     Stars = (r.War.curWaveId - 1) * 3, GearScore = equips.Sum(e => e.lv * 10), Orange = 0, Purple = 0,
+                    OrnamentScore = Ornament.Of(r).List.Sum(o => (o.lv + o.refinelv + 1) * 10), TowerStars = Climb.Of(r).HistoryMaxStar,
                 };
             }).ToList();
             list.AddRange(Others.Of(server).Select(o => new Entry
             {
                 Info = o.Info, Heroes = o.Lineup, Power = o.Power, Stars = o.Info.lv * 3, GearScore = o.Info.lv * 50, Orange = o.Info.lv / 10, Purple = o.Info.lv / 5,
+                OrnamentScore = o.Info.lv * 30, TowerStars = o.Info.lv,
             }));
             return list;
         }
 
         /// <summary>The value a board orders by.</summary>
-        private static long Value(Entry e, int rankType)
+        private static long Value(GameServer server, Entry e, int rankType)
         {
             switch ((ERankingType)rankType)
             {
                 case ERankingType.FubenRanking: return e.Stars;
                 case ERankingType.HeroRanking: return e.Heroes.Count > 0 ? e.Heroes.Max(h => h.fightPower) : 0;
                 case ERankingType.EquipmentRanking: return e.GearScore;
+                case ERankingType.OrnamentRanking: return e.OrnamentScore;
+                case ERankingType.TowerStarRanking: return e.TowerStars;
+                case ERankingType.PvpRanking: return Arena.Of(server).Ranked.IndexOf(e.Info.roleKey) + 1;
                 default: return e.Power;
             }
         }
 
         /// <summary>The board: roles with something to rank, best first (ties by level).</summary>
         public static List<Entry> Board(GameServer server, int rankType)
-            => rankType == (int)ERankingType.CompetitionRanking ? Contest.Ranking(server).Select(k => Entries(server).First(e => e.Info.roleKey == k)).ToList() : Entries(server).Where(e => Value(e, rankType) > 0).OrderByDescending(e => Value(e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+        {
+            List<long> placed = rankType == (int)ERankingType.CompetitionRanking ? Contest.Ranking(server) : rankType == (int)ERankingType.PvpRanking ? Arena.Of(server).Ranked : null;
+            return placed != null ? placed.Select(k => Entries(server).First(e => e.Info.roleKey == k)).ToList()
+                : Entries(server).Where(e => Value(server, e, rankType) > 0).OrderByDescending(e => Value(server, e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+        }
 
-        private static T Row<T>(Entry e, int rank) where T : RankInfo, new()
-            => new T { roleKey = e.Info.roleKey, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vip = e.Info.vipLv, star = e.Stars, fightPower = e.Power, rank = rank, clubFlag = string.Empty };
+        private static T Row<T>(Entry e, int rank, int rankType) where T : RankInfo, new()
+            => new T { roleKey = e.Info.roleKey, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vip = e.Info.vipLv, star = rankType == (int)ERankingType.TowerStarRanking ? e.TowerStars : e.Stars, fightPower = e.Power, rank = rank, clubFlag = string.Empty };
 
         public override void Register(GameServer server)
         {
@@ -76,24 +88,25 @@ namespace Servers.Game
                         rankInfoList = board.Select((e, i) =>
                         {
                             HeroAttributeBean best = e.Heroes.OrderByDescending(h => h.fightPower).First();
-                            HeroRankInfo row = Row<HeroRankInfo>(e, i + 1);
+                            HeroRankInfo row = Row<HeroRankInfo>(e, i + 1, type);
                             row.heroId = best.heroId; row.heroLv = best.lv; row.traitLv = best.traitLv; row.heroFightPower = best.fightPower;
                             return row;
                         }).ToList(),
                     });
-                else if (type == (int)ERankingType.EquipmentRanking)
+                else if (type == (int)ERankingType.EquipmentRanking || type == (int)ERankingType.OrnamentRanking)
                     s.Send(NetMessageType.GC_EquipOrnamentsShow_Rank, new GC_EquipOrnamentsShow_Rank_Msg
                     {
                         rankType = type,
                         rankInfoList = board.Select((e, i) =>
                         {
-                            EquipOrnamentsRankInfo row = Row<EquipOrnamentsRankInfo>(e, i + 1);
-                            row.score = e.GearScore; row.orange = e.Orange; row.purple = e.Purple;
+                            EquipOrnamentsRankInfo row = Row<EquipOrnamentsRankInfo>(e, i + 1, type);
+                            bool gear = type == (int)ERankingType.EquipmentRanking;
+                            row.score = gear ? e.GearScore : e.OrnamentScore; row.orange = gear ? e.Orange : e.Orange / 2; row.purple = gear ? e.Purple : e.Purple / 2;
                             return row;
                         }).ToList(),
                     });
                 else
-                    s.Send(NetMessageType.GC_Show_Rank, new GC_Show_Rank_Msg { rankType = type, rankInfoList = board.Select((e, i) => Row<RankInfo>(e, i + 1)).ToList() });
+                    s.Send(NetMessageType.GC_Show_Rank, new GC_Show_Rank_Msg { rankType = type, rankInfoList = board.Select((e, i) => Row<RankInfo>(e, i + 1, type)).ToList() });
             });
             server.On(NetMessageType.CG_Self_Rank, (s, m) =>
             {
@@ -101,7 +114,21 @@ namespace Servers.Game
                 List<Entry> board = Board(s.Server, type);
                 int at = board.FindIndex(e => e.Info.roleKey == s.Role.Info.roleKey);
                 Entry self = Entries(s.Server).First(e => e.Info.roleKey == s.Role.Info.roleKey);
-                s.Send(NetMessageType.GC_Self_Rank, new GC_Self_Rank_Msg { rankType = type, rank = at + 1, rankValue = Value(self, type) });
+                s.Send(NetMessageType.GC_Self_Rank, new GC_Self_Rank_Msg { rankType = type, rank = at + 1, rankValue = Value(s.Server, self, type) });
+            });
+            server.On(NetMessageType.CG_Show_Club_Rank, (s, m) =>
+            {
+                s.Read<CG_Show_Club_Rank_Msg>(m);
+                List<Club.Data> clubs = Club.Of(s.Server).OrderByDescending(c => c.Lv).ThenByDescending(c => c.Exp).ToList();
+                Club.Data mine = Club.ClubOf(s.Role);
+                s.Send(NetMessageType.GC_Show_Club_Rank, new GC_Show_Club_Rank_Msg
+                {
+                    myClubName = mine?.Name ?? string.Empty, myClubRank = mine == null ? 0 : clubs.IndexOf(mine) + 1,
+                    clubRankList = clubs.Select((c, i) => (c, i, lead: c.Members.FirstOrDefault(x => x.Title == ClubDataCenter.JOB_ZHANGMEN))).Select(t => new ClubRankInfoBean
+                    {
+                        id = t.c.Id, rank = (short)(t.i + 1), clubName = t.c.Name, lv = t.c.Lv, leadName = t.lead?.Name ?? string.Empty, exp = t.c.Exp, leadVip = t.lead?.Vip ?? 0, memberNum = t.c.Members.Count,
+                    }).ToList(),
+                });
             });
             server.On(NetMessageType.CG_Show_RoleHero, (s, m) =>
             {
