@@ -118,4 +118,25 @@ public class ActivityTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
     }
+
+    [Fact]
+    public void G_TheHubOpensTheInvitesAndALevelUpToAShareRowPromptsTheShare()
+    {
+        city.Click("ActivityBtn");
+        city.Click("ActivityPanel/ScrollView/grid/3");
+        Assert.True(city.Screen.Until("InviteActivePanel/inviteFriendPage/lblinviteCode"), city.Screen.Tree());
+        city.Click("InviteActivePanel/btnClose");
+
+        // A role of level 9 reaches the first share row's level 10: the level-up note, then the share's prompt.
+        city.Role.Info.lv = 9;
+        city.Role.PushInfo();
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.lv == 9);
+        city.Click("LevelUpNotepanel/okButton");
+        city.Role.AddExp(8100);
+        NetService.sendHeartbeatTime = 0;
+        city.Click("LevelUpNotepanel/okButton");
+        Assert.True(city.Screen.Until("ShareJumpPanel/shareBtn"), city.Screen.Tree());
+        Assert.Equal("达到10级分享", city.Text("ShareJumpPanel/prompt"));
+    }
 }

@@ -88,6 +88,7 @@ namespace Servers.Game
         public void AddExp(int exp)
         {
             Info.curExp += exp;
+            int before = Info.lv;
             var levels = Server.Tables.Rows<PlayerExpTemplateVO>();
             PlayerExpTemplateVO row;
             while ((row = levels.FirstOrDefault(r => r.lv == Info.lv)) != null && levels.Any(r => r.lv == Info.lv + 1) && Info.curExp >= row.exp)
@@ -96,6 +97,7 @@ namespace Servers.Game
                 Info.lv++;
             }
             PushInfo();
+            Shares.LevelReached(this, before);
             List<int> opened = FunctionsMet().Where(id => !OpenFunctions.Contains(id)).ToList();
             if (opened.Count == 0)
                 return;

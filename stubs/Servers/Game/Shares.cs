@@ -1,7 +1,8 @@
 // Stand-in for the game server's invites and shares (ShareGCHandler group): each role's own invite
 // code, a code entered once for the constant row's invitegift (the role's own and an unknown one refused), rewards by the Invite rows
 // for the roles that entered the code, a daily reward by the Active rows for how many of them were
-// active yesterday, and share tasks by the Share rows (reached, shared through the SDK, rewarded).
+// active yesterday, and share tasks by the Share rows (reached, pushed at the level-up that reaches
+// them, shared through the SDK, rewarded).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -143,6 +144,13 @@ namespace Servers.Game
                 }
                 s.Send(NetMessageType.GC_Give_ShareReward, reply);
             });
+        }
+
+        /// <summary>A level-up past a share row's level pushes that row, now to share (GC_Update_Share status 1: the client prompts with ShareJumpPanel).</summary>
+        public static void LevelReached(Role role, int before)
+        {
+            foreach (ShareTemplateVO row in role.Server.Tables.Rows<ShareTemplateVO>().Where(r => r.conditions == ConditionLevel && before < r.value && r.value <= role.Info.lv))
+                role.Push(NetMessageType.GC_Update_Share, new GC_Update_Share_Msg { share = new Share { shareid = row.taskID, status = StatusOf(role, row) } });
         }
 
         private static GC_Get_Share_Msg MainInfo(Role role)
