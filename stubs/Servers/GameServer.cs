@@ -33,6 +33,9 @@ namespace Servers
         public DateTime Now => DateTime.Now + ClockShift;
         public TimeSpan ClockShift;
 
+        /// <summary>The server's clock in Unix milliseconds, as the messages carry times.</summary>
+        public long NowMs => new DateTimeOffset(Now).ToUnixTimeMilliseconds();
+
         /// <summary>The hour the server's day changes, as the client's texts say (Mail_Content_Notice: 服务器将于每日5点刷新次数).</summary>
         public const int DayChangeHour = 5;
 

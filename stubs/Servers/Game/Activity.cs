@@ -149,7 +149,7 @@ namespace Servers.Game
             => new GC_Exchange_Data_Msg
             {
                 activityId = ExchangeId,
-                lastTime = (int)Math.Max(0, (EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) / 1000),
+                lastTime = (int)Math.Max(0, (EndTime - role.Server.NowMs) / 1000),
                 infoList = role.State<State>().Exchanged.Where(e => e.Key < 100).Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
             };
 
@@ -160,7 +160,7 @@ namespace Servers.Game
         public static GC_Show_ActivityDetail_Msg Detail(Role role, int id)
         {
             State st = role.State<State>();
-            int today = (int)((DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - StartTime) / 86400000) + 1;
+            int today = (int)((role.Server.NowMs - StartTime) / 86400000) + 1;
             var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, curDay = today };
             for (int i = 1; i <= (id == LevelGoalId ? LevelGoals.Length : 8); i++)
             {

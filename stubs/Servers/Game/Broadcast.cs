@@ -79,7 +79,7 @@ namespace Servers.Game
             server.AtLogin(s =>
             {
                 s.Send(NetMessageType.GC_WorldOut_Content, Content(s.Role));
-                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                long now = s.Server.NowMs;
                 s.Send(NetMessageType.GC_Get_BroadcastList, new GC_Get_BroadcastList_Msg
                 {
                     broadcastList = Chargefee.Of(s.Server).Where(p => p.Grabs.Count < p.Shares).Select(p => Notice(RedPacketNotice, "Horn_RedPacket_Notice", now, p.Sender.name)).ToList(),
@@ -114,7 +114,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Get_SystemBroadcastList, (s, m) =>
             {
                 s.Read<CG_Get_SystemBroadcastList_Msg>(m);
-                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                long now = s.Server.NowMs;
                 s.Send(NetMessageType.GC_Get_SystemBroadcastList, new GC_Get_SystemBroadcastList_Msg
                 {
                     systemBroadcastList = new List<global::Broadcast> { Notice(SystemNotice, "Horn_System_Notice", now, "5") },
@@ -132,7 +132,7 @@ namespace Servers.Game
         /// <summary>A notice that scrolls on every role's screen at once (GC_Get_Broadcast).</summary>
         public static void Notice(GameServer server, int type, string key, params string[] args)
         {
-            global::Broadcast notice = Notice(type, key, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), args);
+            global::Broadcast notice = Notice(type, key, server.NowMs, args);
             foreach (Role role in server.Roles.Values)
                 role.Push(NetMessageType.GC_Get_Broadcast, new GC_Get_Broadcast_Msg { broadcastList = notice });
         }

@@ -32,7 +32,7 @@ namespace Servers.Game
         public static List<Packet> Of(GameServer server) => packets.GetValue(server, s =>
         {
             List<Others> others = Others.Of(s);
-            Packet first = new Packet { Key = 1, Sender = others[0].Info, Gold = 50000, Shares = 5, Posted = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() - 60000 };
+            Packet first = new Packet { Key = 1, Sender = others[0].Info, Gold = 50000, Shares = 5, Posted = s.NowMs - 60000 };
             Take(first, others[1].Info, first.Posted + 5000);
             Take(first, others[2].Info, first.Posted + 9000);
             return new List<Packet> { first };
@@ -59,7 +59,7 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_ChargeFee_Time, new GC_ChargeFee_Time_Msg { chargeFeeTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 10 * 60 * 1000 }));
+            server.AtLogin(s => s.Send(NetMessageType.GC_ChargeFee_Time, new GC_ChargeFee_Time_Msg { chargeFeeTime = s.Server.NowMs + 10 * 60 * 1000 }));
             server.On(NetMessageType.CG_Show_ChargeFee, (s, m) =>
             {
                 long key = s.Read<CG_Show_ChargeFee_Msg>(m).giftKey;
@@ -80,7 +80,7 @@ namespace Servers.Game
                         refusal = AllGone;
                     else
                     {
-                        ChargeFeeRewardBean grab = Take(p, s.Role.Info, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+                        ChargeFeeRewardBean grab = Take(p, s.Role.Info, s.Server.NowMs);
                         Items.Give(s.Role, grab.itemType, grab.itemId, grab.itemNum);
                     }
                 }

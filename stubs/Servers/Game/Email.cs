@@ -29,7 +29,7 @@ namespace Servers.Game
             if (box.Mails == null)
             {
                 box.Mails = new List<global::Email>();
-                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                long now = role.Server.NowMs;
                 Send(role, "Mail_Title_Welcome", "Mail_Content_Welcome", now - 2 * 3600 * 1000L, 0, Reward((int)EItemType.Gold, 1, 10000));
                 Send(role, "Mail_Title_Notice", "Mail_Content_Notice", now - 26 * 3600 * 1000L, 0);
                 // The report of an arena fight that the strongest other role started against the role's heroes.

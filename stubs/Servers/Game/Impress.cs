@@ -85,7 +85,7 @@ namespace Servers.Game
                     return;
                 }
                 Random draw = new Random((int)(s.Role.Info.roleKey * 31 + state.Ballots.Count + s.Server.Today.DayOfYear));
-                long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                long now = s.Server.NowMs;
                 for (int i = 0; i < times; i++)
                     state.Ballots.Add(new BallotBean { BallotCode = draw.Next(1000, 10000), time = now + i });
                 state.CanBallot -= times;

@@ -79,7 +79,7 @@ namespace Servers.Game
             => row.freeType == DailyFree ? Math.Max(0, row.freeNum - (Of(role).UsedToday.TryGetValue(row.ID, out int used) ? used : 0)) : 0;
 
         private static long FreeCd(Role role, LotteryTemplateVO row)
-            => Of(role).FreeAt.TryGetValue(row.ID, out long at) ? Math.Max(0, at - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()) : 0;
+            => Of(role).FreeAt.TryGetValue(row.ID, out long at) ? Math.Max(0, at - role.Server.NowMs) : 0;
 
         /// <summary>
         /// Takes what the draw costs: a single draw is free while the row's free use is there (a
@@ -93,7 +93,7 @@ namespace Servers.Game
             {
                 if (row.freeType == DailyFree)
                     state.UsedToday[row.ID] = (state.UsedToday.TryGetValue(row.ID, out int used) ? used : 0) + 1;
-                state.FreeAt[row.ID] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + row.freeCD * 1000L;
+                state.FreeAt[row.ID] = role.Server.NowMs + row.freeCD * 1000L;
                 return 0;
             }
             int tickets = times == 1 ? row.itemNum : row.itemTenNum;
@@ -126,7 +126,7 @@ namespace Servers.Game
                 if (drawn.message != 0)
                     lock (log)
                     {
-                        log.Add(new LotteryBroadCastInfo { msgId = drawn.message, roleName = role.Info.name, msgTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+                        log.Add(new LotteryBroadCastInfo { msgId = drawn.message, roleName = role.Info.name, msgTime = role.Server.NowMs });
                         if (log.Count > LogLength)
                             log.RemoveAt(0);
                     }

@@ -51,7 +51,7 @@ namespace Servers.Game
                     s.Role.Res.diamond += reply.diamond;
                     st.Played++;
                     st.Won += reply.diamond;
-                    broadcast.Add(new Rolemammon { name = s.Role.Info.name, diamond = reply.diamond, time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+                    broadcast.Add(new Rolemammon { name = s.Role.Info.name, diamond = reply.diamond, time = s.Server.NowMs });
                     TaskDaily.Done(s.Role, FunctionId);
                     s.Role.Push(NetMessageType.GC_Get_MammonInfo, Info(s.Role));
                 }
@@ -71,7 +71,7 @@ namespace Servers.Game
             return new GC_Get_MammonInfo_Msg
             {
                 status = 1,
-                surplustime = Math.Max(0, Activity.EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()),
+                surplustime = Math.Max(0, Activity.EndTime - role.Server.NowMs),
                 surpluscount = Math.Max(0, allowed - st.Played),
                 totaldiamond = st.Won,
             };

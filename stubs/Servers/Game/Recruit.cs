@@ -66,7 +66,7 @@ namespace Servers.Game
         public static GC_Show_Recruit_Msg Show(Role role)
         {
             State state = Of(role);
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            long now = role.Server.NowMs;
             GC_Show_Recruit_Msg msg = new GC_Show_Recruit_Msg { pubGeneralCount = Count(role, 1), pubSpecialCount = Count(role, 2) };
             foreach (PubFreeTemplateVO row in role.Server.Tables.Rows<PubFreeTemplateVO>().OrderBy(r => r.ID))
             {
@@ -86,7 +86,7 @@ namespace Servers.Game
         public static int Pay(Role role, PubFreeTemplateVO row, bool free)
         {
             State state = Of(role);
-            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            long now = role.Server.NowMs;
             if (free)
             {
                 if (row.freeCD <= 0 || (state.FreeAt.TryGetValue(row.ID, out long at) && at > now))

@@ -42,7 +42,7 @@ namespace Servers.Game
                 State st = s.Role.State<State>();
                 s.Send(NetMessageType.GC_Show_TurnTable, new GC_Show_TurnTable_Msg
                 {
-                    trurnTableScore = s.Role.Res.turntableessence, freeTime = TimeLeft(), poolDiamond = pool, remainFreeTime = FreeIn(s.Server, st),
+                    trurnTableScore = s.Role.Res.turntableessence, freeTime = TimeLeft(s.Server), poolDiamond = pool, remainFreeTime = FreeIn(s.Server, st),
                     oneTurnCost = OneCost, tenTurnCost = TenCost, oneTurnScore = OneScore, oneTurnGivePool = OneGivePool,
                     personRecordList = st.Log.ToList(), serverRecordList = serverLog.ToList(), rewardItemDataList = Wheel.Select(w => w.Prize).ToList(),
                 });
@@ -79,7 +79,7 @@ namespace Servers.Game
                     TaskDaily.Done(s.Role, FunctionId);
                 }
                 reply.trurnTableScore = s.Role.Res.turntableessence;
-                reply.freeTime = TimeLeft();
+                reply.freeTime = TimeLeft(s.Server);
                 reply.poolDiamond = pool;
                 reply.remainFreeTime = FreeIn(s.Server, st);
                 reply.personRecordList = st.Log.ToList();
@@ -89,7 +89,7 @@ namespace Servers.Game
         }
 
         /// <summary>The roulette event's time left (ms).</summary>
-        private static long TimeLeft() => Math.Max(0, Activity.EndTime - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+        private static long TimeLeft(GameServer server) => Math.Max(0, Activity.EndTime - server.NowMs);
 
         /// <summary>The time (ms) until the role's next free spin, 0 when it has one.</summary>
         private static int FreeIn(GameServer server, State st) => (int)Math.Max(0, (st.NextFree - server.Now).TotalMilliseconds);
