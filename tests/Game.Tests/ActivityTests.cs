@@ -88,7 +88,7 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("OperationActivityExchangePanel/btnClose");
         city.Click("RouletteBtn");
         city.Click("RoulettePanel/btnOneTime");
-        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == System.DateTime.UtcNow.Date);
+        city.Until(() => city.Role.State<TurnTable.State>().LastSpin == city.Role.Server.Today);
         city.Click("OperationActivityBtn");
         OpenEvent("每日转盘");
         // The event began the day before the server: this is its second day.
@@ -117,5 +117,26 @@ public class ActivityTests : IClassFixture<InCity>
         ActivityCGMessage.CG_Get_ActivityReward(Activity.HalfPriceId, 1, 4);
         city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
+    }
+
+    [Fact]
+    public void G_TheHubOpensTheInvitesAndALevelUpToAShareRowPromptsTheShare()
+    {
+        city.Click("ActivityBtn");
+        city.Click("ActivityPanel/ScrollView/grid/3");
+        Assert.True(city.Screen.Until("InviteActivePanel/inviteFriendPage/lblinviteCode"), city.Screen.Tree());
+        city.Click("InviteActivePanel/btnClose");
+
+        // A role of level 9 reaches the first share row's level 10: the level-up note, then the share's prompt.
+        city.Role.Info.lv = 9;
+        city.Role.PushInfo();
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.lv == 9);
+        city.Click("LevelUpNotepanel/okButton");
+        city.Role.AddExp(8100);
+        NetService.sendHeartbeatTime = 0;
+        city.Click("LevelUpNotepanel/okButton");
+        Assert.True(city.Screen.Until("ShareJumpPanel/shareBtn"), city.Screen.Tree());
+        Assert.Equal("达到10级分享", city.Text("ShareJumpPanel/prompt"));
     }
 }

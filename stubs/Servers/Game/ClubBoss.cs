@@ -6,7 +6,8 @@
 // damage comes off the boss and pays the level's type 1 clubBosskillReward row, the killing blow also
 // its type 2 row. Attempts a day are the constant row's clubBossBattleCount, more bought
 // (CG_BUY_DARE_NUM) up to clubBossBuyCount at the clubBossBuy rows' prices. The rankings are the
-// club's members by damage today and the clubs by boss level and hp left.
+// club's members by damage today and the clubs by boss level and hp left. The club's other members
+// (the server's other roles) attack it through its hours as the world boss's do (Boss.OthersAttack).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,16 +44,19 @@ namespace Servers.Game
         public static Boss Of(GameServer server, Club.Data club)
         {
             Boss boss = bosses.GetValue(club, c => new Boss());
-            if (boss.Date != server.Now.Date)
+            if (boss.Date != server.Today)
             {
                 if (boss.Date != default && boss.Hp == 0 && Row(server, boss.Lv + 1) != null)
                     boss.Lv++;
-                boss.Date = server.Now.Date;
+                boss.Date = server.Today;
                 clubBossTemplate row = Row(server, boss.Lv);
                 boss.MaxHp = boss.Hp = row == null ? 0 : row.hp * row.hpRatio / 10000;
                 boss.Hurt.Clear();
                 boss.Dares.Clear();
             }
+            // The club's other members attack it through its hours too.
+            constantTemplateVO c = Constant(server);
+            boss.Hp = Game.Boss.OthersAttack(server, c.clubBossOpenTimeHour, c.clubBossCloseTimeHour, boss.MaxHp, boss.Hp, club.Members.Where(m => Others.Get(server, m.Uid) != null).Select(m => m.Uid).ToList(), boss.Hurt, boss.Dares);
             return boss;
         }
 
@@ -69,9 +73,9 @@ namespace Servers.Game
         public static Attempts AttemptsOf(Role role)
         {
             Attempts attempts = role.State<Attempts>();
-            if (attempts.Date != role.Server.Now.Date)
+            if (attempts.Date != role.Server.Today)
             {
-                attempts.Date = role.Server.Now.Date;
+                attempts.Date = role.Server.Today;
                 attempts.Used = attempts.Bought = 0;
             }
             return attempts;

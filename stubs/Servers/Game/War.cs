@@ -42,7 +42,7 @@ namespace Servers.Game
         public static State Of(Role role)
         {
             State war = role.State<State>();
-            DateTime day = role.Server.Now.AddHours(-5).Date;
+            DateTime day = role.Server.Today;
             if (war.Day != day)
             {
                 war.Day = day;
@@ -202,7 +202,7 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Update_WavePvp, new GC_Update_WavePvp_Msg { feedback = feedback, WaveInfo = new WaveInfo { waveId = waveId } });
                 return;
             }
-            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(s.Role, lineup), Arena.SideOf(robot));
+            GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, Arena.SideOf(s.Role, lineup), Arena.SideOf(Others.Facing(s.Role, robot)));
             PvpBattle.Store(s.Role, record);
             WaveInfo wave = Wave(s.Role, row);
             if (record.iswin == 1)
