@@ -57,6 +57,10 @@ public class LevelManagerWarhighest : LevelManagerBase
 		{
 			UIPanelManagerMainCity.GetInstance().Release();
 		}
+		if(UIPanelManagerBattle.GetInstance() != null)
+		{
+			UIPanelManagerBattle.GetInstance().Release();
+		}
         UIPanelManagerBattle.SetUIActive(false);
         UIPanelManagerLogin.SetUIActive(false);
         UIPanelManagerMainCity.SetUIActive(false);

@@ -84,6 +84,15 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
         city.Until(() => city.Screen.Find("WarHighestRankingPanel/scrollView/rankGrid/1/rankLabel")?.GetComponent<UILabel>().text == "2~10");
         Assert.Equal("10万", city.Text("WarHighestRankingPanel/scrollView/rankGrid/0/awardGrid/awardItem(Clone)/lblNumber"));
         city.Click("WarHighestRankingPanel/btnClose");
+
+        // The second wave's posting shows no result of the fight before.
+        city.Click("WarHighestChoosePanel/waveScroll/wavelist/1");
+        Assert.True(city.Screen.Until("UIPostedPanel/btnFighting", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        Assert.Null(city.Screen.Find("FbJieSuanUIpanel"));
+        city.Click("UIPostedPanel/returnBtun");
+        Assert.True(city.Screen.Until("WarHighestChoosePanel/btnClose", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
         city.Click("WarHighestChoosePanel/btnClose");
         city.Click("WarHighestPveUIpanel/btnClose");
         Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
@@ -94,10 +103,11 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
     public void B_ABossBeforeItsDayAndAWaveNotOpenAreRefused()
     {
         // Tuesday's boss on a Monday, and the first boss's third wave that it does not have.
+        int started = Warhighest.Started(city.Role);
         WarhighestCGMessage.CG_WarHighest_Start(2, 9201);
         city.Until(() => city.Screen.Tree().Contains("This wave is not open."));
         WarhighestCGMessage.CG_WarHighest_Start(1, 9201);
         city.Idle();
-        Assert.Equal(0, Warhighest.Started(city.Role));
+        Assert.Equal(started, Warhighest.Started(city.Role));
     }
 }
