@@ -170,6 +170,14 @@ public class ImpressBallotPanel : MonoBehaviour
         AudioMgr.PlaySound(200017);
     }
 
+    public void PlayQianTongDaiJiAni()
+    {
+        if (aniQianTong != null)
+        {
+            aniQianTong.Play(QianTongAniType.DaiJi01.ToString());
+        }
+    }
+
     public void SetBallotRecords(List<BallotBean> Ballots, bool isDelayTime = true)
     {
         ballotecords = Ballots;
