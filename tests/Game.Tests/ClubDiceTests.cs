@@ -49,16 +49,24 @@ public class ClubDiceTests : IClassFixture<InCity>
 
         // No free rerolls (the constant row's 0): the diamond reroll costs the first ClubDodHeroChange row.
         Assert.Equal("20", city.Text("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond/lblCostDiamond"));
-        int diamonds = city.Role.Res.diamond;
-        city.Role.Res.diamond = 10;
-        city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond");
-        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Contains("Not enough diamonds to reroll.", city.Text("UILogPanel(Clone)/logText"));
-        city.Click("UILogPanel(Clone)/OKBtn");
-        Assert.Equal(10, city.Role.Res.diamond);
-        Assert.Equal(0, st.Paid);
-        Assert.Equal(faces, st.Faces);
-        city.Role.Res.diamond = diamonds;
+        if (faces == ClubDice.Dice)
+        {
+            // Five hero faces (one roll in 7,776): no die is left to reroll, and the reroll is off.
+            Assert.False(city.Screen.Find("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond").GetComponent<UIButton>().isEnabled);
+        }
+        else
+        {
+            int diamonds = city.Role.Res.diamond;
+            city.Role.Res.diamond = 10;
+            city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond");
+            city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+            Assert.Contains("Not enough diamonds to reroll.", city.Text("UILogPanel(Clone)/logText"));
+            city.Click("UILogPanel(Clone)/OKBtn");
+            Assert.Equal(10, city.Role.Res.diamond);
+            Assert.Equal(0, st.Paid);
+            Assert.Equal(faces, st.Faces);
+            city.Role.Res.diamond = diamonds;
+        }
 
         long gold = city.Role.Res.gold;
         city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnGetAward");
