@@ -16,21 +16,31 @@ namespace Player
 
         private readonly GameBoot boot;
         private readonly TextWriter output;
+        private readonly bool wallClock;
+        private readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        private double nextFrame;
 
-        public Commands(GameBoot boot, TextWriter output)
+        /// <summary>
+        /// With wallClock (the player's), frames keep pace with the wall clock, at most 30 a second,
+        /// as a phone's do: the game's wall-clock timers (TimerSchedule) then keep time with its
+        /// frames. Tests run frames as fast as they can and wait for what they need.
+        /// </summary>
+        public Commands(GameBoot boot, TextWriter output, bool wallClock = false)
         {
             this.boot = boot;
             this.output = output;
+            this.wallClock = wallClock;
         }
 
         public const string Help =
-            "frames N            run N frames (1/30 s of game time each)\n" +
-            "seconds S           run S seconds of game time\n" +
+            "frames N            run N frames (1/30 s each)\n" +
+            "seconds S           run S seconds (30 frames a second)\n" +
             "until NAME [S]      run frames until NAME is on screen (at most S seconds, default 30)\n" +
             "tree                print the active UI\n" +
             "click NAME|PATH     tap an object\n" +
             "drag NAME|PATH TO   press an object, move the finger onto TO (of the UI or the scene) and let go\n" +
             "type NAME|PATH TEXT type TEXT into an input\n" +
+            "back                press the phone's back key\n" +
             "sdk NAME|cancel     sign in to the channel SDK's open sign-in dialog as NAME, or close it\n" +
             "clock [+D] HH:MM    set the game server's clock to HH:MM, D days from today (its ClockShift)\n" +
             "quit                end";
@@ -87,6 +97,10 @@ namespace Player
                             output.WriteLine("no input on screen: " + a[0]);
                         break;
                     }
+                case "back":
+                    Host.PressKey(KeyCode.Escape);
+                    Frame();
+                    break;
                 case "sdk":
                     if (boot.Channel == null || !boot.Channel.Asking)
                         output.WriteLine("no channel sign-in dialog open");
@@ -123,8 +137,15 @@ namespace Player
         /// One frame. The servers answer on other threads, so a frame also gives them a moment of
         /// real time, as a phone's frames do.
         /// </summary>
-        private static void Frame()
+        private void Frame()
         {
+            if (wallClock)
+            {
+                double wait = nextFrame - clock.Elapsed.TotalSeconds;
+                if (wait > 0)
+                    System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+                nextFrame = Math.Max(nextFrame, clock.Elapsed.TotalSeconds) + 1.0 / FramesPerSecond;
+            }
             PlayerLoop.RunFrame();
             System.Threading.Thread.Sleep(1);
         }

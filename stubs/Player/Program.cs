@@ -48,7 +48,7 @@ namespace Player
             boot.Game.NewRolesLevel = level;
             // The phone's text messages (verification codes), as the player would read them.
             boot.Login.TextSent += (phone, text) => Console.WriteLine("[text to " + phone + "] " + text);
-            var commands = new Commands(boot, Console.Out);
+            var commands = new Commands(boot, Console.Out, true);
             TextReader input = script != null ? new StreamReader(script) : Console.In;
             string line;
             while ((line = input.ReadLine()) != null)

@@ -50,6 +50,12 @@ namespace UnityEngine
             return javaClassName != null && s_JavaClasses.TryGetValue(javaClassName, out plugin) ? plugin : null;
         }
 
+        /// <summary>Presses a key of the phone (the back key is KeyCode.Escape): it is down during the next frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            Input.keysDown.Add(key);
+        }
+
         /// <summary>What a Java plug-in's UnitySendMessage does: the active GameObject of that name
         /// gets SendMessage(method, arg).</summary>
         public static void UnitySendMessage(string objectName, string methodName, string arg)

@@ -1,7 +1,9 @@
-// Stands in for the Unity engine: Input. There is no touch screen, mouse, keyboard or motion sensor
-// here: no touch, key or button is ever down and the pointer and the device stay at rest. (Taps
-// reach the game through the NGUI replacement's click dispatch.)
+// Stands in for the Unity engine: Input. There is no touch screen, mouse or motion sensor here: no
+// touch or button is ever down and the pointer and the device stay at rest. (Taps reach the game
+// through the NGUI replacement's click dispatch.) A key the host presses (Host.PressKey: the
+// phone's back key is Escape) is down for the next frame.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -38,7 +40,9 @@ namespace UnityEngine
         }
 
         public static float GetAxis(string axisName) { return 0f; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetMouseButtonUp(int button) { return false; }
     }
 }

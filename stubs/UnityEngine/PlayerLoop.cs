@@ -52,6 +52,7 @@ namespace UnityEngine
             Coroutine.RunDue();
             CallAll(snapshot, "LateUpdate");
             RunDestroys();
+            Input.keysDown.Clear();
             if (pendingScene != null) LoadPendingScene();
             behaviours.RemoveAll(mb => mb.isDestroyed);
         }
@@ -67,6 +68,7 @@ namespace UnityEngine
             Coroutine.Clear();
             Invoker.Clear();
             Time.Reset();
+            Input.keysDown.Clear();
             pendingScene = null;
         }
 

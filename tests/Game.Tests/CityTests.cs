@@ -1,7 +1,8 @@
 using System.Linq;
 using Xunit;
 
-// The main city: its header, the fold button, a closed building's tip and a level-up's new function.
+// The main city: its header, the fold button, a closed building's tip, a level-up's new function, the
+// first recharge and the phone's back key.
 // The tests share one game and run in name order (the level-up last).
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class CityTests : IClassFixture<InCity>
@@ -69,5 +70,14 @@ public class CityTests : IClassFixture<InCity>
         city.Screen.Frames(1);   // the button shown by the reply starts with the next frame, before a tap can reach it
         city.Click("topGroup/RechargeBtn");
         city.Until(() => city.Screen.Find("RechargePanel") != null);
+    }
+
+    [Fact]
+    public void F_ThePhonesBackKeyOpensTheExitPanel()
+    {
+        city.Idle();
+        UnityEngine.Host.PressKey(UnityEngine.KeyCode.Escape);
+        city.Screen.Frames(1);
+        city.Until(() => city.Screen.Find("GameExitPanel") != null);
     }
 }
