@@ -123,7 +123,7 @@ public class DailyResultPanel : UIPanelCtrlBase
 		okBtnAnimation.Play(true, null);
 		// The retry button waits for the attempt count. ChallegeTime picks the active or the grey
 		// one.
-		DynamicDataCenter.RequestData(EmDataType.DAILY_INSTANCE_CHALLEGE_TIME, ChallegeTime, true);
+		DynamicDataCenter.RequestData(EmDataType.DAILY_INSTANCE_CHALLEGE_TIME, ChallegeTime);
     }
 
 	public void ShowRefightBtn() {

@@ -4,19 +4,27 @@ using System.Collections.Generic;
 /// The data bus between the message handlers and the UI, keyed by EmDataType. A handler stores a
 /// reply with ReceiveData, which notifies every callback requested for that type in the order
 /// they were requested; a panel requests the type when it opens and removes its callback when it
-/// closes. The stored payload is what ReceiveData was given (often empty, when the listeners read
-/// the data centers' static fields instead).
+/// closes.
+/// A panel that opens is called back at once with what its type holds, so it shows data that came
+/// before it: the listeners read the data centers' static fields, and an empty payload tells them
+/// to. A reply's payload (ReceiveData's data, such as a recruit's cards) is handed on once: to the
+/// callbacks there when it comes, or else to the first one requested after; from then on the type
+/// holds an empty payload, so an action's reply is not replayed to a panel opened later.
 /// </summary>
 public class DynamicDataCenter
 {
     public delegate void DataReceiveDelegate(params object[] paras);
 
+    private static readonly object[] NoPayload = new object[0];
+
     private static Dictionary<EmDataType, object[]> dataMap = new Dictionary<EmDataType, object[]>();
     private static Dictionary<EmDataType, List<DataReceiveDelegate>> callBackMap = new Dictionary<EmDataType, List<DataReceiveDelegate>>();
 
     /// <summary>
-    /// Subscribes callBack to the type. With forceRefresh, a type that already holds data calls it
-    /// back at once with that data.
+    /// Subscribes callBack to the type and calls it back at once with what the type holds, with or
+    /// without forceRefresh: the callers pass it or not for the same kinds of data (PLAYERINFO,
+    /// ITEM_IN_SLOT, SHOP_BUY, RECRUIT_HERO ...) and read the same data centers either way. A type
+    /// that holds nothing calls nothing (its data center may still be empty).
     /// </summary>
     public static void RequestData(EmDataType type, DataReceiveDelegate callBack, bool forceRefresh = false)
     {
@@ -31,23 +39,28 @@ public class DynamicDataCenter
             callBacks.Add(callBack);
         }
         object[] data;
-        if (forceRefresh && dataMap.TryGetValue(type, out data))
+        if (dataMap.TryGetValue(type, out data))
         {
+            dataMap[type] = NoPayload;
             callBack(data);
         }
     }
 
     public static void ReceiveData(EmDataType type, params object[] data)
     {
-        dataMap[type] = data;
         List<DataReceiveDelegate> callBacks;
-        if (callBackMap.TryGetValue(type, out callBacks))
+        if (callBackMap.TryGetValue(type, out callBacks) && callBacks.Count > 0)
         {
+            dataMap[type] = NoPayload;
             // A callback may remove itself or request another type while it runs.
             foreach (DataReceiveDelegate callBack in callBacks.ToArray())
             {
                 callBack(data);
             }
+        }
+        else
+        {
+            dataMap[type] = data;
         }
     }
 
@@ -70,7 +83,7 @@ public class DynamicDataCenter
     }
 
     /// <summary>
-    /// Drops the type's stored payload; its callbacks stay subscribed.
+    /// Drops what the type holds; its callbacks stay subscribed.
     /// </summary>
     public static void RemoveData(EmDataType type)
     {
@@ -84,7 +97,7 @@ public class DynamicDataCenter
     }
 
     /// <summary>
-    /// Drops every stored payload (on leaving the game); the callbacks stay subscribed.
+    /// Drops everything held (on leaving the game); the callbacks stay subscribed.
     /// </summary>
     public static void RemoveAllData()
     {

@@ -97,7 +97,7 @@ public class FbWaveDetailUIpanel : UIPanelCtrlBase
 
         // Three of the data types share one refresh callback, so a change to the normal, elite,
         // nightmare or player data redraws the whole panel.
-        DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_LEVEL_INFO, UpdatewaveStateInfo, true);
+        DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_LEVEL_INFO, UpdatewaveStateInfo);
         DynamicDataCenter.RequestData(EmDataType.PLAYER_STRENGTH_ENERY, ShowJingLi);
         DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_SPECIAL_WAVE_INFO, UpdatewaveStateInfo);
         DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_NIGHTMARE_WAVE_INFO, UpdatewaveStateInfo);

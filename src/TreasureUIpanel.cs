@@ -183,7 +183,7 @@ public class TreasureUIpanel : UIPanelCtrlBase
     {
         if (active)
         {
-            DynamicDataCenter.RequestData(EmDataType.TREASURE_INFO, this.UpdateTreasureInfo, true);
+            DynamicDataCenter.RequestData(EmDataType.TREASURE_INFO, this.UpdateTreasureInfo);
             DynamicDataCenter.RequestData(EmDataType.ITEM_IN_SLOT, this.UpdateTreasureInfo);
             DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, this.UpdateTreasureInfo);
         }

@@ -36,7 +36,7 @@ public class UIArtifactBagPanel : UIPanelCtrlBase
         if (active)
         {
             updateTimes = 0;
-            DynamicDataCenter.RequestData(EmDataType.ArtifactData, UpdateGridUI, true);
+            DynamicDataCenter.RequestData(EmDataType.ArtifactData, UpdateGridUI);
         }
         else
         {

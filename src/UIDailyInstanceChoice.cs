@@ -137,7 +137,7 @@ public class UIDailyInstanceChoice : UIPanelCtrlBase
 
         // The callback registered here is removed in _OnClose. Both must stay paired, or a closed
         // panel would still receive challenge results.
-        DynamicDataCenter.RequestData(EmDataType.DAILY_INSTANCE_CHALLEGE, Challege);
+        DynamicDataCenter.RequestData(EmDataType.DAILY_INSTANCE_CHALLEGE, Challege, true);
     }
 
     protected override void _OnClose()

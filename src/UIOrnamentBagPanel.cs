@@ -31,8 +31,8 @@ public class UIOrnamentBagPanel :UIPanelCtrlBase
 		{
 		    updateTimes = 0;
 		    // Both data kinds share one callback, so opening normally refreshes the grid twice.
-		    DynamicDataCenter.RequestData(EmDataType.ORNAMENT_IN_SLOT, UpdateGridUI, true);
-			DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, UpdateGridUI, true);   //刷新等级
+		    DynamicDataCenter.RequestData(EmDataType.ORNAMENT_IN_SLOT, UpdateGridUI);
+			DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, UpdateGridUI);   //刷新等级
 		}
 		else
 		{

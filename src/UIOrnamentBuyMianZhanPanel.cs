@@ -28,7 +28,7 @@ public class UIOrnamentBuyMianZhanPanel : MonoBehaviour
 		
 		// The callback stays registered until ClosePanel removes it, so every bag update refreshes
 		// the count while the panel is open.
-		DynamicDataCenter.RequestData(EmDataType.ITEM_IN_SLOT, new DynamicDataCenter.DataReceiveDelegate(ShowItemInfo), true);
+		DynamicDataCenter.RequestData(EmDataType.ITEM_IN_SLOT, new DynamicDataCenter.DataReceiveDelegate(ShowItemInfo));
 		ShowBuyInfo();	
 	}
 

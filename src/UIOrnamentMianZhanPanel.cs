@@ -23,7 +23,7 @@ public class UIOrnamentMianZhanPanel : MonoBehaviour
 		// visit.
 		buyMZPanel.ClosePanel();
 		
-		DynamicDataCenter.RequestData(EmDataType.ITEM_IN_SLOT, new DynamicDataCenter.DataReceiveDelegate(ShowItemInfo), true);
+		DynamicDataCenter.RequestData(EmDataType.ITEM_IN_SLOT, new DynamicDataCenter.DataReceiveDelegate(ShowItemInfo));
 	}
 	
 	public void ClosePanel()

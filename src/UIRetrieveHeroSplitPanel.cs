@@ -22,8 +22,8 @@ public class UIRetrieveHeroSplitPanel : UIRetrieveTab
         base.OnOpen(obj);
         // The same UpdateHeros handler serves both hero and fragment updates, so both candidate
         // lists are rebuilt together whichever one changed.
-        DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, RefreshPlayInfo, true);
-        DynamicDataCenter.RequestData(EmDataType.HERO_DATA_LIST, UpdateHeros, true);
+        DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, RefreshPlayInfo);
+        DynamicDataCenter.RequestData(EmDataType.HERO_DATA_LIST, UpdateHeros);
         DynamicDataCenter.RequestData(EmDataType.HERO_DEBRIS_DATA_LIST, UpdateHeros);
     }
 

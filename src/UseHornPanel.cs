@@ -29,7 +29,7 @@ public class UseHornPanel : UIPanelCtrlBase {
 
         // Registered on open and removed in _OnClose; any send result received while the panel is
         // open closes it.
-        DynamicDataCenter.RequestData(EmDataType.UseHornSendResult, OnReceiveSendResult);
+        DynamicDataCenter.RequestData(EmDataType.UseHornSendResult, OnReceiveSendResult, true);
     }
 
     protected override void _OnClose() {

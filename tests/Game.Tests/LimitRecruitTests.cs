@@ -109,11 +109,10 @@ public class LimitRecruitTests : IClassFixture<InCity>
         Assert.Equal("[fc62eb]紫霄真人[-]", city.Text("PVPResultPanel/resultHeroInfo/heroNameValue"));
 
         city.Click("PVPResultPanel/backBtn");
-        // The event panel opens again in the city; it asks for the recruit data it holds (forceRefresh),
-        // so the last recruit's result shows over it once more.
-        Assert.True(city.Screen.Until("RecruitResultUIpanel/funcCtrl/btnOk", 60), city.Screen.Tree());
-        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+        // The event panel opens again in the city, without the last recruit's result: that reply was handed on once.
+        Assert.True(city.Screen.Until("limit_find_hero/lblHeroName", 60), city.Screen.Tree());
         city.Until(() => city.Screen.Find("limit_find_hero/lblHeroName")?.GetComponent<UILabel>().text == "紫霄真人");
+        Assert.Null(city.Screen.Find("RecruitResultUIpanel"));
         Assert.Equal("110", city.Text("limit_find_hero/rank/mine/lblScore"));
 
         // A hero that the event does not feature is refused.

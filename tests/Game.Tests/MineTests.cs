@@ -161,6 +161,7 @@ public class MineTests : IClassFixture<InCity>
 
         // The owner kicks a helper, who leaves with its share (here none yet) and a line in its log.
         Assert.Equal(0, Mine.Help(rival, 102));
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine2/nameLabel")?.GetComponent<UILabel>().text == game.Role.Info.name);
         game.Click("GrabMinePanle/currmineData/mine2/icon");
         game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == rival.Info.name);
         game.Click("GrabMineDetailPanel/HelperContainer/helper1/removeBtn");
