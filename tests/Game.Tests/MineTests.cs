@@ -161,6 +161,7 @@ public class MineTests : IClassFixture<InCity>
 
         // Ten minutes on, one of the other roles helps on the mine by itself; the owner kicks it.
         game.Role.Server.ClockShift += TimeSpan.FromMinutes(Mine.OthersHelpAfter);
+        game.Until(() => game.Screen.Find("GrabMinePanle/currmineData/mine2/nameLabel")?.GetComponent<UILabel>().text == game.Role.Info.name);
         game.Click("GrabMinePanle/currmineData/mine2/icon");
         game.Until(() => Others.Get(game.Role.Server, Mine.Of(game.Role.Server)[102].Helpers.FirstOrDefault()?.uid ?? 0) != null);
         game.Until(() => game.Screen.Find("GrabMineDetailPanel/HelperContainer/helper1/nameLabel")?.GetComponent<UILabel>().text == Mine.Of(game.Role.Server)[102].Helpers[0].name);
