@@ -74,7 +74,7 @@ public class ChargeTests : IClassFixture<InCity>
         city.Until(() => city.Text("RechargePanel/ScrollView/gridCharge/2/lblDes") == "加送[5eff19] 30 [-]钻石");
         city.Click("RechargePanel/btnPrivilege");
         Assert.Equal("V2特权", city.Text("VipPanel/privilegeTitle"));
-        Assert.Equal("VIP2特权", city.Text("VipPanel/ScrollView/privilegeText"));
+        Assert.Equal("VIP2特权：每日可购买体力4次，日常副本4次，神秘商店刷新7次，世界首领购买3次", city.Text("VipPanel/ScrollView/privilegeText"));
         city.Click("VipPanel/btnClose");
     }
 
