@@ -130,7 +130,7 @@ public class RecruitTests : IClassFixture<InCity>
     public void F_AHeroTheRoleHoldsComesAsTheFragmentsThatComposeIt()
     {
         // The role holds every hero of the boxes.
-        foreach (int heroId in new[] { 90001, 90002, 90003, 90004, 90005, 90006 }.Where(id => Heroes.Of(city.Role).List.All(h => h.heroId != id)))
+        foreach (int heroId in city.Role.Server.Tables.Rows<BoxTemplateVO>().Select(r => r.heroID).Distinct().Where(id => Heroes.Of(city.Role).List.All(h => h.heroId != id)))
             Heroes.Add(city.Role, heroId);
         city.Role.Res.diamond = 5000;
         int heroes = Heroes.Of(city.Role).List.Count;
