@@ -36,9 +36,9 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.Contains("lblNumber \"50000\"", city.Screen.Tree());
         Assert.Null(city.Screen.Find("FirstChargePanel/btnGetGiftBag"));
         city.Click("FirstChargePanel/btnRecharge");
-        Assert.Equal("￥6", city.Text("RechargePanel/ScrollView/gridCharge/1/lblPrice"));
-        Assert.Equal("首充加送[5eff19] 60 [-]钻石", city.Text("RechargePanel/ScrollView/gridCharge/1/lblDes"));
-        city.Click("RechargePanel/ScrollView/gridCharge/1/btnBuy");
+        Assert.Equal("￥6", city.Text("RechargePanel/ScrollView/gridCharge/2/lblPrice"));
+        Assert.Equal("首充加送[5eff19] 60 [-]钻石", city.Text("RechargePanel/ScrollView/gridCharge/2/lblDes"));
+        city.Click("RechargePanel/ScrollView/gridCharge/2/btnBuy");
         city.Click("JuHePanel/btnIAP");
         city.Until(() => city.Screen.Find("JuHePanel") == null);
         city.Screen.Frames(30);
@@ -71,7 +71,7 @@ public class ChargeTests : IClassFixture<InCity>
         city.Until(() => RoleDataCenter.roleInfoData.roleInfoBean.vipLv == 2);
         Assert.Equal(diamonds + 300 + 300, city.Role.Res.diamond);
         // The pack's first-time bonus is spent: the repeat bonus shows.
-        city.Until(() => city.Text("RechargePanel/ScrollView/gridCharge/2/lblDes") == "加送[5eff19] 30 [-]钻石");
+        city.Until(() => city.Text("RechargePanel/ScrollView/gridCharge/3/lblDes") == "加送[5eff19] 30 [-]钻石");
         city.Click("RechargePanel/btnPrivilege");
         Assert.Equal("V2特权", city.Text("VipPanel/privilegeTitle"));
         Assert.Equal("VIP2特权：每日可购买体力4次，日常副本4次，神秘商店刷新7次，世界首领购买3次", city.Text("VipPanel/ScrollView/privilegeText"));
@@ -99,6 +99,7 @@ public class ChargeTests : IClassFixture<InCity>
     {
         city.Click("topGroup/MonthCardBtn");
         Assert.NotNull(city.Screen.Find("MonthCardPanel/card25/btnBuy"));
+        Assert.Equal("购买立得500钻石", city.Text("MonthCardPanel/card50/objchargeNotice/lblImmediatlyGet"));
         Pay(3);
         city.Until(() => city.Screen.Find("MonthCardPanel/card25/btnGetReward") != null);
         city.Screen.Frames(1);
