@@ -34,6 +34,18 @@ public class SignInTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void B_TheNextDayTheSecondDayIsSigned()
+    {
+        long gold = city.Role.Res.gold;
+        city.Role.Server.ClockShift = TimeSpan.FromDays(1);
+        SignInCGMessage.CG_SignIn(SignInLogic.SEVEN_DAYS_SIGN_IN);
+        city.Until(() => city.Role.Res.gold != gold);
+        city.Role.Server.ClockShift = TimeSpan.Zero;
+        Assert.Equal(2, city.Role.State<SignIn.State>().Days7);
+        Assert.Equal(gold + 20000, city.Role.Res.gold);
+    }
+
+    [Fact]
     public void C_AfterTheSeventhDayTheLuxuryDayWaitsForARecharge()
     {
         SignIn.State st = city.Role.State<SignIn.State>();

@@ -46,7 +46,8 @@ namespace Servers.Game
                     TaskDaily.Done(s.Role, FunctionId);
                     if (type == SevenDays)
                     {
-                        Days7CheckinsTemplateVO row = s.Server.Tables.Rows<Days7CheckinsTemplateVO>().Find(r => r.ID == ++st.Days7);
+                        int day = ++st.Days7;
+                        Days7CheckinsTemplateVO row = s.Server.Tables.Rows<Days7CheckinsTemplateVO>().Find(r => r.ID == day);
                         if (row != null)
                         {
                             Items.Give(s.Role, row.itemType1, row.itemId1, row.item1);
