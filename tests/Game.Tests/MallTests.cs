@@ -112,6 +112,9 @@ public class MallTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
         game.Click("UILogPanel/OKBtn");
         game.Role.Server.ClockShift = game.Role.Server.NextDay - DateTime.Now;
+        // The heartbeat's answer brings the new day's list: the row is for sale again on screen.
+        SystemCGMessage.CG_Sys_GetTime(false);
+        game.Until(() => ShopDataCenter.matchShopList.Single(d => d.id == 102).num == 2);
         MallCGMessage.CG_Buy_Mall(1, 102, 1);
         game.Until(() => RoleDataCenter.roleInfoData.roleResBean.diamond == diamonds + 150);
         game.Role.Server.ClockShift = TimeSpan.Zero;

@@ -1,5 +1,6 @@
 // Stand-in for the game server: the table-driven shops (MallGCHandler). The goods are the PvPshop
-// rows; the role's bought count of each goes to the client at login (GC_Show_Mall_List), and a buy
+// rows; the role's bought count of each goes to the client at login (GC_Show_Mall_List) and again
+// at the server's day change (with the heartbeat's time), and a buy
 // (CG_Buy_Mall) is priced as the rows say, paid in the row's currency, counted against the row's
 // limit for the role's VIP level (a daily row's a server day, a weekly row's a server week) and given
 // into the role.
@@ -26,10 +27,7 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_Show_Mall_List, new GC_Show_Mall_List_Msg
-            {
-                mallInfoList = s.Server.Tables.Rows<PvPshopTemplateVO>().Select(row => Info(s.Role, row)).ToList()
-            }));
+            server.AtLogin(SendList);
             server.On(NetMessageType.CG_Buy_Mall, (s, m) =>
             {
                 CG_Buy_Mall_Msg req = s.Read<CG_Buy_Mall_Msg>(m);
@@ -37,6 +35,22 @@ namespace Servers.Game
                 int code = row == null || req.count <= 0 ? NoSuchGoods : Buy(s.Role, row, req.count);
                 s.Send(NetMessageType.GC_Buy_Mall, new GC_Buy_Mall_Msg { feedback = code, mallInfo = row == null ? new MallInfo() : Info(s.Role, row) });
             });
+        }
+
+        private static void SendList(Session s) => s.Send(NetMessageType.GC_Show_Mall_List, new GC_Show_Mall_List_Msg
+        {
+            mallInfoList = s.Server.Tables.Rows<PvPshopTemplateVO>().Select(row => Info(s.Role, row)).ToList()
+        });
+
+        /// <summary>
+        /// The list again, with the heartbeat's time, once the server's day or week has changed since the
+        /// role's last: the client never asks for it, so its daily and weekly rows stayed sold out.
+        /// </summary>
+        public static void AtDayChange(Session s)
+        {
+            State state = s.Role.State<State>();
+            if (state.Day != s.Server.Today || state.Week != s.Server.Week)
+                SendList(s);
         }
 
         private static int Bought(Role role, int shopId) => StateOf(role).Bought.TryGetValue(shopId, out int n) ? n : 0;
