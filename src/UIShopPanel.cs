@@ -38,7 +38,7 @@ public class UIShopPanel : UIPanelCtrlBase
         // Items count as the same tile when their IDs match, which lets the adapter reuse tiles.
         shopGridAdapter.Init(shopItemGrid, IsShopItemEquel);
         DynamicDataCenter.RequestData(EmDataType.SHOP_BUY, ShopBuyUpdata);
-        DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, ShowExploit, true);
+        DynamicDataCenter.RequestData(EmDataType.PLAYERINFO, ShowExploit);
 
         RankCGMessage.CG_Self_Rank(1);
 
