@@ -16,17 +16,20 @@ public class RankTests : IClassFixture<InCity>
     {
         city.Click("RankingBtn");
         city.Until(() => city.Screen.Find("rankGrid/6") != null);
-        string power = Heroes.Of(city.Role).List.Sum(h => h.fightPower).ToString();   // the role's lineup, weaker than the others'
-        Others[] ranked = Others.Of(city.Boot.Game).OrderByDescending(o => o.Power).ToArray();
+        long own = Heroes.Of(city.Role).List.Sum(h => h.fightPower);
+        string power = own.ToString();
+        // The others as the role meets them (Others.Facing), some stronger, some weaker.
+        Others[] ranked = Others.Of(city.Boot.Game).Select(o => Others.Facing(city.Role, o)).OrderByDescending(o => o.Power).ToArray();
+        int at = ranked.Count(o => o.Power > own);
         Assert.Equal(ranked[0].Info.name, city.Text("rankGrid/0/nameLabel"));
-        Assert.Equal("Stand-in1", city.Text("rankGrid/6/nameLabel"));
-        Assert.Equal(power, city.Text("rankGrid/6/fightLabel"));
-        city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == "7");
+        Assert.Equal("Stand-in1", city.Text("rankGrid/" + at + "/nameLabel"));
+        Assert.Equal(power, city.Text("rankGrid/" + at + "/fightLabel"));
+        city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == (at + 1).ToString());
         Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));
-        city.Click("rankGrid/1");
-        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == ranked[1].Info.name);
-        Assert.Equal("LV." + ranked[1].Info.lv, city.Text("RoleOwnHeroPanel/lvLabel"));
-        HeroAttributeBean hero = ranked[1].Lineup[0];
+        city.Click("rankGrid/0");
+        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == ranked[0].Info.name);
+        Assert.Equal("LV." + ranked[0].Info.lv, city.Text("RoleOwnHeroPanel/lvLabel"));
+        HeroAttributeBean hero = ranked[0].Lineup[0];
         Assert.Equal(hero.fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
         city.Click("heroListGrid/0");
         city.Until(() => city.Screen.Find("HeroDetailedAttributePanel/labelPower") != null);
@@ -40,11 +43,11 @@ public class RankTests : IClassFixture<InCity>
     public void B_TheHeroBoardRanksEachRoleByItsStrongestHero()
     {
         city.Click("rankTabListGrid/2");
-        string best = Heroes.Of(city.Role).List.Max(h => h.fightPower).ToString();
-        city.Until(() => city.Text("TotalRankingPanel/selfValueLabel") == best);
-        string first = Others.Of(city.Boot.Game).OrderByDescending(o => o.Lineup.Max(h => h.fightPower)).First().Info.name;
-        city.Until(() => city.Text("rankGrid/0/nameLabel") == first);
-        Assert.Equal("7", city.Text("TotalRankingPanel/selftRankLabel"));
+        long own = Heroes.Of(city.Role).List.Max(h => h.fightPower);
+        city.Until(() => city.Text("TotalRankingPanel/selfValueLabel") == own.ToString());
+        Others[] others = Others.Of(city.Boot.Game).Select(o => Others.Facing(city.Role, o)).OrderByDescending(o => o.Lineup.Max(h => h.fightPower)).ToArray();
+        city.Until(() => city.Text("rankGrid/0/nameLabel") == others[0].Info.name);
+        Assert.Equal((others.Count(o => o.Lineup.Max(h => h.fightPower) > own) + 1).ToString(), city.Text("TotalRankingPanel/selftRankLabel"));
     }
 
     [Fact]

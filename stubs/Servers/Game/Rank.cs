@@ -27,7 +27,7 @@ namespace Servers.Game
         }
 
         /// <summary>Every role the boards rank: the players' roles and the other roles.</summary>
-        public static List<Entry> Entries(GameServer server)
+        public static List<Entry> Entries(GameServer server, Role viewer = null)
         {
             List<Entry> list = server.Roles.Values.Select(r =>
             {
@@ -40,7 +40,7 @@ namespace Servers.Game
                     OrnamentScore = Ornament.Of(r).List.Sum(o => (o.lv + o.refinelv + 1) * 10), TowerStars = Climb.Of(r).HistoryMaxStar,
                 };
             }).ToList();
-            list.AddRange(Others.Of(server).Select(o => new Entry
+            list.AddRange(Others.Of(server).Select(o => viewer == null ? o : Others.Facing(viewer, o)).Select(o => new Entry
             {
                 Info = o.Info, Heroes = o.Lineup, Power = o.Power, Stars = o.Info.lv * 3, GearScore = o.Info.lv * 50, Orange = o.Info.lv / 10, Purple = o.Info.lv / 5,
                 OrnamentScore = o.Info.lv * 30, TowerStars = o.Info.lv,
@@ -64,11 +64,11 @@ namespace Servers.Game
         }
 
         /// <summary>The board: roles with something to rank, best first (ties by level).</summary>
-        public static List<Entry> Board(GameServer server, int rankType)
+        public static List<Entry> Board(GameServer server, int rankType, Role viewer)
         {
             List<long> placed = rankType == (int)ERankingType.CompetitionRanking ? Contest.Ranking(server) : rankType == (int)ERankingType.PvpRanking ? Arena.Of(server).Ranked : null;
-            return placed != null ? placed.Select(k => Entries(server).First(e => e.Info.roleKey == k)).ToList()
-                : Entries(server).Where(e => Value(server, e, rankType) > 0).OrderByDescending(e => Value(server, e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+            return placed != null ? placed.Select(k => Entries(server, viewer).First(e => e.Info.roleKey == k)).ToList()
+                : Entries(server, viewer).Where(e => Value(server, e, rankType) > 0).OrderByDescending(e => Value(server, e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
         }
 
         private static T Row<T>(Entry e, int rank, int rankType) where T : RankInfo, new()
@@ -80,7 +80,7 @@ namespace Servers.Game
             {
                 int type = s.Read<CG_Show_Rank_Msg>(m).rankType;
                 int max = s.Server.Tables.Rows<constantTemplateVO>().First().rankingList;
-                List<Entry> board = Board(s.Server, type).Take(max).ToList();
+                List<Entry> board = Board(s.Server, type, s.Role).Take(max).ToList();
                 if (type == (int)ERankingType.HeroRanking)
                     s.Send(NetMessageType.GC_HeroShow_Rank, new GC_HeroShow_Rank_Msg
                     {
@@ -111,7 +111,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Self_Rank, (s, m) =>
             {
                 int type = s.Read<CG_Self_Rank_Msg>(m).rankType;
-                List<Entry> board = Board(s.Server, type);
+                List<Entry> board = Board(s.Server, type, s.Role);
                 int at = board.FindIndex(e => e.Info.roleKey == s.Role.Info.roleKey);
                 Entry self = Entries(s.Server).First(e => e.Info.roleKey == s.Role.Info.roleKey);
                 s.Send(NetMessageType.GC_Self_Rank, new GC_Self_Rank_Msg { rankType = type, rank = at + 1, rankValue = Value(s.Server, self, type) });
@@ -133,7 +133,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Show_RoleHero, (s, m) =>
             {
                 long key = s.Read<CG_Show_RoleHero_Msg>(m).roleKey;
-                Entry e = Entries(s.Server).FirstOrDefault(x => x.Info.roleKey == key);
+                Entry e = Entries(s.Server, s.Role).FirstOrDefault(x => x.Info.roleKey == key);
                 if (e == null)
                 {
                     s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { feedback = NoSuchRole, arenaInfo = new ArenaInfo { name = string.Empty, clubName = string.Empty, clubFlag = string.Empty } });
@@ -147,7 +147,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Select_RoleHero, (s, m) =>
             {
                 CG_Select_RoleHero_Msg req = s.Read<CG_Select_RoleHero_Msg>(m);
-                HeroAttributeBean hero = Entries(s.Server).FirstOrDefault(x => x.Info.roleKey == req.roleKey)?.Heroes.FirstOrDefault(h => h.key == req.herokey);
+                HeroAttributeBean hero = Entries(s.Server, s.Role).FirstOrDefault(x => x.Info.roleKey == req.roleKey)?.Heroes.FirstOrDefault(h => h.key == req.herokey);
                 s.Send(NetMessageType.GC_Select_RoleHero, hero == null
                     ? new GC_Select_RoleHero_Msg { feedback = NoSuchRole, roleKey = req.roleKey, showHeroDetailed = new HeroAttributeBean { finishFateIds = string.Empty } }
                     : new GC_Select_RoleHero_Msg { roleKey = req.roleKey, showHeroDetailed = hero });
