@@ -67,8 +67,9 @@ namespace Servers.Game
         public static List<Entry> Board(GameServer server, int rankType, Role viewer)
         {
             List<long> placed = rankType == (int)ERankingType.CompetitionRanking ? Contest.Ranking(server) : rankType == (int)ERankingType.PvpRanking ? Arena.Of(server).Ranked : null;
-            return placed != null ? placed.Select(k => Entries(server, viewer).First(e => e.Info.roleKey == k)).ToList()
-                : Entries(server, viewer).Where(e => Value(server, e, rankType) > 0).OrderByDescending(e => Value(server, e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
+            List<Entry> entries = Entries(server, viewer);
+            return placed != null ? placed.Select(k => entries.First(e => e.Info.roleKey == k)).ToList()
+                : entries.Where(e => Value(server, e, rankType) > 0).OrderByDescending(e => Value(server, e, rankType)).ThenByDescending(e => e.Info.lv).ToList();
         }
 
         private static T Row<T>(Entry e, int rank, int rankType) where T : RankInfo, new()
