@@ -51,7 +51,7 @@ public class ActivityTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find(Goal + "2/btnOver") != null);
         Assert.Equal(diamond + 100, city.Role.Res.diamond);
         ActivityCGMessage.CG_Get_ActivityReward(Activity.LevelGoalId, 1, 0);
-        city.Until(() => city.Screen.Tree().Contains("This reward is not reached, or already claimed."));
+        city.Until(() => city.Screen.Tree().Contains("该奖励未达成或已领取"));
         Assert.Equal(diamond + 100, city.Role.Res.diamond);
     }
 
@@ -78,7 +78,7 @@ public class ActivityTests : IClassFixture<InCity>
         Assert.Equal(gold - 50000, city.Role.Res.gold);
         city.Until(() => city.Text(Row + "exchangeTims") == "[fc3200]0/1[-]");
         ActivityCGMessage.CG_Request_Exchange(2);
-        city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
+        city.Until(() => city.Screen.Tree().Contains("已达兑换上限"));
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
     }
 
@@ -115,7 +115,7 @@ public class ActivityTests : IClassFixture<InCity>
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
         Assert.Equal(gold + 200000, city.Role.Res.gold);
         ActivityCGMessage.CG_Get_ActivityReward(Activity.HalfPriceId, 1, 4);
-        city.Until(() => city.Screen.Tree().Contains("The exchange limit is reached."));
+        city.Until(() => city.Screen.Tree().Contains("已达兑换上限"));
         Assert.Equal(diamond - 100, city.Role.Res.diamond);
     }
 

@@ -70,13 +70,13 @@ public class ArenaTests : IClassFixture<InCity>
         int energy = game.Role.Physical.energy;
         game.Role.Physical.energy = 0;
         ArenaCGMessage.CG_Challenge_Arena(Fiora);
-        game.Until(() => game.Screen.Tree().Contains("Not enough energy."));
+        game.Until(() => game.Screen.Tree().Contains("精力不足"));
         game.Click("UILogPanel/OKBtn");
         game.Role.Physical.energy = energy;
 
         // A role that is not in the arena.
         ArenaCGMessage.CG_Challenge_Arena(123);
-        game.Until(() => game.Screen.Tree().Contains("No such player."));
+        game.Until(() => game.Screen.Tree().Contains("该玩家不存在"));
         game.Click("UILogPanel/OKBtn");
         Assert.Equal(6, Arena.RankOf(game.Role));
     }
@@ -85,7 +85,7 @@ public class ArenaTests : IClassFixture<InCity>
     public void C_StoredRecordIsWatchedAgain()
     {
         PvpCGMessage.CG_PVP_Battle_Report(99);
-        game.Until(() => game.Screen.Tree().Contains("This battle record is gone."));
+        game.Until(() => game.Screen.Tree().Contains("该战报已不存在"));
         game.Click("UILogPanel/OKBtn");
 
         PvpCGMessage.CG_PVP_Battle_Report(1);

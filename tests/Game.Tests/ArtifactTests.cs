@@ -91,7 +91,7 @@ public class ArtifactTests : IClassFixture<InCity>
         int count = items.count;
         items.count = 0;
         city.Click(Page + "objUpLevelPanel/btnStrength");
-        Assert.Equal("Not enough artifact strengthen items.", Notice());
+        Assert.Equal("神兵精魄不足", Notice());
         items.count = count;
         Sword.lv = 5;
         Assert.Equal(Artifact.AtTop, Artifact.Strengthen(city.Role, Sword.artifactKey, out bool up));
@@ -180,7 +180,7 @@ public class ArtifactBaptizeTests : IClassFixture<InCity>
         Bag.TakeItem(city.Role, Stone, 17);
         // The client still counts 18 and asks; the server refuses and its reply brings the count.
         city.Click(Baptize + "btnRefine");
-        Assert.Equal("Not enough refine stones to baptize.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("精炼石不足，无法洗炼", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => BagDataCenter.GetItemNumByID(Stone) == 1);
         // Now the client sends no request and shows where stones come from.

@@ -91,9 +91,9 @@ public class BagTests : IClassFixture<InCity>
         // More than held, nothing to sell, too few fragments: each refusal is the notice of its code.
         var refusals = new (System.Action send, string notice)[]
         {
-            (() => BagInfoCGMessage.CG_UseItem_BagInfo(BagDataCenter.GetItemByID(101).itemBagInfo.key, 3), "Not enough of that item."),
-            (() => BagInfoCGMessage.CG_BatchSell_BagInfo(new List<SellBagInfo>()), "Choose something to sell."),
-            (() => BagInfoCGMessage.CG_Compose_BagInfo(BagDataCenter.GetFragmentDataByID(101002).fragmentBagInfo.key), "Not enough fragments."),
+            (() => BagInfoCGMessage.CG_UseItem_BagInfo(BagDataCenter.GetItemByID(101).itemBagInfo.key, 3), "道具不足"),
+            (() => BagInfoCGMessage.CG_BatchSell_BagInfo(new List<SellBagInfo>()), "请选择要出售的物品"),
+            (() => BagInfoCGMessage.CG_Compose_BagInfo(BagDataCenter.GetFragmentDataByID(101002).fragmentBagInfo.key), "碎片不足"),
         };
         foreach (var (send, notice) in refusals)
         {

@@ -67,7 +67,7 @@ public class BossTests : IClassFixture<InCity>
         // The VIP row allows one a day: a second is refused.
         attempts.Used = 4;
         BossCGMessage.CG_Buy_BattleCount();
-        game.Until(() => game.Screen.Tree().Contains("No more attempts to buy today."));
+        game.Until(() => game.Screen.Tree().Contains("今日购买次数已用完"));
         game.Click("UILogPanel/OKBtn");
     }
 
@@ -86,7 +86,7 @@ public class BossTests : IClassFixture<InCity>
         Shows("WorldBossUIPanel/lblRemainBlood", "0%");
         Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));
         BossCGMessage.CG_Boss_battle(1);
-        game.Until(() => game.Screen.Tree().Contains("The boss is not out now."));
+        game.Until(() => game.Screen.Tree().Contains("世界首领尚未出现"));
         game.Click("UILogPanel/OKBtn");
     }
 
@@ -98,7 +98,7 @@ public class BossTests : IClassFixture<InCity>
         Shows("WorldBossUIPanel/lblRemainBlood", "100%");
         Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));
         BossCGMessage.CG_Boss_battle(1);
-        game.Until(() => game.Screen.Tree().Contains("The boss is not out now."));
+        game.Until(() => game.Screen.Tree().Contains("世界首领尚未出现"));
         game.Click("UILogPanel/OKBtn");
     }
 }

@@ -46,7 +46,7 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.Equal(0, city.Role.State<Charge.FirstCharge>().Status);
 
         ChargeCGMessage.CG_Charge_First_Draw();
-        Refused("Recharge once to take the first-recharge gift.");
+        Refused("首次充值后才能领取首充礼包");
         Assert.Equal(diamonds, city.Role.Res.diamond);
     }
 
@@ -58,7 +58,7 @@ public class ChargeTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("GrowthFundPanel/chargeBtn") != null);
         Assert.Null(city.Screen.Find("GrowthFundPanel/activeBtn"));
         LevelupfundCGMessage.CG_Active_LevelUpFund();
-        Refused("Your VIP level is too low for the growth fund.");
+        Refused("VIP等级不足，无法购买成长基金");
         Assert.Equal(diamonds, city.Role.Res.diamond);
         city.Click("GrowthFundPanel/btnClose");
     }
@@ -89,7 +89,7 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.Equal(diamonds + 200, city.Role.Res.diamond);
         Assert.Equal(gold + 50000, city.Role.Res.gold);
         ChargeCGMessage.CG_Charge_First_Draw();
-        Refused("Recharge once to take the first-recharge gift.");
+        Refused("首次充值后才能领取首充礼包");
         Assert.Equal(diamonds + 200, city.Role.Res.diamond);
         city.Click("FirstChargePanel/btnClose");
     }
@@ -109,7 +109,7 @@ public class ChargeTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("MonthCardPanel/card25/objAlreadyGetRewardNotice") != null);
         Assert.Equal(diamonds + 100, city.Role.Res.diamond);
         MonthCardCGMessage.CG_Get_MonthCard(3);
-        Refused("Today's month-card diamonds are taken already.");
+        Refused("今日月卡钻石已领取");
         Assert.Equal(diamonds + 100, city.Role.Res.diamond);
         city.Click("MonthCardPanel/btnClose");
     }
@@ -132,9 +132,9 @@ public class ChargeTests : IClassFixture<InCity>
         city.Until(() => city.Text("GrowthFundPanel/getGoldLabel") == "1000/14000");
         Assert.Equal(diamonds, city.Role.Res.diamond);
         LevelupfundCGMessage.CG_Award_LevelUpFund(35);
-        Refused("This growth fund level is not reached yet.");
+        Refused("尚未达到该档成长基金的领取等级");
         LevelupfundCGMessage.CG_Award_LevelUpFund(20);
-        Refused("This growth fund level is not reached yet.");
+        Refused("尚未达到该档成长基金的领取等级");
         Assert.Equal(diamonds, city.Role.Res.diamond);
         city.Click("GrowthFundPanel/btnClose");
     }
@@ -150,7 +150,7 @@ public class ChargeTests : IClassFixture<InCity>
         city.Screen.Frames(30);
         Assert.NotNull(city.Screen.Find("PreferentialRewardsPanel/btnCharge"));
         ChargeCGMessage.CG_Get_SeckillReward();
-        Refused("Pay for the flash sale's pack first.");
+        Refused("请先购买限时特惠礼包");
 
         Pay(1);
         city.Until(() => city.Screen.Find("PreferentialRewardsPanel/btnGetReward") != null);
@@ -160,7 +160,7 @@ public class ChargeTests : IClassFixture<InCity>
         Assert.Equal(gold + 100000, city.Role.Res.gold);
         Assert.Null(city.Screen.Find("MainCityUIPanel/bestSellBtn"));
         ChargeCGMessage.CG_Get_SeckillReward();
-        Refused("Pay for the flash sale's pack first.");
+        Refused("请先购买限时特惠礼包");
         Assert.Equal(gold + 100000, city.Role.Res.gold);
         city.Click("PreferentialRewardsPanel/btnClose");
     }

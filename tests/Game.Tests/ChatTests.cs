@@ -45,7 +45,7 @@ public class ChatTests : IClassFixture<InCity>
         city.Screen.Run("type UseHornPanel/inputWords Again");
         city.Click("UseHornPanel/btnSend");
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("No free send and no horn left.", city.Text("UILogPanel/logText"));
+        Assert.Equal("免费发言次数已用完，喇叭不足", city.Text("UILogPanel/logText"));
         Assert.Null(city.Screen.Find("grid/4"));
     }
 }

@@ -116,7 +116,7 @@ public class ClubBossTests : IClassFixture<InCity>
         Assert.False(Shown(Panel + "bom/btnChallenge"));
         Assert.Equal("3/3", city.Text(Panel + "bom/buyTime/btnBuyTimes/have/BuytimeLabel"));
         Assert.Equal("20", city.Text(Panel + "bom/buyTime/btnBuyTimes/have/BuytimeCostLabel"));
-        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "No attempts left today.");
+        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "今日挑战次数已用完");
 
         int diamonds = city.Role.Res.diamond;
         city.Click(Panel + "bom/buyTime/btnBuyTimes");
@@ -126,7 +126,7 @@ public class ClubBossTests : IClassFixture<InCity>
 
         // Past the constant row's count no more are sold.
         attempts.Bought = 3;
-        Refused(() => ClubCGMessage.CG_BUY_DARE_NUM(city.Role.Info.clubId, true), "No more attempts to buy today.");
+        Refused(() => ClubCGMessage.CG_BUY_DARE_NUM(city.Role.Info.clubId, true), "今日购买次数已用完");
     }
 
     [Fact]
@@ -147,7 +147,7 @@ public class ClubBossTests : IClassFixture<InCity>
         Shows(Panel + "bossHpRateLabel", "0%");
         Assert.True(Shown(Panel + "IsKilledStatus"));
         Assert.False(Shown(Panel + "bom/btnChallenge"));
-        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "The club boss is not out now.");
+        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "门派BOSS尚未出现");
     }
 
     [Fact]
@@ -159,7 +159,7 @@ public class ClubBossTests : IClassFixture<InCity>
         ClubCGMessage.CG_CLUBBOSS_DATA(city.Role.Info.clubId, true);
         Shows(Panel + "bom/challengeTimesLabel", "6");
         Assert.False(Shown(Panel + "bom/btnChallenge"));
-        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "The club boss is not out now.");
+        Refused(() => ClubCGMessage.CG_CLUBBOSS_DARE(city.Role.Info.clubId, 1001, true), "门派BOSS尚未出现");
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }
 }

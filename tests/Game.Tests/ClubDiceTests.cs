@@ -60,7 +60,7 @@ public class ClubDiceTests : IClassFixture<InCity>
             city.Role.Res.diamond = 10;
             city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond");
             city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-            Assert.Contains("Not enough diamonds to reroll.", city.Text("UILogPanel(Clone)/logText"));
+            Assert.Contains("元宝不足，无法重摇", city.Text("UILogPanel(Clone)/logText"));
             city.Click("UILogPanel(Clone)/OKBtn");
             Assert.Equal(10, city.Role.Res.diamond);
             Assert.Equal(0, st.Paid);

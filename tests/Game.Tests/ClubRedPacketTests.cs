@@ -64,7 +64,7 @@ public class ClubRedPacketTests : IClassFixture<InCity>
         city.Click("ClubRPPickRankListPanel(Clone)/btnClose");
         ClubGiftCGMessage.CG_GetClubGift(city.Role.Info.clubId, packet.Key, 2);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("You have grabbed this red packet already.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("你已经抢过这个红包了", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Single(packet.Grabs);
         Assert.Equal(diamonds + got, city.Role.Res.diamond);

@@ -77,7 +77,7 @@ public class ClubTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         ClubCGMessage.CG_Contribution(1, city.Role.Info.clubId);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Contains("You have made this donation today.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Contains("今日已进行过此项捐献", city.Text("UILogPanel(Clone)/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
         city.Click("UILogPanel(Clone)/OKBtn");
     }

@@ -45,7 +45,7 @@ public class ContestTests : IClassFixture<InCity>
 
         // A sign-up without heroes, past the client's check: the server refuses it.
         ContestCGMessage.CG_ContestSignup(new List<ArenaEmbattleInfo>());
-        game.Until(() => game.Screen.Tree().Contains("The lineup needs 1 to 5 of your heroes."));
+        game.Until(() => game.Screen.Tree().Contains("阵容须上阵1至5名武将"));
         game.Click("UILogPanel/OKBtn");
         Assert.Null(Me);
 
@@ -73,7 +73,7 @@ public class ContestTests : IClassFixture<InCity>
 
         // A second bet, past the client's check: refused.
         ContestCGMessage.CG_Contest_Betting(900001, 1);
-        game.Until(() => game.Screen.Tree().Contains("You have bet already."));
+        game.Until(() => game.Screen.Tree().Contains("您已押注"));
         game.Click("UILogPanel/OKBtn");
         game.Click("CompetitionBetPanel/btnClose");
     }
@@ -132,7 +132,7 @@ public class ContestTests : IClassFixture<InCity>
 
         // Taken once only.
         ContestCGMessage.CG_Get_ContestReward(1, 1);
-        game.Until(() => game.Screen.Tree().Contains("No reward to take."));
+        game.Until(() => game.Screen.Tree().Contains("没有可领取的奖励"));
         game.Click("UILogPanel/OKBtn");
     }
 

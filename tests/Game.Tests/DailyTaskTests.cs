@@ -33,7 +33,7 @@ public class DailyTaskTests : IClassFixture<InCity>
     {
         Assert.NotNull(city.Screen.Find("DailyTaskPanel/ScrollView/taskGrid/0/btnGo"));
         TaskCGMessage.CG_TaskDaily_Reward(2);
-        city.Until(() => city.Screen.Tree().Contains("This chore is not finished yet."));
+        city.Until(() => city.Screen.Tree().Contains("该任务尚未完成"));
         Assert.Equal(40, city.Role.State<TaskDaily.State>().Points);
     }
 
@@ -49,6 +49,6 @@ public class DailyTaskTests : IClassFixture<InCity>
         city.Click("DailyTaskPanel/Boxes/box3");
         Assert.NotNull(city.Screen.Find("DailyTaskBoxAwardPanel/btnCanNotGetAward"));
         TaskCGMessage.CG_TaskDaily_IntegrationReward(2);
-        city.Until(() => city.Screen.Tree().Contains("Already claimed."));
+        city.Until(() => city.Screen.Tree().Contains("logText \"已领取\""));
     }
 }

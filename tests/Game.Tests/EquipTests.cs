@@ -78,7 +78,7 @@ public class EquipTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         city.Role.Res.gold = 100;
         city.Click(Page + "btnQiangHua");
-        Assert.Equal("Not enough gold to enhance.", Notice());
+        Assert.Equal("金币不足，无法强化", Notice());
         Assert.Equal(6, Sword.lv);
         Assert.Equal(100, city.Role.Res.gold);
         city.Role.Res.gold = gold;
@@ -90,7 +90,7 @@ public class EquipTests : IClassFixture<InCity>
         city.Click(Page + "btnQiangHua5Times");
         city.Until(() => city.Text(Page + "lblEnhanceLev") == "Lv.10");
         city.Click(Page + "btnQiangHua");
-        Assert.Equal("This equipment is at its level cap.", Notice());
+        Assert.Equal("装备已达强化上限", Notice());
         Assert.Equal(10, Sword.lv);
         city.Click("EquipEnhanceAndRefiningPanel(Clone)/_CloseBtn");
         city.Click("EquipListPanel(Clone)/_CloseBtn");
@@ -123,7 +123,7 @@ public class EquipTests : IClassFixture<InCity>
         int before = stones.count;
         stones.count = 1;
         city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
-        Assert.Equal("Not enough refine materials.", Notice());
+        Assert.Equal("精炼材料不足", Notice());
         Assert.Equal(1, stones.count);
         stones.count = before;
         Assert.Equal(Equip.NothingToKeep, Equip.Keep(city.Role, Sword.key));

@@ -85,12 +85,12 @@ public class GodBeastTests : IClassFixture<InCity>
     {
         // A second attack soul while the first slot holds one; merging all below VIP 2.
         FlagCGMessage.CG_Install_Flag(102, 2);
-        city.Until(() => city.Screen.Tree().Contains("Another slot holds a soul of that kind."));
+        city.Until(() => city.Screen.Tree().Contains("其他位置已有同类兽魂"));
         Assert.Equal(0, Souls.Pet.flagid2);
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Role.Info.vipLv = 0;
         FlagCGMessage.CG_Compose_All_Flag();
-        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low to merge them all."));
+        city.Until(() => city.Screen.Tree().Contains("VIP等级不足，无法一键合成"));
         Assert.Equal(2, Souls.Souls[102]);
         city.Click("UILogPanel(Clone)/OKBtn");
     }

@@ -34,7 +34,7 @@ public class ImpressTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         ImpressCGMessage.CG_Worship();
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("No tribute left today.", city.Text("UILogPanel/logText"));
+        Assert.Equal("今日膜拜次数已用完", city.Text("UILogPanel/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
         city.Click("UILogPanel/OKBtn");
     }
@@ -65,7 +65,7 @@ public class ImpressTests : IClassFixture<InCity>
     {
         ImpressCGMessage.CG_Ballot(1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("No ballot draw left.", city.Text("UILogPanel/logText"));
+        Assert.Equal("抽签次数不足", city.Text("UILogPanel/logText"));
         Assert.Single(Impress.Of(city.Role).Ballots);
     }
 }

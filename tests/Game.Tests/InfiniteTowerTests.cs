@@ -97,7 +97,7 @@ public class InfiniteTowerTests : IClassFixture<InCity>
 
         // Taken twice (sent past the hidden button): refused.
         ClimbCGMessage.CG_Pass_Reward(1);
-        game.Until(() => game.Screen.Tree().Contains("This floor reward is taken already."));
+        game.Until(() => game.Screen.Tree().Contains("该层奖励已领取"));
         game.Click("UILogPanel/OKBtn");
         Assert.Equal(diamond + 20, game.Role.Res.diamond);
         game.Click("ClimbRankingPanel/btnClose");
@@ -144,7 +144,7 @@ public class InfiniteTowerTests : IClassFixture<InCity>
 
         // One try: a second is refused.
         ClimbCGMessage.CG_Dekaron_HiddenPass();
-        game.Until(() => game.Screen.Tree().Contains("This stage cannot be challenged now."));
+        game.Until(() => game.Screen.Tree().Contains("该关卡暂时无法挑战"));
         game.Click("UILogPanel/OKBtn");
     }
 

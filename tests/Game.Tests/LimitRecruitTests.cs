@@ -55,7 +55,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
 
         ActivityCGMessage.CG_Get_ActivityReward(LimitRecruit.ActivityId, 1, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("This box is already opened.", city.Text("UILogPanel/logText"));
+        Assert.Equal("该宝箱已开启", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(gold + 10000, city.Role.Res.gold);
     }
@@ -71,7 +71,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
         int tickets = Bag.CountOf(city.Role, 1901);
         ActivityCGMessage.CG_Get_ActivityReward(LimitRecruit.ActivityId, 2, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("The score is below this box.", city.Text("UILogPanel/logText"));
+        Assert.Equal("积分不足，无法开启该宝箱", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(tickets, Bag.CountOf(city.Role, 1901));
         Assert.DoesNotContain(2, LimitRecruit.Of(city.Role).OpenedBoxes);
@@ -93,7 +93,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("limit_find_hero/recruitOne/lblFree") == null);
         RecruitCGMessage.CG_Hero_Recruit(5, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
+        Assert.Equal("免费招募时间未到", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(diamonds, city.Role.Res.diamond);
         Assert.Equal(heroes + 1, Gained());
@@ -122,7 +122,7 @@ public class LimitRecruitTests : IClassFixture<InCity>
         // A hero that the event does not feature is refused.
         ActivityCGMessage.CG_Activity_Pvp(101);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("This hero is not in the event.", city.Text("UILogPanel/logText"));
+        Assert.Equal("该武将不在本次活动中", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.NotNull(city.Screen.Find("limit_find_hero"));
     }

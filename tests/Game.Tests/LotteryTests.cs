@@ -81,7 +81,7 @@ public class LotteryTests : IClassFixture<InCity>
         List<long> before = Holdings();
         LotteryCGMessage.CG_Lottery(1, 10);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("Not enough diamonds.", city.Text("UILogPanel/logText"));
+        Assert.Equal("元宝不足", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(500, city.Role.Res.diamond);
         Assert.Equal(before, Holdings());

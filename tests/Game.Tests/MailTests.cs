@@ -38,7 +38,7 @@ public class MailTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         EmailCGMessage.CG_Receive_Annex(welcome.key);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("The attachments are taken already.", city.Text("UILogPanel/logText"));
+        Assert.Equal("附件已领取", city.Text("UILogPanel/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
         city.Click("UILogPanel/OKBtn");
     }

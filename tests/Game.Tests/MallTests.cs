@@ -33,7 +33,7 @@ public class MallTests : IClassFixture<InCity>
 
         // Bought once more past the client's check: the server refuses with its notice.
         MallCGMessage.CG_Buy_Mall(3, 302, 1);
-        game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
+        game.Until(() => game.Screen.Tree().Contains("已达购买上限"));
         Assert.Equal(diamonds - 10, game.Role.Res.diamond);
         game.Click("UILogPanel/OKBtn");
         game.Click("TotalShop/btnClose");
@@ -74,7 +74,7 @@ public class MallTests : IClassFixture<InCity>
 
         // The same offer again, past the client's check: refused, and the shop shown anew.
         SpecialPriceShopCGMessage.CG_Buy_SpecialPriceShop(offer.tmpl.ID, offer.tmpl.shopType);
-        game.Until(() => game.Screen.Tree().Contains("This offer is sold out."));
+        game.Until(() => game.Screen.Tree().Contains("该商品已售罄"));
         Assert.Equal(diamonds - offer.tmpl.price, game.Role.Res.diamond);
         game.Click("UILogPanel/OKBtn");
         game.Click("TotalShop/btnClose");
@@ -109,7 +109,7 @@ public class MallTests : IClassFixture<InCity>
         MallCGMessage.CG_Buy_Mall(1, 102, 2);
         game.Until(() => game.Role.Res.diamond == diamonds + 100);
         MallCGMessage.CG_Buy_Mall(1, 102, 1);
-        game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
+        game.Until(() => game.Screen.Tree().Contains("已达购买上限"));
         game.Click("UILogPanel/OKBtn");
         game.Role.Server.ClockShift = game.Role.Server.NextDay - DateTime.Now;
         // The heartbeat's answer brings the new day's list: the row is for sale again on screen.

@@ -39,7 +39,7 @@ public class MammonTests : IClassFixture<InCity>
     public void B_AStakeBeyondTheVipRowIsRefused()
     {
         MammonCGMessage.CG_Mammon_Betting();
-        city.Until(() => city.Screen.Tree().Contains("No stakes left."));
+        city.Until(() => city.Screen.Tree().Contains("下注次数已用完"));
         Assert.Equal(1, city.Role.State<Mammon.State>().Played);
     }
 
@@ -49,7 +49,7 @@ public class MammonTests : IClassFixture<InCity>
         city.Role.Info.vipLv = 1;
         city.Role.Res.diamond = 150;
         MammonCGMessage.CG_Mammon_Betting();
-        city.Until(() => city.Screen.Tree().Contains("Not enough diamonds."));
+        city.Until(() => city.Screen.Tree().Contains("元宝不足"));
         Assert.Equal(150, city.Role.Res.diamond);
         Assert.Equal(1, city.Role.State<Mammon.State>().Played);
     }

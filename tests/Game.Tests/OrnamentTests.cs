@@ -77,7 +77,7 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Role.Res.gold = 10;
         OrnamentCGMessage.CG_Streng_Ornaments(amulet.key, new System.Collections.Generic.List<long> { fed.key });
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("Not enough gold.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("金币不足", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Equal(0, amulet.lv);
         Assert.Contains(fed, Ornament.Of(city.Role).List);
@@ -86,7 +86,7 @@ public class OrnamentTests : IClassFixture<InCity>
         Ornament.Dress(city.Role, fed.key, 101);
         OrnamentCGMessage.CG_Streng_Ornaments(amulet.key, new System.Collections.Generic.List<long> { fed.key });
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("That ornament can't be used.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("该饰品无法使用", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
     }
@@ -104,7 +104,7 @@ public class OrnamentTests : IClassFixture<InCity>
         Assert.Equal(Others.Of(city.Role.Server)[0].Info.name, city.Text("pickChoosePlayerPanel/List/grid/0/lblName"));
         // Without an arena lineup the server refuses the grab.
         city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
-        city.Until(() => city.Screen.Tree().Contains("Set your arena lineup first."));
+        city.Until(() => city.Screen.Tree().Contains("请先布置竞技场阵容"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Click(Pick + "btnFormation");
         city.Click("ArenaLineUpPanel/btnAuto");
@@ -137,11 +137,11 @@ public class OrnamentTests : IClassFixture<InCity>
     public void G_TheServerRefusesASnatchOrComposeTheRoleCannotDo()
     {
         OrnamentCGMessage.CG_Streng_Compose(new System.Collections.Generic.List<int> { 101 });
-        city.Until(() => city.Screen.Tree().Contains("Not enough chips to compose."));
+        city.Until(() => city.Screen.Tree().Contains("碎片不足，无法合成"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Role.Physical.energy = 0;
         OrnamentCGMessage.CG_Grab_OrnamentsChip(Others.Of(city.Role.Server)[0].Info.roleKey, 10103, 1);
-        city.Until(() => city.Screen.Tree().Contains("Not enough energy."));
+        city.Until(() => city.Screen.Tree().Contains("精力不足"));
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Null(Ornament.Chip(city.Role, 10103));
     }
@@ -178,7 +178,7 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("pickChoosePlayerPanel/List/grid/0/btnQiangDuo");
         Assert.Equal("抢夺其他玩家将失去免战状态，是否继续？", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
-        city.Until(() => city.Screen.Tree().Contains("That player is under truce."));
+        city.Until(() => city.Screen.Tree().Contains("该玩家处于免战状态"));
         city.Click("UILogPanel(Clone)/OKBtn");
         rival.Info.nowarTime = 0;
         Assert.InRange(city.Role.Info.nowarTime, 1, 3600000);
@@ -241,16 +241,16 @@ public class OrnamentTests : IClassFixture<InCity>
     {
         // Five grabs of a player, five grabs and a one-key grab below their VIP levels.
         OrnamentCGMessage.CG_Grab_OrnamentsChip(Others.Of(city.Role.Server)[0].Info.roleKey, 10103, Ornament.FiveGrabs);
-        city.Until(() => city.Screen.Tree().Contains("That rival can't be raided."));
+        city.Until(() => city.Screen.Tree().Contains("无法抢夺该对手"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
         city.Role.Info.vipLv = 0;
         OrnamentCGMessage.CG_Grab_OrnamentsChip(Ornament.Robots(city.Role)[0].Info.roleKey, 10201, Ornament.FiveGrabs);
-        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low for that."));
+        city.Until(() => city.Screen.Tree().Contains("VIP等级不足"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
         OrnamentCGMessage.CG_Grab_OrnamentsChip(0, 102, Ornament.OneKeyGrabs);
-        city.Until(() => city.Screen.Tree().Contains("Your VIP level is too low for that."));
+        city.Until(() => city.Screen.Tree().Contains("VIP等级不足"));
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Null(Ornament.Chip(city.Role, 10201));
     }

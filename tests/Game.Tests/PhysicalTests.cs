@@ -63,7 +63,7 @@ public class PhysicalTests : IClassFixture<InCity>
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
         Assert.Equal("[ff0000]240[-] / 130", Header);
         // Once an hour's row: a second claim is refused.
-        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "This free stamina has already been claimed.");
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "本次体力已领取");
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }
 
@@ -75,7 +75,7 @@ public class PhysicalTests : IClassFixture<InCity>
         UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
         city.Idle();
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
-        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "Free stamina is not being given out now.");
+        Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "现在不是领取体力的时间");
         Assert.Equal(240, RoleDataCenter.strengthEnergyInfo.physical);
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }

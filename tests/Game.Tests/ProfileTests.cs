@@ -54,7 +54,7 @@ public class ProfileTests : IClassFixture<InCity>
         city.Click("CharacterDetailsInfoPanel(Clone)/btnChangeName");
         TypeName("Taken");
         city.Click("RenamePanel(Clone)/ctrlGroup/btnRenameOK");
-        city.Until(() => city.Screen.Tree().Contains("That name is already taken."));
+        city.Until(() => city.Screen.Tree().Contains("该名字已被使用"));
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Equal("Hero One", city.Role.Info.name);
 
@@ -108,10 +108,10 @@ public class ProfileTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get("InviteCode_Cannot_NULL")));
         UICamera.Type(city.Screen.Find(input), Shares.CodeOf(city.Role));
         city.Click(ok);
-        Refused("That is your own invite code.");
+        Refused("不能输入自己的邀请码");
         UICamera.Type(city.Screen.Find(input), "I999");
         city.Click(ok);
-        Refused("No such invite code.");
+        Refused("邀请码不存在");
 
         int gifts = Bag.CountOf(city.Role, StaticDataCenter.GetConstVO().invitegift);
         UICamera.Type(city.Screen.Find(input), Shares.CodeOf(other));

@@ -65,6 +65,6 @@ public class RankTests : IClassFixture<InCity>
     {
         ArenaCGMessage.CG_Show_RoleHero(12345);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("No such player.", city.Text("UILogPanel/logText"));
+        Assert.Equal("该玩家不存在", city.Text("UILogPanel/logText"));
     }
 }

@@ -95,13 +95,13 @@ public class RecruitTests : IClassFixture<InCity>
         int heroes = Heroes.Of(city.Role).List.Count;
         RecruitCGMessage.CG_Hero_Recruit(3, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("The free recruit is not ready yet.", city.Text("UILogPanel/logText"));
+        Assert.Equal("免费招募时间未到", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
 
         city.Role.Res.diamond = 2000;
         RecruitCGMessage.CG_Hero_Recruit(4, 0);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("Not enough diamonds.", city.Text("UILogPanel/logText"));
+        Assert.Equal("元宝不足", city.Text("UILogPanel/logText"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(2000, city.Role.Res.diamond);
         Assert.Equal(heroes, Heroes.Of(city.Role).List.Count);

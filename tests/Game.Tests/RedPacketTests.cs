@@ -39,7 +39,7 @@ public class RedPacketTests : IClassFixture<InCity>
         long gold = city.Role.Res.gold;
         ChargefeeCGMessage.CG_Rob_ChargeFee(1, 1);
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
-        Assert.Equal("You have grabbed this red packet already.", city.Text("UILogPanel/logText"));
+        Assert.Equal("你已经抢过这个红包了", city.Text("UILogPanel/logText"));
         Assert.Equal(gold, city.Role.Res.gold);
     }
 }

@@ -29,7 +29,7 @@ public class SignInTests : IClassFixture<InCity>
         int diamond = city.Role.Res.diamond;
         SignInCGMessage.CG_SignIn(SignInLogic.SEVEN_DAYS_SIGN_IN);
         city.Until(() => city.Screen.Find("UILogPanel") != null);
-        Assert.Contains("Already signed in today.", city.Screen.Tree());
+        Assert.Contains("今日已签到", city.Screen.Tree());
         Assert.Equal(diamond, city.Role.Res.diamond);
     }
 
@@ -53,6 +53,6 @@ public class SignInTests : IClassFixture<InCity>
         st.Last = city.Role.Server.Today.AddDays(-1);
         Assert.Equal(new[] { SignIn.Normal, SignIn.Luxury }, SignIn.List(st, city.Role.Server.Today).ConvertAll(i => i.type));
         SignInCGMessage.CG_SignIn(SignIn.Luxury);
-        city.Until(() => city.Screen.Tree().Contains("Recharge today"));
+        city.Until(() => city.Screen.Tree().Contains("当日充值后才能领取豪华签到奖励"));
     }
 }

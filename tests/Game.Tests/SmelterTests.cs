@@ -80,7 +80,7 @@ public class SmelterTests : IClassFixture<InCity>
         var gone = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = 8, itemType = ItemInfo.EQUIP, count = 1 } };
         SmelterCGMessage.CG_Smelter_Decompose((int)ERetrieveItemType.Equip, gone);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("没有可以放入轮回炉的物品", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
 
@@ -90,7 +90,7 @@ public class SmelterTests : IClassFixture<InCity>
         var reset = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = armour.key, itemType = ItemInfo.EQUIP, count = 1 } };
         SmelterCGMessage.CG_Smelter_Recover((int)ERetrieveItemType.Equip, reset);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("Not enough diamonds.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("元宝不足", city.Text("UILogPanel(Clone)/logText"));
         Assert.Equal(2, armour.lv);
         Assert.Equal(10, city.Role.Res.diamond);
     }
@@ -192,7 +192,7 @@ public class SmelterTests : IClassFixture<InCity>
         var split = new System.Collections.Generic.List<SmelterInfo> { new SmelterInfo { key = kept.key, itemType = ItemInfo.HERO, count = 1 } };
         SmelterCGMessage.CG_Smelter_Decompose((int)ERetrieveItemType.Hero, split);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("没有可以放入轮回炉的物品", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
         Assert.NotNull(Heroes.Get(city.Role, kept.key));
@@ -200,7 +200,7 @@ public class SmelterTests : IClassFixture<InCity>
         kept.traitLv = 0;
         SmelterCGMessage.CG_Smelter_Recover((int)ERetrieveItemType.Hero, split);
         city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-        Assert.Equal("Nothing here can go into the furnace.", city.Text("UILogPanel(Clone)/logText"));
+        Assert.Equal("没有可以放入轮回炉的物品", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
     }
 }

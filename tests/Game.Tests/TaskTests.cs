@@ -32,7 +32,7 @@ public class TaskTests : IClassFixture<InCity>
     public void B_AnUnfinishedTaskIsRefused()
     {
         TaskCGMessage.CG_Task_CommitTask(2);
-        city.Until(() => city.Screen.Tree().Contains("This task is not finished yet."));
+        city.Until(() => city.Screen.Tree().Contains("该任务尚未完成"));
         Assert.Equal(31, city.Role.Info.lv);
     }
 

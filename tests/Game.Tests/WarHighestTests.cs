@@ -105,7 +105,7 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
         // Tuesday's boss on a Monday, and the first boss's third wave that it does not have.
         int started = Warhighest.Started(city.Role);
         WarhighestCGMessage.CG_WarHighest_Start(2, 9201);
-        city.Until(() => city.Screen.Tree().Contains("This wave is not open."));
+        city.Until(() => city.Screen.Tree().Contains("该波次尚未开启"));
         WarhighestCGMessage.CG_WarHighest_Start(1, 9201);
         city.Idle();
         Assert.Equal(started, Warhighest.Started(city.Role));

@@ -166,7 +166,7 @@ public class WarTests : IClassFixture<InCity>
         OpenWave(1);
         city.Click("objPT/ptChallengeBtn");
         city.Idle();
-        Assert.Equal("Not enough stamina.", city.Text("UILogPanel/logText"));
+        Assert.Equal("体力不足", city.Text("UILogPanel/logText"));
         Assert.Null(city.Screen.Find("UIPostedPanel"));
         Assert.Equal(3, city.Role.Physical.physical);
         city.Click("UILogPanel/OKBtn");
@@ -258,7 +258,7 @@ public class WarTests : IClassFixture<InCity>
         city.Click("objJY/jyChallengeBtn");
         city.Until(() => city.Screen.Tree().Contains("今日精英副本挑战次数不足"));
         WarCGMessage.CG_War_Start(0, 111, 1);
-        city.Until(() => city.Screen.Tree().Contains("No challenges left today."));
+        city.Until(() => city.Screen.Tree().Contains("今日挑战次数已用完"));
         city.Click("UILogPanel/OKBtn");
         Assert.Null(city.Screen.Find("UIPostedPanel"));
         city.Click("FbWaveDetailUIpanel/btnClose");
@@ -281,7 +281,7 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal(0, city.Role.War.eleteWaveBuyTimes);
         // Past the client, the server refuses it too.
         WarCGMessage.CG_Buy_EliteWaveTimes();
-        city.Until(() => city.Screen.Tree().Contains("Not enough diamonds."));
+        city.Until(() => city.Screen.Tree().Contains("元宝不足"));
         city.Click("UILogPanel/OKBtn");
 
         city.Role.Res.diamond = diamond;
@@ -306,7 +306,7 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal("今日重置次数已用完", city.Text("FbResetUIPanel/cannotBuyGroup/cannotBuyTip"));
         city.Click("FbResetUIPanel/btnCancel");
         WarCGMessage.CG_Reset_WaveInfo(111);
-        city.Until(() => city.Screen.Tree().Contains("No challenges left today."));
+        city.Until(() => city.Screen.Tree().Contains("今日挑战次数已用完"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(1, War.Of(city.Role).Waves[111].resetTimes);
         city.Click("FbWaveDetailUIpanel/btnClose");
@@ -325,7 +325,7 @@ public class WarTests : IClassFixture<InCity>
         Assert.Contains(War.Elite * 1000000L + 11, War.Of(city.Role).Chests);
         // Taken once: again, past the client, refused.
         WarCGMessage.CG_EliteWar_getReward(1, 1);
-        city.Until(() => city.Screen.Tree().Contains("This chest cannot be claimed."));
+        city.Until(() => city.Screen.Tree().Contains("该宝箱无法领取"));
         city.Click("UILogPanel/OKBtn");
         Assert.Equal(gold + 2000, city.Role.Res.gold);
         city.Click("FbLevelUIPanel/btnClose");
@@ -340,7 +340,7 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal(StormLocalization.Get("PvPCheck_Desc_121"), city.Text("FbChallengeUIpanel/lblWaveDes"));
         // No lineup yet (the mistake): the server refuses the check.
         city.Click("FbChallengeUIpanel/btnEnter");
-        city.Until(() => city.Screen.Tree().Contains("Set your defence lineup first."));
+        city.Until(() => city.Screen.Tree().Contains("请先布置防守阵容"));
         city.Click("UILogPanel/OKBtn");
 
         // The lineup of the role's heroes, trained past the row's opponent.
