@@ -15,7 +15,7 @@ public class TurnTableTests : IClassFixture<InCity>
     {
         city.Click("SignInPanel/btnClose");
         city.Click("RouletteBtn");
-        Assert.Equal("Free", city.Text("RoulettePanel/btnOneTime/oneTimeFree"));
+        Assert.Equal("免费", city.Text("RoulettePanel/btnOneTime/oneTimeFree"));
         int diamond = city.Role.Res.diamond;
         long gold = city.Role.Res.gold;
         city.Click("RoulettePanel/btnOneTime");
@@ -35,7 +35,7 @@ public class TurnTableTests : IClassFixture<InCity>
         int diamond = city.Role.Res.diamond;
         city.Role.Res.diamond = 40;
         TurntableCGMessage.CG_Play_TurnTable(1);
-        city.Until(() => city.Screen.Tree().Contains("Not enough diamonds to spin."));
+        city.Until(() => city.Screen.Tree().Contains("元宝不足，无法转动转盘"));
         Assert.Equal(40, city.Role.Res.diamond);
         Assert.Single(city.Role.State<TurnTable.State>().Log);
         city.Role.Res.diamond = diamond;
