@@ -35,7 +35,7 @@ namespace Player
             boot.Login = new LoginServer(LoginPort, System.IO.Path.Combine(persistentDataPath, AccountsFile));
             boot.Game = new GameServer(gamePort, boot.Login.Accounts);
             // id, name, host, port, state (index into the tag images), working (0 or 1)
-            boot.Login.GameServers.Add("1,Stand-in,127.0.0.1," + gamePort + ",1,1");
+            boot.Login.GameServers.Add("1,测试服,127.0.0.1," + gamePort + ",1,1");
 
             Host.persistentDataPath = persistentDataPath;
             Host.RegisterJavaClass(GetPlatformTypeHandler.JavaClass, new GetPlatformTypeHandler(platformType));

@@ -29,7 +29,7 @@ namespace Servers
         public List<string> GameServers { get; } = new List<string>();
 
         /// <summary>The notices: title&amp;text&amp;order&amp;type, several split by "|".</summary>
-        public string Notice = "Welcome&The stand-in server is running.&1&0";
+        public string Notice = "欢迎&服务器运行正常，祝您游戏愉快！&1&0";
 
         /// <summary>The resource branch the centre names (empty: no newer resources), and the app version (empty: no upgrade).</summary>
         public string ResourceBranch = string.Empty, AppVersion = string.Empty;
