@@ -224,7 +224,7 @@ namespace Servers.Game
             heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
         };
 
-        private static readonly string[] RobotNames = { "Bandit", "Brigand" };
+        private static readonly string[] RobotNames = { "山贼", "强盗" };
 
         /// <summary>The snatch's robots (rivals of type 2): lineups of the hero rows, met at 60% and 80% of the role's power.</summary>
         public static List<Others> Robots(Role role)

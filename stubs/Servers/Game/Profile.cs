@@ -13,8 +13,8 @@ namespace Servers.Game
         /// <summary>Feedback codes the client shows from the Error rows.</summary>
         public const int NameTaken = -1441, NoRenameLeft = -1442, TooFewDiamonds = -1443, AccountHasRole = -1444;
 
-        private static readonly string[] Firsts = { "Brave", "Swift", "Silent", "Iron", "Golden", "Wild" };
-        private static readonly string[] Lasts = { "Fox", "Hawk", "Wolf", "Bear", "Tiger", "Lynx" };
+        private static readonly string[] Firsts = { "赵", "钱", "孙", "李", "周", "吴" };
+        private static readonly string[] Lasts = { "子龙", "云长", "孟德", "仲谋", "奉先", "伯约" };
         private readonly Random random = new Random(14);
 
         public override void Register(GameServer server)
