@@ -3,8 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // The club (jobs 51 and 52): from the CityClub building through the join panel and the create panel
-// (the ClubConstant row's diamonds) into the club scene, its hall, its notice and a donation (the
-// Offer rows); then the refusals they rest on. One game serves the class; the tests run in name order.
+// (the ClubConstant row's diamonds, the join rule's level) into the club scene, its hall, its notice
+// and a donation (the Offer rows); then the refusals they rest on. One game serves the class; the
+// tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubTests : IClassFixture<InCity>
 {
@@ -32,11 +33,15 @@ public class ClubTests : IClassFixture<InCity>
         city.Idle();
         Assert.Equal(0, city.Role.Info.clubId);
         Type("ClubCreateUIPanel(Clone)/inputName", "Iron Lotus");
+        // The join rule's level goes a step up from its lowest (the club function's opening level).
+        city.Click("ClubCreateUIPanel(Clone)/joinSetting/btnAddLv");
+        Assert.Equal("Lv.27起", city.Text("ClubCreateUIPanel(Clone)/joinSetting/lblLv"));
         city.Click("ClubCreateUIPanel(Clone)/btnOK");
         city.Click("UILogPanel(Clone)/OKBtn");
         Assert.True(city.Screen.Until("ClubMainUIPanel(Clone)", 30), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
         Assert.Equal(diamonds - 500, city.Role.Res.diamond);
+        Assert.Equal(27, Club.ClubOf(city.Role).LimitLv);
         city.Click("ClubHall");
         city.Until(() => city.Screen.Find("detailPage/lblClubName")?.GetComponent<UILabel>().text == "Iron Lotus");
         Assert.Equal("1/30", city.Text("detailPage/lblClubMemberNum"));
