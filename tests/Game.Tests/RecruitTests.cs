@@ -116,10 +116,12 @@ public class RecruitTests : IClassFixture<InCity>
         city.Role.Res.diamond = 5000;
         SystemCGMessage.CG_Sys_GetTime();
         city.Click("LevelUpNotepanel/okButton");
+        // A recruit token's draw: the item box does not hold the goal hero (the diamond box may draw it).
+        Bag.AddItem(city.Role, 7, 1);
         OpenRecruit();
-        if (city.Screen.Find("RecruitUIpanel/DiamondBack") != null)
-            city.Click("RecruitUIpanel/DiamondBack");
-        city.Click("RecruitUIpanel/DiamondOne");
+        if (city.Screen.Find("RecruitUIpanel/ItemBack") != null)
+            city.Click("RecruitUIpanel/ItemBack");
+        city.Click("RecruitUIpanel/ItemOne");
         city.Until(() => city.Screen.Find("DialoguePanel/leftVersion/labelWords")?.GetComponent<UILabel>().text == "紫霄真人尚未归入麾下，限时招募可得！");
         city.Click("DialoguePanel/btnWords");
         city.Click("RecruitResultUIpanel");
