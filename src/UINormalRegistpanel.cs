@@ -48,7 +48,7 @@ public class UINormalRegistpanel : MonoBehaviour
 
     public void OnClearPasswordConfirmClicked()
     {
-        inputPassword.value = string.Empty;
+        inputPasswordConfirm.value = string.Empty;
     }
 
     public void OnClearPhoneNumberClicked()
