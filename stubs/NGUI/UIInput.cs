@@ -1,6 +1,6 @@
 // Replaces the NGUI plug-in's UIInput: a text field that holds its value, shows it (or the default
 // text while empty) on its label (UICamera.Type is the host's keyboard). It keeps the onSubmit
-// delegates the game adds; the host has no return key.
+// delegates the game adds (the host has no return key) and runs onChange when the value changes.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +9,7 @@ public class UIInput : MonoBehaviour
 	public UILabel label;
 
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
+	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected string mValue = "";
 	[System.NonSerialized] protected string mDefaultText = null;
@@ -44,8 +45,10 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			Init();
+			bool changed = mValue != (value ?? "");
 			mValue = value ?? "";
 			UpdateLabel();
+			if (changed) EventDelegate.Execute(onChange);
 		}
 	}
 
