@@ -109,10 +109,11 @@ public class InviteDataCenter
 
     public static void RemoveAllDatas()
     {
-        // Both fields become null here; the update methods that write into them must not run
-        // before new messages are set again.
+        // inviteActiveData becomes null until the next login's GC_Get_Share; the counts go back to
+        // an empty message, as at the first start, since the active page reads them before its
+        // GC_Get_ActionCount answers.
         inviteActiveData = null;
-        actionCountInfo = null;
+        actionCountInfo = new GC_Get_ActionCount_Msg();
         inviteRewardidlist.Clear();
         activeTemplateVOLst.Clear();
         inviteTemplateVOLst.Clear();

@@ -168,5 +168,12 @@ public class SettingTests : IClassFixture<InCity>
         Assert.True(city.Screen.Until("MainCityUIPanel(Clone)", 60), city.Screen.Tree());
         Assert.Equal(city.Role.Info.name, city.Text("MainCityUIPanel(Clone)/labelName"));
         Assert.Equal(city.Role.Info.roleKey, RoleDataCenter.roleInfoData.roleInfoBean.roleKey);
+
+        // After the return to login the invites' active-friends tab reads its counts before GC_Get_ActionCount answers.
+        UIPanelManagerMainCity.GetInstance().OpenPanel("InviteActivePanel");
+        city.Click("InviteActivePanel(Clone)/tabCtrl/tabEnterCode");
+        city.Click("InviteActivePanel(Clone)/tabCtrl/tabActive");
+        city.Until(() => city.Text("InviteActivePanel(Clone)/activeFriendPage/lblLastActiveNum") == "0");
+        Assert.Null(city.Screen.Find("InviteActivePanel(Clone)/enterCodePage"));
     }
 }
