@@ -44,6 +44,8 @@ public class PhysicalTests : IClassFixture<InCity>
         city.Until(() => BagDataCenter.GetItemNumByID(5) == 4);
         Assert.Equal("拥有：[ffd535]4[-]", city.Text("StrengthEnergyBuyPanel(Clone)/labelItemCount"));
         Assert.Equal(diamonds - 50, city.Role.Res.diamond);
+        // The day's buys are the VIP row's buyPhysical, as its perk text says (VIP0: 2).
+        Assert.Equal("今日还可购买1/2次", city.Text("StrengthEnergyBuyPanel(Clone)/labelVip"));
         city.Click("StrengthEnergyBuyPanel(Clone)/useBtn");
         Assert.Equal("1", city.Text("BagBatchUse(Clone)/numberLabel"));
         city.Click("BagBatchUse(Clone)/confirmBtn");
