@@ -35,6 +35,9 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Click("ClubCompetitiveEntranceUIpanel(Clone)/scrollView/grid/1");
         city.Until(() => city.Screen.Find("ClubFbEntrancePanel(Clone)/labelTips")?.GetComponent<UILabel>().text == Key("clubfb_nothelp"));
         Assert.Equal(Key("ClubCastle_11_pve"), city.Text("castles/castle1/labelPve"));
+        // The club's other two roles lend their strongest, one to each castle.
+        Assert.Equal(string.Format(Key("club_help_num"), 1, 4), city.Text("castles/castle1/labelHelp"));
+        Assert.Equal(string.Format(Key("club_help_num"), 1, 4), city.Text("castles/castle2/labelHelp"));
 
         // Before the hours: lend the strongest hero to the first castle, for the level row's 1000 gold.
         long gold = city.Role.Res.gold;
@@ -47,16 +50,17 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.Equal(gold - 1000, city.Role.Res.gold);
         ClubHeroHelpInfo mine = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).Helps[city.Role.Info.roleKey];
         Assert.Equal(11, mine.castleId);
-        Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        Assert.Equal("[ffffff]Aldric[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot1/heroPortrait/heroName"));
 
         // A post with the changeHero right takes a castle's hero down to the idle ones and up again.
         Assert.Equal(Key("clubfb_switchhero"), city.Text("info/btmModify/btmLabelButton"));
         city.Click("info/btmModify");
-        city.Click("slots/slot0");
-        city.Until(() => city.Screen.Find("slots/slot0/emptyMark") != null);
+        city.Click("slots/slot1");
+        city.Until(() => city.Screen.Find("slots/slot1/emptyMark") != null);
         Assert.Equal(Servers.Game.ClubBattle.Idle, mine.castleId);
         city.Click("ScrollView/btmHeroGrid/0");
-        city.Until(() => city.Screen.Find("slots/slot0/heroPortrait") != null);
+        city.Until(() => city.Screen.Find("slots/slot1/heroPortrait") != null);
         Assert.Equal(11, mine.castleId);
         city.Click("ClubFbHelpHeroPanel(Clone)/btnClose");
 
@@ -92,10 +96,11 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
         Assert.Equal(Key("OrnamentPick_doubtful"), city.Text("fightBtn/fightLabel"));
         city.Click("ClubFbPVPPanel(Clone)/fightBtn");
-        city.Click("ScrollView/heroListGrid/0");
+        // The castle's heroes: Aldric's (lent by the club's other role), then the role's own.
+        city.Click("ScrollView/heroListGrid/1");
         city.Click("ClubFbPvpLineUpPanel(Clone)/btnClose");
         city.Until(() => city.Text("ClubFbPVPPanel(Clone)/fightBtn/fightLabel") == Key("WorldBoss_Button_Fight"));
-        Assert.Single(Servers.Game.ClubBattle.Of(city.Role).Pvp[11]);
+        Assert.Equal(city.Role.Info.roleKey, Assert.Single(Servers.Game.ClubBattle.Of(city.Role).Pvp[11]).key);
 
         // No challenge left: the fight offers one for the constant row's 50 diamonds instead.
         int diamonds = city.Role.Res.diamond;

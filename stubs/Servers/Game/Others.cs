@@ -73,7 +73,8 @@ namespace Servers.Game
 
         private static List<Others> Make(GameServer server)
         {
-            List<HeroTemplateVO> rows = server.Tables.Rows<HeroTemplateVO>();
+            // Heroes the battle engine can post (a row with an active skill), so they fight in every mode, the club battle's castles too.
+            List<HeroTemplateVO> rows = server.Tables.Rows<HeroTemplateVO>().Where(r => r.skill1 > 0).ToList();
             List<Others> list = new List<Others>();
             for (int i = 0; i < Names.Length; i++)
             {
