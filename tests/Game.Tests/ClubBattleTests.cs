@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,7 @@ using Xunit;
 // the castles; a hero lent to a castle before the hours (the ClubLevel row's gold), taken down and up
 // again, and in the hours the castle's PVE wave fought by the castle's heroes on the battle engine,
 // whose win opens the castle's boss: its lineup, a challenge bought when none is left, an inspire and
-// the replayed fight; the club ranking and the levels. One game serves the class; the tests run in name order.
+// the replayed fight, the first castle taken on the server its level's first kill; the club ranking and the levels. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubBattleTests : IClassFixture<InCity>
 {
@@ -118,6 +119,8 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.Equal(diamonds - 70, city.Role.Res.diamond);
 
         // The fight is the server's, replayed; the boss (hero 104 at level 30: 42000 hp) keeps the damage it took.
+        // The challenge earns the level row's awardPass (5000 gold, 50 contribution, a refining stone).
+        long gold = city.Role.Res.gold;
         city.Click("ClubFbPVPPanel(Clone)/fightBtn");
         Assert.True(city.Screen.Until("ClubFbResultPanel(Clone)/btnOK", 120), city.Screen.Tree());
         Assert.NotNull(city.Screen.Find("ClubFbResultPanel(Clone)/loseTitle"));
@@ -125,13 +128,42 @@ public class ClubBattleTests : IClassFixture<InCity>
         long damage = fb.Damage[11][city.Role.Info.roleKey];
         Assert.True(damage > 0);
         Assert.Equal(42000, fb.BossHp[11] + damage);
+        Assert.Equal(gold + 5000, city.Role.Res.gold);
         city.Click("ClubFbResultPanel(Clone)/btnOK");
         Assert.True(city.Screen.Until("ClubFbEntrancePanel(Clone)", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
+        Assert.Equal(Key("clubfb_firstkillclub_none"), city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillClub"));
     }
 
     [Fact]
-    public void C_TheClubsRankByTheLevelOpenedAndTheLevelsShowTheirAwards()
+    public void C_TheFirstCastleTakenOnTheServerIsTheLevelsFirstKill()
+    {
+        // Aldric's hero joins the lineup, a challenge is bought and the boss falls.
+        int diamonds = city.Role.Res.diamond;
+        city.Click("castles/castle1");
+        city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
+        city.Click("ClubFbPVPPanel(Clone)/btnChangeTeam");
+        city.Click("ScrollView/heroListGrid/0");
+        city.Click("ClubFbPvpLineUpPanel(Clone)/btnClose");
+        city.Click("ClubFbPVPPanel(Clone)/fightBtn");
+        city.Click("MoneyNoticPanel(Clone)/okButton");
+        city.Until(() => city.Text("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes") == "1/1");
+        city.Click("ClubFbPVPPanel(Clone)/fightBtn");
+        Assert.True(city.Screen.Until("ClubFbResultPanel(Clone)/btnOK", 120), city.Screen.Tree());
+        Assert.NotNull(city.Screen.Find("ClubFbResultPanel(Clone)/winTitle"));
+        // The first kill's firstPassAward: 200 diamonds (the challenge cost 50).
+        Assert.Equal(diamonds - 50 + 200, city.Role.Res.diamond);
+
+        // The entrance names the club and its lord.
+        city.Click("ClubFbResultPanel(Clone)/btnOK");
+        Assert.True(city.Screen.Until("ClubFbEntrancePanel(Clone)", 60), city.Screen.Tree());
+        city.Until(() => !LoadingManager.IsLoading());
+        city.Until(() => city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillClub") == "Aldric's Hall");
+        Assert.Equal("Aldric", city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillName"));
+    }
+
+    [Fact]
+    public void D_TheClubsRankByTheLevelOpenedAndTheLevelsShowTheirAwards()
     {
         city.Click("ClubFbEntrancePanel(Clone)/btnRank");
         city.Until(() => city.Screen.Find("ClubFBRankPanel(Clone)/clubFbRanking")?.GetComponent<UILabel>().text == "1");
@@ -144,7 +176,11 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Click("ClubFbEntrancePanel(Clone)/btnTomorrow");
         Assert.Equal(Key("ClubLevel_1"), city.Text("battlesSuperGrid/0/levelNameLable"));
         Assert.NotNull(city.Screen.Find("battlesSuperGrid/0/alreadyOpen"));
-        Assert.Equal("2000", city.Text("awards/awardWin/AwardItem(Clone)/lblNumber"));
+        string[] Numbers(string grid) => Enumerable.Range(0, 3).Select(i => city.Screen.Find("awards/" + grid).transform.GetChild(i).Find("lblNumber").GetComponent<UILabel>().text).ToArray();
+        Assert.Equal(new[] { "2000", "20", "2" }, Numbers("awardWin"));
+        Assert.Equal(new[] { "5000", "50", "1" }, Numbers("awardAllPass"));
+        Assert.Equal(new[] { "100", "200", "2" }, Numbers("awardPower"));
+        Assert.Equal(new[] { "200", "500", "5" }, Numbers("awardFirst"));
         city.Click("ClubFBSelectedLevelPanel(Clone)/btnClose");
     }
 }

@@ -150,6 +150,7 @@ namespace Servers.Game
         private static void Remove(GameServer server, Data c, Member member)
         {
             c.Members.Remove(member);
+            ClubBattle.Leave(server, c, member.Uid);
             Role role = server.RoleByKey(member.Uid);
             if (role != null) role.Info.clubId = 0;
             Others other = Others.Get(server, member.Uid);
@@ -200,6 +201,7 @@ namespace Servers.Game
         private static void Leave(Role role, Data c)
         {
             c.Members.RemoveAll(m => m.Uid == role.Info.roleKey);
+            ClubBattle.Leave(role.Server, c, role.Info.roleKey);
             role.Info.clubId = 0;
             role.PushInfo();
             AddLog(role, c, LogLeft, role.Info.name);

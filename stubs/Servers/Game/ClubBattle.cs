@@ -9,7 +9,11 @@
 // row's PVPBossID hero, PVPBossRatio times its row's stats), fought as a replayed PvP fight by the
 // member's lineup of the castle's heroes. A member has clubBattleNum challenges a day on its castle,
 // more bought for clubBattleCost diamonds; inspiring costs the ClubInspirePVP rows' diamonds, as many
-// times as the VIP row's clubInspire. The clubs rank by the level they have opened.
+// times as the VIP row's clubInspire. The clubs rank by the level they have opened. The ClubLevel row
+// rewards a PVE win (awardWin) and each boss challenge (awardPass); the first club on the server to take
+// a castle of a level is its first kill (its name and lord on every club's entrance at that level), and
+// the member whose challenge took it gets the row's firstPassAward. A member who leaves takes its hero
+// out of the battle (GC_Club_Help_Hero_Delete to the members).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,6 +52,12 @@ namespace Servers.Game
         }
 
         private static readonly ConditionalWeakTable<GameServer, Dictionary<int, Fb>> clubs = new ConditionalWeakTable<GameServer, Dictionary<int, Fb>>();
+
+        /// <summary>Each level's first kill on the server.</summary>
+        private static readonly ConditionalWeakTable<GameServer, Dictionary<int, GC_Club_Battle_FirstKill_Msg>> firstKills = new ConditionalWeakTable<GameServer, Dictionary<int, GC_Club_Battle_FirstKill_Msg>>();
+
+        private static GC_Club_Battle_FirstKill_Msg FirstKill(GameServer server, int level)
+            => firstKills.GetOrCreateValue(server).GetValueOrDefault(level) ?? new GC_Club_Battle_FirstKill_Msg { clubName = string.Empty, clubLordName = string.Empty };
 
         private static ClubConstantTemplateVO Const(GameServer server) => server.Tables.Rows<ClubConstantTemplateVO>().First();
 
@@ -116,6 +126,19 @@ namespace Servers.Game
         private static List<ClubBattleTemplateVO> Castles(GameServer server, Fb fb) => server.Tables.Rows<ClubBattleTemplateVO>().Where(r => r.level == fb.FightLevel).OrderBy(r => r.castleID).ToList();
 
         private static ClubLevelTemplateVO Level(GameServer server, int level) => server.Tables.Rows<ClubLevelTemplateVO>().FirstOrDefault(r => r.levelID == level);
+
+        /// <summary>Gives the level row's three rewards of that name (awardWin, awardPass, firstPassAward: its ID, Type and Num 1 to 3) and lists them.</summary>
+        private static void Award(Role role, ClubLevelTemplateVO level, string name, RewardsInfo into)
+        {
+            for (int i = 1; level != null && i <= 3; i++)
+            {
+                int Field(string part) => (int)typeof(ClubLevelTemplateVO).GetField(name + part + i).GetValue(level);
+                if (Field("Num") <= 0)
+                    continue;
+                Items.Give(role, Field("Type"), Field("ID"), Field("Num"));
+                into.rewardDataList.Add(new RewardData { rewardKind = Field("Type"), rewardId = Field("ID"), rewardCount = Field("Num") });
+            }
+        }
 
         private static int Left(Role role) => Const(role.Server).clubBattleNum + Of(role).Bought - Of(role).Used;
 
@@ -205,6 +228,9 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Club_Level_Info, new GC_Club_Level_Info_Msg { openLevel = fb.OpenLevel, activeLevel = fb.FightLevel, selectLevel = fb.SelectLevel });
                 s.Send(NetMessageType.GC_Club_HeroHelpList_Show, new GC_Club_HeroHelpList_Show_Msg { clubHeroHelpInfoList = fb.Helps.Values.ToList() });
                 s.Send(NetMessageType.GC_Club_Battle_Inspire, new GC_Club_Battle_Inspire_Msg { clubHeroInspireInfo = new ClubHeroInspireInfo { rolekey = s.Role.Info.roleKey, inspireCount = Of(s.Role).Inspired } });
+                // The helping members' inspires (the other roles never inspire).
+                s.Send(NetMessageType.GC_Club_Battle_InspireList, new GC_Club_Battle_InspireList_Msg { clubHeroInspireInfoList = fb.Helps.Keys.Select(k => new ClubHeroInspireInfo { rolekey = k, inspireCount = s.Server.RoleByKey(k) is Role r ? Of(r).Inspired : 0 }).ToList() });
+                s.Send(NetMessageType.GC_Club_Battle_FirstKill, FirstKill(s.Server, fb.FightLevel));
                 SendCastles(s, fb);
             });
             server.On(NetMessageType.CG_Club_Battle_Status, (s, m) => s.Send(NetMessageType.GC_Club_Battle_Status, new GC_Club_Battle_Status_Msg { status = Status(s.Server) }));
@@ -308,7 +334,15 @@ namespace Servers.Game
                 fb.Damage[row.castleID][s.Role.Info.roleKey] = fb.Damage[row.castleID].GetValueOrDefault(s.Role.Info.roleKey) + hurt;
                 if (Castles(s.Server, fb).All(r => Killed(fb, r)) && Level(s.Server, fb.FightLevel + 1) != null)
                     fb.OpenLevel = Math.Max(fb.OpenLevel, fb.FightLevel + 1);
-                s.Send(NetMessageType.GC_War_End, new GC_War_End_Msg { win = Killed(fb, row) ? 1 : 0, num = 1, RewardsList = { new RewardsInfo() } });
+                var end = new GC_War_End_Msg { win = Killed(fb, row) ? 1 : 0, num = 1, RewardsList = { new RewardsInfo() } };
+                Award(s.Role, Level(s.Server, fb.FightLevel), "awardPass", end.RewardsList[0]);
+                if (Killed(fb, row) && !firstKills.GetOrCreateValue(s.Server).ContainsKey(fb.FightLevel))
+                {
+                    firstKills.GetOrCreateValue(s.Server)[fb.FightLevel] = new GC_Club_Battle_FirstKill_Msg { clubName = club.Name, clubLordName = club.Members.FirstOrDefault(x => x.Title == ClubDataCenter.JOB_ZHANGMEN)?.Name ?? string.Empty };
+                    Award(s.Role, Level(s.Server, fb.FightLevel), "firstPassAward", end.RewardsList[0]);
+                    s.Send(NetMessageType.GC_Club_Battle_FirstKill, FirstKill(s.Server, fb.FightLevel));
+                }
+                s.Send(NetMessageType.GC_War_End, end);
                 s.Send(NetMessageType.GC_Club_Pvp_Rank, new GC_Club_Pvp_Rank_Msg { clubId = club.Id, castleId = row.castleID, clubBattleRPvpRankInfoList = Ranks(s.Server, fb, row) });
                 SendCastles(s, fb);
                 s.Send(NetMessageType.GC_PVP_Battle, record);
@@ -332,6 +366,14 @@ namespace Servers.Game
                     fb.SelectLevel = req.selectLevel;
                 s.Send(NetMessageType.GC_Club_Level_Info, new GC_Club_Level_Info_Msg { feedback = code, openLevel = fb?.OpenLevel ?? 0, activeLevel = fb?.FightLevel ?? 0, selectLevel = fb?.SelectLevel ?? 0 });
             });
+        }
+
+        /// <summary>A member out of the club takes its lent hero out of the battle; the members see it go.</summary>
+        public static void Leave(GameServer server, Club.Data club, long roleKey)
+        {
+            if (clubs.GetOrCreateValue(server).TryGetValue(club.Id, out Fb fb) && fb.Helps.Remove(roleKey))
+                foreach (Club.Member m in club.Members)
+                    server.RoleByKey(m.Uid)?.Push(NetMessageType.GC_Club_Help_Hero_Delete, new GC_Club_Help_Hero_Delete_Msg { rolekey = roleKey });
         }
 
         /// <summary>Keeps the role's posting of its castle's heroes.</summary>
@@ -378,16 +420,7 @@ namespace Servers.Game
                 mine.isComplete = 1;
                 if (PveDone(fb, row))
                     fb.BossHp[row.castleID] = Boss(s.Server, row).hp;
-                ClubLevelTemplateVO level = Level(s.Server, fb.FightLevel);
-                for (int i = 1; level != null && i <= 3; i++)
-                {
-                    int num = (int)typeof(ClubLevelTemplateVO).GetField("awardWinNum" + i).GetValue(level);
-                    if (num <= 0)
-                        continue;
-                    int type = (int)typeof(ClubLevelTemplateVO).GetField("awardWinType" + i).GetValue(level), id = (int)typeof(ClubLevelTemplateVO).GetField("awardWinID" + i).GetValue(level);
-                    Items.Give(s.Role, type, id, num);
-                    end.RewardsList[0].rewardDataList.Add(new RewardData { rewardKind = type, rewardId = id, rewardCount = num });
-                }
+                Award(s.Role, Level(s.Server, fb.FightLevel), "awardWin", end.RewardsList[0]);
                 s.Send(NetMessageType.GC_Club_Help_Hero_Update, new GC_Club_Help_Hero_Update_Msg { clubHeroHelpChangeList = { Change(mine) } });
             }
             SendCastles(s, fb);
