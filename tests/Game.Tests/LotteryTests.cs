@@ -57,7 +57,7 @@ public class LotteryTests : IClassFixture<InCity>
 
         Assert.Equal(diamonds - 1800, city.Role.Res.diamond);
         Assert.Equal(essence + 10, city.Role.Res.essence);
-        Assert.Equal("X10", city.Text("TreasureRewardPanel/money/lblNum"));
+        Assert.Equal("x10", city.Text("TreasureRewardPanel/money/lblNum"));
         Assert.Equal(10, city.Screen.Find("TreasureRewardPanel/awardGrid").GetComponentsInChildren<AwardCtrl>().Length);
         city.Click("TreasureRewardPanel/btnOk");
     }

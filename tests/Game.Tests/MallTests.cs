@@ -36,6 +36,10 @@ public class MallTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Tree().Contains("The purchase limit is reached."));
         Assert.Equal(diamonds - 10, game.Role.Res.diamond);
         game.Click("UILogPanel/OKBtn");
+
+        // The horn row's ten of the day bought: its prompt says the count comes back.
+        MallCGMessage.CG_Buy_Mall(3, 313, 10);
+        game.Until(() => Goods(313).transform.Find("promptLabel").GetComponent<UILabel>().text == "已达购买上限，次数刷新后可再次购买");
         game.Click("TotalShop/btnClose");
     }
 
