@@ -3,7 +3,8 @@ using Xunit;
 
 // Stamina (job 15): a stamina potion bought and used from the buy panel, and the free stamina of the
 // strengthResume rows' hours (12:00-14:00, 18:00-20:00), claimed once, refused outside them; the
-// header's stamina follows. The panels open as their callers open them (the campaign's and the
+// header's stamina follows. Below the level's cap it comes back a point each 6 minutes (the constant
+// row's physicalRecoverTime) on the server's clock, the role details counting down to the next. The panels open as their callers open them (the campaign's and the
 // activity hub's code); the server's clock is set to the hour a test needs and the client follows it.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class PhysicalTests : IClassFixture<InCity>
@@ -77,6 +78,41 @@ public class PhysicalTests : IClassFixture<InCity>
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
         Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "Free stamina is not being given out now.");
         Assert.Equal(240, RoleDataCenter.strengthEnergyInfo.physical);
+        city.Role.Server.ClockShift = TimeSpan.Zero;
+    }
+
+    private string Details(string label) => city.Text("CharacterDetailsInfoPanel(Clone)/" + label);
+
+    [Fact]
+    public void D_StaminaRecoversOnTheServersClockUpToTheCap()
+    {
+        // Down to 124 of 130: the next point in 6 minutes, all in 36.
+        Servers.Game.Physical.Add(city.Role, 124 - city.Role.Physical.physical, 0);
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => RoleDataCenter.strengthEnergyInfo.physical == 124);
+        UIPanelManagerMainCity.GetInstance().GetPanel("StrengthRaise").CloseClick();
+        city.Click("MainCityUIPanel(Clone)/leftGrup/RoleDetailBtn");
+        Assert.Equal("124/130", Details("labelStrength"));
+        Assert.Matches("^0[56]:[0-5][0-9]$", Details("labelStrengthCD"));
+        Assert.StartsWith("00:3", Details("labelStrengthFullCD"));
+
+        // 13 minutes on: two points, the client told at its time check.
+        city.Role.Server.ClockShift += TimeSpan.FromMinutes(13);
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => Details("labelStrength") == "126/130");
+        Assert.Matches("^0[45]:[0-5][0-9]$", Details("labelStrengthCD"));
+        // The next point's time come, the client asks for it itself.
+        city.Role.Server.ClockShift += TimeSpan.FromMinutes(5);
+        StrengthEnergyStation.dataReceiveTime -= RoleDataCenter.strengthEnergyInfo.physicalChangeTime * 10000;
+        city.Until(() => Details("labelStrength") == "127/130");
+
+        // An hour on: full, and no point runs.
+        city.Role.Server.ClockShift += TimeSpan.FromHours(1);
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => Details("labelStrength") == "130/130");
+        Assert.Equal("00:00", Details("labelStrengthCD"));
+        Assert.Equal(0, Servers.Game.Physical.Of(city.Role).physicalChangeTime);
+        Assert.Equal("130 / 130", Header);
         city.Role.Server.ClockShift = TimeSpan.Zero;
     }
 }

@@ -99,7 +99,7 @@ namespace Servers.Game
             Others other = Others.Get(s.Server, roleKey);
             int cost = s.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
             List<HeroAttributeBean> lineup = LineupOf(role);
-            int feedback = other == null ? NoSuchRole : lineup.Count == 0 ? NoLineup : role.Physical.energy < cost ? NoEnergy : 0;
+            int feedback = other == null ? NoSuchRole : lineup.Count == 0 ? NoLineup : Physical.Of(role).energy < cost ? NoEnergy : 0;
             if (feedback != 0)
             {
                 s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
@@ -109,7 +109,7 @@ namespace Servers.Game
             ChallengesToday(role);
             role.State<State>().Challenges++;
             TaskDaily.Done(role, FunctionId);
-            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical.Of(role) });
             GC_PVP_Battle_Msg record = PvpBattle.Fight(s.Server, SideOf(role, lineup), SideOf(Others.Facing(role, other)));
             PvpBattle.Store(role, record);
 

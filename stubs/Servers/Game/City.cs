@@ -13,7 +13,7 @@ namespace Servers.Game
             server.AtLogin(s =>
             {
                 s.Send(NetMessageType.GC_Offon, new GC_Offon_Msg { offOnDataList = s.Server.Tables.Rows<NewFunctionTemplateVO>().Select(r => new OffOnBean { offOnId = r.ID, offOnFlag = 1 }).ToList() });
-                s.Send(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = s.Role.Physical });
+                s.Send(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical.Of(s.Role) });
             });
         }
     }

@@ -13,8 +13,8 @@ namespace Servers.Game
             {
                 case EItemType.Gold: return res.gold;
                 case EItemType.Diamond: return res.diamond;
-                case EItemType.Strength: return role.Physical.physical;
-                case EItemType.Energy: return role.Physical.energy;
+                case EItemType.Strength: return Physical.Of(role).physical;
+                case EItemType.Energy: return Physical.Of(role).energy;
                 case EItemType.Honor: return res.exploit;
                 case EItemType.herosoul: return res.herosoul;
                 case EItemType.Essence: return res.essence;

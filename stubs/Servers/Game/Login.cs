@@ -34,6 +34,7 @@ namespace Servers.Game
                 s.Read<CG_Sys_GetTime_Msg>(m);
                 s.Send(NetMessageType.GC_System_Time, new GC_System_Time_Msg { time = new DateTimeOffset(s.Server.Now).ToUnixTimeMilliseconds() });
                 Mall.AtDayChange(s);
+                Physical.AtTimeCheck(s);
             });
         }
     }

@@ -250,7 +250,7 @@ namespace Servers.Game
             if (req.type == FiveGrabs || req.type == OneKeyGrabs)
             {
                 GC_Grab_Result_Msg many = req.type == FiveGrabs ? GrabFive(role, req) : GrabAll(role, req);
-                role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+                role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical.Of(role) });
                 s.Send(NetMessageType.GC_Grab_Result, many);
                 return;
             }
@@ -259,14 +259,14 @@ namespace Servers.Game
             int cost = EnergyCost(role);
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
             int feedback = other == null || req.type != 1 || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : lineup.Count == 0 ? NoLineup
-                : other.Info.nowarTime > 0 ? UnderTruce : role.Physical.energy < cost ? NoEnergy : 0;
+                : other.Info.nowarTime > 0 ? UnderTruce : Physical.Of(role).energy < cost ? NoEnergy : 0;
             if (feedback != 0)
             {
                 s.Send(NetMessageType.GC_Grab_Result, new GC_Grab_Result_Msg { feedback = feedback });
                 return;
             }
             role.Physical.energy -= cost;
-            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = role.Physical });
+            role.Push(NetMessageType.GC_Show_Physical, new GC_Show_Physical_Msg { physicalInfo = Physical.Of(role) });
             if (robot == null)
             {
                 Of(role).TruceEnds = default;
@@ -325,7 +325,7 @@ namespace Servers.Game
             Others robot = Robots(role).FirstOrDefault(o => o.Info.roleKey == req.rolekey);
             bool allowed = Vip(role)?.loots5 == 1 || role.OpenFunctions.Contains((int)FengBao.Static.EmFunctionID.OrnamentPentaGrab);
             int feedback = robot == null || Row(role, req.ornamentsChipCode) == null ? NoSuchRival : !allowed ? VipTooLow : Arena.LineupOf(role).Count == 0 ? NoLineup
-                : role.Physical.energy < EnergyCost(role) ? NoEnergy : 0;
+                : Physical.Of(role).energy < EnergyCost(role) ? NoEnergy : 0;
             var result = new GC_Grab_Result_Msg { feedback = feedback, status = GrabFiveDone };
             for (int i = 0; feedback == 0 && i < 5 && role.Physical.energy >= EnergyCost(role); i++)
                 if (Round(role, robot, req.ornamentsChipCode, result, true))
@@ -348,7 +348,7 @@ namespace Servers.Game
             List<Others> robots = Robots(role);
             for (int n = 0; missing.Count > 0 && n < 100; n++)
             {
-                if (role.Physical.energy < EnergyCost(role) && !(req.rolekey == 1 && UseEnergyItem(role)))
+                if (Physical.Of(role).energy < EnergyCost(role) && !(req.rolekey == 1 && UseEnergyItem(role)))
                     break;
                 if (Round(role, robots[n % robots.Count], missing[0], result, false))
                     missing.RemoveAt(0);

@@ -87,6 +87,8 @@ namespace Servers.Game
         /// </summary>
         public void AddExp(int exp)
         {
+            // The points recovered so far count at the old level's cap.
+            Servers.Game.Physical.Of(this);
             Info.curExp += exp;
             int before = Info.lv;
             var levels = Server.Tables.Rows<PlayerExpTemplateVO>();

@@ -275,7 +275,7 @@ namespace Servers.Game
                 msg.feedback = NotOpen;
             else if (Wave(s.Role, row).num >= row.rePlayTimes || TriesLeft(s.Role, row.isXtreme) <= 0)
                 msg.feedback = NoTimes;
-            else if (s.Role.Physical.physical < row.powerCast)
+            else if (Physical.Of(s.Role).physical < row.powerCast)
                 msg.feedback = NoStamina;
             else
             {
@@ -288,8 +288,7 @@ namespace Servers.Game
 
         private static void TakeStamina(Role role, int count)
         {
-            role.Physical.physical -= count;
-            role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = role.Physical });
+            Physical.Add(role, -count, 0);
         }
 
         /// <summary>
@@ -399,7 +398,7 @@ namespace Servers.Game
                 end.feedback = NoSweep;
             else if (wave.num + num > row.rePlayTimes || TriesLeft(s.Role, row.isXtreme) < num)
                 end.feedback = NoTimes;
-            else if (s.Role.Physical.physical < row.powerCast * num)
+            else if (Physical.Of(s.Role).physical < row.powerCast * num)
                 end.feedback = NoStamina;
             else
             {

@@ -75,12 +75,11 @@ namespace Servers.Game
                     msg.feedback = War.NotOpen;
                 else if (Left(s.Role) <= 0)
                     msg.feedback = War.NoTimes;
-                else if (s.Role.Physical.physical < wave.powerCast)
+                else if (Physical.Of(s.Role).physical < wave.powerCast)
                     msg.feedback = War.NoStamina;
                 else
                 {
-                    s.Role.Physical.physical -= wave.powerCast;
-                    s.Role.Push(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = s.Role.Physical });
+                    Physical.Add(s.Role, -wave.powerCast, 0);
                     Of(s.Role).Started = id;
                 }
                 s.Send(NetMessageType.GC_WarDaily_Challenge, msg);
