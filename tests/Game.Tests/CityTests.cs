@@ -49,7 +49,10 @@ public class CityTests : IClassFixture<InCity>
     {
         Assert.Null(city.Screen.Find("rightGroup/CompetitionBtn"));
         city.Role.AddExp(90000);
-        // The heartbeat carries the server's push: the level-up note, then the new function.
+        // The heartbeat carries the server's push: the level-up note, then the new function. The note
+        // shows the stamina before and after (no gift at 31), the header the new level's cap.
+        Assert.Equal(("130", "130"), (city.Text("LevelUpNotepanel/labelGroup/labelStrengthFrom"), city.Text("LevelUpNotepanel/labelGroup/labelStrengthTo")));
+        Assert.Equal("130 / 131", city.Text("MainCityUIPanel/labelStrength"));
         city.Click("LevelUpNotepanel/okButton");
         Assert.Equal("Lv.31", city.Text("MainCityUIPanel/labelLevel"));
         Assert.Equal("沙场", city.Text("OpenNewFunctionPanel/ctrlRoot/funcName"));

@@ -99,14 +99,17 @@ namespace Servers.Game
                 Info.curExp -= row.exp;
                 Info.lv++;
             }
+            PushInfo();
             if (Info.lv > from)
             {
-                // The stamina and energy (with the gifts of the levels reached), which LevelUpNotePanel shows from and to, and the tasks that count the level.
+                // The stamina and energy (with the gifts of the levels reached) after the new level's info, as the city's
+                // header reads the level's cap when they come; the info once more after them, as LevelUpNotePanel, opened
+                // at the first, shows them from and to when the info comes. And the tasks that count the level.
                 var reached = levels.Where(r => r.lv > from && r.lv <= Info.lv).ToList();
                 Servers.Game.Physical.Add(this, reached.Sum(r => r.giftGiving), reached.Sum(r => r.giftEnergy));
+                PushInfo();
                 Push(NetMessageType.GC_Task_AllTaskList, Task.List(this));
             }
-            PushInfo();
             Shares.LevelReached(this, before);
             List<int> opened = FunctionsMet().Where(id => !OpenFunctions.Contains(id)).ToList();
             if (opened.Count == 0)
