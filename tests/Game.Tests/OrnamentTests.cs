@@ -112,15 +112,39 @@ public class OrnamentTests : IClassFixture<InCity>
         city.Click("ArenaLineUpPanel/btnClose");
         city.Until(() => Arena.LineupOf(city.Role).Count == 3);
 
-        // The weaker robot (after the four players) is within the new role's reach.
+        // The weaker robot (after the four players) is within the new role's reach. A won grab gets the
+        // chip by its row's odds against a robot (8000 of 10000): none at 0, and always at 10000 from here on.
+        Assert.Equal("概率高", city.Text("pickChoosePlayerPanel/List/grid/4/lblProbely"));
+        Assert.Equal("概率低", city.Text("pickChoosePlayerPanel/List/grid/0/lblProbely"));
+        RobotOdds(0);
+        Grab();
+        Assert.Equal("未能抢到碎片", city.Text("PVPResultPanel/ornamenDebrisName"));
+        Assert.Null(city.Screen.Find("PVPResultPanel/awardCtrlAnimation/awards/award0"));
+        Assert.Null(Ornament.Chip(city.Role, 10103));
+        city.Click("PVPResultPanel/backBtn");
+        RobotOdds(10000);
+        Grab();
+        Assert.Equal("获得了[00def2]破军刃碎片3[-]", city.Text("PVPResultPanel/ornamenDebrisName"));
+        Assert.Equal("[00def2]破军刃碎片3[-]", city.Text("PVPResultPanel/awardCtrlAnimation/awards/award0/lblName"));
+        Assert.Equal(1, Ornament.Chip(city.Role, 10103).count);
+        Assert.Equal(energy - 2 * StaticDataCenter.GetConstVO().energyConsumption, city.Role.Physical.energy);
+        city.Click("PVPResultPanel/backBtn");
+        city.Until(() => city.Screen.Find("suipianItems/chip2/suipianImg/lblNumber")?.GetComponent<UILabel>().text == "[ffffff]1[-]");
+    }
+
+    private void RobotOdds(int odds)
+    {
+        foreach (OrnamentsTemplateVO row in city.Role.Server.Tables.Rows<OrnamentsTemplateVO>())
+            row.robot = odds;
+    }
+
+    /// <summary>Grabs the chip from the weaker robot and waits out the fight to its won result.</summary>
+    private void Grab()
+    {
         city.Click("pickChoosePlayerPanel/List/grid/4/btnQiangDuo");
         city.Until(() => city.Screen.Find("PVPPanel") != null);
         Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 60), city.Screen.Tree());
         Assert.NotNull(city.Screen.Find("PVPResultPanel/winOBJ"));
-        Assert.Equal(1, Ornament.Chip(city.Role, 10103).count);
-        Assert.Equal(energy - StaticDataCenter.GetConstVO().energyConsumption, city.Role.Physical.energy);
-        city.Click("PVPResultPanel/backBtn");
-        city.Until(() => city.Screen.Find("suipianItems/chip2/suipianImg/lblNumber")?.GetComponent<UILabel>().text == "[ffffff]1[-]");
     }
 
     [Fact]

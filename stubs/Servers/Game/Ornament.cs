@@ -8,7 +8,8 @@
 // The snatch: the role's ornament chips (a chip of ornament N is row N * 100 + i, i = 1..stack), sent
 // at login; the rivals for a chip are the server's other roles (type 1) and two robots (type 2); a grab
 // (one fight, the constant row's energy) is fought by PvpBattle with the arena lineup, its record
-// replayed by the client, a win gives the chip and a grab of a player ends the role's truce; the five
+// replayed by the client, a win gives a card of the Card rows and the chip by the chip row's odds against a
+// player or a robot (player, robot: of ten thousand), and a grab of a player ends the role's truce; the five
 // grabs of a robot and the one-key grab of a whole set (VIP rows' automaticSnatch) are fought at once,
 // each round drawing a card of the Card rows, and shown by OrnamentQiangDuoResultpanel; a rival under truce (its info's nowarTime) can't be
 // grabbed; a full set of chips composes into the ornament. Truce time: the constant row's truce items
@@ -276,10 +277,7 @@ namespace Servers.Game
             PvpBattle.Store(role, record);
             var result = new GC_Grab_Result_Msg { status = record.iswin == 1 ? GrabWon : GrabLost };
             if (record.iswin == 1)
-            {
-                AddChip(role, req.ornamentsChipCode, 1);
-                result.chipList.Add(req.ornamentsChipCode);
-            }
+                Reward(role, true, robot != null, req.ornamentsChipCode, result, true);
             s.Send(NetMessageType.GC_Grab_Result, result);
             s.Send(NetMessageType.GC_PVP_Battle, record);
         }
@@ -287,13 +285,22 @@ namespace Servers.Game
         private static int EnergyCost(Role role) => role.Server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.energyConsumption ?? 0;
 
         /// <summary>
-        /// One round of a multi-grab against a robot: its energy, a fight, a card drawn by the Card rows'
-        /// weights and given, and on a win the chip (in the round's rewards, or only in the chip list).
+        /// One round of a multi-grab against a robot: its energy, a fight, and its rewards; whether the chip came.
         /// </summary>
         private static bool Round(Role role, Others robot, int chip, GC_Grab_Result_Msg result, bool chipInRewards)
         {
             role.Physical.energy -= EnergyCost(role);
             bool won = PvpBattle.Fight(role.Server, Arena.SideOf(role, Arena.LineupOf(role)), Arena.SideOf(robot)).iswin == 1;
+            return Reward(role, won, true, chip, result, chipInRewards);
+        }
+
+        /// <summary>
+        /// A grab's rewards: a card drawn by the Card rows' weights and given, and on a win the chip by its
+        /// row's odds (of ten thousand) against a player or a robot (in the rewards, as the kind of ornament
+        /// chips, or only in the chip list); whether the chip came.
+        /// </summary>
+        private static bool Reward(Role role, bool won, bool robot, int chip, GC_Grab_Result_Msg result, bool chipInRewards)
+        {
             var round = new RewardsList();
             CardTemplateVO card = Arena.Draw(role.Server.Tables.Rows<CardTemplateVO>(), Odds);
             if (card != null)
@@ -301,7 +308,9 @@ namespace Servers.Game
                 round.cardId = card.ID;
                 Items.Give(role, card.itmeType, card.itmeID, card.itmeNum);
             }
-            if (won)
+            OrnamentsTemplateVO row = Row(role, chip);
+            bool got = won && Odds.Next(10000) < (robot ? row.robot : row.player);
+            if (got)
             {
                 AddChip(role, chip, 1);
                 result.chipList.Add(chip);
@@ -309,7 +318,7 @@ namespace Servers.Game
                     round.rewardDataList.Add(new RewardData { rewardKind = (int)EItemType.ornaments, rewardId = chip, rewardCount = 1 });
             }
             result.rewardsList.Add(round);
-            return won;
+            return got;
         }
 
         private static readonly System.Random Odds = new System.Random();
@@ -318,7 +327,7 @@ namespace Servers.Game
 
         /// <summary>
         /// Five grabs of a chip from a robot (type 2; the VIP row's loots5 or the PentaGrab function),
-        /// stopping at the first win or when the energy runs out.
+        /// stopping at the first chip or when the energy runs out.
         /// </summary>
         private static GC_Grab_Result_Msg GrabFive(Role role, CG_Grab_OrnamentsChip_Msg req)
         {
@@ -335,7 +344,7 @@ namespace Servers.Game
 
         /// <summary>
         /// The one-key grab (type 3, for VIP levels whose row allows it): every missing chip of the ornament
-        /// grabbed from the robots until won or the energy runs out; with the flag (sent as the role key)
+        /// grabbed from the robots until it comes or the energy runs out; with the flag (sent as the role key)
         /// the constant row's energy item is used when it does. Status: the set complete, or not.
         /// </summary>
         private static GC_Grab_Result_Msg GrabAll(Role role, CG_Grab_OrnamentsChip_Msg req)
