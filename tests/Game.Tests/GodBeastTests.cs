@@ -1,3 +1,4 @@
+using System.Linq;
 using Servers.Game;
 using Xunit;
 
@@ -109,6 +110,10 @@ public class GodBeastTests : IClassFixture<InCity>
         city.Until(() => city.Text("beastInfoGroup/cur/curBeastNameLabel") == "[00def2]白虎[-]");
         Assert.Equal("[fc62eb]玄武[-]", city.Text("beastInfoGroup/next/nextBeastNameLabel"));
         Assert.Equal(1, Souls.Pet.petid);
+        // Its power: what its souls add to the heroes a rival meets, as the client counts power: the attack
+        // soul's 1% of their attack (times 10) and the hp soul's 2% of their hp (crit, dodge and hit count none).
+        var heroes = Others.Measure(city.Role);
+        Assert.Equal((heroes.Sum(h => h.attack) * 10 / 100 + heroes.Sum(h => h.hp) * 2 / 100).ToString(), city.Text("topLeftBeastInfo/beastPower"));
         city.Click("GodBeastPanel(Clone)/btnClose");
     }
 
@@ -124,5 +129,22 @@ public class GodBeastTests : IClassFixture<InCity>
         Assert.True(city.Screen.Until("PVPResultPanel/backBtn", 90), city.Screen.Tree());
         city.Click("PVPResultPanel/backBtn");
         Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+    }
+
+    [Fact]
+    public void I_TheStrongestRivalHoldsABeast()
+    {
+        // In the arena the strongest other role's row shows its beast; its detail, the five souls of the
+        // fifth level, and their 5% of its heroes' attack and hp as it is met.
+        city.Click("CityArena");
+        city.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
+        city.Until(() => city.Screen.Find("ArenaPanel/scrollPanel/playerSuperGrid")?.GetComponentsInChildren<ArenaPlayerListItem>().Any(i => i.playerInfo.roleKey == 900001) == true);
+        ArenaPlayerListItem row = city.Screen.Find("ArenaPanel/scrollPanel/playerSuperGrid").GetComponentsInChildren<ArenaPlayerListItem>().Single(i => i.playerInfo.roleKey == 900001);
+        city.Click("playerSuperGrid/" + row.name + "/beastIcon");
+        Assert.Equal("青龙", city.Text("RoleGodBeastDetailPanel(Clone)/beastIcon/beastName"));
+        Assert.Equal("攻击：", city.Text("RoleGodBeastDetailPanel(Clone)/soul1/attributeTitle"));
+        Assert.Equal("5%", city.Text("RoleGodBeastDetailPanel(Clone)/soul1/attributeLabel"));
+        Others rival = Others.Facing(city.Role, Others.Get(city.Role.Server, 900001));
+        Assert.Equal((rival.Lineup.Sum(h => h.attack) * 10 * 5 / 100 + rival.Lineup.Sum(h => h.hp) * 5 / 100).ToString(), city.Text("RoleGodBeastDetailPanel(Clone)/beastIcon/beastPower"));
     }
 }

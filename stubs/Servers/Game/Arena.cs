@@ -184,7 +184,7 @@ namespace Servers.Game
         {
             roleKey = o.Info.roleKey, name = o.Info.name, image = o.Info.image, lv = o.Info.lv, vipLevel = o.Info.vipLv,
             fightPower = o.Lineup.Sum(h => PvpBattle.PowerOf(server, h)), rank = Of(server).Ranked.IndexOf(o.Info.roleKey) + 1,
-            clubName = string.Empty, clubFlag = string.Empty,
+            clubName = string.Empty, clubFlag = string.Empty, godBeast = Flag.Shown(server, o.Info.roleKey, o.Lineup),
             arenaHeroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = PvpBattle.PowerOf(server, h) }).ToList(),
         };
 

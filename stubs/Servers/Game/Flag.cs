@@ -5,6 +5,7 @@
 // missing ones bought at the row's buyItemCount diamonds each (CG_Compose_Flag); the VIP row with
 // synthesisAllOpen merges every soul that has three, lowest id first (CG_Compose_All_Flag). The beast is
 // the highest Sacred row whose unlock level every one of the five slotted souls reaches (none with a slot empty).
+// Its power (battlevalue) is what its souls' per cents add to the lineup it stands beside, as the client counts power.
 using System.Collections.Generic;
 using System.Linq;
 using com.game.module.net;
@@ -35,7 +36,7 @@ namespace Servers.Game
         {
             server.On(NetMessageType.CG_Get_PetList, (s, m) =>
             {
-                s.Send(NetMessageType.GC_Get_PetList, new GC_Get_PetList_Msg { pet = Of(s.Role).Pet });
+                s.Send(NetMessageType.GC_Get_PetList, new GC_Get_PetList_Msg { pet = Shown(s.Role) });
                 s.Send(NetMessageType.GC_Get_FlagList, new GC_Get_FlagList_Msg { flagList = Pool(s.Role) });
             });
             server.On(NetMessageType.CG_Install_Flag, (s, m) =>
@@ -98,18 +99,38 @@ namespace Servers.Game
             if (slots.Where((s, i) => i != position - 1 && s > 0).Any(s => Row(role, s).flagMold == row.flagMold))
                 return TypeTaken;
             typeof(Pet).GetField("flagid" + position).SetValue(state.Pet, id);
-            Activate(role);
-            role.Push(NetMessageType.GC_Update_PetList, new GC_Update_PetList_Msg { pet = state.Pet });
+            Activate(role.Server, state.Pet);
+            role.Push(NetMessageType.GC_Update_PetList, new GC_Update_PetList_Msg { pet = Shown(role) });
             return 0;
         }
 
         /// <summary>The beast the slotted souls reach, by the Sacred rows.</summary>
-        private static void Activate(Role role)
+        public static void Activate(GameServer server, Pet pet)
         {
-            Pet pet = Of(role).Pet;
             int[] slots = Slots(pet);
-            int lowest = slots.All(s => s > 0) ? slots.Min(s => Row(role, s).flagLv) : 0;
-            pet.petid = role.Server.Tables.Rows<SacredTemplateVO>().Where(r => r.unlock <= lowest).Select(r => r.ID).DefaultIfEmpty(0).Max();
+            int lowest = slots.All(s => s > 0) ? slots.Min(s => server.Tables.Rows<FlagTemplateVO>().First(r => r.ID == s).flagLv) : 0;
+            pet.petid = server.Tables.Rows<SacredTemplateVO>().Where(r => r.unlock <= lowest).Select(r => r.ID).DefaultIfEmpty(0).Max();
+        }
+
+        /// <summary>The role's beast as shown, beside the heroes a rival measures it by (its arena lineup, or its strongest heroes).</summary>
+        public static Pet Shown(Role role) => Shown(role.Server, Of(role).Pet, Others.Measure(role));
+
+        /// <summary>The beast of the role, or of the other role, with that key (an other role's beside that lineup); none for a robot.</summary>
+        public static Pet Shown(GameServer server, long roleKey, List<HeroAttributeBean> lineup)
+            => server.RoleByKey(roleKey) is Role role ? Shown(role) : Shown(server, Others.Get(server, roleKey)?.Beast ?? new Pet(), lineup);
+
+        /// <summary>
+        /// A copy of the beast with its power: what its slotted souls add to the lineup's attack, armor, hp and magic
+        /// resistance (the Flag rows' effectType, as GodBeastDataCenter names them, by effectValue in hundredths of a
+        /// per cent), counted as the client counts power (BagDataCenter: attack * 10 + armor * 5 + magic resistance * 5
+        /// + hp); 0 while it sleeps.
+        /// </summary>
+        public static Pet Shown(GameServer server, Pet pet, List<HeroAttributeBean> lineup)
+        {
+            long power = 0;
+            foreach (FlagTemplateVO soul in Slots(pet).Select(id => server.Tables.Rows<FlagTemplateVO>().FirstOrDefault(r => r.ID == id)).Where(r => r != null))
+                power += lineup.Sum(h => soul.effectType == 1 ? h.attack * 10L : soul.effectType == 2 ? h.armor * 5L : soul.effectType == 3 ? h.hp : soul.effectType == 10 ? h.magicResistance * 5L : 0) * soul.effectValue / 10000;
+            return new Pet { petid = pet.petid, battlevalue = pet.petid > 0 ? power : 0, flagid1 = pet.flagid1, flagid2 = pet.flagid2, flagid3 = pet.flagid3, flagid4 = pet.flagid4, flagid5 = pet.flagid5 };
         }
 
         private static int Compose(Role role, int id)

@@ -121,7 +121,7 @@ namespace Servers.Game
                     state.RivalPage++;
                 List<Others> others = Others.Of(s.Server);
                 var rivals = Enumerable.Range(0, System.Math.Min(4, others.Count)).Select(i => others[(state.RivalPage * 4 + i) % others.Count]).Distinct();
-                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => Rival(Others.Facing(s.Role, o), 1)).Concat(Robots(s.Role).Select(o => Rival(o, 2))).ToList() });
+                s.Send(NetMessageType.GC_Grab_RoleInfoList, new GC_Grab_RoleInfoList_Msg { grabRoleInfoList = rivals.Select(o => Rival(s.Server, Others.Facing(s.Role, o), 1)).Concat(Robots(s.Role).Select(o => Rival(s.Server, o, 2))).ToList() });
             });
             server.On(NetMessageType.CG_Grab_OrnamentsChip, (s, m) => Grab(s, s.Read<CG_Grab_OrnamentsChip_Msg>(m)));
             server.On(NetMessageType.CG_Streng_Compose, (s, m) =>
@@ -219,9 +219,9 @@ namespace Servers.Game
             role.Push(NetMessageType.GC_UpDate_OrnamentsChipInfo_List, new GC_UpDate_OrnamentsChipInfo_List_Msg { statusType = status, updateOrnamentsChipList = new List<OrnamentsChipInfo> { chip } });
         }
 
-        private static RoleInfo Rival(Others o, int type) => new RoleInfo
+        private static RoleInfo Rival(GameServer server, Others o, int type) => new RoleInfo
         {
-            rolekey = o.Info.roleKey, type = type, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty,
+            rolekey = o.Info.roleKey, type = type, headpic = o.Info.image, lv = o.Info.lv, nickname = o.Info.name, battlevalue = o.Power, clubFlag = string.Empty, pet = Flag.Shown(server, o.Info.roleKey, o.Lineup),
             heroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }).ToList(),
         };
 

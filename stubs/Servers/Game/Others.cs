@@ -16,6 +16,8 @@ namespace Servers.Game
         public List<HeroAttributeBean> Lineup = new List<HeroAttributeBean>();
         /// <summary>The lineup's power: the sum of its heroes' fight power (the level's when the rows hold no heroes).</summary>
         public long Power;
+        /// <summary>Its god beast (Flag): the strongest three hold one, their five souls at the levels 5, 3 and 1.</summary>
+        public Pet Beast = new Pet();
 
         private static readonly string[] Names = { "Aldric", "Brenna", "Cassius", "Delia", "Evander", "Fiora" };
         private static readonly ConditionalWeakTable<GameServer, List<Others>> made = new ConditionalWeakTable<GameServer, List<Others>>();
@@ -27,7 +29,7 @@ namespace Servers.Game
         public static Others Get(GameServer server, long roleKey) => Of(server).FirstOrDefault(o => o.Info.roleKey == roleKey);
 
         /// <summary>The heroes a rival is measured against: the role's arena lineup, or its five strongest heroes while it has none.</summary>
-        private static List<HeroAttributeBean> Measure(Role role)
+        public static List<HeroAttributeBean> Measure(Role role)
         {
             List<HeroAttributeBean> lineup = Arena.LineupOf(role);
             return lineup.Count > 0 ? lineup : Heroes.Of(role).List.OrderByDescending(h => PvpBattle.PowerOf(role.Server, h)).Take(5).ToList();
@@ -86,6 +88,13 @@ namespace Servers.Game
                     other.Lineup.Add(new HeroAttributeBean { key = other.Info.roleKey * 10 + h, heroId = row.heroID, lv = lv, traitLv = 1, fightPower = power, attack = row.attack * lv, hp = row.hp * lv, armor = row.armor * lv, magicResistance = row.magicResistance * lv, finishFateIds = string.Empty });
                 }
                 other.Power = other.Lineup.Count > 0 ? other.Lineup.Sum(h => h.fightPower) : lv * 1000L;
+                // A soul of each of five kinds (Flag rows' flagMold) at the level, which wake the beast the Sacred rows give.
+                int[] souls = server.Tables.Rows<FlagTemplateVO>().Where(f => f.flagLv == 5 - 2 * i).GroupBy(f => f.flagMold).Select(g => g.First().ID).ToArray();
+                if (souls.Length == 5)
+                {
+                    other.Beast = new Pet { flagid1 = souls[0], flagid2 = souls[1], flagid3 = souls[2], flagid4 = souls[3], flagid5 = souls[4] };
+                    Flag.Activate(server, other.Beast);
+                }
                 list.Add(other);
             }
             return list;

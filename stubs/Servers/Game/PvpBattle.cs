@@ -5,7 +5,7 @@
 // else its hero row's times its level), a crit by the row's crit chance (per mille) and crit damage
 // (per cent), and a skill, at double damage, when the side's anger (mp) has reached 40 (+10 an
 // attack, +5 a hit taken, the side keeps it from hero to hero). A pair still standing after 30
-// rounds is a draw (both leave). A role's side carries its god beast (Flag). The records are kept per
+// rounds is a draw (both leave). A side carries its role's or other role's god beast (Flag). The records are kept per
 // role for CG_PVP_Battle_Report.
 using System;
 using System.Collections.Generic;
@@ -20,7 +20,7 @@ namespace Servers.Game
         public string Name;
         public int Level;
         public int Image;
-        /// <summary>The side's god beast; left unset, a role's own (Flag), else none.</summary>
+        /// <summary>The side's god beast; left unset, its role's or other role's (Flag), else none.</summary>
         public Pet GodBeast;
         public List<HeroAttributeBean> Heroes = new List<HeroAttributeBean>();
     }
@@ -56,8 +56,8 @@ namespace Servers.Game
             List<Fighter> left = Fighters(server, a), right = Fighters(server, b);
             GC_PVP_Battle_Msg msg = new GC_PVP_Battle_Msg
             {
-                myName = a.Name, myLv = a.Level, myImage = a.Image, myGodBeast = a.GodBeast ?? BeastOf(server, a.Key),
-                enemyName = b.Name, enemyLv = b.Level, enemyImage = b.Image, enemyGodBeast = b.GodBeast ?? BeastOf(server, b.Key),
+                myName = a.Name, myLv = a.Level, myImage = a.Image, myGodBeast = a.GodBeast ?? Flag.Shown(server, a.Key, a.Heroes),
+                enemyName = b.Name, enemyLv = b.Level, enemyImage = b.Image, enemyGodBeast = b.GodBeast ?? Flag.Shown(server, b.Key, b.Heroes),
                 myHeroList = left.Select(HeroBeanOf).ToList(),
                 enemyHeroList = right.Select(HeroBeanOf).ToList(),
             };
@@ -105,8 +105,6 @@ namespace Servers.Game
             msg.iswin = r >= right.Count && l < left.Count ? 1 : 0;
             return msg;
         }
-
-        private static Pet BeastOf(GameServer server, long key) => server.RoleByKey(key) is Role role ? Flag.Of(role).Pet : new Pet();
 
         /// <summary>Keeps a record for the role and gives its id.</summary>
         public static long Store(Role role, GC_PVP_Battle_Msg record)
