@@ -32,8 +32,8 @@ namespace Servers.Game
                 long now = role.Server.NowMs;
                 Send(role, "Mail_Title_Welcome", "Mail_Content_Welcome", now - 2 * 3600 * 1000L, 0, Reward((int)EItemType.Gold, 1, 10000));
                 Send(role, "Mail_Title_Notice", "Mail_Content_Notice", now - 26 * 3600 * 1000L, 0);
-                // The report of an arena fight that the strongest other role started against the role's heroes.
-                Others rival = Others.Of(role.Server)[0];
+                // The report of an arena fight that the strongest other role, as the role meets it, started against the role's heroes.
+                Others rival = Others.Facing(role, Others.Of(role.Server)[0]);
                 long battle = PvpBattle.Store(role, PvpBattle.Fight(role.Server, Arena.SideOf(rival), Arena.SideOf(role, Heroes.Of(role).List)));
                 Send(role, "Mail_Title_ArenaReport", "Mail_Content_ArenaReport", now - 10 * 60 * 1000L, battle, new RewardData[0], rival.Info.name);
             }
