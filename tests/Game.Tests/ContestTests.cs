@@ -177,6 +177,10 @@ public class ContestTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Find("CompetitionRankingPanel/rankScroll/grid/0/nameLabel")?.GetComponent<UILabel>().text == places[0].Name);
         Assert.Equal(places[1].Name, game.Text("CompetitionRankingPanel/rankScroll/grid/1/nameLabel"));
         game.Click("CompetitionRankingPanel/btnClose");
+        // The total ranking's contest board: the role's own line is its score of the day before.
+        UIPanelManagerMainCity.GetInstance().OpenPanel("TotalRankingPanel", (int)ERankingType.CompetitionRanking);
+        game.Until(() => game.Text("TotalRankingPanel/selfValueLabel") == day.Entrants.First(e => e.Role == game.Role).Integral.ToString());
+        game.Click("TotalRankingPanel/btnClose");
     }
 
     [Fact]

@@ -211,6 +211,10 @@ namespace Servers.Game
             return last == null ? new List<long>() : Places(last).Select(e => e.Key).ToList();
         }
 
+        /// <summary>The role's score (integral) in the day before's contest, which the ranking shows as its own; 0 when it was not in it.</summary>
+        public static int Score(GameServer server, long roleKey)
+            => boards.GetValue(server, _ => new Board()).Last?.Entrants.FirstOrDefault(e => e.Key == roleKey)?.Integral ?? 0;
+
         public struct Phase
         {
             public EmCompetitionStatus Status;

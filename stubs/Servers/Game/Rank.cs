@@ -59,6 +59,7 @@ namespace Servers.Game
                 case ERankingType.OrnamentRanking: return e.OrnamentScore;
                 case ERankingType.TowerStarRanking: return e.TowerStars;
                 case ERankingType.PvpRanking: return Arena.Of(server).Ranked.IndexOf(e.Info.roleKey) + 1;
+                case ERankingType.CompetitionRanking: return Contest.Score(server, e.Info.roleKey);
                 default: return e.Power;
             }
         }
