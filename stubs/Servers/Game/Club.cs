@@ -451,6 +451,7 @@ namespace Servers.Game
                         c.Members.Add(applicant);
                         if (role != null) role.Info.clubId = c.Id;
                         if (other != null) other.Info.clubId = c.Id;
+                        AddLog(s.Role, c, LogJoined, applicant.Name);
                     }
                 }
                 s.Send(NetMessageType.GC_Accept_Apply, new GC_Accept_Apply_Msg { feedback = code, uid = req.uid, applyState = state });
