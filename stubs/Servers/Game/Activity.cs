@@ -1,5 +1,5 @@
 // Stand-in for the game server's operation events (the client's ActivityGCHandler group): the
-// events it runs, each from a day before the server started to a week after it (the god-of-wealth
+// events it runs, each from a day before the server started to a week after it, on its clock (the god-of-wealth
 // betting, the roulette, a level goal, an exchange, a daily spin and half-price goods), listed at
 // login; the goals' details with the role's progress, a reward whose condition the role meets
 // claimed once; the goods bought up to their counts; the exchanges of the ActivityExchange rows,
@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using com.game.module.net;
 
 namespace Servers.Game
@@ -19,7 +20,8 @@ namespace Servers.Game
         public static readonly int[][] LevelGoals = { new[] { 30, 2, 2, 100 }, new[] { 31, 2, 2, 200 }, new[] { 32, 1, 1, 100000 } };
         /// <summary>The half-price event's goods: reward (item type, count), old and new diamond price, times the event allows.</summary>
         public static readonly int[][] HalfPrice = { new[] { 1, 100000, 100, 50, 5 }, new[] { 4, 10000, 400, 200, 1 } };
-        public static readonly DateTimeOffset Started = DateTimeOffset.UtcNow;
+        /// <summary>When each server started, on its clock.</summary>
+        private static readonly ConditionalWeakTable<GameServer, object> started = new ConditionalWeakTable<GameServer, object>();
 
         public class State
         {
@@ -45,11 +47,14 @@ namespace Servers.Game
         private static ActivityList Event(int id, ActivityType type, ActivtyTemplateType model, string name)
             => new ActivityList { operType = 1, activityId = id, modelType = (int)model, activityType = (int)type, type = (int)type, activityName = name, activityNotice = name, activityPic = "0" };
 
-        public static long StartTime => Started.AddDays(-1).ToUnixTimeMilliseconds();
-        public static long EndTime => Started.AddDays(7).ToUnixTimeMilliseconds();
+        public static long StartTime(GameServer server) => Started(server, -1);
+        public static long EndTime(GameServer server) => Started(server, 7);
+        private static long Started(GameServer server, int days) => new DateTimeOffset(((DateTime)started.GetValue(server, s => s.Now)).AddDays(days)).ToUnixTimeMilliseconds();
 
         public override void Register(GameServer server)
         {
+            // The events count from the server's start.
+            StartTime(server);
             server.AtLogin(s => s.Send(NetMessageType.GC_Show_Activity, new GC_Show_Activity_Msg { activityList = Events.ToList() }));
             server.On(NetMessageType.CG_Show_ActivityDetail, (s, m) =>
             {
@@ -59,7 +64,7 @@ namespace Servers.Game
                 else if (id == HalfPriceId)
                     s.Send(NetMessageType.GC_Show_ExchangeDetail, Goods(s.Role));
                 else if (Jumps.ContainsKey(id))
-                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, jumpTo = Jumps[id] });
+                    s.Send(NetMessageType.GC_Show_GodGamblingDetail, new GC_Show_GodGamblingDetail_Msg { activityId = id, startTime = StartTime(s.Server), endTime = EndTime(s.Server), jumpTo = Jumps[id] });
             });
             server.On(NetMessageType.CG_Get_ActivityReward, (s, m) =>
             {
@@ -129,7 +134,7 @@ namespace Servers.Game
         /// <summary>The half-price goods with the role's exchanges of each.</summary>
         public static GC_Show_ExchangeDetail_Msg Goods(Role role)
         {
-            var msg = new GC_Show_ExchangeDetail_Msg { activityId = HalfPriceId, startTime = StartTime, endTime = EndTime };
+            var msg = new GC_Show_ExchangeDetail_Msg { activityId = HalfPriceId, startTime = StartTime(role.Server), endTime = EndTime(role.Server) };
             for (int i = 0; i < HalfPrice.Length; i++)
             {
                 int[] g = HalfPrice[i];
@@ -149,7 +154,7 @@ namespace Servers.Game
             => new GC_Exchange_Data_Msg
             {
                 activityId = ExchangeId,
-                lastTime = (int)Math.Max(0, (EndTime - role.Server.NowMs) / 1000),
+                lastTime = (int)Math.Max(0, (EndTime(role.Server) - role.Server.NowMs) / 1000),
                 infoList = role.State<State>().Exchanged.Where(e => e.Key < 100).Select(e => new ExchangeInfo { activityId = ExchangeId, exchangeId = e.Key, exchangeNum = e.Value }).ToList(),
             };
 
@@ -160,8 +165,8 @@ namespace Servers.Game
         public static GC_Show_ActivityDetail_Msg Detail(Role role, int id)
         {
             State st = role.State<State>();
-            int today = (int)((role.Server.NowMs - StartTime) / 86400000) + 1;
-            var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime, endTime = EndTime, curDay = today };
+            int today = (int)((role.Server.NowMs - StartTime(role.Server)) / 86400000) + 1;
+            var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime(role.Server), endTime = EndTime(role.Server), curDay = today };
             for (int i = 1; i <= (id == LevelGoalId ? LevelGoals.Length : 8); i++)
             {
                 bool met = id == LevelGoalId ? role.Info.lv >= LevelGoals[i - 1][0] : i == today && role.State<TurnTable.State>().LastSpin == role.Server.Today;

@@ -71,7 +71,7 @@ namespace Servers.Game
             return new GC_Get_MammonInfo_Msg
             {
                 status = 1,
-                surplustime = Math.Max(0, Activity.EndTime - role.Server.NowMs),
+                surplustime = Math.Max(0, Activity.EndTime(role.Server) - role.Server.NowMs),
                 surpluscount = Math.Max(0, allowed - st.Played),
                 totaldiamond = st.Won,
             };

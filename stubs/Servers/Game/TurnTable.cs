@@ -89,7 +89,7 @@ namespace Servers.Game
         }
 
         /// <summary>The roulette event's time left (ms).</summary>
-        private static long TimeLeft(GameServer server) => Math.Max(0, Activity.EndTime - server.NowMs);
+        private static long TimeLeft(GameServer server) => Math.Max(0, Activity.EndTime(server) - server.NowMs);
 
         /// <summary>The time (ms) until the role's next free spin, 0 when it has one.</summary>
         private static int FreeIn(GameServer server, State st) => (int)Math.Max(0, (st.NextFree - server.Now).TotalMilliseconds);
