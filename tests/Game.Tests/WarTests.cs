@@ -7,7 +7,8 @@ using Xunit;
 // The PVE campaign and its battles (jobs 40 and 41): from the main city's instance entrance to the
 // campaign map, a wave's detail, the battle that the client's own engine runs to its end, and the
 // settlement that the game server gives for the client's report. The tests share one game and run
-// in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost; then, the role raised to
+// in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost (and left for the recruit
+// panel, a way to get stronger); then, the role raised to
 // level 35 and 40 by the server's own exp, the elite wave that 101 opened (its tries, reset, bought
 // tries and chest) and the nightmare wave that the elite wave opened, behind its PvP check.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
@@ -99,9 +100,14 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal(0, War.Of(city.Role).Waves.TryGetValue(103, out WaveInfo wave) ? wave.star : 0);
         Assert.Equal(103, city.Role.War.maxWave);
         Assert.Equal(gold, city.Role.Res.gold);
-        city.Click("losePanel/backBtn");
-        Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
+        // The ways to get stronger, open to the role, each lead to their panel in the city.
+        Assert.Equal("将星祈愿", city.Text("enhanceWaysAnimation/suggestions1/lblName"));
+        Assert.Null(city.Screen.Find("suggestions1/lblOpenDes"));
+        city.Click("enhanceWaysAnimation/suggestions0");
+        Assert.True(city.Screen.Until("RecruitUIpanel/btnClose", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
+        city.Click("RecruitUIpanel/btnClose");
+        Assert.True(city.Screen.Until("MainCityUIPanel"), city.Screen.Tree());
     }
 
     [Fact]
