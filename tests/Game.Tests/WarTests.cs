@@ -69,10 +69,11 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal(3, War.Of(city.Role).Waves[101].star);
         Assert.Equal(102, city.Role.War.maxWave);
 
-        // Back in the city the next wave is open on the map.
+        // Back in the city the next wave is open on the map (no task was finished: no task panel).
         city.Click("winPanel/backBtn");
         Assert.True(city.Screen.Until("MainCityUIPanel", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
+        Assert.Null(city.Screen.Find("TaskPanel"));
         OpenWave(2);
         Assert.Equal("10/10", city.Text("objPT/lblCanFightTimes"));
     }
