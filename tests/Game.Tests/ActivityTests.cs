@@ -138,5 +138,8 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("LevelUpNotepanel/okButton");
         Assert.True(city.Screen.Until("ShareJumpPanel/shareBtn"), city.Screen.Tree());
         Assert.Equal("达到10级分享", city.Text("ShareJumpPanel/prompt"));
+        // Its share button shares through the SDK, and the server counts the share.
+        city.Click("ShareJumpPanel/shareBtn");
+        city.Until(() => city.Role.State<Shares.State>().Shared.Count == 1);
     }
 }
