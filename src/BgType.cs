@@ -3,5 +3,6 @@
 /// </summary>
 public static class BgType
 {
-    public const int MainCity = 0;
+    // The background of the furnace's panel (UIRetrievePanel shows it): the retrieve texture.
+    public const int MainCity = DisplayModelManager.RetrieveModelBgTexture;
 }

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using Servers.Game;
+using UnityEngine;
 using Xunit;
 
 // The reincarnation furnace (job 14): from the CityLunHuiFurnase building through the equipment
@@ -17,6 +19,14 @@ public class SmelterTests : IClassFixture<InCity>
     {
         int diamonds = city.Role.Res.diamond;
         long gold = city.Role.Res.gold;
+        // The furnace shows its model on its own background (BgType.MainCity): no error is logged on the way.
+        var errors = new List<string>();
+        Application.LogCallback onLog = (condition, stackTrace, type) =>
+        {
+            if (type == LogType.Error || type == LogType.Exception)
+                errors.Add(condition);
+        };
+        Application.logMessageReceived += onLog;
         city.Click("CityLunHuiFurnase");
         city.Click("RetrievePanel(Clone)/tabs/equipRebornTab");
         // The slot's chooser lists the enhanced weapon only.
@@ -36,6 +46,8 @@ public class SmelterTests : IClassFixture<InCity>
         Assert.Equal(0, BagDataCenter.GetEquipByKey(8).equipBagInfo.lv);
         Assert.Equal(diamonds - 40, city.Role.Res.diamond);
         Assert.Equal(gold + 6000, city.Role.Res.gold);
+        Application.logMessageReceived -= onLog;
+        Assert.Empty(errors);
     }
 
     [Fact]
