@@ -45,7 +45,7 @@ namespace Player
             "clock [+D] HH:MM    set the game server's clock to HH:MM, D days from today (its ClockShift)\n" +
             "quit                end";
 
-        /// <summary>Runs one command line; false when it was quit.</summary>
+        /// <summary>Runs one command line; false when it was quit, or the game quit.</summary>
         public bool Run(string line)
         {
             line = line.Trim();
@@ -124,7 +124,8 @@ namespace Player
                     output.WriteLine(Help);
                     break;
             }
-            return true;
+            // The game quit (Application.Quit): the phone's app is closed, as after quit.
+            return !Host.hasQuit;
         }
 
         public void Frames(int count)
@@ -139,6 +140,8 @@ namespace Player
         /// </summary>
         private void Frame()
         {
+            if (Host.hasQuit)
+                return;
             if (wallClock)
             {
                 double wait = nextFrame - clock.Elapsed.TotalSeconds;

@@ -1,7 +1,7 @@
 // Stands in for the Unity engine: Application, as on an Android phone. dataPath is the
 // repository's src folder, streamingAssetsPath its StreamingAssets folder, persistentDataPath
-// the folder the host gives (Host.persistentDataPath). The phone is on a local network; there is no
-// app to quit or browser to open here.
+// the folder the host gives (Host.persistentDataPath). The phone is on a local network; Quit ends the
+// game as the phone closes an app (Host.hasQuit: no frame runs after it); there is no browser to open here.
 // (Level loading is in the engine's other part.)
 using System;
 using System.IO;
@@ -59,6 +59,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            Host.hasQuit = true;
         }
 
         public static void OpenURL(string url)

@@ -31,6 +31,10 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Set by Application.Quit: the game has ended, as an app the phone closes. No frame runs
+        /// after it, and the host stops (the player ends, its servers with it); a new start clears it.</summary>
+        public static bool hasQuit { get; internal set; }
+
         /// <summary>Registers the stand-in of a Java class (null removes it).</summary>
         public static void RegisterJavaClass(string javaClassName, IJavaPlugin plugin)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the player loop. The host (stubs/Player, tests) calls RunFrame to
 // advance one frame: Time advances, then Start for new scripts, FixedUpdate, Update, due invokes,
-// coroutines, LateUpdate, and the destroys that are due.
+// coroutines, LateUpdate, and the destroys that are due. Once the game has quit, no frame runs.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -36,6 +36,7 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            if (Host.hasQuit) return;
             Time.Advance();
             MonoBehaviour[] snapshot = behaviours.ToArray();
             foreach (MonoBehaviour mb in snapshot)
@@ -70,6 +71,7 @@ namespace UnityEngine
             Time.Reset();
             Input.keysDown.Clear();
             pendingScene = null;
+            Host.hasQuit = false;
         }
 
         private static void CallAll(MonoBehaviour[] snapshot, string message)

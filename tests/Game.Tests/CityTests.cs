@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 // The main city: its header, the fold button, a closed building's tip, a level-up's new function, the
-// first recharge and the phone's back key.
+// first recharge and the phone's back key, whose exit notice quits the game.
 // The tests share one game and run in name order (the level-up last).
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class CityTests : IClassFixture<InCity>
@@ -79,5 +79,12 @@ public class CityTests : IClassFixture<InCity>
         UnityEngine.Host.PressKey(UnityEngine.KeyCode.Escape);
         city.Screen.Frames(1);
         city.Until(() => city.Screen.Find("GameExitPanel") != null);
+        // Once its count is down, its exit button quits the game: no frame runs after it.
+        city.Until(() => city.Screen.Find("exitRoot/exitBtn/ExitLabel") != null);
+        city.Click("GameExitPanel/exitRoot/exitBtn");
+        Assert.True(UnityEngine.Host.hasQuit);
+        int frame = UnityEngine.Time.frameCount;
+        city.Screen.Frames(1);
+        Assert.Equal(frame, UnityEngine.Time.frameCount);
     }
 }
