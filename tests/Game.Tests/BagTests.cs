@@ -121,4 +121,21 @@ public class BagTests : IClassFixture<InCity>
         Assert.True(city.Screen.Until("RetrievePanel(Clone)/equipSplit/addBtn"), city.Screen.Tree());
         Assert.Null(city.Screen.Find("MaterialOriginPanel(Clone)"));
     }
+
+    [Fact]
+    public void G_AVipGiftBoughtInTheShopTellsWhereItIsSold()
+    {
+        // The VIP panel's buy opens the shop's gift tab; the VIP0 gift bought there shows in the bag
+        // with the way of its obtain row (itemID * 100 + type).
+        city.Click("RetrievePanel(Clone)/closeBtn");
+        city.Click("bagUIpanel(Clone)/backBtn");
+        city.Click("MainCityUIPanel(Clone)/topGroup/VipBtn");
+        city.Click("VipPanel(Clone)/buyBtn");
+        city.Click("tab3/ScrollView/shopItemGrid/0/buyBtn");
+        city.Until(() => Held(3000) == 1);
+        city.Click("TotalShop(Clone)/btnClose");
+        city.Click("MainCityUIPanel(Clone)/bottomGroup/BagBtn");
+        city.Click(Cell(3000));
+        Assert.Equal("VIP0可购买：金币和强化石\n获得途径：达到VIP等级后在商城礼包中购买", city.Text("itemDetail/description"));
+    }
 }
