@@ -40,6 +40,15 @@ public class RecruitTests : IClassFixture<InCity>
         Assert.Equal(diamonds, city.Role.Res.diamond);
         Assert.Contains(HeroName(drawn.heroId), city.Text("RecruitResultUIpanel/heroGo/lblName"));
         Assert.Equal("再招一次", city.Text("RecruitResultUIpanel/funcCtrl/btnAgain/Label"));
+        // Its place, core skill, tips and unlock level, as its HeroLocation row names them; every hero
+        // that the boxes draw has those texts.
+        Assert.Equal(StormLocalization.Get(HeroLocationTemplateVODataCenter.GetTemplateVO(drawn.heroId).coreSkillsID), city.Text("RecruitResultUIpanel/heroInfo/coreSkillValue"));
+        foreach (int heroId in BoxTemplateVODataCenter.instance.array.Select(b => b.heroID).Distinct())
+        {
+            HeroLocationTemplateVO place = HeroLocationTemplateVODataCenter.GetTemplateVO(heroId);
+            foreach (string key in new[] { place.heroLocationID, place.coreSkillsID, place.coreSkillsTipsID, place.unlockLvID, place.heroTipsID })
+                Assert.NotEqual(key, StormLocalization.Get(key));
+        }
 
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
         city.Until(() => city.Screen.Find("RecruitUIpanel/DiamondOne/lblTime") != null);
