@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Servers.Game;
+using UnityEngine;
 using Xunit;
 
 // Recruit (job 16): the JuXianTai building opens the recruit panel; the free single recruit, the
@@ -82,15 +83,36 @@ public class RecruitTests : IClassFixture<InCity>
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
 
+    /// <summary>The hero names on the preview's grid.</summary>
+    private List<string> Previewed()
+    {
+        Transform grid = city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid").transform;
+        return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i)).Where(c => c.gameObject.activeSelf)
+            .Select(c => c.Find("lblName").GetComponent<UILabel>().text).ToList();
+    }
+
     [Fact]
     public void C_PreviewListsThePoolByGrade()
     {
+        // A preview lists the heroes of the boxes that its recruit draws from (its Recruitycle rows' boxes).
+        foreach (int type in new[] { 1, 2 })
+        {
+            var boxes = RecruitycleTemplateVODataCenter.instance.array.Where(c => c.recruitType == type).Select(c => c.boxID).ToList();
+            Assert.Equal(BoxTemplateVODataCenter.instance.array.Where(b => boxes.Contains(b.boxID)).Select(b => b.heroID).Distinct().OrderBy(h => h),
+                RecruityPreviewTemplateVODataCenter.instance.array.Where(p => p.recruitType == type).Select(p => p.heroId).OrderBy(h => h));
+        }
         OpenRecruit();
+        // The item recruit's preview opens on its purple heroes.
+        city.Click("RecruitUIpanel/btnPreviewItem");
+        city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/3") != null);
+        Assert.Equal(new[] { 152205, 152108, 152210, 253118 }.Select(h => "[fc62eb]" + HeroName(h) + "[-]"), Previewed());
+        city.Click("RecruitPreviewUIpanel/btnClose");
         city.Click("RecruitUIpanel/btnPreviewDiamond");
         city.Click("RecruitPreviewUIpanel/tabs/tab1");
         city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
         Assert.Contains(HeroName(90005), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
         Assert.Contains(HeroName(90006), city.Text("RecruitPreviewUIpanel/scrollView/grid/1/lblName"));
+        Assert.Contains(HeroName(1041), city.Text("RecruitPreviewUIpanel/scrollView/grid/6/lblName"));
         city.Click("RecruitPreviewUIpanel/tabs/tab2");
         city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
         Assert.Contains(HeroName(90003), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
