@@ -3,8 +3,8 @@ using Xunit;
 
 // Stamina (job 15): a stamina potion bought and used from the buy panel, and the free stamina of the
 // strengthResume rows' hours (12:00-14:00, 18:00-20:00), claimed once, refused outside them; the
-// header's stamina follows. The panels open as their callers open them (the campaign's and the
-// activity hub's code); the server's clock is set to the hour a test needs and the client follows it.
+// header's stamina follows. The buy panel opens as the campaign's code opens it, the free stamina from
+// its row in the activity hub; the server's clock is set to the hour a test needs and the client follows it.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class PhysicalTests : IClassFixture<InCity>
 {
@@ -20,6 +20,15 @@ public class PhysicalTests : IClassFixture<InCity>
         DateTime at = DateTime.Today.AddHours(hours);
         city.Role.Server.ClockShift = at - DateTime.Now;
         city.Until(() => Math.Abs(SystemDataCenter.GetServerDateTime().TimeOfDay.TotalHours - hours) < 0.02);
+    }
+
+    /// <summary>Taps the activity hub's row of the free stamina (the Activity row that opens StrengthRaise).</summary>
+    private void OpenFromTheHub()
+    {
+        city.Click("MainCityUIPanel(Clone)/topGroup/ActivityBtn");
+        Assert.Equal("体力复苏", city.Text("ActivityPanel(Clone)/ScrollView/grid/5/nameLabel"));
+        city.Screen.Frames(1);
+        city.Click("ActivityPanel(Clone)/ScrollView/grid/5");
     }
 
     private void Refused(Action send, string notice)
@@ -56,7 +65,7 @@ public class PhysicalTests : IClassFixture<InCity>
     public void B_FreeStaminaOnceInItsHours()
     {
         ServerTime(12.5);
-        UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
+        OpenFromTheHub();
         city.Click("StrengthRaise(Clone)/eatBtn");
         city.Until(() => city.Screen.Tree().Contains("体力恢复了50点"));
         city.Until(() => RoleDataCenter.strengthEnergyInfo.physical == 240);
@@ -72,8 +81,9 @@ public class PhysicalTests : IClassFixture<InCity>
     {
         ServerTime(15);
         UIPanelManagerMainCity.GetInstance().GetPanel("StrengthRaise").CloseClick();
-        UIPanelManagerMainCity.GetInstance().OpenPanel("StrengthRaise");
+        OpenFromTheHub();
         city.Idle();
+        Assert.NotNull(city.Screen.Find("StrengthRaise(Clone)"));
         Assert.Null(city.Screen.Find("StrengthRaise(Clone)/eatBtn"));
         Refused(() => PhysicalCGMessage.CG_Free_Add_Physical(), "Free stamina is not being given out now.");
         Assert.Equal(240, RoleDataCenter.strengthEnergyInfo.physical);
