@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: AudioSource and AudioClip. Nothing is heard: a source keeps
-// its clip and settings, and a played clip counts as playing for its length in game time.
+// its clip and settings, and a played clip counts as playing for its length in game time; each
+// start is logged ("[Audio] play NAME"), so a run with --log shows what would be heard.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -41,6 +42,7 @@ namespace UnityEngine
                 m_StartedAt = Time.time;
             }
             m_Started = true;
+            Debug.Log("[Audio] play " + (clip == null ? "nothing" : clip.name));
         }
 
         public void Pause()
