@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,9 @@ public class ClubBattleTests : IClassFixture<InCity>
     private void At(int hour) => city.Role.Server.ClockShift = DateTime.Today.AddHours(hour) - DateTime.Now;
 
     private string Key(string key) => StormLocalization.Get(key);
+
+    /// <summary>The castle's slot of the role's own hero (the one with its mark), or null.</summary>
+    private string MySlot() => Enumerable.Range(0, 4).Select(i => "slots/slot" + i).FirstOrDefault(slot => city.Screen.Find(slot + "/mySelfMark") != null);
 
     [Fact]
     public void A_AHeroLentBeforeTheHoursWinsTheCastlesPveWaveInThem()
@@ -47,16 +51,18 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.Equal(gold - 1000, city.Role.Res.gold);
         ClubHeroHelpInfo mine = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).Helps[city.Role.Info.roleKey];
         Assert.Equal(11, mine.castleId);
-        Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        // The club's other roles lend theirs too (Aldric's is in this castle before the role's).
+        Assert.Equal("[fc62eb]Aldric[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text(MySlot() + "/heroPortrait/heroName"));
 
         // A post with the changeHero right takes a castle's hero down to the idle ones and up again.
         Assert.Equal(Key("clubfb_switchhero"), city.Text("info/btmModify/btmLabelButton"));
         city.Click("info/btmModify");
-        city.Click("slots/slot0");
-        city.Until(() => city.Screen.Find("slots/slot0/emptyMark") != null);
+        city.Click(MySlot());
+        city.Until(() => MySlot() == null);
         Assert.Equal(Servers.Game.ClubBattle.Idle, mine.castleId);
         city.Click("ScrollView/btmHeroGrid/0");
-        city.Until(() => city.Screen.Find("slots/slot0/heroPortrait") != null);
+        city.Until(() => MySlot() != null);
         Assert.Equal(11, mine.castleId);
         city.Click("ClubFbHelpHeroPanel(Clone)/btnClose");
 
@@ -92,7 +98,9 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
         Assert.Equal(Key("OrnamentPick_doubtful"), city.Text("fightBtn/fightLabel"));
         city.Click("ClubFbPVPPanel(Clone)/fightBtn");
-        city.Click("ScrollView/heroListGrid/0");
+        // The role's own hero (Aldric's lent one is listed first).
+        Assert.Equal("[fc62eb]" + city.Role.Info.name + "[-]", city.Text("ScrollView/heroListGrid/1/heroPortrait/heroName"));
+        city.Click("ScrollView/heroListGrid/1");
         city.Click("ClubFbPvpLineUpPanel(Clone)/btnClose");
         city.Until(() => city.Text("ClubFbPVPPanel(Clone)/fightBtn/fightLabel") == Key("WorldBoss_Button_Fight"));
         Assert.Single(Servers.Game.ClubBattle.Of(city.Role).Pvp[11]);
