@@ -51,7 +51,7 @@ public class ClubBattleTests : IClassFixture<InCity>
         Assert.Equal(gold - 1000, city.Role.Res.gold);
         ClubHeroHelpInfo mine = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).Helps[city.Role.Info.roleKey];
         Assert.Equal(11, mine.castleId);
-        Assert.Equal("[ffffff]Aldric[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        Assert.Equal("[fc62eb]Aldric[-]", city.Text("slots/slot0/heroPortrait/heroName"));
         Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot1/heroPortrait/heroName"));
 
         // A post with the changeHero right takes a castle's hero down to the idle ones and up again.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Servers.Game;
+using UnityEngine;
 using Xunit;
 
 // Recruit (job 16): the JuXianTai building opens the recruit panel; the free single recruit, the
@@ -40,6 +41,15 @@ public class RecruitTests : IClassFixture<InCity>
         Assert.Equal(diamonds, city.Role.Res.diamond);
         Assert.Contains(HeroName(drawn.heroId), city.Text("RecruitResultUIpanel/heroGo/lblName"));
         Assert.Equal("再招一次", city.Text("RecruitResultUIpanel/funcCtrl/btnAgain/Label"));
+        // Its place, core skill, tips and unlock level, as its HeroLocation row names them; every hero
+        // that the boxes draw has those texts.
+        Assert.Equal(StormLocalization.Get(HeroLocationTemplateVODataCenter.GetTemplateVO(drawn.heroId).coreSkillsID), city.Text("RecruitResultUIpanel/heroInfo/coreSkillValue"));
+        foreach (int heroId in BoxTemplateVODataCenter.instance.array.Select(b => b.heroID).Distinct())
+        {
+            HeroLocationTemplateVO place = HeroLocationTemplateVODataCenter.GetTemplateVO(heroId);
+            foreach (string key in new[] { place.heroLocationID, place.coreSkillsID, place.coreSkillsTipsID, place.unlockLvID, place.heroTipsID })
+                Assert.NotEqual(key, StormLocalization.Get(key));
+        }
 
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
         city.Until(() => city.Screen.Find("RecruitUIpanel/DiamondOne/lblTime") != null);
@@ -73,15 +83,36 @@ public class RecruitTests : IClassFixture<InCity>
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
 
+    /// <summary>The hero names on the preview's grid.</summary>
+    private List<string> Previewed()
+    {
+        Transform grid = city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid").transform;
+        return Enumerable.Range(0, grid.childCount).Select(i => grid.GetChild(i)).Where(c => c.gameObject.activeSelf)
+            .Select(c => c.Find("lblName").GetComponent<UILabel>().text).ToList();
+    }
+
     [Fact]
     public void C_PreviewListsThePoolByGrade()
     {
+        // A preview lists the heroes of the boxes that its recruit draws from (its Recruitycle rows' boxes).
+        foreach (int type in new[] { 1, 2 })
+        {
+            var boxes = RecruitycleTemplateVODataCenter.instance.array.Where(c => c.recruitType == type).Select(c => c.boxID).ToList();
+            Assert.Equal(BoxTemplateVODataCenter.instance.array.Where(b => boxes.Contains(b.boxID)).Select(b => b.heroID).Distinct().OrderBy(h => h),
+                RecruityPreviewTemplateVODataCenter.instance.array.Where(p => p.recruitType == type).Select(p => p.heroId).OrderBy(h => h));
+        }
         OpenRecruit();
+        // The item recruit's preview opens on its purple heroes.
+        city.Click("RecruitUIpanel/btnPreviewItem");
+        city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/3") != null);
+        Assert.Equal(new[] { 152205, 152108, 152210, 253118 }.Select(h => "[fc62eb]" + HeroName(h) + "[-]"), Previewed());
+        city.Click("RecruitPreviewUIpanel/btnClose");
         city.Click("RecruitUIpanel/btnPreviewDiamond");
         city.Click("RecruitPreviewUIpanel/tabs/tab1");
         city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
         Assert.Contains(HeroName(90005), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
         Assert.Contains(HeroName(90006), city.Text("RecruitPreviewUIpanel/scrollView/grid/1/lblName"));
+        Assert.Contains(HeroName(1041), city.Text("RecruitPreviewUIpanel/scrollView/grid/6/lblName"));
         city.Click("RecruitPreviewUIpanel/tabs/tab2");
         city.Until(() => city.Screen.Find("RecruitPreviewUIpanel/scrollView/grid/1") != null);
         Assert.Contains(HeroName(90003), city.Text("RecruitPreviewUIpanel/scrollView/grid/0/lblName"));
@@ -117,7 +148,11 @@ public class RecruitTests : IClassFixture<InCity>
         SystemCGMessage.CG_Sys_GetTime();
         city.Click("LevelUpNotepanel/okButton");
         // A recruit token's draw: the item box does not hold the goal hero (the diamond box may draw it).
+        // The panel reads the bag's tokens as it opens.
         Bag.AddItem(city.Role, 7, 1);
+        city.Until(() => BagDataCenter.GetItemNumByID(7) == 1);
+        if (city.Screen.Find("RecruitUIpanel") != null)
+            city.Click("RecruitUIpanel/btnClose");
         OpenRecruit();
         if (city.Screen.Find("RecruitUIpanel/ItemBack") != null)
             city.Click("RecruitUIpanel/ItemBack");
