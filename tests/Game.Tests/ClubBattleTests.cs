@@ -142,6 +142,8 @@ public class ClubBattleTests : IClassFixture<InCity>
         int diamonds = city.Role.Res.diamond;
         city.Click("castles/castle1");
         city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
+        // Back from B's fight, the boss panel shows B's inspire again (the status reply of the tap brings it).
+        Assert.Equal(string.Format(Key("club_battle_pvp_inspire_percent"), 5), city.Text("ClubFbPVPPanel(Clone)/inspirePercentage"));
         city.Click("ClubFbPVPPanel(Clone)/btnChangeTeam");
         city.Click("ScrollView/heroListGrid/0");
         city.Click("ClubFbPvpLineUpPanel(Clone)/btnClose");

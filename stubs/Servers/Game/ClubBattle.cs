@@ -180,6 +180,8 @@ namespace Servers.Game
             };
         }
 
+        private static void SendInspire(Session s) => s.Send(NetMessageType.GC_Club_Battle_Inspire, new GC_Club_Battle_Inspire_Msg { clubHeroInspireInfo = new ClubHeroInspireInfo { rolekey = s.Role.Info.roleKey, inspireCount = Of(s.Role).Inspired } });
+
         private static void SendCastles(Session s, Fb fb) => s.Send(NetMessageType.GC_Club_Enter_Battle, new GC_Club_Enter_Battle_Msg { clubCastleInfoList = Castles(s.Server, fb).Select(r => Castle(s.Role, fb, r)).ToList() });
 
         /// <summary>The role's club and its battle, when the request names the role's club.</summary>
@@ -227,13 +229,18 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Club_Battle_Status, new GC_Club_Battle_Status_Msg { status = Status(s.Server) });
                 s.Send(NetMessageType.GC_Club_Level_Info, new GC_Club_Level_Info_Msg { openLevel = fb.OpenLevel, activeLevel = fb.FightLevel, selectLevel = fb.SelectLevel });
                 s.Send(NetMessageType.GC_Club_HeroHelpList_Show, new GC_Club_HeroHelpList_Show_Msg { clubHeroHelpInfoList = fb.Helps.Values.ToList() });
-                s.Send(NetMessageType.GC_Club_Battle_Inspire, new GC_Club_Battle_Inspire_Msg { clubHeroInspireInfo = new ClubHeroInspireInfo { rolekey = s.Role.Info.roleKey, inspireCount = Of(s.Role).Inspired } });
+                SendInspire(s);
                 // The helping members' inspires (the other roles never inspire).
                 s.Send(NetMessageType.GC_Club_Battle_InspireList, new GC_Club_Battle_InspireList_Msg { clubHeroInspireInfoList = fb.Helps.Keys.Select(k => new ClubHeroInspireInfo { rolekey = k, inspireCount = s.Server.RoleByKey(k) is Role r ? Of(r).Inspired : 0 }).ToList() });
                 s.Send(NetMessageType.GC_Club_Battle_FirstKill, FirstKill(s.Server, fb.FightLevel));
                 SendCastles(s, fb);
             });
-            server.On(NetMessageType.CG_Club_Battle_Status, (s, m) => s.Send(NetMessageType.GC_Club_Battle_Status, new GC_Club_Battle_Status_Msg { status = Status(s.Server) }));
+            server.On(NetMessageType.CG_Club_Battle_Status, (s, m) =>
+            {
+                // A castle tap asks only this; the boss panel it opens reads the role's inspire handed with it (a payload is handed on once).
+                SendInspire(s);
+                s.Send(NetMessageType.GC_Club_Battle_Status, new GC_Club_Battle_Status_Msg { status = Status(s.Server) });
+            });
             server.On(NetMessageType.CG_Club_Get_Help_Hero, (s, m) =>
             {
                 CG_Club_Get_Help_Hero_Msg req = s.Read<CG_Club_Get_Help_Hero_Msg>(m);
