@@ -26,6 +26,7 @@ public class ImpressTests : IClassFixture<InCity>
         Assert.Equal("1", city.Text("objImpressPanel/lblTodayCanChouQianTimes"));
         Assert.Null(city.Screen.Find("objImpressPanel/btnImpressNormal"));
         Assert.NotNull(city.Screen.Find("objImpressPanel/btnRecharge"));   // a next VIP level (Vip rows): recharging raises the limit
+        Assert.Equal("VIP1可多膜拜1次", city.Text("objImpressPanel/vipPrivilegeCtrl/tipTextLabel"));
     }
 
     [Fact]
