@@ -25,7 +25,7 @@ public class ChatTests : IClassFixture<InCity>
         Assert.Equal("Hello world", city.Text("grid/3/contentLabel"));
         Assert.Equal(2, Servers.Game.Broadcast.FreeLeft(city.Role));
         Assert.Equal(2, SystemDataCenter.freeChatTimes);
-        Assert.Equal("Stand-in1喊道：Hello world", city.Text("UIPlayerHornPanel/containerPanel/TopPlayerNotice/label"));
+        Assert.Equal("玩家1喊道：Hello world", city.Text("UIPlayerHornPanel/containerPanel/TopPlayerNotice/label"));
         Assert.Contains("5点刷新", city.Text("UISystemHornPanel/containerPanel/TopSystemNotice/label"));
     }
 

@@ -116,7 +116,7 @@ public class ContestTests : IClassFixture<InCity>
         game.Click("tabCtrl/tabMainField");
         game.Until(() => game.Screen.Find("preelectionGroup/resultList") != null);
         Assert.Equal("第1轮战斗结束", game.Text("preelectionGroup/fightStateLable"));
-        game.Until(() => game.Text("preelectionGroup/resultList").Contains("Stand-in"));
+        game.Until(() => game.Text("preelectionGroup/resultList").Contains("玩家"));
     }
 
     [Fact]

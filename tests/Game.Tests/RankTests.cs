@@ -22,7 +22,7 @@ public class RankTests : IClassFixture<InCity>
         Others[] ranked = Others.Of(city.Boot.Game).Select(o => Others.Facing(city.Role, o)).OrderByDescending(o => o.Power).ToArray();
         int at = ranked.Count(o => o.Power > own);
         Assert.Equal(ranked[0].Info.name, city.Text("rankGrid/0/nameLabel"));
-        Assert.Equal("Stand-in1", city.Text("rankGrid/" + at + "/nameLabel"));
+        Assert.Equal("玩家1", city.Text("rankGrid/" + at + "/nameLabel"));
         Assert.Equal(power, city.Text("rankGrid/" + at + "/fightLabel"));
         city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == (at + 1).ToString());
         Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));

@@ -21,7 +21,7 @@ public class RedPacketTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("gridRedPacket/2") != null);
         Assert.Equal("5个红包，已被抢3个", city.Text("UIredpacketlist/lblResourceDes"));
         Assert.Equal("10000", city.Text("UIredpacketlist/lblResourceNum"));    // 30000 left in 3 shares: twice the even part
-        Assert.Equal("Stand-in1", city.Text("gridRedPacket/2/lblRoleName"));
+        Assert.Equal("玩家1", city.Text("gridRedPacket/2/lblRoleName"));
         Assert.Equal(gold + 10000, city.Role.Res.gold);
         city.Click("gridRedPacket/2/objThanks");
         city.Until(() => city.Screen.Find("gridRedPacket/2/objThanksGray") != null);
