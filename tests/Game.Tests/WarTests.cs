@@ -32,11 +32,12 @@ public class WarTests : IClassFixture<InCity>
     }
 
     /// <summary>Starts the wave, posts the two heroes on the two tower slots (once: the server keeps the level's posting) and fights to the settlement.</summary>
-    private void Fight(bool post = false)
+    private void Fight(bool post = false, System.Action posting = null)
     {
         city.Click("objPT/ptChallengeBtn");
         Assert.True(city.Screen.Until("UIPostedPanel/btnFighting", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
+        posting?.Invoke();
         foreach (string slot in post ? new[] { "0 No Hero", "1 No Hero" } : new string[0])
         {
             Assert.True(city.Screen.Until(slot), city.Screen.Tree());
@@ -82,7 +83,14 @@ public class WarTests : IClassFixture<InCity>
     public void B_AWaveWonWithAHeartLostHasFewerStars()
     {
         // The detail of wave 102 is open (A); the runner of its rows reaches the end point once.
-        Fight();
+        // The runner is new there: the posting panel's monster button shows its card, a tap closes it.
+        Fight(posting: () =>
+        {
+            city.Click("UIPostedPanel/tutorialMonsterBtn");
+            Assert.Equal("特性：移动速度是小妖的四倍，直冲终点，冲过终点扣除1点终点生命", city.Text("MonsterTutorial/monsterSpecials"));
+            city.Click("MonsterTutorial");
+            city.Until(() => city.Screen.Find("MonsterTutorial") == null);
+        });
         Assert.True(city.Screen.Until("winPanel/backBtn"), city.Screen.Tree());
         Assert.Equal(2, War.Of(city.Role).Waves[102].star);
         Assert.Equal(103, city.Role.War.maxWave);
