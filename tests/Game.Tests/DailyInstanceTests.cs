@@ -59,6 +59,7 @@ public class DailyInstanceTests : IClassFixture<InCity>
         int stamina = city.Role.Physical.physical;
         city.Click("SceneUIPanelCity/CityKunLunMirror");
         city.Until(() => city.Screen.Find("challegeTimesGroup/challegeTimesLabel")?.GetComponent<UILabel>().text == "[ff1f00]0[-]");
+        Assert.Equal("VIP1每日可多挑战1次", city.Text("DailyInstance(Clone)/vipPrivilegeCtrl/tipTextLabel"));
         city.Click("DailyInstance(Clone)/scrollView/instanceItemGrid/0");
         city.Click("DailyInstanceChoice(Clone)/scrollView/instanceItemGrid/0");
         Assert.Equal(StormLocalization.Get("DailyInstance_Tip_1"), city.Text("DailyInstanceChoice(Clone)/titleLabel"));
@@ -76,6 +77,7 @@ public class DailyInstanceTests : IClassFixture<InCity>
         Send("DailyInstance(Clone)/challegeTimesGroup/btnAdd");
         Assert.True(city.Screen.Until("UIDailyBuyChallege(Clone)/btnOk"), city.Screen.Tree());
         city.Screen.Frames(30);
+        Assert.Equal("VIP1可多购买1次", city.Text("UIDailyBuyChallege(Clone)/vipPrivilegeTipCtrl/tipTextLabel"));
         Send("UIDailyBuyChallege(Clone)/btnOk");
         city.Until(() => city.Text("challegeTimesGroup/challegeTimesLabel") == "[5eff19]1[-]");
         Assert.Equal(diamond - 20, city.Role.Res.diamond);

@@ -57,6 +57,7 @@ public class PhysicalTests : IClassFixture<InCity>
         Assert.Equal(diamonds - 50, city.Role.Res.diamond);
         // The day's buys are the VIP row's buyPhysical, as its perk text says (VIP0: 2).
         Assert.Equal("今日还可购买1/2次", city.Text("StrengthEnergyBuyPanel(Clone)/labelVip"));
+        Assert.Equal("VIP1可多购买1次", city.Text("StrengthEnergyBuyPanel(Clone)/privilegeTipCtrl/tipTextLabel"));
         city.Click("StrengthEnergyBuyPanel(Clone)/useBtn");
         Assert.Equal("1", city.Text("BagBatchUse(Clone)/numberLabel"));
         city.Click("BagBatchUse(Clone)/confirmBtn");
