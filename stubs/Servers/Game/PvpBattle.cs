@@ -145,7 +145,7 @@ namespace Servers.Game
 
         private static HeroBean HeroBeanOf(Fighter f) => new HeroBean
         {
-            heroKey = f.Bean.key, heroId = f.Bean.heroId, fightCap = f.MaxHp / 10 + f.Attack + f.Armor, baseHp = f.MaxHp,
+            heroKey = f.Bean.key, heroId = f.Bean.heroId, fightCap = f.Bean.fightPower > 0 ? f.Bean.fightPower : f.MaxHp / 10 + f.Attack + f.Armor, baseHp = f.MaxHp,
             traitLv = f.Bean.traitLv, skillId = f.Bean.heroSkillList.Count > 0 ? f.Bean.heroSkillList[0].skillId : 0, skillNum = f.Bean.heroSkillList.Count,
         };
     }
