@@ -52,6 +52,8 @@ public class ClubBattleTests : IClassFixture<InCity>
         ClubHeroHelpInfo mine = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).Helps[city.Role.Info.roleKey];
         Assert.Equal(11, mine.castleId);
         Assert.Equal("[fc62eb]Aldric[-]", city.Text("slots/slot0/heroPortrait/heroName"));
+        // Aldric's hero as the role meets Aldric (Others.Facing): the power of his first hero met, 140% of the role's strongest.
+        Assert.Equal(Key("RankingTabPower") + Others.Facing(city.Role, Others.Get(city.Role.Server, 900001)).Lineup[0].fightPower, city.Text("slots/slot0/heroPortrait/heroPower"));
         Assert.Equal("[fc62eb]" + mine.roleName + "[-]", city.Text("slots/slot1/heroPortrait/heroName"));
 
         // A post with the changeHero right takes a castle's hero down to the idle ones and up again.
@@ -138,7 +140,9 @@ public class ClubBattleTests : IClassFixture<InCity>
     [Fact]
     public void C_TheFirstCastleTakenOnTheServerIsTheLevelsFirstKill()
     {
-        // Aldric's hero joins the lineup, a challenge is bought and the boss falls.
+        // Aldric's hero joins the lineup, a challenge is bought and the boss falls (the role's heroes trained, so Aldric's as met too).
+        foreach (HeroAttributeBean hero in Heroes.Of(city.Role).List)
+            hero.attack = 50000;
         int diamonds = city.Role.Res.diamond;
         city.Click("castles/castle1");
         city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");

@@ -25,6 +25,19 @@ namespace Servers.Game
             public short Title;
             public int Total, Cur, Today;
             public DateTime LastLogin;
+
+            /// <summary>The member as the role meets it: another role at the level and power that Others.Facing gives it, a player as kept.</summary>
+            public Member SeenBy(Role role)
+            {
+                Others other = Others.Get(role.Server, Uid);
+                if (other == null)
+                    return this;
+                Others faced = Others.Facing(role, other);
+                Member seen = (Member)MemberwiseClone();
+                seen.Lv = faced.Info.lv;
+                seen.Power = (int)faced.Power;
+                return seen;
+            }
         }
 
         public class Data
@@ -74,13 +87,13 @@ namespace Servers.Game
             return clubs;
         }
 
-        /// <summary>The other roles in no club apply to a club that asks for applications and admits their level.</summary>
-        private static void OthersApply(GameServer server, Data c)
+        /// <summary>The other roles in no club apply to a club that asks for applications and admits their level (as the role that sets the club meets them).</summary>
+        private static void OthersApply(Role role, Data c)
         {
             if (c.LimitCond != ClubDataCenter.NEED_APPLY)
                 return;
-            foreach (Others o in Others.Of(server).Where(o => o.Info.clubId == 0 && o.Info.lv >= c.LimitLv && o.Info.vipLv >= c.LimitVip && c.Applicants.All(a => a.Uid != o.Info.roleKey)))
-                c.Applicants.Add(new Member { Uid = o.Info.roleKey, Name = o.Info.name, Image = o.Info.image, Lv = o.Info.lv, Vip = o.Info.vipLv, Power = (int)o.Power, Title = ClubDataCenter.JOB_DIZI, LastLogin = server.Now });
+            foreach (Others o in Others.Of(role.Server).Where(o => o.Info.clubId == 0 && Others.Facing(role, o).Info.lv >= c.LimitLv && o.Info.vipLv >= c.LimitVip && c.Applicants.All(a => a.Uid != o.Info.roleKey)))
+                c.Applicants.Add(new Member { Uid = o.Info.roleKey, Name = o.Info.name, Image = o.Info.image, Lv = o.Info.lv, Vip = o.Info.vipLv, Power = (int)o.Power, Title = ClubDataCenter.JOB_DIZI, LastLogin = role.Server.Now });
         }
 
         private static Member NewMember(Role role, short title) => new Member { Uid = role.Info.roleKey, Name = role.Info.name, Image = role.Info.image, Lv = role.Info.lv, Vip = role.Info.vipLv, Title = title, LastLogin = role.Server.Now };
@@ -264,7 +277,7 @@ namespace Servers.Game
                     club = new Data { Id = Of(s.Server).Max(c => c.Id) + 1, Name = req.clumName, Flag = req.clubFlag, LimitCond = req.limitCond, LimitLv = req.limitLv, LimitVip = req.limitVipLv, Day = s.Server.Today };
                     Of(s.Server).Add(club);
                     Join(s.Role, club, ClubDataCenter.JOB_ZHANGMEN);
-                    OthersApply(s.Server, club);
+                    OthersApply(s.Role, club);
                     s.Role.PushRes();
                 }
                 s.Send(NetMessageType.GC_Create_Club, new GC_Create_Club_Msg { feedback = code, clubId = club?.Id ?? 0 });
@@ -290,7 +303,7 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Get_Club_Member_Info, new GC_Get_Club_Member_Info_Msg
                 {
                     feedback = code,
-                    clubMemberList = c == null ? new List<ClubMemberInfoBean>() : c.Members.Select(x => new ClubMemberInfoBean
+                    clubMemberList = c == null ? new List<ClubMemberInfoBean>() : c.Members.Select(x => x.SeenBy(s.Role)).Select(x => new ClubMemberInfoBean
                     {
                         uid = x.Uid, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, vipLv = x.Vip, title = x.Title, totalContribute = x.Total, todayContribute = x.Today,
                         lastLoginTime = MillisOf(x.LastLogin), isOnline = (short)(x == me ? 1 : 0), fightPower = x.Power
@@ -305,7 +318,7 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_Get_Apply_Info, new GC_Get_Apply_Info_Msg
                 {
                     feedback = code,
-                    applyMemberList = c == null ? new List<ApplyMemberInfoBean>() : c.Applicants.Select(x => new ApplyMemberInfoBean { uid = x.Uid, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, vipLv = x.Vip, fightPower = x.Power }).ToList()
+                    applyMemberList = c == null ? new List<ApplyMemberInfoBean>() : c.Applicants.Select(x => x.SeenBy(s.Role)).Select(x => new ApplyMemberInfoBean { uid = x.Uid, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, vipLv = x.Vip, fightPower = x.Power }).ToList()
                 });
             });
             server.On(NetMessageType.CG_Modify_Club_Affiche, (s, m) =>
@@ -341,7 +354,7 @@ namespace Servers.Game
                     c.LimitCond = req.limitCond;
                     c.LimitLv = req.limitLv;
                     c.LimitVip = req.limitVip;
-                    OthersApply(s.Server, c);
+                    OthersApply(s.Role, c);
                     PushClub(s, c);
                 }
                 s.Send(NetMessageType.GC_Modify_Club_Apply, new GC_Modify_Club_Apply_Msg { feedback = code, clubLimitJoinBean = c == null ? new ClubLimitJoinBean() : Bean(s, c).clubLimitJoinBean });

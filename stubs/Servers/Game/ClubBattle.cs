@@ -112,6 +112,10 @@ namespace Servers.Game
             return bean;
         }
 
+        /// <summary>A lent hero as the role meets it: another role's at its share of the role's power (Others.Facing of that role lending the one hero).</summary>
+        private static ClubHeroHelpInfo Seen(Role role, ClubHeroHelpInfo h) => Others.Get(role.Server, h.rolekey) is Others o
+            ? new ClubHeroHelpInfo { rolekey = h.rolekey, roleName = h.roleName, castleId = h.castleId, isComplete = h.isComplete, heroDetailed = Lent(role.Server, Others.Facing(role, new Others { Info = o.Info, Lineup = { h.heroDetailed } }).Lineup[0]) } : h;
+
         public static State Of(Role role)
         {
             State st = role.State<State>();
@@ -228,7 +232,7 @@ namespace Servers.Game
                 }
                 s.Send(NetMessageType.GC_Club_Battle_Status, new GC_Club_Battle_Status_Msg { status = Status(s.Server) });
                 s.Send(NetMessageType.GC_Club_Level_Info, new GC_Club_Level_Info_Msg { openLevel = fb.OpenLevel, activeLevel = fb.FightLevel, selectLevel = fb.SelectLevel });
-                s.Send(NetMessageType.GC_Club_HeroHelpList_Show, new GC_Club_HeroHelpList_Show_Msg { clubHeroHelpInfoList = fb.Helps.Values.ToList() });
+                s.Send(NetMessageType.GC_Club_HeroHelpList_Show, new GC_Club_HeroHelpList_Show_Msg { clubHeroHelpInfoList = fb.Helps.Values.Select(h => Seen(s.Role, h)).ToList() });
                 SendInspire(s);
                 // The helping members' inspires (the other roles never inspire).
                 s.Send(NetMessageType.GC_Club_Battle_InspireList, new GC_Club_Battle_InspireList_Msg { clubHeroInspireInfoList = fb.Helps.Keys.Select(k => new ClubHeroInspireInfo { rolekey = k, inspireCount = s.Server.RoleByKey(k) is Role r ? Of(r).Inspired : 0 }).ToList() });
@@ -244,7 +248,7 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Club_Get_Help_Hero, (s, m) =>
             {
                 CG_Club_Get_Help_Hero_Msg req = s.Read<CG_Club_Get_Help_Hero_Msg>(m);
-                ClubHeroHelpInfo h = Mine(s, req.clubId, out Club.Data club)?.Helps.GetValueOrDefault(req.rolekey);
+                ClubHeroHelpInfo h = Mine(s, req.clubId, out Club.Data club)?.Helps.GetValueOrDefault(req.rolekey) is ClubHeroHelpInfo lent ? Seen(s.Role, lent) : null;
                 s.Send(NetMessageType.GC_Club_Help_Hero, new GC_Club_Help_Hero_Msg { feedback = h == null ? NotYours : 0, clubHeroHelpInfo = h ?? new ClubHeroHelpInfo { roleName = string.Empty, heroDetailed = new HeroAttributeBean { finishFateIds = string.Empty } } });
             });
             server.On(NetMessageType.CG_Club_Help_Hero, (s, m) =>
@@ -321,7 +325,7 @@ namespace Servers.Game
                 CG_Club_Battle_Challenge_Msg req = s.Read<CG_Club_Battle_Challenge_Msg>(m);
                 Fb fb = Mine(s, req.clubId, out Club.Data club);
                 ClubBattleTemplateVO row = fb == null || fb.Helps.GetValueOrDefault(s.Role.Info.roleKey)?.castleId != req.castleId ? null : Castles(s.Server, fb).FirstOrDefault(r => r.castleID == req.castleId);
-                List<HeroAttributeBean> lineup = (Of(s.Role).Pvp.GetValueOrDefault(req.castleId) ?? new List<HeroXYInfo>()).Select(x => fb.Helps.GetValueOrDefault(x.key)).Where(h => h?.castleId == req.castleId).Select(h => h.heroDetailed).ToList();
+                List<HeroAttributeBean> lineup = (Of(s.Role).Pvp.GetValueOrDefault(req.castleId) ?? new List<HeroXYInfo>()).Select(x => fb.Helps.GetValueOrDefault(x.key)).Where(h => h?.castleId == req.castleId).Select(h => Seen(s.Role, h).heroDetailed).ToList();
                 int code = row == null || !PveDone(fb, row) || Killed(fb, row) || lineup.Count == 0 ? NotYours : Status(s.Server) != Fighting ? NotNow : Left(s.Role) <= 0 ? NoChallenges : Session.Success;
                 s.Send(NetMessageType.GC_Club_Battle_Challenge, new GC_Club_Battle_Challenge_Msg { feedback = code, castleId = req.castleId, clubWaveType = req.clubWaveType });
                 if (code != Session.Success)

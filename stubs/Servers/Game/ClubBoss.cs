@@ -156,7 +156,7 @@ namespace Servers.Game
                     feedback = club == null ? Club.NoSuchClub : 0,
                     hurtList = boss == null ? new List<RoleHurtBean>() : boss.Hurt.OrderByDescending(h => h.Value).Select(h => (h, x: club.Of(h.Key))).Where(t => t.x != null).Select(t => new RoleHurtBean
                     {
-                        uid = t.x.Uid, name = t.x.Name, image = t.x.Image, level = t.x.Lv, vipLevel = t.x.Vip, hurtTotal = t.h.Value, dareTotal = boss.Dares.TryGetValue(t.x.Uid, out int n) ? n : 0,
+                        uid = t.x.Uid, name = t.x.Name, image = t.x.Image, level = t.x.SeenBy(s.Role).Lv, vipLevel = t.x.Vip, hurtTotal = t.h.Value, dareTotal = boss.Dares.TryGetValue(t.x.Uid, out int n) ? n : 0,
                     }).ToList(),
                 });
             });

@@ -81,7 +81,7 @@ namespace Servers.Game
                              .Select(x => (x, n: s.Server.RoleByKey(x.Uid)?.State<State>().Banked ?? 0)).OrderByDescending(t => t.n))
                     reply.clubDiceRoleList.Add(new ClubDiceRoleBean
                     {
-                        roleKey = x.x.Uid, rank = ++rank, roleName = x.x.Name, roleLevel = x.x.Lv, roleVip = x.x.Vip, image = x.x.Image, roleImageCount = x.n,
+                        roleKey = x.x.Uid, rank = ++rank, roleName = x.x.Name, roleLevel = x.x.SeenBy(s.Role).Lv, roleVip = x.x.Vip, image = x.x.Image, roleImageCount = x.n,
                     });
                 s.Send(NetMessageType.GC_Club_Show_Image, reply);
             });

@@ -185,7 +185,7 @@ namespace Servers.Game
                     clubGiftRankList = club == null ? new List<ClubGiftRankBean>() : club.Members.Where(x => counts.ContainsKey(x.Uid))
                         .OrderByDescending(x => diamonds.TryGetValue(x.Uid, out int d) ? d : 0).ThenByDescending(x => counts[x.Uid]).Select(x => new ClubGiftRankBean
                         {
-                            uid = x.Uid, rank = ++rank, headIcon = x.Image, roleName = x.Name, roleLv = x.Lv, roleVipLv = x.Vip, giftNum = counts[x.Uid], diamondNum = diamonds.TryGetValue(x.Uid, out int n) ? n : 0,
+                            uid = x.Uid, rank = ++rank, headIcon = x.Image, roleName = x.Name, roleLv = x.SeenBy(s.Role).Lv, roleVipLv = x.Vip, giftNum = counts[x.Uid], diamondNum = diamonds.TryGetValue(x.Uid, out int n) ? n : 0,
                         }).ToList(),
                 });
             });
@@ -199,7 +199,7 @@ namespace Servers.Game
                     feedback = p == null ? NotReached : 0,
                     clubGiftRewardList = p == null ? new List<ClubGiftRewardBean>() : p.Grabs.Select(g => new ClubGiftRewardBean
                     {
-                        uid = g.who.Uid, headIcon = g.who.Image, lv = g.who.Lv, vipLv = g.who.Vip, roleName = g.who.Name, itemType = p.Row.feeRewardType, itemId = p.Row.feeRewardID, itemNum = (int)g.count,
+                        uid = g.who.Uid, headIcon = g.who.Image, lv = g.who.SeenBy(s.Role).Lv, vipLv = g.who.Vip, roleName = g.who.Name, itemType = p.Row.feeRewardType, itemId = p.Row.feeRewardID, itemNum = (int)g.count,
                     }).ToList(),
                 });
             });

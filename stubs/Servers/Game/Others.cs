@@ -35,11 +35,11 @@ namespace Servers.Game
             return lineup.Count > 0 ? lineup : Heroes.Of(role).List.OrderByDescending(h => PvpBattle.PowerOf(role.Server, h)).Take(5).ToList();
         }
 
-        /// <summary>The other role as the role meets it: its place among the server's others sets its share of the role's power.</summary>
+        /// <summary>The other role as the role meets it: its place among the server's others (by its key, so also a part of its lineup, as a lent hero) sets its share of the role's power.</summary>
         public static Others Facing(Role role, Others other)
         {
             List<Others> all = Of(role.Server);
-            int i = all.IndexOf(other);
+            int i = all.FindIndex(o => o.Info.roleKey == other.Info.roleKey);
             return i < 0 ? other : Facing(role, other, 1.4 - 0.8 * i / Math.Max(1, all.Count - 1));
         }
 
