@@ -146,6 +146,9 @@ public class ClubBattleTests : IClassFixture<InCity>
         int diamonds = city.Role.Res.diamond;
         city.Click("castles/castle1");
         city.Until(() => city.Screen.Find("ClubFbPVPPanel(Clone)/lblTodayCanFightTimes")?.GetComponent<UILabel>().text == "0/1");
+        // B's challenge ranks the role first, with the hp (per cent, rounded up) it left the boss.
+        long left = Servers.Game.ClubBattle.Of(city.Role.Server, Club.ClubOf(city.Role)).BossHp[11];
+        Assert.Equal(string.Format(Key("club_pvpresult_remainHp"), (left * 100 + 41999) / 42000), city.Text("ranks/rank1/remainHpLabel"));
         // Back from B's fight, the boss panel shows B's inspire again (the status reply of the tap brings it).
         Assert.Equal(string.Format(Key("club_battle_pvp_inspire_percent"), 5), city.Text("ClubFbPVPPanel(Clone)/inspirePercentage"));
         city.Click("ClubFbPVPPanel(Clone)/btnChangeTeam");

@@ -38,9 +38,10 @@ namespace Servers.Game
             public DateTime Day;
             public int OpenLevel = 1, SelectLevel = 1, FightLevel = 1;
             public Dictionary<long, ClubHeroHelpInfo> Helps = new Dictionary<long, ClubHeroHelpInfo>();
-            /// <summary>Each castle's boss hp left (once its PVE is complete) and each member's damage to it.</summary>
+            /// <summary>Each castle's boss hp left (once its PVE is complete), each member's damage to it and the hp its latest challenge left.</summary>
             public Dictionary<int, long> BossHp = new Dictionary<int, long>();
             public Dictionary<int, Dictionary<long, long>> Damage = new Dictionary<int, Dictionary<long, long>>();
+            public Dictionary<(int, long), long> LeftAt = new Dictionary<(int, long), long>();
         }
 
         public class State
@@ -89,6 +90,7 @@ namespace Servers.Game
                 fb.FightLevel = fb.SelectLevel;
                 fb.BossHp.Clear();
                 fb.Damage.Clear();
+                fb.LeftAt.Clear();
                 foreach (ClubHeroHelpInfo h in fb.Helps.Values)
                     h.isComplete = 0;
             }
@@ -167,7 +169,7 @@ namespace Servers.Game
             long max = Math.Max(1, Boss(server, row).hp);
             int rank = 0;
             return (fb.Damage.TryGetValue(row.castleID, out var d) ? d : new Dictionary<long, long>()).OrderByDescending(x => x.Value)
-                .Select(x => new ClubBattlePvpRankInfo { rolekey = x.Key, roleName = fb.Helps.TryGetValue(x.Key, out var h) ? h.roleName : string.Empty, rank = ++rank, percentageHp = (int)(x.Value * 100 / max) }).ToList();
+                .Select(x => new ClubBattlePvpRankInfo { rolekey = x.Key, roleName = fb.Helps.TryGetValue(x.Key, out var h) ? h.roleName : string.Empty, rank = ++rank, percentageHp = (int)((fb.LeftAt[(row.castleID, x.Key)] * 100 + max - 1) / max) }).ToList();
         }
 
         private static ClubCastleInfo Castle(Role role, Fb fb, ClubBattleTemplateVO row)
@@ -343,6 +345,7 @@ namespace Servers.Game
                 if (!fb.Damage.ContainsKey(row.castleID))
                     fb.Damage[row.castleID] = new Dictionary<long, long>();
                 fb.Damage[row.castleID][s.Role.Info.roleKey] = fb.Damage[row.castleID].GetValueOrDefault(s.Role.Info.roleKey) + hurt;
+                fb.LeftAt[(row.castleID, s.Role.Info.roleKey)] = fb.BossHp[row.castleID];
                 if (Castles(s.Server, fb).All(r => Killed(fb, r)) && Level(s.Server, fb.FightLevel + 1) != null)
                     fb.OpenLevel = Math.Max(fb.OpenLevel, fb.FightLevel + 1);
                 var end = new GC_War_End_Msg { win = Killed(fb, row) ? 1 : 0, num = 1, RewardsList = { new RewardsInfo() } };
