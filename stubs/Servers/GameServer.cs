@@ -50,6 +50,7 @@ namespace Servers
 
         private readonly Dictionary<short, Action<Session, MsgReader>> handlers = new Dictionary<short, Action<Session, MsgReader>>();
         private readonly List<Action<Session>> loginPushes = new List<Action<Session>>();
+        private readonly List<Action<Session>> dayChangePushes = new List<Action<Session>>();
         private readonly Dictionary<string, string> sessionUsers = new Dictionary<string, string>();
         private int sessions;
         private readonly AccountStore accounts;
@@ -70,7 +71,24 @@ namespace Servers
 
         internal void PushLogin(Session session)
         {
+            session.Role.State<DaySeen>().Day = Today;
             foreach (Action<Session> push in loginPushes)
+                push(session);
+        }
+
+        /// <summary>Registers what a group pushes at the client's time check once the server's day has changed: the daily counts the client keeps and does not ask for again by itself.</summary>
+        public void AtDayChange(Action<Session> push) => dayChangePushes.Add(push);
+
+        /// <summary>The server's day of the role's last login pushes or day change pushes.</summary>
+        private class DaySeen { public DateTime Day; }
+
+        internal void PushDayChange(Session session)
+        {
+            DaySeen seen = session.Role.State<DaySeen>();
+            if (seen.Day == default || seen.Day == Today)
+                return;
+            seen.Day = Today;
+            foreach (Action<Session> push in dayChangePushes)
                 push(session);
         }
 

@@ -417,6 +417,16 @@ public class WarTests : IClassFixture<InCity>
         city.Until(() => city.Text("objPT/lblCanFightTimes") == "10/10");
         Assert.Equal(diamond - 50, city.Role.Res.diamond);
         Assert.Equal(1, War.Of(city.Role).Waves[101].resetTimes);
+
+        // The next server day the heartbeat's answer brings the day's tries: the wave's on screen, the elite and nightmare ones (H, I, L) in the role's war.
+        city.Click("objPT/btnSaoDangTimes");
+        city.Click("FbSaoDangResultpanel/btnOK");
+        Assert.Equal("9/10", city.Text("objPT/lblCanFightTimes"));
+        city.Role.Server.ClockShift = city.Role.Server.NextDay - System.DateTime.Now;
+        SystemCGMessage.CG_Sys_GetTime(false);
+        city.Until(() => city.Text("objPT/lblCanFightTimes") == "10/10");
+        Assert.Equal(0, RoleDataCenter.roleInfoData.roleWarBean.eliteWaveUseTimes + RoleDataCenter.roleInfoData.roleWarBean.hardWaveUseTimes);
+        city.Role.Server.ClockShift = System.TimeSpan.Zero;
         city.Click("FbWaveDetailUIpanel/btnClose");
         city.Click("FbLevelUIPanel/btnClose");
     }

@@ -1,5 +1,5 @@
 // Stand-in for the game server: the key exchange, the role's loading at entry (with every group's
-// login pushes) and the clock.
+// login pushes) and the clock (with every group's day change pushes).
 using System;
 using System.Linq;
 using com.game.module.net;
@@ -33,7 +33,7 @@ namespace Servers.Game
             {
                 s.Read<CG_Sys_GetTime_Msg>(m);
                 s.Send(NetMessageType.GC_System_Time, new GC_System_Time_Msg { time = new DateTimeOffset(s.Server.Now).ToUnixTimeMilliseconds() });
-                Mall.AtDayChange(s);
+                s.Server.PushDayChange(s);
                 Physical.AtTimeCheck(s);
             });
         }

@@ -28,6 +28,7 @@ namespace Servers.Game
         public override void Register(GameServer server)
         {
             server.AtLogin(SendList);
+            server.AtDayChange(SendList);
             server.On(NetMessageType.CG_Buy_Mall, (s, m) =>
             {
                 CG_Buy_Mall_Msg req = s.Read<CG_Buy_Mall_Msg>(m);
@@ -41,17 +42,6 @@ namespace Servers.Game
         {
             mallInfoList = s.Server.Tables.Rows<PvPshopTemplateVO>().Select(row => Info(s.Role, row)).ToList()
         });
-
-        /// <summary>
-        /// The list again, with the heartbeat's time, once the server's day or week has changed since the
-        /// role's last: the client never asks for it, so its daily and weekly rows stayed sold out.
-        /// </summary>
-        public static void AtDayChange(Session s)
-        {
-            State state = s.Role.State<State>();
-            if (state.Day != s.Server.Today || state.Week != s.Server.Week)
-                SendList(s);
-        }
 
         private static int Bought(Role role, int shopId) => StateOf(role).Bought.TryGetValue(shopId, out int n) ? n : 0;
 

@@ -3,7 +3,8 @@
 // posted heroes, the battle report that the client's own battle engine sends and its settlement
 // (stars, exp, gold and the drops of the rows), the star chests, sweeps and resets. Elite (isXtreme 3)
 // and nightmare (isXtreme 4) waves: a won wave opens the elite wave its row names (xtremeWave) and an
-// elite wave the nightmare one (hardWaveID); they are pushed at login and after each change, fought
+// elite wave the nightmare one (hardWaveID); they are pushed at login, after each change and at the
+// server's day change (with the levels' waves and the role's war, the day's tries afresh), fought
 // while the function of their NewFunction row is open and the day's tries last (the constant row's
 // eliteBattle / hardBattle plus those bought, by the BattleReset rows up to the VIP row), their chapter
 // chests by the BattleChapter rows. A wave with a BattlePvPCheck row is opened by a PvP fight of the
@@ -59,6 +60,15 @@ namespace Servers.Game
             {
                 s.Send(NetMessageType.GC_War_Xtreme_Info, new GC_War_Xtreme_Info_Msg { maxWaveId = s.Role.War.maxWaveEssence, WaveInfoList = Waves(s.Role, Elite), eliteWaveGiftList = Gifts(s.Role, Elite) });
                 s.Send(NetMessageType.GC_War_HardWave_Info, new GC_War_HardWave_Info_Msg { maxWaveId = s.Role.War.maxHardWave, WaveInfoList = Waves(s.Role, Nightmare), hardWaveGiftList = Gifts(s.Role, Nightmare) });
+            });
+            server.AtDayChange(s =>
+            {
+                // The day's tries and resets afresh, where the client keeps them: each level it asked for once, the elite and nightmare lists and the role's war.
+                foreach (int level in Of(s.Role).Waves.Keys.Select(id => Row(s.Role, id)).Where(r => r?.isXtreme <= 1).Select(r => r.levelID).Distinct().ToList())
+                    s.Send(NetMessageType.GC_War_Info, Info(s.Role, level));
+                s.Send(NetMessageType.GC_UpdateWar_Xtreme_Info, new GC_UpdateWar_Xtreme_Info_Msg { WaveInfoList = Waves(s.Role, Elite) });
+                s.Send(NetMessageType.GC_UpdateWar_HardWave_Info, new GC_UpdateWar_HardWave_Info_Msg { WaveInfoList = Waves(s.Role, Nightmare) });
+                s.Send(NetMessageType.GC_Update_RoleWar, new GC_Update_RoleWar_Msg { roleWarBean = s.Role.War });
             });
             server.On(NetMessageType.CG_War_Info, (s, m) => s.Send(NetMessageType.GC_War_Info, Info(s.Role, s.Read<CG_War_Info_Msg>(m).LevelId)));
             server.On(NetMessageType.CG_War_Start, (s, m) =>
