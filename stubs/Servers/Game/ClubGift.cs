@@ -5,7 +5,8 @@
 // each grab (CG_GetClubGift, once per role and packet) takes the rest over the shares left times a
 // ratio drawn between the row's minRatio and maxRatio per cent, the last grab the rest. Sends and
 // grabs a day are the ClubConstant row's sendFeeLimit and getFeeLimit. The lists go out at
-// CG_Enter_Club (Load), the changes as the ClubGift updates to the server's roles in the club.
+// CG_Enter_Club (Load) and at the server's day change, the changes as the ClubGift updates to the
+// server's roles in the club.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -117,6 +118,12 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
+            // The day's club packets and counts, where the client asks at its entry into the club only.
+            server.AtDayChange(s =>
+            {
+                if (Club.MemberOf(s.Role) != null)
+                    Load(s, Club.ClubOf(s.Role));
+            });
             server.On(NetMessageType.CG_SendClubGift, (s, m) =>
             {
                 CG_SendClubGift_Msg req = s.Read<CG_SendClubGift_Msg>(m);

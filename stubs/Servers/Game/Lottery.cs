@@ -1,7 +1,8 @@
 // Stand-in for the game server's treasure draw (LotteryGCHandler): the draws with their free uses
-// and cooldowns (CG_Show_Lottery), a single or ten draw (CG_Lottery) that takes the free use, the
-// tickets or the diamonds of the Lottery row and gives what the ItemLibrary rows' weights draw,
-// and the server-wide log of the draws whose rows are announced (CG_Get_Lottery_BroadCast).
+// and cooldowns (CG_Show_Lottery, and at the server's day change), a single or ten draw (CG_Lottery)
+// that takes the free use, the tickets or the diamonds of the Lottery row and gives what the
+// ItemLibrary rows' weights draw, and the server-wide log of the draws whose rows are announced
+// (CG_Get_Lottery_BroadCast).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,10 +48,13 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Show_Lottery, (s, m) =>
             {
                 s.Read<CG_Show_Lottery_Msg>(m);
-                GC_Show_Lottery_Msg reply = new GC_Show_Lottery_Msg();
-                foreach (LotteryTemplateVO row in s.Server.Tables.Rows<LotteryTemplateVO>())
-                    reply.lotteryList.Add(new LotteryInfo { id = row.ID, leftTimes = LeftTimes(s.Role, row), freeCdTime = FreeCd(s.Role, row) });
-                s.Send(NetMessageType.GC_Show_Lottery, reply);
+                Show(s);
+            });
+            // The day's free draws back, where the client asks again only when a cooldown ends or at its entry into the city.
+            server.AtDayChange(s =>
+            {
+                if (s.Role.OpenFunctions.Contains((int)EmFunctionPointType.Lottery))
+                    Show(s);
             });
             server.On(NetMessageType.CG_Lottery, (s, m) =>
             {
@@ -73,6 +77,14 @@ namespace Servers.Game
                 lock (log) reply.lotteryMsgList.AddRange(log);
                 s.Send(NetMessageType.GC_Get_Lottery_BroadCast, reply);
             });
+        }
+
+        private static void Show(Session s)
+        {
+            GC_Show_Lottery_Msg reply = new GC_Show_Lottery_Msg();
+            foreach (LotteryTemplateVO row in s.Server.Tables.Rows<LotteryTemplateVO>())
+                reply.lotteryList.Add(new LotteryInfo { id = row.ID, leftTimes = LeftTimes(s.Role, row), freeCdTime = FreeCd(s.Role, row) });
+            s.Send(NetMessageType.GC_Show_Lottery, reply);
         }
 
         private static int LeftTimes(Role role, LotteryTemplateVO row)

@@ -1,7 +1,7 @@
 // Stand-in for the game server's month cards (the client's MonthCardGCHandler group): the role's
-// cards at login (GC_Show_MonthCard_Info), a paid card pack adding 30 days (Charge credits it), and
-// the card's daily diamonds (the Charge row's monthCardDailyGet) claimed once a day (CG_Get_MonthCard),
-// refused a second time that day.
+// cards at login and at the server's day change (GC_Show_MonthCard_Info), a paid card pack adding
+// 30 days (Charge credits it), and the card's daily diamonds (the Charge row's monthCardDailyGet)
+// claimed once a day (CG_Get_MonthCard), refused a second time that day.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,7 +38,9 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
-            server.AtLogin(s => s.Send(NetMessageType.GC_Show_MonthCard_Info, new GC_Show_MonthCard_Info_Msg { monthCardList = s.Role.State<Cards>().List.Select(c => Info(c.Key, c.Value, s.Server.Today)).ToList() }));
+            Action<Session> show = s => s.Send(NetMessageType.GC_Show_MonthCard_Info, new GC_Show_MonthCard_Info_Msg { monthCardList = s.Role.State<Cards>().List.Select(c => Info(c.Key, c.Value, s.Server.Today)).ToList() });
+            server.AtLogin(show);
+            server.AtDayChange(show);
             server.On(NetMessageType.CG_Get_MonthCard, (s, m) =>
             {
                 var req = s.Read<CG_Get_MonthCard_Msg>(m);

@@ -77,6 +77,8 @@ namespace Servers.Game
 
         public override void Register(GameServer server)
         {
+            // The day's free stamina claimable again, where the client asks only when a point is due (never at the cap).
+            server.AtDayChange(s => s.Send(NetMessageType.GC_Update_Physical, new GC_Update_Physical_Msg { physicalInfo = Of(s.Role) }));
             server.On(NetMessageType.CG_Show_Physical, (s, m) =>
             {
                 s.Read<CG_Show_Physical_Msg>(m);

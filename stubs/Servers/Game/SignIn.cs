@@ -27,7 +27,13 @@ namespace Servers.Game
             server.On(NetMessageType.CG_Show_SignIn, (s, m) =>
             {
                 s.Read<CG_Show_SignIn_Msg>(m);
-                s.Send(NetMessageType.GC_Show_SignIn, new GC_Show_SignIn_Msg { signInList = List(s.Role.State<State>(), s.Server.Today) });
+                Show(s);
+            });
+            // The client asks at its entry into the city only: the day's sign-in would wait for the next.
+            server.AtDayChange(s =>
+            {
+                if (s.Role.OpenFunctions.Contains(FunctionId))
+                    Show(s);
             });
             server.On(NetMessageType.CG_SignIn, (s, m) =>
             {
@@ -67,6 +73,8 @@ namespace Servers.Game
                 s.Send(NetMessageType.GC_SignIn, reply);
             });
         }
+
+        private static void Show(Session s) => s.Send(NetMessageType.GC_Show_SignIn, new GC_Show_SignIn_Msg { signInList = List(s.Role.State<State>(), s.Server.Today) });
 
         /// <summary>
         /// The calendars the role signs on: the 7-day one until its seventh day is signed (and that day

@@ -1,7 +1,8 @@
 // Stand-in for the game server's daily chores (the daily half of the client's TaskGCHandler group):
 // the dailytask rows with the role's counts, which go up when the role does what a chore's "go"
 // function is (its travelID); a finished chore's reward, exp and points once; the point chests of
-// the dailychest rows once each; all of them a server day's.
+// the dailychest rows once each; all of them a server day's (the list goes out at login and again at
+// the server's day change, as the client never asks for it).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,7 @@ namespace Servers.Game
         public override void Register(GameServer server)
         {
             server.AtLogin(s => s.Send(NetMessageType.GC_DailyTask_List, List(s.Role)));
+            server.AtDayChange(s => s.Send(NetMessageType.GC_DailyTask_List, List(s.Role)));
             server.On(NetMessageType.CG_TaskDaily_Reward, (s, m) =>
             {
                 int id = s.Read<CG_TaskDaily_Reward_Msg>(m).taskId;
