@@ -5,7 +5,7 @@ namespace Servers.Game
 {
     public abstract class Group
     {
-        /// <summary>Registers the group's answers (GameServer.On) its login pushes (GameServer.AtLogin) and its day change pushes (GameServer.AtDayChange).</summary>
+        /// <summary>Registers the group's answers (GameServer.On), its login pushes (GameServer.AtLogin) and its day change pushes (GameServer.AtDayChange).</summary>
         public abstract void Register(GameServer server);
     }
 }
