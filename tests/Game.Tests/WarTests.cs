@@ -55,14 +55,18 @@ public class WarTests : IClassFixture<InCity>
     {
         int stamina = city.Role.Physical.physical;
         long gold = city.Role.Res.gold;
+        int exp = city.Role.Info.curExp, pool = city.Role.Res.expPool;
         OpenWave(1);
         Assert.Equal("6", city.Text("objConsumeTili/lblResumeTili"));
+        // The detail lists gold, the role's exp (level 30 times 6 stamina) and the heroes' exp, paid as listed.
+        Assert.Equal(new[] { "500", "180", "100" }, new[] { 1, 2, 3 }.Select(i => city.Text("FbWaveDetailUIpanel/awards/award" + i + "/lblNumber")));
         Assert.Equal("10/10", city.Text("objPT/lblCanFightTimes"));
 
         Fight(true);
         // The heroes attacked and their passive skills fired, as the client's record of the fight tells.
         Assert.Contains(WaveRecord.instance.warReportHero, h => h.reportActor.reportSkillList.Any(k => k.castCount > 0));
-        Assert.Equal("500", city.Text("winPanel/awardCtrlArray1/lblNumber"));
+        Assert.Equal(new[] { "500", "180", "100" }, new[] { 0, 1, 2 }.Select(i => city.Text("winPanel/awardCtrlArray" + i + "/lblNumber")));
+        Assert.Equal((exp + 180, pool + 100), (city.Role.Info.curExp, city.Role.Res.expPool));
         Assert.True(city.Screen.Until("winPanel/awardGrid/awardItem(Clone)"), city.Screen.Tree());
         Assert.Equal(stamina - 6, city.Role.Physical.physical);
         Assert.Equal(gold + 500, city.Role.Res.gold);
@@ -128,7 +132,7 @@ public class WarTests : IClassFixture<InCity>
         Assert.Equal("9/10", city.Text("objPT/lblCanFightTimes"));
         city.Click("objPT/btnSaoDangTimes");
         Assert.True(city.Screen.Until("superGridResultPanel/0/objRewardInfo"), city.Screen.Tree());
-        Assert.Equal("500", city.Text("superGridResultPanel/0/objRewardInfo/award1/lblNumber"));
+        Assert.Equal(new[] { "500", "180", "100" }, new[] { 0, 1, 2 }.Select(i => city.Text("superGridResultPanel/0/objRewardInfo/award" + i + "/lblNumber")));
         Assert.Equal(stamina - 6, city.Role.Physical.physical);
         Assert.Equal(gold + 500, city.Role.Res.gold);
         Assert.Equal(2, War.Of(city.Role).Waves[101].num);

@@ -58,6 +58,7 @@ namespace Servers.Game
                 case EItemType.ArtifactSsence: res.artifactessence += (int)count; break;
                 case EItemType.Mineral: res.mineral += (int)count; break;
                 case EItemType.RouletteScore: res.turntableessence += (int)count; break;
+                case EItemType.HeroExp: res.expPool += (int)count; break;
                 case EItemType.PlayerExp: role.AddExp((int)count); return;
                 case EItemType.Strength: Physical.Add(role, (int)count, 0); return;
                 case EItemType.Energy: Physical.Add(role, 0, (int)count); return;

@@ -363,13 +363,16 @@ namespace Servers.Game
             s.Send(NetMessageType.GC_War_End, end);
         }
 
-        /// <summary>The wave's exp and gold, and one drop of each of its spoils rows (by weight), given and listed.</summary>
+        /// <summary>The wave's gold, the role's exp (level times the wave's stamina) and the heroes' exp (its exp), as its detail lists them, and one drop of each of its spoils rows (by weight), given and listed.</summary>
         private static void Settle(Role role, BattleNormalSetVO row, List<RewardData> list)
         {
-            Items.Give(role, (int)EItemType.PlayerExp, 0, row.exp);
-            Items.Give(role, (int)EItemType.Gold, 0, row.money);
-            list.Add(new RewardData { rewardKind = (int)EItemType.PlayerExp, rewardCount = row.exp });
+            int playerExp = role.Info.lv * row.powerCast;
             list.Add(new RewardData { rewardKind = (int)EItemType.Gold, rewardCount = row.money });
+            list.Add(new RewardData { rewardKind = (int)EItemType.PlayerExp, rewardCount = playerExp });
+            list.Add(new RewardData { rewardKind = (int)EItemType.HeroExp, rewardCount = row.exp });
+            Items.Give(role, (int)EItemType.Gold, 0, row.money);
+            Items.Give(role, (int)EItemType.PlayerExp, 0, playerExp);
+            Items.Give(role, (int)EItemType.HeroExp, 0, row.exp);
             var random = new Random();
             foreach (string id in (row.spoils ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries))
             {
