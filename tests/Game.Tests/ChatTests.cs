@@ -16,7 +16,7 @@ public class ChatTests : IClassFixture<InCity>
     {
         city.Click("useHornTab/frameBg");
         city.Until(() => city.Screen.Find("useHornTab/bigWindow/List/grid/1") != null);
-        Assert.Equal("Hello from Brenna", city.Text("grid/1/contentLabel"));
+        Assert.Equal("军团招人，活跃的来！", city.Text("grid/1/contentLabel"));
         city.Click("useHornTab/bigWindow/itemIcon");
         Assert.Equal("3", city.Text("UseHornPanel/lblFreeTimes"));
         city.Screen.Run("type UseHornPanel/inputWords Hello world");
@@ -47,5 +47,19 @@ public class ChatTests : IClassFixture<InCity>
         city.Until(() => city.Screen.Find("UILogPanel/logText") != null);
         Assert.Equal("免费发言次数已用完，喇叭不足", city.Text("UILogPanel/logText"));
         Assert.Null(city.Screen.Find("grid/4"));
+    }
+
+    [Fact]
+    public void D_TheFreeSendsComeBackAtTheServersDayChange()
+    {
+        // No free send left (C); the next server day's time check tells the client the day's three.
+        city.Click("UILogPanel/OKBtn");
+        city.Click("UseHornPanel/btnClose");
+        city.Role.Server.ClockShift = city.Role.Server.NextDay - System.DateTime.Now;
+        SystemCGMessage.CG_Sys_GetTime(false);
+        city.Until(() => SystemDataCenter.freeChatTimes == 3);
+        city.Role.Server.ClockShift = System.TimeSpan.Zero;
+        city.Click("useHornTab/bigWindow/itemIcon");
+        Assert.Equal("3", city.Text("UseHornPanel/lblFreeTimes"));
     }
 }

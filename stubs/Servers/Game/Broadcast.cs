@@ -31,12 +31,14 @@ namespace Servers.Game
         }
 
         private static readonly ConditionalWeakTable<GameServer, Channels> channels = new ConditionalWeakTable<GameServer, Channels>();
+        /// <summary>What the first two other roles have said on the world channel.</summary>
+        private static readonly string[] Greetings = { "大家好，一起冲榜吧！", "军团招人，活跃的来！" };
 
         public static Channels Of(GameServer server) => channels.GetValue(server, s =>
         {
             Channels c = new Channels();
-            foreach (Others other in Others.Of(s).Take(2))
-                c.Said.Add(Out(other.Info, World, "Hello from " + other.Info.name));
+            foreach ((Others other, string line) in Others.Of(s).Zip(Greetings))
+                c.Said.Add(Out(other.Info, World, line));
             foreach (Chargefee.Packet packet in Chargefee.Of(s))
                 c.Said.Add(Out(packet.Sender, World, string.Empty, packet.Key));
             return c;
@@ -110,6 +112,8 @@ namespace Servers.Game
                 s.Read<CG_Get_FreeTime_Msg>(m);
                 s.Send(NetMessageType.GC_WorldOut_Content, new GC_WorldOut_Content_Msg { freeTime = FreeLeft(s.Role) });
             });
+            // The client asks for its free sends only at login: a new day's are told at the day change.
+            server.AtDayChange(s => s.Send(NetMessageType.GC_WorldOut_Content, new GC_WorldOut_Content_Msg { freeTime = FreeLeft(s.Role) }));
             // The client asks for the notices to scroll each hornrequesttime; the system's notices come round each time.
             server.On(NetMessageType.CG_Get_SystemBroadcastList, (s, m) =>
             {
