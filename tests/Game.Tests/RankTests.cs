@@ -27,14 +27,18 @@ public class RankTests : IClassFixture<InCity>
         city.Until(() => city.Text("TotalRankingPanel/selftRankLabel") == (at + 1).ToString());
         Assert.Equal(power, city.Text("TotalRankingPanel/selfValueLabel"));
         city.Click("rankGrid/0");
-        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == ranked[0].Info.name);
+        // He leads the first club: its flag before his name, its name below.
+        city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "[A]" + ranked[0].Info.name);
         Assert.Equal("LV." + ranked[0].Info.lv, city.Text("RoleOwnHeroPanel/lvLabel"));
+        Assert.Equal("Aldric's Hall", city.Text("RoleOwnHeroPanel/clubLabel"));
         HeroAttributeBean hero = ranked[0].Lineup[0];
         Assert.Equal(hero.fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
         city.Click("heroListGrid/0");
         city.Until(() => city.Screen.Find("HeroDetailedAttributePanel/labelPower") != null);
         Assert.Equal(hero.fightPower.ToString(), city.Text("HeroDetailedAttributePanel/labelPower"));
         Assert.Equal(((int)hero.attack).ToString(), city.Text("HeroDetailedAttributePanel/labelAttack"));
+        // The hero wears its share of the gear the gear board counts: the first orange piece, a weapon.
+        city.Until(() => city.Screen.Find("equipSlot1/lblName")?.GetComponent<UILabel>().text == "[ff7d00]赤霄剑[-]");
         city.Click("HeroDetailedAttributePanel/btnClose");
         city.Click("RoleOwnHeroPanel/btnClose");
     }

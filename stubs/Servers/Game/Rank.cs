@@ -24,6 +24,26 @@ namespace Servers.Game
             public int GearScore, Orange, Purple;
             /// <summary>Ornament board's score and the tower's best stars.</summary>
             public int OrnamentScore, TowerStars;
+            /// <summary>An other role's gear: the heroes' keys and the equipment rows they wear.</summary>
+            public List<(long Hero, EquipTemplateVO Row)> Worn = new List<(long Hero, EquipTemplateVO Row)>();
+        }
+
+        /// <summary>Grades of the orange and purple equipment (MUtils.GetItemQualityColor).</summary>
+        public const int OrangeGrade = 5, PurpleGrade = 4;
+
+        /// <summary>The gear an other role's heroes wear: a tenth of its level in orange pieces, then a fifth in purple, one slot of each hero in turn (as many as the heroes' four slots hold).</summary>
+        private static List<(long Hero, EquipTemplateVO Row)> Worn(GameServer server, Others o)
+        {
+            var worn = new List<(long Hero, EquipTemplateVO Row)>();
+            int n = o.Lineup.Count;
+            int[] grades = Enumerable.Repeat(OrangeGrade, o.Info.lv / 10).Concat(Enumerable.Repeat(PurpleGrade, o.Info.lv / 5)).ToArray();
+            for (int k = 0; k < grades.Length && k < 4 * n; k++)
+            {
+                EquipTemplateVO row = server.Tables.Rows<EquipTemplateVO>().FirstOrDefault(r => r.grade == grades[k] && r.equipType == k / n + 1);
+                if (row != null)
+                    worn.Add((o.Lineup[k % n].key, row));
+            }
+            return worn;
         }
 
         /// <summary>Every role the boards rank: the players' roles and the other roles.</summary>
@@ -40,10 +60,10 @@ namespace Servers.Game
                     OrnamentScore = Ornament.Of(r).List.Sum(o => (o.lv + o.refinelv + 1) * 10), TowerStars = Climb.Of(r).HistoryMaxStar,
                 };
             }).ToList();
-            list.AddRange(Others.Of(server).Select(o => viewer == null ? o : Others.Facing(viewer, o)).Select(o => new Entry
+            list.AddRange(Others.Of(server).Select(o => viewer == null ? o : Others.Facing(viewer, o)).Select(o => (o, worn: Worn(server, o))).Select(t => new Entry
             {
-                Info = o.Info, Heroes = o.Lineup, Power = o.Power, Stars = o.Info.lv * 3, GearScore = o.Info.lv * 50, Orange = o.Info.lv / 10, Purple = o.Info.lv / 5,
-                OrnamentScore = o.Info.lv * 30, TowerStars = o.Info.lv,
+                Info = t.o.Info, Heroes = t.o.Lineup, Power = t.o.Power, Stars = t.o.Info.lv * 3, GearScore = t.o.Info.lv * 50, Orange = t.worn.Count(w => w.Row.grade == OrangeGrade),
+                Purple = t.worn.Count(w => w.Row.grade == PurpleGrade), OrnamentScore = t.o.Info.lv * 30, TowerStars = t.o.Info.lv, Worn = t.worn,
             }));
             return list;
         }
@@ -141,11 +161,12 @@ namespace Servers.Game
                     s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { feedback = NoSuchRole, arenaInfo = new ArenaInfo { name = string.Empty, clubName = string.Empty, clubFlag = string.Empty } });
                     return;
                 }
-                ArenaInfo info = new ArenaInfo { roleKey = key, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vipLevel = e.Info.vipLv, fightPower = e.Power, clubName = string.Empty, clubFlag = string.Empty, godBeast = Flag.Shown(s.Server, key, e.Heroes) };
+                Club.Data club = Club.Of(s.Server).FirstOrDefault(c => c.Of(key) != null);
+                ArenaInfo info = new ArenaInfo { roleKey = key, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vipLevel = e.Info.vipLv, fightPower = e.Power, clubName = club?.Name ?? string.Empty, clubFlag = club?.Flag ?? string.Empty, godBeast = Flag.Shown(s.Server, key, e.Heroes) };
                 info.arenaHeroList.AddRange(e.Heroes.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }));
                 s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { arenaInfo = info });
             });
-            // One hero of that lineup in detail, then the gear it wears (a player's equipment by hero key).
+            // One hero of that lineup in detail, then the gear it wears (a player's equipment by hero key, an other role's as its gear row counts it).
             server.On(NetMessageType.CG_Select_RoleHero, (s, m) =>
             {
                 CG_Select_RoleHero_Msg req = s.Read<CG_Select_RoleHero_Msg>(m);
@@ -158,7 +179,8 @@ namespace Servers.Game
             {
                 CG_Get_Equipment_Ornaments_Msg req = s.Read<CG_Get_Equipment_Ornaments_Msg>(m);
                 Role owner = s.Server.RoleByKey(req.uid);
-                List<HeroEquipInfo> worn = owner == null ? new List<HeroEquipInfo>()
+                List<HeroEquipInfo> worn = owner == null
+                    ? (Entries(s.Server, s.Role).FirstOrDefault(e => e.Info.roleKey == req.uid)?.Worn ?? new List<(long Hero, EquipTemplateVO Row)>()).Where(w => w.Hero == req.heroid).Select(w => new HeroEquipInfo { templateId = w.Row.equipID, type = 1 }).ToList()
                     : Bag.Of(owner).Equips.Where(e => e.heroKey == req.heroid).Select(e => new HeroEquipInfo { templateId = e.equipId, type = 1, lv = e.lv }).ToList();
                 s.Send(NetMessageType.GC_Get_Equipment_Ornaments, new GC_Get_Equipment_Ornaments_Msg { heroEquipInfoList = worn });
             });
