@@ -27,10 +27,16 @@ public class ClubTests : IClassFixture<InCity>
         // The list shows the other roles' clubs.
         Assert.Equal("Aldric's Hall", city.Text("ClubAddUIPanel(Clone)/allClubs/grid/0/lblName"));
         city.Click("ClubAddUIPanel(Clone)/btnCreate");
-        // An empty name sends nothing.
+        // The panel opens with a random name no club holds, its first character the mark; 随机 draws another.
+        string drawn = city.Text("ClubCreateUIPanel(Clone)/inputName/Label");
+        Assert.Equal(drawn.Substring(0, 1), city.Text("ClubCreateUIPanel(Clone)/inputMark/Label"));
+        city.Click("ClubCreateUIPanel(Clone)/btnRandomName");
+        city.Until(() => city.Text("ClubCreateUIPanel(Clone)/inputName/Label") != drawn);
+        // A name over the length limit sends nothing.
+        Type("ClubCreateUIPanel(Clone)/inputName", "一二三四五六七");
         Type("ClubCreateUIPanel(Clone)/inputMark", "IL");
         city.Click("ClubCreateUIPanel(Clone)/btnOK");
-        city.Idle();
+        Assert.Equal("[ffffff]名字太长[-]", city.Text("FlyTips/noticeST"));
         Assert.Equal(0, city.Role.Info.clubId);
         Type("ClubCreateUIPanel(Clone)/inputName", "Iron Lotus");
         // The join rule's level goes a step up from its lowest (the club function's opening level).

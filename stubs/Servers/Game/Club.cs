@@ -59,6 +59,10 @@ namespace Servers.Game
 
         private static readonly ConditionalWeakTable<GameServer, List<Data>> made = new ConditionalWeakTable<GameServer, List<Data>>();
 
+        private static readonly string[] Firsts = { "青龙", "白虎", "朱雀", "玄武", "麒麟", "凤凰" };
+        private static readonly string[] Lasts = { "堂", "门", "帮", "会", "盟", "阁" };
+        private readonly Random random = new Random(14);
+
         /// <summary>The server's clubs: two of the other roles' first, then those created.</summary>
         public static List<Data> Of(GameServer server) => made.GetValue(server, Make);
 
@@ -260,10 +264,13 @@ namespace Servers.Game
                 }
                 s.Send(NetMessageType.GC_Join_Club, new GC_Join_Club_Msg { feedback = code, state = state, clubId = c?.Id ?? 0 });
             });
+            // A random name no club holds, and its first character as the flag.
             server.On(NetMessageType.CG_ReFresh_Club_Name, (s, m) =>
             {
-                Data mine = ClubOf(s.Role);
-                s.Send(NetMessageType.GC_ReFresh_Club_Name, new GC_ReFresh_Club_Name_Msg { clubName = mine?.Name ?? string.Empty, clubFlag = mine?.Flag ?? string.Empty });
+                string name;
+                do name = Firsts[random.Next(Firsts.Length)] + Lasts[random.Next(Lasts.Length)] + random.Next(100, 1000);
+                while (Of(s.Server).Any(c => c.Name == name));
+                s.Send(NetMessageType.GC_ReFresh_Club_Name, new GC_ReFresh_Club_Name_Msg { clubName = name, clubFlag = name.Substring(0, 1) });
             });
             server.On(NetMessageType.CG_Create_Club, (s, m) =>
             {
@@ -485,7 +492,10 @@ namespace Servers.Game
                 CG_Evict_Club_Msg req = s.Read<CG_Evict_Club_Msg>(m);
                 int code = Below(s, req.clubId, req.uid, j => j.expel, out Data c, out Member target);
                 if (code == Session.Success)
+                {
                     Remove(s.Server, c, target);
+                    AddLog(s.Role, c, LogLeft, target.Name);
+                }
                 s.Send(NetMessageType.GC_Evict_Club, new GC_Evict_Club_Msg { feedback = code, uid = req.uid });
             });
             server.On(NetMessageType.CG_Appoint_ViceLead, (s, m) =>
