@@ -1,11 +1,14 @@
 // Replaces the NGUI plug-in's UIInput: a text field that holds its value, shows it (or the default
 // text while empty) on its label (UICamera.Type is the host's keyboard); a changed value runs its
-// onChange delegates. It keeps the onSubmit delegates the game adds; the host has no return key.
+// onChange delegates, unless it changes while they run (NGUI's UIInput.current: a handler that sets the
+// value does not start itself again). It keeps the onSubmit delegates the game adds; the host has no return key.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
+	static public UIInput current;
+
 	public UILabel label;
 
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
@@ -48,7 +51,12 @@ public class UIInput : MonoBehaviour
 			string old = mValue;
 			mValue = value ?? "";
 			UpdateLabel();
-			if (mValue != old) EventDelegate.Execute(onChange);
+			if (mValue != old && current == null)
+			{
+				current = this;
+				try { EventDelegate.Execute(onChange); }
+				finally { current = null; }
+			}
 		}
 	}
 

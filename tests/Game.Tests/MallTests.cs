@@ -40,6 +40,10 @@ public class MallTests : IClassFixture<InCity>
         // The horn row's ten of the day bought: its prompt says the count comes back.
         MallCGMessage.CG_Buy_Mall(3, 313, 10);
         game.Until(() => Goods(313).transform.Find("promptLabel").GetComponent<UILabel>().text == "已达购买上限，次数刷新后可再次购买");
+        // Its sold-out button opens the amount dialog (its input set to 0 stock from its own onChange).
+        game.Click("shopItemGrid/" + Goods(313).name + "/buyUnableBtn");
+        Assert.Equal("已达购买上限，次数刷新后可再次购买", game.Text("ShopMulBuy/promptLabel"));
+        game.Click("ShopMulBuy/btnCancel");
         game.Click("TotalShop/btnClose");
     }
 
