@@ -5,7 +5,8 @@ using Player;
 using Xunit;
 
 // The rest of the login (job 1): phone registration with the code the login server texts,
-// password recovery to the bound phone, and the account saved for the next start.
+// a guest's role bound to a phone the same way, password recovery to the bound phone, and the account
+// saved for the next start.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class LoginTests : IDisposable
 {
@@ -63,6 +64,36 @@ public class LoginTests : IDisposable
         Click("LoginGamePanel/btnEnterGame");
         Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
         Assert.Equal("13800001234", boot.Login.Accounts.Named("13800001234").Phone);
+    }
+
+    [Fact]
+    public void AGuestBindsItsRoleToAPhoneWithTheTextedCode()
+    {
+        Click("ChooseLoginTypePanel/btnQuickLogin");
+        Click("GuestRegistNotice/btnContinue");
+        Click("LoginGamePanel/btnChooseServer");
+        Click("gridServerArea/1");
+        Click("gridServerDetail/0");
+        Click("LoginGamePanel/btnEnterGame");
+        Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
+        for (int i = 0; i < 600 && LoadingManager.IsLoading(); i++)
+            screen.Frames(1);
+        Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
+        Click("SetUpPanel(Clone)/AccountBindButton");
+        Click("BindAccountRegistpanel(Clone)/uiTab/tabPhone");
+        Click("phoneRegistPanel/btnSendMsg");
+        Assert.Equal(StormLocalization.Get("Enter_Telephone"), Notice("phoneRegistPanel"));
+
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPhoneNumber"), "13800002222");
+        Click("phoneRegistPanel/btnSendMsg");
+        screen.Frames(30);
+        UICamera.Type(screen.Find("phoneRegistPanel/inputVarifyCode"), boot.Login.TextMessages.Single(m => m.Key == "13800002222").Value);
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPassword"), "secret22");
+        Click("phoneRegistPanel/toggleAgreenment");
+        Click("phoneRegistPanel/btnRegist");
+        Assert.True(screen.Until("FlyTips(Clone)"), screen.Tree());
+        Assert.Contains(StormLocalization.Get("Login_bindAccountSuccess"), screen.Tree());
+        Assert.Same(boot.Game.Role, boot.Game.Roles[boot.Login.Accounts.Named("13800002222").UserId.ToString()]);
     }
 
     [Fact]
