@@ -210,7 +210,7 @@ public class GodBeastPanel : UIPanelCtrlBase
             string beastNameString = string.Format("{0}{1}[-]"
                 , MUtils.GetItemQualityColor(templateVO.grade), StormLocalization.Get(templateVO.sacredNameID));
 
-            upgradeTipLabel.text = string.Format(StormLocalization.Get("GodBeast_UpgradeTip2"), templateVO.ID, beastNameString);
+            upgradeTipLabel.text = string.Format(StormLocalization.Get("GodBeast_UpgradeTip2"), templateVO.unlock, beastNameString);
             curBeastTexture.SetTexture(templateVO.picture);
             // Tiers above the owned one are drawn grey; lower tiers stay in colour.
             SetTextureGray(curBeastTexture, curBeastID > GodBeastDataCenter.curBeastID);
