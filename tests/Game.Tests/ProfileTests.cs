@@ -56,6 +56,12 @@ public class ProfileTests : IClassFixture<InCity>
         city.Click("RenamePanel(Clone)/ctrlGroup/btnRenameOK");
         city.Until(() => city.Screen.Tree().Contains("该名字已被使用"));
         city.Click("UILogPanel(Clone)/OKBtn");
+        // So is one of the server's other roles' names (rankings, arena, chat).
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") == null);
+        TypeName(Others.Of(city.Boot.Game).First().Info.name);
+        city.Click("RenamePanel(Clone)/ctrlGroup/btnRenameOK");
+        city.Until(() => city.Screen.Tree().Contains("该名字已被使用"));
+        city.Click("UILogPanel(Clone)/OKBtn");
         Assert.Equal("Hero One", city.Role.Info.name);
 
         TypeName("Hero Two");

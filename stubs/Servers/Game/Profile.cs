@@ -1,7 +1,8 @@
 // Stand-in for the game server's role profile answers (RoleGCHandler group): a random name drawn for
 // the naming screen, the rename (free the first time, then at the PlayerRename row's diamond cost;
-// a name another role holds is refused), the avatar change, and a guest's binding: the role goes with
-// the account the guest has just registered (an account that has a role already is refused).
+// a name another role holds, a player's or one of the others', is refused), the avatar change, and a
+// guest's binding: the role goes with the account the guest has just registered (an account that has
+// a role already is refused).
 using System;
 using System.Linq;
 using com.game.module.net;
@@ -74,7 +75,8 @@ namespace Servers.Game
 
         private static bool Taken(Session s, string name)
         {
-            return s.Server.Roles.Values.Any(r => r != s.Role && string.Equals(r.Info.name, name, StringComparison.Ordinal));
+            return s.Server.Roles.Values.Any(r => r != s.Role && string.Equals(r.Info.name, name, StringComparison.Ordinal))
+                || Others.Of(s.Server).Any(o => string.Equals(o.Info.name, name, StringComparison.Ordinal));
         }
     }
 }
