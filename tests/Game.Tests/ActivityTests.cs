@@ -97,6 +97,14 @@ public class ActivityTests : IClassFixture<InCity>
         city.Click("OperationActivity/activityDaily/btnTodayGet");
         city.Until(() => city.Screen.Find("OperationActivity/activityDaily/btnTodayOver") != null);
         Assert.Equal(diamond + 40, city.Role.Res.diamond);
+
+        // Its days are the server's: the third begins at 05:00, not at the hour the server started.
+        Servers.GameServer server = city.Role.Server;
+        server.ClockShift += server.NextDay.AddMinutes(-1) - server.Now;
+        Assert.Equal(2, Activity.Detail(city.Role, Activity.DailySpinId).curDay);
+        server.ClockShift += System.TimeSpan.FromMinutes(2);
+        Assert.Equal(3, Activity.Detail(city.Role, Activity.DailySpinId).curDay);
+        server.ClockShift = System.TimeSpan.Zero;
     }
 
     [Fact]

@@ -160,12 +160,12 @@ namespace Servers.Game
 
         /// <summary>
         /// An event's conditions, each 0 not reached, 1 to claim, 2 claimed: the level goal's levels; the
-        /// daily spin's days of the event, today's to claim once the role has spun the roulette today.
+        /// daily spin's days of the event (the server's days, changing at 05:00), today's to claim once the role has spun the roulette today.
         /// </summary>
         public static GC_Show_ActivityDetail_Msg Detail(Role role, int id)
         {
             State st = role.State<State>();
-            int today = (int)((role.Server.NowMs - StartTime(role.Server)) / 86400000) + 1;
+            int today = (role.Server.Today - DateTimeOffset.FromUnixTimeMilliseconds(StartTime(role.Server)).LocalDateTime.AddHours(-GameServer.DayChangeHour).Date).Days + 1;
             var msg = new GC_Show_ActivityDetail_Msg { activityId = id, startTime = StartTime(role.Server), endTime = EndTime(role.Server), curDay = today };
             for (int i = 1; i <= (id == LevelGoalId ? LevelGoals.Length : 8); i++)
             {
