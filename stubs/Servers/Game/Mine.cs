@@ -89,7 +89,7 @@ namespace Servers.Game
                 mineTemplateVO row = s.Server.Tables.Rows<mineTemplateVO>().FirstOrDefault(r => r.ID == req.mineId);
                 if (row != null && Settled(s.Server).TryGetValue(row.ID, out Holding h))
                 {
-                    reply.uid = h.Uid; reply.name = h.Name; reply.level = h.Level; reply.viplvl = h.Vip; reply.fightPower = h.Power; reply.setTime = h.SetTime;
+                    reply.uid = h.Uid; reply.name = h.Name; reply.level = h.Level; reply.viplvl = h.Vip; reply.fightPower = Others.Get(s.Server, h.Uid) is Others o ? Others.Facing(s.Role, o).Power : h.Power; reply.setTime = h.SetTime;
                     (reply.time, reply.speed, reply.outPut, reply.caRob) = Yield(s.Server, row, h);
                     foreach (HelperData helper in h.Helpers)
                         helper.outPut = Share(s.Server, reply.outPut);
