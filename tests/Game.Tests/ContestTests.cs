@@ -145,6 +145,8 @@ public class ContestTests : IClassFixture<InCity>
         Assert.Equal(6, run.Bracket.Count);
         game.Until(() => game.Screen.Find("mainFieldPage/top8Ctrl/lblTitle")?.GetComponent<UILabel>().text == "半决赛");
         Assert.Equal(run.Bracket[1].A.Name, game.Text("mainFieldPage/top8Ctrl/couple1/roleA/roleNameLabel"));
+        // Seven entrants: the eighth seat is a rival's, both sides named.
+        Assert.Equal(run.Bracket[0].B.Name, game.Text("mainFieldPage/top8Ctrl/couple0/roleB/roleNameLabel"));
     }
 
     [Fact]

@@ -124,6 +124,9 @@ namespace Servers.Game
                 if (code == Session.Success)
                     me.Lineup = Keys(req.contestSignupHeroList);
                 s.Send(NetMessageType.GC_Update_SelfHeroList, new GC_Update_SelfHeroList_Msg { feedback = code });
+                // A lineup changed before a knockout round: the client asks again for its fights, not for the bracket, whose row of the role shows the lineup's power too.
+                if (code == Session.Success && status == EmCompetitionStatus.CONTEST_STATUS_ELIMINATE_ADJUSTMENT)
+                    s.Send(NetMessageType.GC_Get_Eliminate, new GC_Get_Eliminate_Msg { histroyEliminateInfoList = run.Bracket.Select(x => InfoOf(s.Role, run, x)).ToList() });
             });
             server.On(NetMessageType.CG_Contest_Betting, (s, m) =>
             {
@@ -203,12 +206,12 @@ namespace Servers.Game
 
         private static Entrant Loser(Match x) => x.Winner == null || x.B == null ? null : x.Winner == x.A ? x.B : x.A;
 
-        /// <summary>The day before's places, as the ranking shows them (none before a contest was fought).</summary>
+        /// <summary>The day before's places, as the ranking shows them: the server's roles, not the rivals that filled empty seats (none before a contest was fought).</summary>
         public static List<long> Ranking(GameServer server)
         {
             Advance(server);
             Run last = boards.GetValue(server, _ => new Board()).Last;
-            return last == null ? new List<long>() : Places(last).Select(e => e.Key).ToList();
+            return last == null ? new List<long>() : Places(last).Where(e => e.Role != null || Others.Get(server, e.Key) != null).Select(e => e.Key).ToList();
         }
 
         /// <summary>The role's score (integral) in the day before's contest, which the ranking shows as its own; 0 when it was not in it.</summary>
@@ -358,7 +361,7 @@ namespace Servers.Game
             for (int slot = 0; slot < Rounds && t >= 0; slot++)
             {
                 if (run.Paired <= slot && t >= (long)slot * rules.roundTime)
-                    Pair(run, slot);
+                    Pair(server, run, slot);
                 if (run.Fought <= slot && t >= (long)slot * rules.roundTime + rules.lineupTime)
                     Fight(server, run, slot, rules);
             }
@@ -380,7 +383,7 @@ namespace Servers.Game
             return run.Fought;
         }
 
-        private static void Pair(Run run, int slot)
+        private static void Pair(GameServer server, Run run, int slot)
         {
             run.Paired = slot + 1;
             if (slot < AuditionRounds)
@@ -392,8 +395,11 @@ namespace Servers.Game
             }
             if (slot == AuditionRounds)
             {
-                // The best eight, seeded 1-8, 2-7, 4-5, 3-6 (the even quarter-finals are the left half); a missing seed gives a walk-over.
+                // The best eight, seeded 1-8, 2-7, 4-5, 3-6 (the even quarter-finals are the left half). The client draws a pair
+                // only with both its sides: seats that fewer entrants leave empty go to the server's other rivals (the snatch's).
                 List<Entrant> seeds = run.Entrants.OrderBy(e => e.Out).ThenByDescending(e => e.Integral).ThenBy(e => e.Key).Take(8).ToList();
+                foreach (Others other in (server.Role == null ? new List<Others>() : Ornament.Robots(server.Role)).OrderByDescending(o => o.Power).Take(8 - seeds.Count))
+                    seeds.Add(new Entrant { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Vip = other.Info.vipLv, Image = other.Info.image, Other = other });
                 foreach (Entrant e in run.Entrants.Except(seeds))
                     e.Out = true;
                 foreach (int[] pair in new[] { new[] { 0, 7 }, new[] { 1, 6 }, new[] { 3, 4 }, new[] { 2, 5 } })
