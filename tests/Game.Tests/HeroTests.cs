@@ -189,4 +189,48 @@ public class HeroTests : IClassFixture<InCity>
         OrnamentCGMessage.CG_Dress_Ornaments(FirstHero.key, 999);
         Assert.Equal("该装备无法穿戴", Notice());
     }
+
+    /// <summary>A hero given on the server's side, on the client's list; then its page of that tab.</summary>
+    private void OpenGiven(HeroAttributeBean hero, string tab)
+    {
+        NetService.sendHeartbeatTime = 0;
+        city.Until(() => HeroDataCenter.GetHeroData().Any(h => h.heroServerData.key == hero.key));
+        if (city.Screen.Find("HeroInfoPanel(Clone)") != null)
+            city.Click("HeroInfoPanel(Clone)/_CloseBtn");
+        if (city.Screen.Find("HeroPanel(Clone)") == null)
+            city.Click("bottomGroup/HeroBtn");
+        city.Click("tabHeroes");
+        city.Click("heroListGrid/" + HeroDataCenter.GetHeroData().FindIndex(h => h.heroServerData.key == hero.key));
+        city.Click(tab);
+    }
+
+    [Fact]
+    public void D1_LevelsARecruitedHeroByItsGradeAndType()
+    {
+        // 90006 (grade 4, type 3) grows by the GrowupLv row 403, on the page and on the server.
+        HeroAttributeBean hero = Heroes.Add(city.Role, 90006);
+        OpenGiven(hero, "tabStrengthen");
+        Assert.Equal("+ 11", city.Text("strengthenPage/labelAttackGrowth"));
+        city.Click("expCtrlArray0");
+        city.Until(() => city.Text("strengthenPage/labelLevel") == "Lv.2");
+        Assert.Equal(240 + 11, (int)hero.attack);
+        city.Until(() => city.Text("strengthenPage/labelAttackCur") == "251");
+    }
+
+    [Fact]
+    public void D2_TradesUniversalFragmentsForARecruitedHerosFragments()
+    {
+        // 90005's fragment is 9000500 (heroID * 100), the id that the convert counts on both sides.
+        HeroAttributeBean hero = Heroes.Add(city.Role, 90005);
+        Bag.AddItem(city.Role, 20004, 10);
+        OpenGiven(hero, "tabUpgrade");
+        city.Click("commonlyFragmentBtn");
+        Assert.Equal("拥有：10", city.Text("commonlyFragmentItemCtrl/lblNumber"));
+        city.Click("btnExchangeTen");
+        city.Until(() => city.Text("commonlyFragmentItemCtrl/lblNumber") == "拥有：0");
+        Assert.Equal(10, Heroes.FragmentCount(city.Role, 9000500));
+        city.Until(() => city.Text("UICommonlyFragmentPanel(Clone)/heroFragment/lblNumber") == "武将碎片：[5eff19]10/10[-]");
+        city.Click("UICommonlyFragmentPanel(Clone)/_CloseBtn");
+        city.Click("HeroInfoPanel(Clone)/_CloseBtn");
+    }
 }

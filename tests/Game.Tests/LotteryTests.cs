@@ -95,13 +95,13 @@ public class LotteryTests : IClassFixture<InCity>
         city.Screen.Frames(2);
         UnityEngine.GameObject goods = city.Screen.Find("TreasureShop/tab1/ScrollView/shopItemGrid").GetComponentsInChildren<UIShopItemDetail>().Single(d => d.shopData.id == 603).gameObject;
         Assert.Equal("200", goods.transform.Find("costNum").GetComponent<UILabel>().text);
-        int essence = city.Role.Res.essence, heroes = Heroes.Of(city.Role).List.Count, fragments = Heroes.FragmentCount(city.Role, 9000401);
+        int essence = city.Role.Res.essence, heroes = Heroes.Of(city.Role).List.Count, fragments = Heroes.FragmentCount(city.Role, 9000400);
         // A hero bought once for the essence the type-3 draws give, then gone from the list.
         city.Click("shopItemGrid/" + goods.name + "/buyBtn");
         city.Until(() => city.Role.Res.essence == essence - 200);
         city.Until(() => city.Screen.Find("TreasureShop/tab1/ScrollView/shopItemGrid").GetComponentsInChildren<UIShopItemDetail>().All(d => d.shopData.id != 603));
         // The hero, or the fragments that compose it when the role holds it already.
-        Assert.True(Heroes.Of(city.Role).List.Skip(heroes).Select(h => (int)h.heroId).SequenceEqual(new[] { 90004 }) || Heroes.Of(city.Role).List.Count == heroes && Heroes.FragmentCount(city.Role, 9000401) == fragments + 20);
+        Assert.True(Heroes.Of(city.Role).List.Skip(heroes).Select(h => (int)h.heroId).SequenceEqual(new[] { 90004 }) || Heroes.Of(city.Role).List.Count == heroes && Heroes.FragmentCount(city.Role, 9000400) == fragments + 20);
         city.Click("TreasureShop/btnClose");
     }
 }

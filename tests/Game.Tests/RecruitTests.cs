@@ -100,6 +100,9 @@ public class RecruitTests : IClassFixture<InCity>
             var boxes = RecruitycleTemplateVODataCenter.instance.array.Where(c => c.recruitType == type).Select(c => c.boxID).ToList();
             Assert.Equal(BoxTemplateVODataCenter.instance.array.Where(b => boxes.Contains(b.boxID)).Select(b => b.heroID).Distinct().OrderBy(h => h),
                 RecruityPreviewTemplateVODataCenter.instance.array.Where(p => p.recruitType == type).Select(p => p.heroId).OrderBy(h => h));
+            // The diamond preview hides the green tab: its boxes give no green (grade 2) hero.
+            if (type == 2)
+                Assert.DoesNotContain(BoxTemplateVODataCenter.instance.array.Where(b => boxes.Contains(b.boxID)), b => HeroTemplateVODataCenter.GetTemplateVO(b.heroID).grade <= 2);
         }
         OpenRecruit();
         // The item recruit's preview opens on its purple heroes.

@@ -215,4 +215,27 @@ public class SmelterTests : IClassFixture<InCity>
         Assert.Equal("没有可以放入轮回炉的物品", city.Text("UILogPanel(Clone)/logText"));
         city.Click("UILogPanel(Clone)/OKBtn");
     }
+
+    [Fact]
+    public void I_BreakDownHeroFragments()
+    {
+        // Fragments break down as the tab's help says: their grade's fragmentResolve hero souls a piece (grade 4: 4).
+        Heroes.AddFragment(city.Role, 9000500, 10);
+        Flush(() => HeroDataCenter.GetHeroDebrisData().Any(d => d.heroDebrisServerData.heroFragmentId == 9000500));
+        int souls = city.Role.Res.herosoul;
+        city.Click("RetrievePanel(Clone)/tabs/heroSplitTab");
+        city.Click("heroSplit/slot0/add");
+        city.Click("heroSplit/choose/tabCtrl/tabFragment");
+        // A cell takes taps from its first frame on (its toggle starts then).
+        city.Screen.Frames(1);
+        UIChooseHeroItem item = city.Screen.Find("heroSplit/choose/fragmentContent").GetComponentsInChildren<UIChooseHeroItem>().Single(i => i.itemInfo.itemId == 9000500);
+        Assert.False(item.formationInfoLabel.gameObject.activeInHierarchy);
+        city.Click("fragmentContent/List/grid/" + item.name + "/toggle");
+        city.Click("heroSplit/choose/confirmBtn");
+        city.Click("heroSplit/doBtn");
+        city.Until(() => city.Screen.Find("UIRetrieveResultPanel(Clone)/List/grid/0/icon/lblNumber")?.GetComponent<UILabel>().text == "40");
+        city.Click("UIRetrieveResultPanel(Clone)/confirmBtn");
+        city.Until(() => city.Text("heroSplit/herosoulLabel") == (souls + 40).ToString());
+        Assert.Equal(0, Heroes.FragmentCount(city.Role, 9000500));
+    }
 }
