@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using Servers.Game;
 using UnityEngine;
 using Xunit;
 
 // The club dice (job 56): from the club scene's ClubShakeDice building, a roll of the server's dice,
-// a diamond reroll refused for too few diamonds, and banking the ClubDodHero row of the hero faces;
-// then the dice shop paid with the points the banked dice gave. The tests run in name order.
+// a free reroll, the third paid one (and one refused for too few diamonds), and banking the ClubDodHero
+// row of the hero faces; then the dice shop paid with the points the banked dice gave. The tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubDiceTests : IClassFixture<InCity>
 {
@@ -19,6 +20,8 @@ public class ClubDiceTests : IClassFixture<InCity>
     }
 
     private bool Shown(string path) => city.Screen.Find(path)?.activeInHierarchy == true;
+
+    private string Label(string path) => city.Screen.Find(path)?.GetComponent<UILabel>().text;
 
     [Fact]
     public void RollRerollRefusedAndBank()
@@ -47,26 +50,50 @@ public class ClubDiceTests : IClassFixture<InCity>
             if (city.Screen.Find("ShakeDicePanel(Clone)/shakeCubeResult/dice" + i).GetComponent<UISprite>().spriteName == UIClubShakeCubeCollection.szHeroImg) heroes++;
         Assert.Equal(faces, heroes);
 
-        // No free rerolls (the constant row's 0): the diamond reroll costs the first ClubDodHeroChange row.
-        Assert.Equal("20", city.Text("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond/lblCostDiamond"));
+        // The day's free rerolls (the constant row's 3) come first: the free button, not the diamond one.
+        const string btns = "ShakeDicePanel(Clone)/resultPanel/btns/";
+        Assert.Equal("3/3", city.Text(btns + "lblLeftFreeChangeTimes"));
+        Assert.True(Shown(btns + "btnChangeFree"));
+        Assert.False(Shown(btns + "btnChangeDiamond"));
+        int diamonds = city.Role.Res.diamond;
         if (faces == ClubDice.Dice)
         {
             // Five hero faces (one roll in 7,776): no die is left to reroll, and the reroll is off.
-            Assert.False(city.Screen.Find("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond").GetComponent<UIButton>().isEnabled);
+            Assert.False(city.Screen.Find(btns + "btnChangeFree").GetComponent<UIButton>().isEnabled);
         }
         else
         {
-            int diamonds = city.Role.Res.diamond;
-            city.Role.Res.diamond = 10;
-            city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnChangeDiamond");
-            city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
-            Assert.Contains("元宝不足，无法重摇", city.Text("UILogPanel(Clone)/logText"));
-            city.Click("UILogPanel(Clone)/OKBtn");
-            Assert.Equal(10, city.Role.Res.diamond);
-            Assert.Equal(0, st.Paid);
-            Assert.Equal(faces, st.Faces);
-            city.Role.Res.diamond = diamonds;
+            city.Click(btns + "btnChangeFree");
+            city.Until(() => Label(btns + "lblLeftFreeChangeTimes") == "2/3");
+            Assert.Equal(2, st.Free);
+            Assert.Equal(diamonds, city.Role.Res.diamond);
         }
+
+        // The roll with the day's free rerolls and two paid ones used, as the panel's next opening shows it:
+        // the third paid reroll costs the third ClubDodHeroChange row, too few diamonds are refused.
+        var errors = new List<string>();
+        Application.LogCallback onLog = (condition, stackTrace, type) => { if (type == LogType.Error) errors.Add(condition); };
+        Application.logMessageReceived += onLog;
+        (st.Free, st.Paid, st.Faces) = (0, 2, 0);
+        city.Click("ShakeDicePanel(Clone)/btnClose");
+        city.Click("ClubShakeDice");
+        city.Until(() => Shown(btns + "btnChangeDiamond"));
+        Assert.Equal("0/3", city.Text(btns + "lblLeftFreeChangeTimes"));
+        Assert.Equal("100", city.Text(btns + "btnChangeDiamond/lblCostDiamond"));
+        city.Role.Res.diamond = 10;
+        city.Click(btns + "btnChangeDiamond");
+        city.Until(() => city.Screen.Find("UILogPanel(Clone)") != null);
+        Assert.Contains("元宝不足，无法重摇", city.Text("UILogPanel(Clone)/logText"));
+        city.Click("UILogPanel(Clone)/OKBtn");
+        Assert.Equal((10, 2, 0), (city.Role.Res.diamond, st.Paid, st.Faces));
+        city.Role.Res.diamond = diamonds;
+        city.Click(btns + "btnChangeDiamond");
+        city.Until(() => st.Paid == 3 && Label(btns + "btnChangeDiamond/lblCostDiamond") == "150");
+        Assert.Equal(diamonds - 100, city.Role.Res.diamond);
+        Application.logMessageReceived -= onLog;
+        Assert.Empty(errors);
+        faces = st.Faces;
+        city.Until(() => Shown(btns + "btnGetAward"));
 
         long gold = city.Role.Res.gold;
         city.Click("ShakeDicePanel(Clone)/resultPanel/btns/btnGetAward");

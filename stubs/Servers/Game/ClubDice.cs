@@ -1,6 +1,7 @@
 // Stand-in for the game server's club dice (the client's ClubDiceGCHandler group): a member's rolls of
 // the day, the five dice drawn by the server (imageCount = hero faces), rerolls of the other dice (the
-// constant row's free ones, then diamonds by the ClubDodHeroChange rows), banking the ClubDodHero row's
+// constant row's free ones a day, which the client learns on entering and at a reroll only, then
+// diamonds by the ClubDodHeroChange rows, counted from each roll), banking the ClubDodHero row's
 // rewards of the hero faces (the second, club contribution, the dice shop's currency); the club and member
 // lists of the hero faces banked and the club's best banker. The client never sends
 // CG_Club_Enter_Dice: the state goes out with the rank list the panel asks for on opening.
@@ -34,6 +35,7 @@ namespace Servers.Game
             {
                 st.Day = role.Server.Today;
                 st.Rolls = RollsADay;
+                st.Free = role.Server.Tables.Rows<constantTemplateVO>().First().godherochangetime;
                 if (st.Status == 0) st.Faces = 0;
             }
             return st;
@@ -96,7 +98,6 @@ namespace Servers.Game
                 st.Rolls--;
                 st.Status = 1;
                 st.Faces = Draw(Dice);
-                st.Free = s.Server.Tables.Rows<constantTemplateVO>().First().godherochangetime;
                 st.Paid = 0;
                 s.Send(NetMessageType.GC_Club_Start_Dice, new GC_Club_Start_Dice_Msg { gameStatus = st.Status, gameTimes = st.Rolls, imageCount = st.Faces });
             });
