@@ -133,7 +133,7 @@ public class GuideTests : IDisposable
         Assert.Equal(3, StepOnServer(3));
         NextWords("Dialogue_4_1");
 
-        // The finger points at the hero button: a tap beside it only flashes the focus on it.
+        // The finger points at the campaign's entry (the words' 副本): a tap beside it only flashes the focus on it.
         Assert.True(screen.Until("BeginnersGuidePanel/guidePointer/clickArea"), screen.Tree());
         Assert.Equal(4, StepOnServer(4));
         Click("BeginnersGuidePanel/maskBg");
@@ -141,9 +141,9 @@ public class GuideTests : IDisposable
         Assert.NotNull(screen.Find("BeginnersGuidePanel/focusEffect/effect"));
         Assert.NotNull(screen.Find("BeginnersGuidePanel/guidePointer/clickArea"));
 
-        // A tap on it opens the heroes and ends the guide.
+        // A tap on it opens the campaign and ends the guide.
         Click("BeginnersGuidePanel/guidePointer/clickArea");
-        Assert.True(screen.Until("HeroPanel"), screen.Tree());
+        Assert.True(screen.Until("FbLevelUIPanel"), screen.Tree());
         screen.Frames(5);
         Assert.Null(screen.Find("BeginnersGuidePanel/guidePointer"));
         // Past the group's last step: the forced guide is done (the client syncs one past it, then once more
