@@ -14,7 +14,8 @@ public class BossTests : IClassFixture<InCity>
     public BossTests(InCity game)
     {
         this.game = game;
-        game.Role.Server.ClockShift = DateTime.Today.AddHours(12) - DateTime.Now;
+        // Tomorrow: the city's entry has asked for today's boss at the real time, which may be past its hours.
+        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(12) - DateTime.Now;
     }
 
     private void Shows(string path, string text) => game.Until(() => game.Screen.Find(path)?.GetComponent<UILabel>().text == text);
@@ -76,7 +77,7 @@ public class BossTests : IClassFixture<InCity>
     {
         // Ten seconds before the close the other roles' attacks have left the boss little hp: a new role's blow falls it.
         game.Role.State<Boss.Attempts>().Used = 0;
-        game.Role.Server.ClockShift = DateTime.Today.AddHours(13).AddSeconds(-10) - DateTime.Now;
+        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(13).AddSeconds(-10) - DateTime.Now;
         BossCGMessage.CG_Get_BossList();
         Attack();
         Assert.True(game.Screen.Until("killPanel/okBtn", 30), game.Screen.Tree());
@@ -93,7 +94,7 @@ public class BossTests : IClassFixture<InCity>
     [Fact]
     public void D_OutsideItsHoursTheBossCannotBeAttacked()
     {
-        game.Role.Server.ClockShift = DateTime.Today.AddDays(1).AddHours(10) - DateTime.Now;
+        game.Role.Server.ClockShift = DateTime.Today.AddDays(2).AddHours(10) - DateTime.Now;
         BossCGMessage.CG_Get_BossList();
         Shows("WorldBossUIPanel/lblRemainBlood", "100%");
         Assert.Null(game.Screen.Find("WorldBossUIPanel/btnFight"));
