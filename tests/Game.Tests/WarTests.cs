@@ -121,6 +121,11 @@ public class WarTests : IClassFixture<InCity>
         city.Until(() => !LoadingManager.IsLoading());
         city.Click("RecruitUIpanel/btnClose");
         Assert.True(city.Screen.Until("MainCityUIPanel"), city.Screen.Tree());
+        // The map counts the try at the newest wave.
+        city.Click("SceneUIPanelCity/CityInstanceEntrance");
+        Assert.True(city.Screen.Until("FbLevelMap/effectArrow"), city.Screen.Tree());
+        Assert.Equal("已挑战1次", city.Text("FbLevelMap/wave3/labelFirstKill"));
+        city.Click("FbLevelUIPanel/btnClose");
     }
 
     [Fact]

@@ -34,6 +34,8 @@ namespace Servers.Game
             public long SecrId;
             /// <summary>The day counted (from 05:00 server time): the waves' tries and resets and the role's elite and nightmare tries are the day's.</summary>
             public DateTime Day;
+            /// <summary>The fights at each kind's newest wave (the role's max wave), which its map marks until it is won.</summary>
+            public Dictionary<int, int> Tries = new Dictionary<int, int>();
         }
 
         public const int Elite = 3, Nightmare = 4;
@@ -58,8 +60,8 @@ namespace Servers.Game
         {
             server.AtLogin(s =>
             {
-                s.Send(NetMessageType.GC_War_Xtreme_Info, new GC_War_Xtreme_Info_Msg { maxWaveId = s.Role.War.maxWaveEssence, WaveInfoList = Waves(s.Role, Elite), eliteWaveGiftList = Gifts(s.Role, Elite) });
-                s.Send(NetMessageType.GC_War_HardWave_Info, new GC_War_HardWave_Info_Msg { maxWaveId = s.Role.War.maxHardWave, WaveInfoList = Waves(s.Role, Nightmare), hardWaveGiftList = Gifts(s.Role, Nightmare) });
+                s.Send(NetMessageType.GC_War_Xtreme_Info, new GC_War_Xtreme_Info_Msg { maxWaveId = s.Role.War.maxWaveEssence, fightNum = Of(s.Role).Tries.GetValueOrDefault(s.Role.War.maxWaveEssence), WaveInfoList = Waves(s.Role, Elite), eliteWaveGiftList = Gifts(s.Role, Elite) });
+                s.Send(NetMessageType.GC_War_HardWave_Info, new GC_War_HardWave_Info_Msg { maxWaveId = s.Role.War.maxHardWave, fightNum = Of(s.Role).Tries.GetValueOrDefault(s.Role.War.maxHardWave), WaveInfoList = Waves(s.Role, Nightmare), hardWaveGiftList = Gifts(s.Role, Nightmare) });
             });
             server.AtDayChange(s =>
             {
@@ -257,7 +259,7 @@ namespace Servers.Game
         private static GC_War_Info_Msg Info(Role role, int levelId)
         {
             State war = Of(role);
-            var msg = new GC_War_Info_Msg { LevelId = levelId, maxWaveId = role.War.maxWave };
+            var msg = new GC_War_Info_Msg { LevelId = levelId, maxWaveId = role.War.maxWave, fightNum = war.Tries.GetValueOrDefault(role.War.maxWave) };
             foreach (BattleNormalSetVO row in role.Server.Tables.Rows<BattleNormalSetVO>().Where(r => r.levelID == levelId && r.isXtreme <= 1 && r.waveID <= role.War.maxWave))
                 msg.WaveInfoList.Add(Wave(role, row));
             // The chests taken (the client counts a listed chest as taken, state 2 as its own update sets).
@@ -359,6 +361,12 @@ namespace Servers.Game
                 if (first)
                     s.Role.Push(NetMessageType.GC_UpdateFirstKill_Info, new GC_UpdateFirstKill_Info_Msg { warFirstKillInfoList = { new WarFirstKillInfo { waveId = waveId, roleName = s.Role.Info.name, clubFlag = string.Empty } } });
                 PushWaves(s.Role, row);
+            }
+            int max = row.isXtreme == Elite ? s.Role.War.maxWaveEssence : row.isXtreme == Nightmare ? s.Role.War.maxHardWave : s.Role.War.maxWave;
+            if (max == waveId)
+            {
+                war.Tries[waveId] = war.Tries.GetValueOrDefault(waveId) + 1;
+                s.Role.Push(NetMessageType.GC_UpdateMaxWaveCount_Info, new GC_UpdateMaxWaveCount_Info_Msg { maxWaveId = waveId, fightNum = war.Tries[waveId] });
             }
             s.Send(NetMessageType.GC_War_End, end);
         }
