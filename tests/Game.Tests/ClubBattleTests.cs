@@ -167,7 +167,7 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Click("ClubFbResultPanel(Clone)/btnOK");
         Assert.True(city.Screen.Until("ClubFbEntrancePanel(Clone)", 60), city.Screen.Tree());
         city.Until(() => !LoadingManager.IsLoading());
-        city.Until(() => city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillClub") == "Aldric's Hall");
+        city.Until(() => city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillClub") == "Aldric军团");
         Assert.Equal("Aldric", city.Text("ClubFbEntrancePanel(Clone)/labelFirstKillName"));
     }
 
@@ -177,7 +177,7 @@ public class ClubBattleTests : IClassFixture<InCity>
         city.Click("ClubFbEntrancePanel(Clone)/btnRank");
         city.Until(() => city.Screen.Find("ClubFBRankPanel(Clone)/clubFbRanking")?.GetComponent<UILabel>().text == "1");
         Assert.Equal(Key("ClubLevel_1"), city.Text("ClubFBRankPanel(Clone)/clubFbProgress"));
-        Assert.Equal("Aldric's Hall", city.Text("rankItemGrid/0/clubName"));
+        Assert.Equal("Aldric军团", city.Text("rankItemGrid/0/clubName"));
         Assert.Equal("3/30", city.Text("rankItemGrid/0/clubMenberNumLabel"));
         city.Click("ClubFBRankPanel(Clone)/btnClose");
 

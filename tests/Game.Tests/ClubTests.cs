@@ -25,7 +25,7 @@ public class ClubTests : IClassFixture<InCity>
         int diamonds = city.Role.Res.diamond;
         city.Click("CityClub");
         // The list shows the other roles' clubs.
-        Assert.Equal("Aldric's Hall", city.Text("ClubAddUIPanel(Clone)/allClubs/grid/0/lblName"));
+        Assert.Equal("Aldric军团", city.Text("ClubAddUIPanel(Clone)/allClubs/grid/0/lblName"));
         city.Click("ClubAddUIPanel(Clone)/btnCreate");
         // The panel opens with a random name no club holds, its first character the mark; 随机 draws another.
         string drawn = city.Text("ClubCreateUIPanel(Clone)/inputName/Label");

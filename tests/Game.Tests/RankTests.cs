@@ -30,7 +30,7 @@ public class RankTests : IClassFixture<InCity>
         // He leads the first club: its flag before his name, its name below.
         city.Until(() => city.Text("RoleOwnHeroPanel/nameLabel") == "[A]" + ranked[0].Info.name);
         Assert.Equal("LV." + ranked[0].Info.lv, city.Text("RoleOwnHeroPanel/lvLabel"));
-        Assert.Equal("Aldric's Hall", city.Text("RoleOwnHeroPanel/clubLabel"));
+        Assert.Equal("Aldric军团", city.Text("RoleOwnHeroPanel/clubLabel"));
         HeroAttributeBean hero = ranked[0].Lineup[0];
         Assert.Equal(hero.fightPower.ToString(), city.Text("heroListGrid/0/heroPortrait/heroPower"));
         city.Click("heroListGrid/0");

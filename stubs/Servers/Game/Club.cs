@@ -80,7 +80,7 @@ namespace Servers.Game
             List<Data> clubs = new List<Data>();
             for (int i = 0; i < 2 && i * 3 + 1 < others.Count; i++)
             {
-                Data club = new Data { Id = 101 + i, Name = others[i * 3].Info.name + "'s Hall", Flag = others[i * 3].Info.name.Substring(0, 1), LimitCond = i == 0 ? ClubDataCenter.ALLOW_ANYONE_ENTER : ClubDataCenter.NEED_APPLY };
+                Data club = new Data { Id = 101 + i, Name = others[i * 3].Info.name + "军团", Flag = others[i * 3].Info.name.Substring(0, 1), LimitCond = i == 0 ? ClubDataCenter.ALLOW_ANYONE_ENTER : ClubDataCenter.NEED_APPLY };
                 foreach (Others o in others.Skip(i * 3).Take(2))
                 {
                     o.Info.clubId = club.Id;
