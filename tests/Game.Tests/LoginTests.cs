@@ -5,7 +5,7 @@ using Player;
 using Xunit;
 
 // The rest of the login (job 1): phone registration with the code the login server texts,
-// a guest's role bound to a phone the same way, password recovery to the bound phone, and the account
+// a guest's role bound to a phone the same way (PhoneBindTests), password recovery to the bound phone, and the account
 // saved for the next start.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class LoginTests : IDisposable
@@ -67,36 +67,6 @@ public class LoginTests : IDisposable
     }
 
     [Fact]
-    public void AGuestBindsItsRoleToAPhoneWithTheTextedCode()
-    {
-        Click("ChooseLoginTypePanel/btnQuickLogin");
-        Click("GuestRegistNotice/btnContinue");
-        Click("LoginGamePanel/btnChooseServer");
-        Click("gridServerArea/1");
-        Click("gridServerDetail/0");
-        Click("LoginGamePanel/btnEnterGame");
-        Assert.True(screen.Until("MainCityUIPanel", 60), screen.Tree());
-        for (int i = 0; i < 600 && LoadingManager.IsLoading(); i++)
-            screen.Frames(1);
-        Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
-        Click("SetUpPanel(Clone)/AccountBindButton");
-        Click("BindAccountRegistpanel(Clone)/uiTab/tabPhone");
-        Click("phoneRegistPanel/btnSendMsg");
-        Assert.Equal(StormLocalization.Get("Enter_Telephone"), Notice("phoneRegistPanel"));
-
-        UICamera.Type(screen.Find("phoneRegistPanel/inputPhoneNumber"), "13800002222");
-        Click("phoneRegistPanel/btnSendMsg");
-        screen.Frames(30);
-        UICamera.Type(screen.Find("phoneRegistPanel/inputVarifyCode"), boot.Login.TextMessages.Single(m => m.Key == "13800002222").Value);
-        UICamera.Type(screen.Find("phoneRegistPanel/inputPassword"), "secret22");
-        Click("phoneRegistPanel/toggleAgreenment");
-        Click("phoneRegistPanel/btnRegist");
-        Assert.True(screen.Until("FlyTips(Clone)"), screen.Tree());
-        Assert.Contains(StormLocalization.Get("Login_bindAccountSuccess"), screen.Tree());
-        Assert.Same(boot.Game.Role, boot.Game.Roles[boot.Login.Accounts.Named("13800002222").UserId.ToString()]);
-    }
-
-    [Fact]
     public void PasswordRecoveryTextsANewPasswordToTheBoundPhone()
     {
         boot.Login.Accounts.Register("player2", "secret2", "13900005678");
@@ -137,5 +107,40 @@ public class LoginTests : IDisposable
         UICamera.Type(screen.Find("normalLoginPanel/inputPassword"), "secret1");
         Click("normalLoginPanel/btnLogin");
         Assert.True(screen.Until("LoginGamePanel/btnEnterGame"), screen.Tree());
+    }
+}
+
+// A guest's role bound to a phone from the city's settings, with the code the login server texts.
+public class PhoneBindTests : IClassFixture<InCity>
+{
+    private readonly InCity city;
+
+    public PhoneBindTests(InCity city) => this.city = city;
+
+    private string Notice()
+    {
+        city.Screen.Frames(30);
+        return city.Text("phoneRegistPanel/lblErrorNotice");
+    }
+
+    [Fact]
+    public void AGuestBindsItsRoleToAPhoneWithTheTextedCode()
+    {
+        city.Click("MainCityUIPanel(Clone)/leftGrup/SettingBtn");
+        city.Click("SetUpPanel(Clone)/AccountBindButton");
+        city.Click("BindAccountRegistpanel(Clone)/uiTab/tabPhone");
+        city.Click("phoneRegistPanel/btnSendMsg");
+        Assert.Equal(StormLocalization.Get("Enter_Telephone"), Notice());
+
+        UICamera.Type(city.Screen.Find("phoneRegistPanel/inputPhoneNumber"), "13800002222");
+        city.Click("phoneRegistPanel/btnSendMsg");
+        Assert.Equal(StormLocalization.Get("REGISTERFETCHIDENTIFYCODE_SUCC"), Notice());
+        UICamera.Type(city.Screen.Find("phoneRegistPanel/inputVarifyCode"), city.Boot.Login.TextMessages.Single(m => m.Key == "13800002222").Value);
+        UICamera.Type(city.Screen.Find("phoneRegistPanel/inputPassword"), "secret22");
+        city.Click("phoneRegistPanel/toggleAgreenment");
+        city.Click("phoneRegistPanel/btnRegist");
+        Assert.True(city.Screen.Until("FlyTips(Clone)"), city.Screen.Tree());
+        Assert.Contains(StormLocalization.Get("Login_bindAccountSuccess"), city.Screen.Tree());
+        Assert.Same(city.Role, city.Boot.Game.Roles[city.Boot.Login.Accounts.Named("13800002222").UserId.ToString()]);
     }
 }
