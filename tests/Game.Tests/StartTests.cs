@@ -106,5 +106,7 @@ public class StartTests : IClassFixture<StartTests.Booted>
             screen.Frames(1);
         Assert.Equal(game.Boot.Game.Role.Info.name, Text("MainCityUIPanel/labelName"));
         Assert.Equal("Lv." + game.Boot.Game.Role.Info.lv, Text("MainCityUIPanel/labelLevel"));
+        // The role's head is the constant row's first icon (initroleicon).
+        Assert.Equal("head_101", game.Screen.Find("MainCityUIPanel/roleImg").GetComponent<UISprite>().spriteName);
     }
 }

@@ -80,7 +80,7 @@ namespace Servers.Game
             for (int i = 0; i < Names.Length; i++)
             {
                 int lv = 40 - i * 3;
-                Others other = new Others { Info = new RoleInfoBean { roleKey = 900001 + i, name = Names[i], image = 1, lv = lv, vipLv = (Names.Length - i) % 5, clubId = 0 } };
+                Others other = new Others { Info = new RoleInfoBean { roleKey = 900001 + i, name = Names[i], image = server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.initroleicon ?? 0, lv = lv, vipLv = (Names.Length - i) % 5, clubId = 0 } };
                 for (int h = 0; h < rows.Count && h < 5; h++)
                 {
                     HeroTemplateVO row = rows[(i + h) % rows.Count];

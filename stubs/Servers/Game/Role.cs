@@ -33,7 +33,7 @@ namespace Servers.Game
         public Role(GameServer server, long key, bool startTheGuide)
         {
             Server = server;
-            Info = new RoleInfoBean { roleKey = key, name = "玩家" + key % 10000, image = 1, lv = server.NewRolesLevel > 0 ? server.NewRolesLevel : StartLevel, renamecount = 0 };
+            Info = new RoleInfoBean { roleKey = key, name = "玩家" + key % 10000, image = server.Tables.Rows<constantTemplateVO>().FirstOrDefault()?.initroleicon ?? 0, lv = server.NewRolesLevel > 0 ? server.NewRolesLevel : StartLevel, renamecount = 0 };
             Res = new RoleResBean { diamond = 5000, gold = 500000, exploit = 1000, herosoul = 1000, expPool = 100000, essence = 1000, goldPetScore = 1000, artifactessence = 1000, turntableessence = 1000, mineral = 1000 };
             // The elite and nightmare maxima start at the waves whose xtremeWave and hardWaveID name the first elite and nightmare waves (the client reads them as wave rows).
             War = new RoleWarBean { curMapId = 1, curWaveId = 1, maxWave = 101, maxWaveEssence = 101, maxHardWave = server.Tables.Rows<BattleNormalSetVO>().FirstOrDefault(r => r.waveID == 101)?.xtremeWave ?? 0 };
