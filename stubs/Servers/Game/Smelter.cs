@@ -78,7 +78,6 @@ namespace Servers.Game
             {
                 switch ((EItemType)r.rewardKind)
                 {
-                    case EItemType.HeroExp: role.Res.expPool += r.rewardCount; break;
                     case EItemType.HeroDebris: Heroes.AddFragment(role, r.rewardId, r.rewardCount); break;
                     case EItemType.ornaments:
                         for (int i = 0; i < r.rewardCount; i++)
