@@ -24,8 +24,6 @@ namespace Servers.Game
             public int GearScore, Orange, Purple;
             /// <summary>Ornament board's score and the tower's best stars.</summary>
             public int OrnamentScore, TowerStars;
-            /// <summary>An other role's gear: the heroes' keys and the equipment rows they wear.</summary>
-            public List<(long Hero, EquipTemplateVO Row)> Worn = new List<(long Hero, EquipTemplateVO Row)>();
         }
 
         /// <summary>Grades of the orange and purple equipment (MUtils.GetItemQualityColor).</summary>
@@ -63,7 +61,7 @@ namespace Servers.Game
             list.AddRange(Others.Of(server).Select(o => viewer == null ? o : Others.Facing(viewer, o)).Select(o => (o, worn: Worn(server, o))).Select(t => new Entry
             {
                 Info = t.o.Info, Heroes = t.o.Lineup, Power = t.o.Power, Stars = t.o.Info.lv * 3, GearScore = t.o.Info.lv * 50, Orange = t.worn.Count(w => w.Row.grade == OrangeGrade),
-                Purple = t.worn.Count(w => w.Row.grade == PurpleGrade), OrnamentScore = t.o.Info.lv * 30, TowerStars = t.o.Info.lv, Worn = t.worn,
+                Purple = t.worn.Count(w => w.Row.grade == PurpleGrade), OrnamentScore = t.o.Info.lv * 30, TowerStars = t.o.Info.lv,
             }));
             return list;
         }
@@ -180,7 +178,7 @@ namespace Servers.Game
                 CG_Get_Equipment_Ornaments_Msg req = s.Read<CG_Get_Equipment_Ornaments_Msg>(m);
                 Role owner = s.Server.RoleByKey(req.uid);
                 List<HeroEquipInfo> worn = owner == null
-                    ? (Entries(s.Server, s.Role).FirstOrDefault(e => e.Info.roleKey == req.uid)?.Worn ?? new List<(long Hero, EquipTemplateVO Row)>()).Where(w => w.Hero == req.heroid).Select(w => new HeroEquipInfo { templateId = w.Row.equipID, type = 1 }).ToList()
+                    ? (Others.Get(s.Server, req.uid) is Others o ? Worn(s.Server, Others.Facing(s.Role, o)) : new List<(long Hero, EquipTemplateVO Row)>()).Where(w => w.Hero == req.heroid).Select(w => new HeroEquipInfo { templateId = w.Row.equipID, type = 1 }).ToList()
                     : Bag.Of(owner).Equips.Where(e => e.heroKey == req.heroid).Select(e => new HeroEquipInfo { templateId = e.equipId, type = 1, lv = e.lv }).ToList();
                 s.Send(NetMessageType.GC_Get_Equipment_Ornaments, new GC_Get_Equipment_Ornaments_Msg { heroEquipInfoList = worn });
             });
