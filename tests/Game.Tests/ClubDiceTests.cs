@@ -90,6 +90,13 @@ public class ClubDiceTests : IClassFixture<InCity>
         city.Click(btns + "btnChangeDiamond");
         city.Until(() => st.Paid == 3 && Label(btns + "btnChangeDiamond/lblCostDiamond") == "150");
         Assert.Equal(diamonds - 100, city.Role.Res.diamond);
+        // The city shows the diamonds the paid reroll left; the roll waits in the club to be banked.
+        city.Click("ShakeDicePanel(Clone)/btnClose");
+        city.Click("ClubMainUIPanel(Clone)/btnClose");
+        city.Until(() => Label("MainCityUIPanel(Clone)/moneyCtrl/Diamond/diamondNum") == (diamonds - 100).ToString());
+        city.Click("CityClub");
+        city.Until(() => city.Screen.Find("ClubMainUIPanel(Clone)") != null && !LoadingManager.IsLoading());
+        city.Click("ClubShakeDice");
         Application.logMessageReceived -= onLog;
         Assert.Empty(errors);
         faces = st.Faces;

@@ -114,7 +114,7 @@ namespace Servers.Game
                 {
                     var rows = s.Server.Tables.Rows<ClubDodHeroChangeTemplateVO>();
                     var row = rows.FirstOrDefault(r => r.num == st.Paid + 1) ?? rows.OrderBy(r => r.num).LastOrDefault();
-                    if (row == null || !s.Role.PayDiamond(row.cost)) refusal = TooFewDiamonds; else st.Paid++;
+                    if (row == null || !s.Role.PayDiamond(row.cost)) refusal = TooFewDiamonds; else { st.Paid++; s.Role.PushRes(); }
                 }
                 if (refusal == 0) st.Faces += Draw(Dice - st.Faces);
                 s.Send(NetMessageType.GC_Club_Change_Dice, new GC_Club_Change_Dice_Msg { feedback = refusal, changeShakeTimes = st.Free, payChangeShakeTimes = st.Paid, imageCount = st.Faces });
