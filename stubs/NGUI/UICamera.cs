@@ -2,7 +2,8 @@
 // the host calls Click, Drag and Type with the GameObject it means; UICamera sets currentTouch
 // and sends the events as a tap would: OnPress(true), OnPress(false) and OnClick (a drag: OnDragStart,
 // OnDrag, OnDragEnd between the presses), by SendMessage to every component of the object
-// (UIEventListener, UIButton, UIToggle and the game's own handlers).
+// (UIEventListener, UIButton, UIToggle and the game's own handlers). The finger is at the object's
+// place on screen (currentTouch.pos, and Input.mousePosition through Host.MoveFinger).
 // It also raises onScreenResize when the screen size changes.
 using System.Collections.Generic;
 using UnityEngine;
@@ -90,6 +91,7 @@ public class UICamera : MonoBehaviour
 		{
 			Vector3 p = currentCamera.WorldToScreenPoint(go.transform.position);
 			currentTouch.pos = new Vector2(p.x, p.y);
+			Host.MoveFinger(currentTouch.pos);
 		}
 	}
 
@@ -138,6 +140,7 @@ public class UICamera : MonoBehaviour
 			Notify(go, "OnPress", true);
 			Notify(go, "OnDragStart", null);
 			currentTouch.pos += delta;
+			Host.MoveFinger(currentTouch.pos);
 			currentTouch.current = overUI ? target : UIScreenBackgroundMessage.backgroundGo;
 			Notify(go, "OnDrag", delta);
 			Notify(go, "OnDragEnd", null);

@@ -85,7 +85,7 @@ namespace Player
                     {
                         string[] a = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
                         GameObject go = Find(a[0]), target = a.Length > 1 ? Find(a[1]) : null;
-                        if (go == null || target == null || !UICamera.Drag(go, target))
+                        if (go == null || target == null || !Drag(go, target))
                             output.WriteLine("not on screen: " + (go == null ? a[0] : arg));
                         break;
                     }
@@ -193,7 +193,37 @@ namespace Player
             if (go.GetComponentInParent<UIRoot>() != null)
                 UICamera.Click(go);
             else
+            {
+                if (Camera.main != null)
+                    Host.MoveFinger(Camera.main.WorldToScreenPoint(go.transform.position));
                 go.SendMessage("OnMouseClickEvent", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        /// <summary>
+        /// A drag: from the UI as NGUI gives it; from a scene object as InputManager gives a finger's drag
+        /// when its ray hits the object at the press (OnPressEvent, then OnDragStartEvent, OnDragEvent and
+        /// OnDragEndEvent to the object and to InputManager's drag receiver), the finger moving within the
+        /// frame from the object's place in the main camera's view to the target's, where it is let go.
+        /// False when an object is inactive or the scene has no main camera.
+        /// </summary>
+        public static bool Drag(GameObject go, GameObject target)
+        {
+            if (go.GetComponentInParent<UIRoot>() != null)
+                return UICamera.Drag(go, target);
+            Camera camera = Camera.main;
+            if (camera == null || !go.activeInHierarchy || !target.activeInHierarchy)
+                return false;
+            Vector2 start = camera.WorldToScreenPoint(go.transform.position), end = camera.WorldToScreenPoint(target.transform.position);
+            Host.MoveFinger(start);
+            InputManager.dragObj = go;
+            go.SendMessage("OnPressEvent", true, SendMessageOptions.DontRequireReceiver);
+            InputManager.OnDragStart();
+            Host.MoveFinger(end);
+            InputManager.OnDrag(end - start);
+            InputManager.OnDragEnd();
+            target.SendMessage("OnPressEvent", false, SendMessageOptions.DontRequireReceiver);
+            return true;
         }
 
         /// <summary>An instantiated panel is named "X(Clone)" and answers to X as well.</summary>

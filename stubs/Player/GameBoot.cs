@@ -112,7 +112,10 @@ namespace Player
             UIRoot.SetActive(false);
             UIRoot.AddComponent<UIRoot>();
             GameObject cameraGo = Child(UIRoot, "Camera");
-            cameraGo.AddComponent<Camera>();
+            // NGUI's orthographic UI camera; the root is not scaled, so a unit is a pixel of the 720-high screen.
+            Camera uiCamera = cameraGo.AddComponent<Camera>();
+            uiCamera.orthographic = true;
+            uiCamera.orthographicSize = Screen.height / 2;
             cameraGo.AddComponent<UICamera>();
 
             UIPanelManagerLogin login = Manager<UIPanelManagerLogin>("UIPanelManagerLogin");

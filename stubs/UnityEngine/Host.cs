@@ -60,6 +60,12 @@ namespace UnityEngine
             Input.keysDown.Add(key);
         }
 
+        /// <summary>Puts the finger of a tap or drag at this point of the screen, in pixels: Input.mousePosition follows it.</summary>
+        public static void MoveFinger(Vector2 screenPos)
+        {
+            Input.mousePosition = new Vector3(screenPos.x, screenPos.y, 0f);
+        }
+
         /// <summary>What a Java plug-in's UnitySendMessage does: the active GameObject of that name
         /// gets SendMessage(method, arg).</summary>
         public static void UnitySendMessage(string objectName, string methodName, string arg)

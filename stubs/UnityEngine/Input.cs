@@ -1,7 +1,8 @@
 // Stands in for the Unity engine: Input. There is no touch screen, mouse or motion sensor here: no
-// touch or button is ever down and the pointer and the device stay at rest. (Taps reach the game
-// through the NGUI replacement's click dispatch.) A key the host presses (Host.PressKey: the
-// phone's back key is Escape) is down for the next frame.
+// touch or button is ever down and the device stays at rest. (Taps and drags reach the game through
+// the NGUI replacement's dispatch.) The pointer (mousePosition) is where the host last put the
+// finger of a tap or drag (Host.MoveFinger), (0, 0) before the first. A key the host presses
+// (Host.PressKey: the phone's back key is Escape) is down for the next frame.
 using System;
 using System.Collections.Generic;
 
@@ -30,7 +31,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector3 mousePosition { get; internal set; }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
 

@@ -70,6 +70,7 @@ namespace UnityEngine
             Invoker.Clear();
             Time.Reset();
             Input.keysDown.Clear();
+            Input.mousePosition = Vector3.zero;
             pendingScene = null;
             Host.hasQuit = false;
         }

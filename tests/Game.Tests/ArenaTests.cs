@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The arena (job 46) and the PvP replay (job 47): the CityArena building, the ranking, the defence
-// lineup, a challenge fought on the server and replayed to its result, a stored record watched again.
+// lineup (reordered by a drag), a challenge fought on the server and replayed to its result, a stored record watched again.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ArenaTests : IClassFixture<InCity>
 {
@@ -26,10 +26,16 @@ public class ArenaTests : IClassFixture<InCity>
 
         game.Click("ArenaPanel/btnFormation");
         game.Click("ArenaLineUpPanel/btnAuto");
+        // The first hero dragged onto the third slot swaps with its hero; the server keeps the saved order.
+        string first = game.Text("upHero1/heroPortait/heroName"), third = game.Text("upHero3/heroPortait/heroName");
+        Assert.True(UICamera.Drag(game.Screen.Find("upHero1"), game.Screen.Find("upHero3")));
+        Assert.Equal(third, game.Text("upHero1/heroPortait/heroName"));
+        Assert.Equal(first, game.Text("upHero3/heroPortait/heroName"));
+        long[] order = game.Screen.Find("ArenaLineUpPanel/upHeroes").GetComponentsInChildren<ArenaUpHeroItemCtrl>().Where(u => u.thisHeroData != null).Select(u => u.thisHeroData.heroServerData.key).ToArray();
         game.Click("ArenaLineUpPanel/btnSave");
         game.Click("ArenaLineUpPanel/btnClose");
         game.Until(() => ArenaDataCenter.GetMyFormation().Count == 3);
-        Assert.Equal(3, Arena.LineupOf(game.Role).Count);
+        Assert.Equal(order, Arena.LineupOf(game.Role).Select(h => h.key));
 
         int energy = game.Role.Physical.energy;
         ArenaPlayerListItem fiora = game.Screen.Find("ArenaPanel/scrollPanel/playerSuperGrid").GetComponentsInChildren<ArenaPlayerListItem>().Single(i => i.playerInfo.roleKey == Fiora);

@@ -7,7 +7,8 @@ using Xunit;
 // The strongest-hero challenge (job 44): from the CityInfiniteTower building's entrance into its own
 // scene (the week's bosses on the carousel), a boss's waves and heroes, a wave fought on the campaign's
 // battle engine for the score that the game server keeps, and its ranking. The server's clock is set
-// to a Monday: the first boss is open, the second opens on Tuesday.
+// to a Monday: the first boss is open, the second opens on Tuesday, when a swipe on the carousel
+// brings it to the front.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class WarHighestTests : IClassFixture<InCity>, IDisposable
 {
@@ -25,14 +26,8 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
     [Fact]
     public void A_AWaveFoughtScoresItsKillsAndTheRoleIsRanked()
     {
-        city.Click("SceneUIPanelCity/CityInfiniteTower");
-        Assert.True(city.Screen.Until("CompetitiveEntranceUIpanel/scrollView/grid/0"), city.Screen.Tree());
-        Transform grid = city.Screen.Find("CompetitiveEntranceUIpanel/scrollView/grid").transform;
-        int entry = Enumerable.Range(0, grid.childCount).First(i => grid.GetChild(i).GetComponent<UICompetitivePVEEntranceItem>().competiveEntranceData.functionId == (int)FengBao.Static.EmFunctionID.Warhighest);
-        city.Click("CompetitiveEntranceUIpanel/scrollView/grid/" + entry);
-
         // The scene shows the week's two bosses; the first, open today, is selected.
-        Assert.True(city.Screen.Until("WarHighestPveUIpanel", 60), city.Screen.Tree());
+        Enter();
         city.Until(() => city.Text("WarHighestPveUIpanel/levelNameLabel") == "妖王殿");
         Assert.Equal("每周一开放", city.Text("WarHighestPveUIpanel/levelOpenTipsLabel"));
         Assert.Equal("0", city.Text("WarHighestPveUIpanel/totalScore"));
@@ -109,5 +104,28 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
         WarhighestCGMessage.CG_WarHighest_Start(1, 9201);
         city.Idle();
         Assert.Equal(started, Warhighest.Started(city.Role));
+    }
+
+    [Fact]
+    public void C_OnTuesdayASwipeTurnsTheSecondBossToTheFrontAndATapOpensIt()
+    {
+        city.Role.Server.ClockShift += TimeSpan.FromDays(1);
+        Enter();
+        city.Until(() => city.Screen.Find("Boss2/model_blank(Clone)") != null);
+        Assert.True(Player.Commands.Drag(city.Screen.Find("Boss2"), city.Screen.Find("Boss1")));
+        Assert.Equal("妖帅营", city.Text("WarHighestPveUIpanel/levelNameLabel"));
+        Assert.Equal("每周二开放", city.Text("WarHighestPveUIpanel/levelOpenTipsLabel"));
+        Player.Commands.Tap(city.Screen.Find("Boss2"));
+        Assert.Equal("妖帅营", city.Text("WarHighestChoosePanel/levelNameLabel"));
+    }
+
+    private void Enter()
+    {
+        city.Click("SceneUIPanelCity/CityInfiniteTower");
+        Assert.True(city.Screen.Until("CompetitiveEntranceUIpanel/scrollView/grid/0"), city.Screen.Tree());
+        Transform grid = city.Screen.Find("CompetitiveEntranceUIpanel/scrollView/grid").transform;
+        int entry = Enumerable.Range(0, grid.childCount).First(i => grid.GetChild(i).GetComponent<UICompetitivePVEEntranceItem>().competiveEntranceData.functionId == (int)FengBao.Static.EmFunctionID.Warhighest);
+        city.Click("CompetitiveEntranceUIpanel/scrollView/grid/" + entry);
+        Assert.True(city.Screen.Until("WarHighestPveUIpanel", 60), city.Screen.Tree());
     }
 }
