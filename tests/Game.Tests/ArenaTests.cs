@@ -23,6 +23,7 @@ public class ArenaTests : IClassFixture<InCity>
         game.Click("CityArena");
         game.Click("CompetitiveEntranceUIpanel/scrollView/grid/0");
         game.Until(() => game.Screen.Find("ArenaPanel/curRank")?.GetComponent<UILabel>().text == "7");
+        Assert.Equal("[A]Aldric", game.Text("playerSuperGrid/0/labelPlayerName"));
 
         game.Click("ArenaPanel/btnFormation");
         game.Click("ArenaLineUpPanel/btnAuto");

@@ -21,6 +21,9 @@ public class ContestTests : IClassFixture<InCity>
 
     private Contest.Entrant Me => Contest.Advance(game.Role.Server).Entrants.FirstOrDefault(e => e.Role == game.Role);
 
+    /// <summary>The entrant's name as the podium shows it: its club's flag before it.</summary>
+    private string Shown(Contest.Entrant e) => SystemDataCenter.combineClubAndName(e.Name, Club.Having(game.Role.Server, e.Key)?.Flag);
+
     /// <summary>Time moves on while the panel is open; the city asks the contest's state again as it comes back, and the entrance opens the panel on it.</summary>
     private void ReopenAt(int days, int hour, int minute)
     {
@@ -106,6 +109,7 @@ public class ContestTests : IClassFixture<InCity>
         game.Until(() => game.Screen.Find("myFightPage/battleResultLabel")?.GetComponent<UILabel>().text == string.Format("共1场，胜{0}场", Me.Win));
         Assert.Equal("海选第1轮", game.Text("myFightPage/scroll/grid/0/roundNumLabel"));
         Assert.Equal(Me.Integral.ToString(), game.Text("myFightPage/battleScore"));
+        Assert.Equal("Aldric军团", game.Text("myFightPage/scroll/grid/0/roleRight/clubLabel"));
 
         game.Click("myFightPage/scroll/grid/0/recordbtn");
         game.Until(() => game.Screen.Find("PVPPanel") != null);
@@ -162,8 +166,8 @@ public class ContestTests : IClassFixture<InCity>
         Assert.Equal(gold + (places[0].Name == "Aldric" ? 15000 : 0), game.Role.Res.gold);
 
         // The day before's top three on the podium; the review shows its bracket.
-        game.Until(() => game.Screen.Find("top3/rank1/roleNameLabel")?.GetComponent<UILabel>().text == places[0].Name);
-        Assert.Equal(places[1].Name, game.Text("top3/rank2/roleNameLabel"));
+        game.Until(() => game.Screen.Find("top3/rank1/roleNameLabel")?.GetComponent<UILabel>().text == Shown(places[0]));
+        Assert.Equal(Shown(places[1]), game.Text("top3/rank2/roleNameLabel"));
         // The review opens once the new day's status (sign-up) is in.
         game.Until(() => CompetitionDataCenter.Status == EmCompetitionStatus.CONTEST_STATUS_SIGNUP);
         game.Click("tabCtrl/tabReview");

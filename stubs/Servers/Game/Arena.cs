@@ -162,7 +162,7 @@ namespace Servers.Game
             {
                 fightPower = LineupOf(role).Sum(h => PvpBattle.PowerOf(role.Server, h)),
                 rank = rank,
-                clubFlag = string.Empty,
+                clubFlag = Club.Having(role.Server, role.Info.roleKey)?.Flag ?? string.Empty,
                 arenaInfoList = Others.Of(role.Server).Select(o => InfoOf(role.Server, Others.Facing(role, o))).ToList(),
             };
         }
@@ -184,7 +184,7 @@ namespace Servers.Game
         {
             roleKey = o.Info.roleKey, name = o.Info.name, image = o.Info.image, lv = o.Info.lv, vipLevel = o.Info.vipLv,
             fightPower = o.Lineup.Sum(h => PvpBattle.PowerOf(server, h)), rank = Of(server).Ranked.IndexOf(o.Info.roleKey) + 1,
-            clubName = string.Empty, clubFlag = string.Empty, godBeast = Flag.Shown(server, o.Info.roleKey, o.Lineup),
+            clubName = Club.Having(server, o.Info.roleKey)?.Name ?? string.Empty, clubFlag = Club.Having(server, o.Info.roleKey)?.Flag ?? string.Empty, godBeast = Flag.Shown(server, o.Info.roleKey, o.Lineup),
             arenaHeroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = PvpBattle.PowerOf(server, h) }).ToList(),
         };
 

@@ -71,6 +71,9 @@ namespace Servers.Game
         /// <summary>The role's club, or null.</summary>
         public static Data ClubOf(Role role) => Get(role.Server, role.Info.clubId);
 
+        /// <summary>The club that has the role of that key as a member, or null.</summary>
+        public static Data Having(GameServer server, long roleKey) => Of(server).FirstOrDefault(c => c.Of(roleKey) != null);
+
         /// <summary>The role as a member of its club, or null.</summary>
         public static Member MemberOf(Role role) => ClubOf(role)?.Of(role.Info.roleKey);
 

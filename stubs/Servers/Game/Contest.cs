@@ -326,9 +326,10 @@ namespace Servers.Game
         private static ContestRoleInfo InfoOf(GameServer server, Run run, Entrant e, Match x)
         {
             List<Entrant> byPower = ByPower(run);
+            Club.Data club = Club.Having(server, e.Key);
             ContestRoleInfo info = new ContestRoleInfo
             {
-                roleKey = e.Key, roleName = e.Name, clubName = string.Empty, clubFlag = string.Empty, roleLevel = e.Level, roleVip = e.Vip, image = e.Image,
+                roleKey = e.Key, roleName = e.Name, clubName = club?.Name ?? string.Empty, clubFlag = club?.Flag ?? string.Empty, roleLevel = e.Level, roleVip = e.Vip, image = e.Image,
                 battlevalue = e.Power, odds = 150 + 50 * byPower.IndexOf(e), givereward = x != null && e.Rewarded.Contains(x.Slot) ? 1 : 0,
             };
             info.heroInfoList.AddRange(e.Heroes.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }));

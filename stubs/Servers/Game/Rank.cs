@@ -159,7 +159,7 @@ namespace Servers.Game
                     s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { feedback = NoSuchRole, arenaInfo = new ArenaInfo { name = string.Empty, clubName = string.Empty, clubFlag = string.Empty } });
                     return;
                 }
-                Club.Data club = Club.Of(s.Server).FirstOrDefault(c => c.Of(key) != null);
+                Club.Data club = Club.Having(s.Server, key);
                 ArenaInfo info = new ArenaInfo { roleKey = key, name = e.Info.name, image = e.Info.image, lv = e.Info.lv, vipLevel = e.Info.vipLv, fightPower = e.Power, clubName = club?.Name ?? string.Empty, clubFlag = club?.Flag ?? string.Empty, godBeast = Flag.Shown(s.Server, key, e.Heroes) };
                 info.arenaHeroList.AddRange(e.Heroes.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = h.fightPower }));
                 s.Send(NetMessageType.GC_Show_RoleHero, new GC_Show_RoleHero_Msg { arenaInfo = info });
