@@ -26,7 +26,7 @@ public class WarHighestTests : IClassFixture<InCity>, IDisposable
     [Fact]
     public void A_AWaveFoughtScoresItsKillsAndTheRoleIsRanked()
     {
-        // The scene shows the week's two bosses; the first, open today, is selected.
+        // The scene shows the week's seven bosses; the first, open today, is selected.
         Enter();
         city.Until(() => city.Text("WarHighestPveUIpanel/levelNameLabel") == "妖王殿");
         Assert.Equal("每周一开放", city.Text("WarHighestPveUIpanel/levelOpenTipsLabel"));
