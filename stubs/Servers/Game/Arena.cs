@@ -162,7 +162,7 @@ namespace Servers.Game
             {
                 fightPower = LineupOf(role).Sum(h => PvpBattle.PowerOf(role.Server, h)),
                 rank = rank,
-                clubFlag = Club.Having(role.Server, role.Info.roleKey)?.Flag ?? string.Empty,
+                clubFlag = Club.ClubOf(role)?.Flag ?? string.Empty,
                 arenaInfoList = Others.Of(role.Server).Select(o => InfoOf(role.Server, Others.Facing(role, o))).ToList(),
             };
         }
@@ -180,13 +180,17 @@ namespace Servers.Game
 
         public static PvpSide SideOf(Others other) => new PvpSide { Key = other.Info.roleKey, Name = other.Info.name, Level = other.Info.lv, Image = other.Info.image, Heroes = other.Lineup };
 
-        private static ArenaInfo InfoOf(GameServer server, Others o) => new ArenaInfo
+        private static ArenaInfo InfoOf(GameServer server, Others o)
         {
-            roleKey = o.Info.roleKey, name = o.Info.name, image = o.Info.image, lv = o.Info.lv, vipLevel = o.Info.vipLv,
-            fightPower = o.Lineup.Sum(h => PvpBattle.PowerOf(server, h)), rank = Of(server).Ranked.IndexOf(o.Info.roleKey) + 1,
-            clubName = Club.Having(server, o.Info.roleKey)?.Name ?? string.Empty, clubFlag = Club.Having(server, o.Info.roleKey)?.Flag ?? string.Empty, godBeast = Flag.Shown(server, o.Info.roleKey, o.Lineup),
-            arenaHeroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = PvpBattle.PowerOf(server, h) }).ToList(),
-        };
+            Club.Data club = Club.Having(server, o.Info.roleKey);
+            return new ArenaInfo
+            {
+                roleKey = o.Info.roleKey, name = o.Info.name, image = o.Info.image, lv = o.Info.lv, vipLevel = o.Info.vipLv,
+                fightPower = o.Lineup.Sum(h => PvpBattle.PowerOf(server, h)), rank = Of(server).Ranked.IndexOf(o.Info.roleKey) + 1,
+                clubName = club?.Name ?? string.Empty, clubFlag = club?.Flag ?? string.Empty, godBeast = Flag.Shown(server, o.Info.roleKey, o.Lineup),
+                arenaHeroList = o.Lineup.Select(h => new ArenaHeroInfo { key = h.key, heroId = h.heroId, lv = h.lv, traitLv = h.traitLv, fightPower = PvpBattle.PowerOf(server, h) }).ToList(),
+            };
+        }
 
         private static Board MakeBoard(GameServer server)
         {
