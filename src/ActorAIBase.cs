@@ -1440,9 +1440,9 @@ public class ActorAIBase : MonoBehaviour
         actorAnim.PlayAni(AniType.PaoBu01, 1f);
 
         guardPosition = transform.position;
-        // Confused actors wander to random points within 60 units of where the confusion began, in
-        // full 3D, and drop their lock on any target.
-        nextStepPos = guardPosition + UnityEngine.Random.onUnitSphere * CONFUSION_DISTANCE;
+        // Confused actors wander to random points 60 units from where the confusion began, on the
+        // ground plane, and drop their lock on any target.
+        nextStepPos = guardPosition + RandomConfusionStep();
 
         RemoveAttackTarget();
     }
@@ -1457,8 +1457,14 @@ public class ActorAIBase : MonoBehaviour
         LookTo(nextStepPos);
         if (MoveTo(nextStepPos))
         {
-            nextStepPos = guardPosition + UnityEngine.Random.onUnitSphere * CONFUSION_DISTANCE;
+            nextStepPos = guardPosition + RandomConfusionStep();
         }
+    }
+
+    private Vector3 RandomConfusionStep()
+    {
+        Vector2 step = UnityEngine.Random.insideUnitCircle.normalized * CONFUSION_DISTANCE;
+        return new Vector3(step.x, 0f, step.y);
     }
 
     protected virtual void QuitConfusion()
@@ -1482,9 +1488,9 @@ public class ActorAIBase : MonoBehaviour
 
     public bool IsMeleeAttackedInIdle()
     {
-        // Both conditions must hold for this early return: a melee actor that is dead still goes
-        // on to the checks below.
-        if (!isMelee && !IsAlive())
+        // Either condition gives this early return: ranged actors and dead actors are never
+        // reported.
+        if (!isMelee || !IsAlive())
         {
             return false;
         }
