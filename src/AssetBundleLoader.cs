@@ -391,7 +391,11 @@ public class AssetBundleLoader : AssetBundlePath
     public IEnumerator LoadMainCityUI(StateChangeCallBack callback)
     {
         // Only one of the main-city and battle UI bundles is referenced at a time. Loading one
-        // drops the reference to the other.
+        // unloads and drops the reference to the other.
+        if (battleUIAssetBundle != null)
+        {
+            battleUIAssetBundle.Unload(false);
+        }
         battleUIAssetBundle = null;
         string filepath = GetStreamingAssetbuddleResourcePath();
         if (ResourceManager.GetResPath(MAIN_CITY_UI) == AssetSheetOneLine.LoadArea.Persistent)
@@ -431,6 +435,10 @@ public class AssetBundleLoader : AssetBundlePath
     // Battle UI
     public IEnumerator LoadBattleUI(StateChangeCallBack callback)
     {
+        if (mainCityUIAssetBundle != null)
+        {
+            mainCityUIAssetBundle.Unload(false);
+        }
         mainCityUIAssetBundle = null;
         string filepath = GetStreamingAssetbuddleResourcePath();
         if (ResourceManager.GetResPath(BATTLE_UI) == AssetSheetOneLine.LoadArea.Persistent)
@@ -519,6 +527,7 @@ public class AssetBundleLoader : AssetBundlePath
 
                 if (isCancelling)
                 {
+                    isCancelling = false;
                     continue;
                 }
 
@@ -534,6 +543,7 @@ public class AssetBundleLoader : AssetBundlePath
                 if (ab == null)
                 {
                     Debug.LogError("www.assetBundle = null from " + fileName);
+                    loadingAssetInfo.CallBackNull();
                     continue;
                 }
 
