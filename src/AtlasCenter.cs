@@ -63,11 +63,12 @@ public class AtlasCenter : MonoBehaviour
         }
         if (this.waitCallBackImageSet.ContainsKey(atlasName))
         {
-            // The waiting list is not cleared here, so a later load of the same atlas runs these
-            // callbacks again together with any new ones.
+            // The waiting list is taken out before its callbacks run, so each one runs only once.
             this.atlasDict[atlasName] = earlasObj;
             UIAtlas atlas = this.atlasDict[atlasName].GetComponent<UIAtlas>();
-            foreach (ImageCallBackdata data in waitCallBackImageSet[atlasName])
+            List<ImageCallBackdata> waitList = waitCallBackImageSet[atlasName];
+            waitCallBackImageSet.Remove(atlasName);
+            foreach (ImageCallBackdata data in waitList)
             {
                 data.callBack(atlas, data.imageName, data.imageGo);
             }
