@@ -298,9 +298,11 @@ public static class BagDataCenter
 				if (tempData.equipBagInfo.heroKey == heroKey)
 				{
 					// Slots are indexed by equipType - 1, so equip types 1 to 4 fill slots 0 to 3.
-					// Any other type indexes outside the array and throws. A second item of the
+					// Any other type is skipped. A second item of the
 					// same type on one hero replaces the earlier one, so the last one in list
 					// order wins.
+					if (tempData.equipTemplateVO.equipType < 1 || tempData.equipTemplateVO.equipType > equips.Length)
+						continue;
 					equips[tempData.equipTemplateVO.equipType - 1] = tempData;
 				}
 			}
@@ -870,9 +872,9 @@ public static class BagDataCenter
         if (equipData.equipBagInfo != null)
         {
             // GetEquipRefineInfoByKey never returns null, because it builds an empty record for
-            // unknown keys. That makes this test true for any item that has bag info.
+            // unknown keys. So this test checks whether a refine record is stored for the key.
             EquipRefineInfo refineInfo = BagDataCenter.GetEquipRefineInfoByKey(equipData.equipBagInfo.key);
-            if (equipData.equipBagInfo.lv > 0 || refineInfo != null)
+            if (equipData.equipBagInfo.lv > 0 || (refineInfo != null && BagDataCenter.IsEquipRefine(equipData.equipBagInfo.key)))
             {
                 return true;
             }
