@@ -25,7 +25,7 @@ public class BaiduCallbackMessage : MonoBehaviour
                 this.OnPayResult(code, (JsonData)(string)data);
                 break;
             case "Logout":
-                this.OnLoginResult(code, (string)data);
+                this.OnLogoutResult(code, (string)data);
                 break;
             case "ChangeUser":
                 this.OnChangeUserResult(code, (JsonData)(string)data);
