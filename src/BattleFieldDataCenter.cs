@@ -166,9 +166,9 @@ public class BattleFieldDataCenter
     public static void SetNightmareFirstKillInfo(List<WarFirstKillInfo> msg)
     {
         nightmareFirstKillList = msg;
-        // Nightmare first kills are stored here but announced under the elite first-kill data
-        // type, whereas UpdateNightmareFirstKillInfo uses the nightmare type.
-        DynamicDataCenter.ReceiveData(EmDataType.BATTLE_FIELD_SPECIAL_FIRSTKILL);
+        // Nightmare first kills are stored here and announced under the nightmare first-kill data
+        // type, as UpdateNightmareFirstKillInfo does.
+        DynamicDataCenter.ReceiveData(EmDataType.BATTLE_FIELD_NIGHTMARE_FIRSTKILL);
     }
 
     public static EliteWaveGiftInfo GetEliteWaveGiftInfo(int chapterID)
@@ -596,7 +596,7 @@ public class BattleFieldDataCenter
                     }
                     info.WaveInfoList[i].num = msg.num;
                     isFind = true;
-                    // Gift states are recomputed only for a wave that already existed, not for one
+                    // Gift states are recomputed for a wave that already existed and for one
                     // appended below.
                     UpdateLevelStarCanGetStateInfo(info);
                     break;
@@ -606,10 +606,11 @@ public class BattleFieldDataCenter
             {
                 WaveInfo wi = new WaveInfo();
                 wi.waveId = msg.waveId;
-                // A newly appended wave takes its star value as its count.
-                wi.num = msg.star;
+                // A newly appended wave takes the count sent by the server.
+                wi.num = msg.num;
                 wi.star = msg.star;
                 info.WaveInfoList.Add(wi);
+                UpdateLevelStarCanGetStateInfo(info);
             }
             DynamicDataCenter.ReceiveData(EmDataType.BATTLE_FIELD_LEVEL_INFO);
         }
@@ -912,8 +913,8 @@ public class BattleFieldDataCenter
     }
 
     /// <summary>
-    /// Resets session state. The nightmare wave list is not cleared here, and listener callbacks
-    /// are dropped only for the level-info and elite-wave data types.
+    /// Resets session state. Listener callbacks are dropped only for the level-info and elite-wave
+    /// data types.
     /// </summary>
     public static void RemoveAllDatas()
     {
@@ -921,6 +922,7 @@ public class BattleFieldDataCenter
         battleJieSuanMsg = null;
         battleFieldLevelInfoList.Clear();
         specialBattleFieldList.Clear();
+        nightmareBattleFieldList.Clear();
         isStartFirstBattle = false;
         eliteWaveGiftList.Clear();
         nightmareWaveGiftList.Clear();
