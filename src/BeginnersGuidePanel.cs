@@ -157,7 +157,9 @@ public class BeginnersGuidePanel : UIPanelCtrlBase {
     }
 
     public void OnSkillBarTweenFinished() {
-        ShowGuide(curGuideTmpl);
+        if (curGuideTmpl != null) {
+            ShowGuide(curGuideTmpl);
+        }
         // The notify is cleared so a later skill-bar tween does not show the guide again.
         LevelManagerBattle.battlePanel.skillBarTweenFinishedNotify = null;
     }
