@@ -191,7 +191,8 @@ public class ClubBattleDataCenter : MonoBehaviour
     {
         // Callers set castleId to the new value before calling, so oldCastleId must be the value
         // from before that change.
-        if (newInfo.castleId == oldCastleId)
+        if (newInfo.castleId == oldCastleId && castleHeroDict.ContainsKey(newInfo.castleId)
+            && castleHeroDict[newInfo.castleId].Contains(newInfo))
         {
             return;
         }
@@ -227,10 +228,10 @@ public class ClubBattleDataCenter : MonoBehaviour
         // A negative castleId means not placed, so nothing is added.
         if (newInfo.castleId < 0)
             return;
+        // A castle whose list is not built yet is skipped; the lazy build picks the hero up later.
         if (!castleHeroDict.ContainsKey(newInfo.castleId))
         {
-            List<ClubHeroHelpInfo> newList = new List<ClubHeroHelpInfo>();
-            castleHeroDict.Add(newInfo.castleId, newList);
+            return;
         }
         List<ClubHeroHelpInfo> list = castleHeroDict[newInfo.castleId];
         if(list == null){
