@@ -116,6 +116,21 @@ public class ClubFbHeroItem : UISuperGridItemCtrl
     public void SetHeroData(HeroData heroData)
     {
         heroPortrait.SetPortrait(heroData.heroTmpl, (int)heroData.heroServerData.traitLv, 0L);
+        heroPortrait.gameObject.SetActive(true);
+        if (emptyMark != null)
+        {
+            emptyMark.gameObject.SetActive(false);
+        }
+        showBlink = false;
+        if (timerItem == this)
+        {
+            timerItem = null;
+        }
+        if (blinkGo1 != null && blinkGo2 != null)
+        {
+            blinkGo1.gameObject.SetActive(false);
+            blinkGo2.gameObject.SetActive(false);
+        }
     }
 
     /// <summary>
