@@ -30,21 +30,21 @@ public class CompetitionMainUICtrl : MonoBehaviour {
 
         // Template times are milliseconds from midnight; the check fires one minute after. E.g.
         // signupStart 36000000 gives 10:01 today, moved to tomorrow if already past.
-        checkTimeOnSignUp = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.signupStart / 1000 / (60 * 60), (template.signupStart / 1000 / 60) % 60 + 1, 0);
+        checkTimeOnSignUp = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.signupStart / 1000 / (60 * 60), (template.signupStart / 1000 / 60) % 60, 0).AddMinutes(1);
         if (serverTime > checkTimeOnSignUp)
         {
             checkTimeOnSignUp = checkTimeOnSignUp.AddDays(1);
         }
         ServerTimer.Instance.AddExecuteTimeList("checkTimeOnSignUp", CheckFunctionOpen, checkTimeOnSignUp, 24 * 3600 * 1f, false);
 
-        checkTimeOnSignOver = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.signupEnd / 1000 / (60 * 60), (template.signupEnd / 1000 / 60) % 60 + 1, 0);
+        checkTimeOnSignOver = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.signupEnd / 1000 / (60 * 60), (template.signupEnd / 1000 / 60) % 60, 0).AddMinutes(1);
         if (serverTime > checkTimeOnSignOver)
         {
             checkTimeOnSignOver = checkTimeOnSignOver.AddDays(1);
         }
         ServerTimer.Instance.AddExecuteTimeList("checkTimeOnSignOver", CheckFunctionOpen, checkTimeOnSignOver, 24 * 3600 * 1f, false);
 
-        checkTimeOnBattleBegin = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.auditionStart / 1000 / (60 * 60), (template.auditionStart / 1000 / 60) % 60 + 1, 0);
+        checkTimeOnBattleBegin = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, template.auditionStart / 1000 / (60 * 60), (template.auditionStart / 1000 / 60) % 60, 0).AddMinutes(1);
         if (serverTime > checkTimeOnBattleBegin)
         {
             checkTimeOnBattleBegin = checkTimeOnBattleBegin.AddDays(1);
@@ -53,7 +53,7 @@ public class CompetitionMainUICtrl : MonoBehaviour {
 
         // Time after 11 rounds of roundTime past auditionStart, plus one minute, the same way as
         // the other three checks.
-        checkTimeOnBattleEnd = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, (template.auditionStart + template.roundTime * 11) / 1000 / (60 * 60), ((template.auditionStart + template.roundTime * 11) / 1000 / 60) % 60 + 1, 0);
+        checkTimeOnBattleEnd = new System.DateTime(serverTime.Year, serverTime.Month, serverTime.Day, (template.auditionStart + template.roundTime * 11) / 1000 / (60 * 60), ((template.auditionStart + template.roundTime * 11) / 1000 / 60) % 60, 0).AddMinutes(1);
         if (serverTime > checkTimeOnBattleEnd)
         {
             checkTimeOnBattleEnd = checkTimeOnBattleEnd.AddDays(1);
