@@ -61,9 +61,9 @@ public class CompetitionRewardItem : UISuperGridItemCtrl
 			RefreshIcon(competitionRewardData.itemType1, competitionRewardData.itemID1, competitionRewardData.itemNum1, iconCtrl1);
 			RefreshIcon(competitionRewardData.itemType2, competitionRewardData.itemID2, competitionRewardData.itemNum2, iconCtrl2);
 			RefreshIcon(competitionRewardData.itemType3, competitionRewardData.itemID3, competitionRewardData.itemNum3, iconCtrl3);
-			// Slots 4 and 5 show itemNum3 as their count, not their own field.
-			RefreshIcon(competitionRewardData.itemType4, competitionRewardData.itemID4, competitionRewardData.itemNum3, iconCtrl4);
-			RefreshIcon(competitionRewardData.itemType5, competitionRewardData.itemID5, competitionRewardData.itemNum3, iconCtrl5);
+			// Slots 4 and 5 show their own count fields.
+			RefreshIcon(competitionRewardData.itemType4, competitionRewardData.itemID4, competitionRewardData.itemNum4, iconCtrl4);
+			RefreshIcon(competitionRewardData.itemType5, competitionRewardData.itemID5, competitionRewardData.itemNum5, iconCtrl5);
 		}
 	}
 
