@@ -46,7 +46,7 @@ public class DialogueShowCtrl : MonoBehaviour {
     }
 
     private void Start() {
-        
+        Init();
     }
 
     /// <summary>
