@@ -166,6 +166,7 @@ public class DisplayModelController : MonoBehaviour
             if (animationArray != null)
             {
                 modelAni = modelObj.GetComponentInChildren<Animation>();
+                this.enabled = true;
                 // Stopping here lets Update pick the first clip on its next frame, because
                 // aniDuration is 0.
                 modelAni.Stop();
