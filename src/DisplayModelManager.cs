@@ -579,6 +579,10 @@ public class DisplayModelManager : MonoBehaviour
         if (textture2D != null)
         {
             ModelTexture2DInfo info = GetModelTextureInfo(bgTextureID);
+            if (info == null)
+            {
+                return;
+            }
             //设置显示模型位置
             instance.showModelRoot.transform.localPosition = info.modelPosition;
 
