@@ -160,9 +160,9 @@ public class EFUNFUNCallback : MonoBehaviour
 	            {
 	                foreach(GameServerVO server in LoginManager.gameServersDataAll) 
 	                {
-	                    // The selected server id is matched against each known server's port
-	                    // field; when several match, the last one decides the scheme.
-	                    if(server.port.Equals(serverId)) 
+	                    // The selected server id is matched against each known server's id;
+	                    // when several match, the last one decides the scheme.
+	                    if(server.serverID == tmpServerId) 
 	                    {
 	                        isHttps = (server.isHttps > 0);
 	                    }
@@ -355,7 +355,7 @@ public class EFUNFUNCallback : MonoBehaviour
 	            {
 	                foreach(GameServerVO server in LoginManager.gameServersDataAll) 
 	                {
-	                    if(server.port.Equals(serverId)) 
+	                    if(server.serverID == tmpServerId) 
 	                    {
 	                        isHttps = (server.isHttps > 0);
 	                    }
