@@ -436,9 +436,8 @@ public class EffectData : MonoBehaviour
 			attackAI = null;
 		}
 		else{
-			// A new PvpAttackAI is added on every shot; it does not reuse an existing one the way
-			// GetAttackAI does.
-			attackAI = resObject.AddComponent<PvpAttackAI>();
+			// The PvpAttackAI on the pooled instance is reused through GetAttackAI.
+			attackAI = GetAttackAI<PvpAttackAI>();
 		}
 		
 		
