@@ -291,6 +291,13 @@ public class EquipEnhanceAttributeChangingAnimation : MonoBehaviour
         Att2CurValue = value2;
         Att2AddValue = value2Delta;
 
+        LvCurValueFloat = lv;
+        LvAddValueFloat = lvDelta;
+        Att1CurValueFloat = value1;
+        Att1AddValueFloat = value1Delta;
+        Att2CurValueFloat = value2;
+        Att2AddValueFloat = value2Delta;
+
         // Delta labels start fully transparent; Starting fades them in.
         float alpha = 0.0f;
 
