@@ -167,6 +167,10 @@ public class EquipmentDetailPanel : UIPanelCtrlBase
 
 
         this.property1.text = string.Empty;
+        this.property2.text = string.Empty;
+        this.property2num.text = string.Empty;
+        addName2.text = string.Empty;
+        addNameNum2.text = string.Empty;
 
         // Zero base stats are skipped before the refine bonus, so a stat with only a refine bonus
         // is never shown.
