@@ -41,8 +41,8 @@ public class FbJieSuanCardAnimation : MonoBehaviour
 
     void Update()
     {
-        // Once every card is shown, or with no cards at all, Update does nothing and the callback
-        // never runs.
+        // Once every card is shown, or with no cards at all, Update does nothing; with no cards
+        // Play runs the callback itself.
         if (curAwardCtrlIndex >= awardCtrlCount)
         {
             return;
@@ -120,6 +120,15 @@ public class FbJieSuanCardAnimation : MonoBehaviour
         for (int i = 0; i < awardCtrlCount; i++)
         {
             splashEffectObjectArray[i].gameObject.SetActive(false);
+        }
+        if (awardCtrlCount == 0)
+        {
+            ChangeStatus(EmMyStatus.None);
+            if (callBackDel != null)
+            {
+                callBackDel();
+            }
+            return;
         }
         ChangeStatus(EmMyStatus.activeStartDelay);
     }
