@@ -140,9 +140,9 @@ public class FbJieSuanWinUIPanel : MonoBehaviour
         {
             foreach (RewardData current in resultMsg.RewardsList[0].rewardDataList)
             {
-                // Gold, diamond and both kinds of experience go into the animated icons.
-                // ShowAwardGrid takes every other kind, so each reward shows in exactly one place.
-                if (current.rewardCount > 0)
+                // Gold, diamond and both kinds of experience go into the animated icons, up to three.
+                // ShowAwardGrid takes every other kind and any beyond three, so each reward shows in exactly one place.
+                if (current.rewardCount > 0 && showCount < awardCtrlShowArray.Length)
                 {
                     switch ((EItemType)current.rewardKind)
                     {
@@ -195,6 +195,7 @@ public class FbJieSuanWinUIPanel : MonoBehaviour
         if (resultMsg.RewardsList != null && resultMsg.RewardsList.Count > 0)
         {
             awardList = new System.Collections.Generic.List<RewardData>();
+            int iconCount = 0;
             foreach (RewardData current in resultMsg.RewardsList[0].rewardDataList)
             {
                 switch ((EItemType)current.rewardKind)
@@ -203,6 +204,10 @@ public class FbJieSuanWinUIPanel : MonoBehaviour
                     case EItemType.Diamond:
                     case EItemType.HeroExp:
                     case EItemType.PlayerExp:
+                        if (current.rewardCount > 0 && ++iconCount > 3)
+                        {
+                            awardList.Add(current);
+                        }
                         break;
                     default:
                         awardList.Add(current);
