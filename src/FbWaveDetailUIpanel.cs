@@ -292,7 +292,7 @@ public class FbWaveDetailUIpanel : UIPanelCtrlBase
                 canFightTimes = totalCanFightTimes + RoleDataCenter.roleInfoData.roleWarBean.hardWaveBuyTimes - RoleDataCenter.roleInfoData.roleWarBean.hardWaveUseTimes;
                 passedPermission = battleNormalSetVO.waveID <= RoleDataCenter.roleInfoData.roleWarBean.maxHardWave;
             }
-            SetWaveStar(waveStateData.star);
+            SetWaveStar(waveStateData != null ? waveStateData.star : 0);
 
 
             jyAlreadyFightTimesObj.SetActive(passedPermission);
