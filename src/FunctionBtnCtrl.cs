@@ -54,6 +54,15 @@ public class FunctionBtnCtrl : MonoBehaviour
         }
     }
 
+    void Update()
+    {
+        // Fixed updates stop while Time.timeScale is zero, so the flight advances here instead.
+        if (flying && Time.timeScale == 0f)
+        {
+            Fly();
+        }
+    }
+
     public bool IsEnabled()
     {
         bool isEnabled = false;
