@@ -78,9 +78,9 @@ public class FunctionBtnGroupCtrl : MonoBehaviour
 					}
 				}
 			}
-			// Centres the shown buttons on x = 0: e.g. 3 buttons of width 100 with gap 20 give -20
-			// - 150 = -170, the left edge of a 340-wide row.
-			posTmp.x = -btnGap * 0.5f * (showBtnNum - 1) - btnWidth * 0.5f * showBtnNum;
+			// Centres the shown buttons on x = 0: e.g. 3 buttons of width 100 with gap 20 add -20
+			// - 150 = -170, the left edge of a 340-wide row, to the half-button offset.
+			posTmp.x += -btnGap * 0.5f * (showBtnNum - 1) - btnWidth * 0.5f * showBtnNum;
 			break;
 		default:
 			break;
@@ -227,7 +227,7 @@ public class FunctionBtnGroupCtrl : MonoBehaviour
 				if(!functionEnable && item.functionID > 0)
 				{
 					NewFunctionTemplateVO v = NewFunctionTemplateVODataCenter.GetTemplateVO(item.functionID);
-					if(v.functionShowLv > 0)
+					if(v != null && v.functionShowLv > 0)
 					{
 						item.isFunctionEnabled = RoleDataCenter.roleInfoData.roleInfoBean.lv >= v.functionShowLv;
 						item.isShowed = item.isFunctionEnabled;
