@@ -59,6 +59,7 @@ public class GCMessage
       reader.ClearStream();
 						reader.ms.Seek(0, SeekOrigin.Begin);
       reader.ms.Write(buff, 0, buff.Length);
+      reader.ms.Seek(0, SeekOrigin.Begin);
     }
     else
     {
