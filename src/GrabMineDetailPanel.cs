@@ -231,6 +231,7 @@ public class GrabMineDetailPanel : UIPanelCtrlBase
 			this.NameLabel.text = this.CurrentMsg.name;
 			// Matched by name here; SetHelperInfo below sets the status again by roleKey against
 			// uid, and that result is the one kept.
+			this.SelfMark.SetActive(false);
 			if (RoleDataCenter.roleInfoData.roleInfoBean.name.Equals(this.CurrentMsg.name))
 			{
 				this.CurrentPlayerStatus = GrabMineDetailPanel.PlayerStatus.MineOwner;
