@@ -97,7 +97,7 @@ public class GrabMinePanle : UIPanelCtrlBase
             minepageContainer.SetPageInfo(CurrentAreaType, 0);
         }
         GrabMineDataCenter.CurrentPageNum = CurrentPageNum;
-        GrabMineDataCenter.CurrentAreaNum = 1;
+        GrabMineDataCenter.CurrentAreaNum = (int)CurrentAreaType;
         // Started by name so StopCoroutine("ContinueToAskMineData") in _OnClose can stop it.
         StartCoroutine("ContinueToAskMineData");
 
