@@ -186,7 +186,7 @@ public class GuidePointerDragAnimation : MonoBehaviour
 		Vector3 direction = targetPos - originPos;
 		// Converted into local space so the angle and length match the sprite's own axes.
 		direction = transform.worldToLocalMatrix.MultiplyVector( direction );
-		float angle = Vector3.Angle( Vector3.right, direction );		
+		float angle = Mathf.Atan2( direction.y, direction.x ) * Mathf.Rad2Deg;
 
 		arrowSprite.height = ( int )( direction.magnitude + ( arrowEndPosOffest - arrowBeginPosOffset ) );
 		arrowSprite.transform.localPosition = originPos + direction.normalized * arrowBeginPosOffset;
