@@ -771,7 +771,7 @@ public static class HeroDataCenter
             // fragment id at the bottom. Grade 3 with count 25 and id 10101 gives 3000000000000 +
             // 2500000000 + 10101. The count band holds only while count stays under 10^4, and the
             // id band only while the id stays under 10^8.
-            data.sortValue = data.heroDebrisTmpl.grade * 1000000000000 + data.heroDebrisServerData.count * 100000000 + data.heroDebrisServerData.heroFragmentId;
+            data.sortValue = data.heroDebrisTmpl.grade * 1000000000000 + data.heroDebrisServerData.count * 100000000L + data.heroDebrisServerData.heroFragmentId;
         }
         // 是否可以合成
         if (data.couldCompound)
