@@ -218,6 +218,12 @@ public class HeroInfoPanelStrengthenPage : MonoBehaviour
             }
         }
 
+        if (needExp <= 0)
+        {
+            UIPopTipsManager.PopText(StormLocalization.Get("Id_HeroSystem_PleaseClickStrengthenBtn"));
+            return;
+        }
+
         // Tries slot 2, then 1, then 0, then 3, and uses only the first slot that has any count.
         if(expCtrlArray[2].bagCount > 0)
         {
@@ -410,7 +416,10 @@ public class HeroInfoPanelStrengthenPage : MonoBehaviour
                                     newData.magicResistance - (int)oldData.magicResistance);
 
         // Queues the next level's growth values to follow the running animation.
-        attributeChangeAnima.SetNextDeltaAttribute(tvGrowup.attackUp, tvGrowup.hpUp, tvGrowup.armorUp, tvGrowup.magicResistanceUp);
+        if (tvGrowup != null)
+        {
+            attributeChangeAnima.SetNextDeltaAttribute(tvGrowup.attackUp, tvGrowup.hpUp, tvGrowup.armorUp, tvGrowup.magicResistanceUp);
+        }
 
     }
 }
