@@ -75,7 +75,7 @@ public class HeroInfoPanelUpgradePage : MonoBehaviour
 
 		// Top tier only applies to a hero with no reincarnation target whose trait level has
 		// reached the grade's growth limit; a reincarnating hero never counts as topped out here.
-		isToppestLevel = heroTmpl.reincarnation == 0 && data.heroServerData.traitLv >= HeroDataCenter.GetGrowupLimit(heroTmpl.grade);
+		isToppestLevel = heroTmpl.reincarnationhero == 0 && data.heroServerData.traitLv >= HeroDataCenter.GetGrowupLimit(heroTmpl.grade);
 		toppestLevelTip.SetActive(isToppestLevel);
 		materialListGroup.SetActive(!isToppestLevel);
 		upgradeBtn.SetActive(!isToppestLevel);
