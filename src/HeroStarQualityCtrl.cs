@@ -70,14 +70,14 @@ public class HeroStarQualityCtrl : MonoBehaviour
 		{
 			int length = this.stars.Length;
 			
-			for(int i = 1; i <= starNum; i ++)
+			for(int i = 1; i <= starNum && i <= length; i ++)
 			{
 				if(!this.stars[length - i].activeSelf)
 					this.stars[length - i].SetActive(true);
 			}
 				
-			// A star count above the array length makes this loop do nothing and the fill loop
-			// above read past the array.
+			// A star count above the array length makes this loop do nothing, leaving every
+			// star shown.
 			for(int i = 0; i < length - starNum; i ++)
 			{
 				if(this.stars[i].activeSelf)
