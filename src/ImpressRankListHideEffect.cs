@@ -69,17 +69,18 @@ public class ImpressRankListHideEffect : MonoBehaviour
         {
             ImpressCGMessage.CG_Show_Ranks(true);
         }
+        movedDistance = stateChanged ? listWidth - movedDistance : 0;
+        Vector3 basePosition = stateChanged ? perfectPostion : impressRankAndRewardList.localPosition;
         stateChanged = true;
-        movedDistance = 0;
 
         // Direction: hiding moves left on a left-side list, showing moves left on a right-side
         // list.
         moveLeft = (isLeft && isHide) || (!isLeft && !isHide);
         hideMarkLeft.SetActive(!moveLeft);
         hideMarkRight.SetActive(moveLeft);
-        // The target is taken from the current position, so a click mid-slide offsets from
-        // wherever the list is.
-        perfectPostion = impressRankAndRewardList.localPosition;
+        // The target is taken from the current position, or from the previous target when a
+        // slide is still under way.
+        perfectPostion = basePosition;
         if (moveLeft)
         {
             perfectPostion.x = perfectPostion.x - listWidth;
