@@ -20,7 +20,7 @@ public class ItemDataInfo : System.IComparable
         // Entries with no template are ordered relative to entries that have one, so the
         // comparison below never reads a null template.
         if ( itemTemplateVO == null )
-            return -1;
+            return itemDataInfo.itemTemplateVO == null ? 0 : -1;
         if (itemDataInfo.itemTemplateVO == null)
             return 1;
 
@@ -111,6 +111,7 @@ public class ItemDetailTab :MonoBehaviour
             }
             else
             {
+                canBatchUse = false;
                 sellButton.gameObject.SetActive(true);
                 sellLabel.text =StormLocalization.Get("Bag_button_BulkSale");
                 selledBtn.gameObject.SetActive(false);
