@@ -89,7 +89,9 @@ public class LenovoCallbackMessage : MonoBehaviour
     }
     public static string GetLenovoLoginResultToServerUrl(string sdkUin, string sdkToken)
     {
+#if UNITY_EDITOR
         DownloadManager.loginServerInfo = "http://192.168.1.187:8080/game_login/";
+#endif
         string RequestUrl = null;
 
         string SignatureString = MUtils.Get16Md5Str(sdkUin + sdkToken + "YOUR_SAFE_MD5_KEY").ToUpper();
