@@ -176,6 +176,10 @@ public class LevelManagerMassPVP : LevelManagerBase
     /// </summary>
     public void StopLevel()
     {
+        if (LevelManagerMassPVP.inCastSkillScreenEffect)
+        {
+            this.CastSkillScreenEffects(null, false);
+        }
         this.ResetCastSkillEffects();
         Main.SetGameSpeed(1f);
         base.StopAllCoroutines();
@@ -392,7 +396,7 @@ public class LevelManagerMassPVP : LevelManagerBase
 
     /// <summary>
     /// An entry with an EffectData component returns to the Effect layer; anything else is taken to
-    /// be an actor and goes to Hero, even when it came from the enemy side.
+    /// be an actor and goes back to Hero or Enemy according to its side.
     /// </summary>
     public void ResetCastSkillEffects()
     {
@@ -404,7 +408,8 @@ public class LevelManagerMassPVP : LevelManagerBase
             }
             else
             {
-                MUtils.SetAllChildLayer(current, LayerMask.NameToLayer("Hero"));
+                PvpHeroAI pvpHeroAI = current.GetComponent<PvpHeroAI>();
+                MUtils.SetAllChildLayer(current, LayerMask.NameToLayer((pvpHeroAI != null && !pvpHeroAI.isCampHero) ? "Enemy" : "Hero"));
             }
         }
         this.castSkillEffectList.Clear();
