@@ -415,7 +415,7 @@ public class LevelManagerWarhighest : LevelManagerBase
             }
             else
             {
-                WarhighestCGMessage.CG_WarHighest_Wave(bean.levelId);
+                WarhighestCGMessage.CG_WarHighest_Wave(index + 1);
 
                 UIPanelManagerWarhighest.GetInstance().OpenPanel("WarHighestChoosePanel", index);
             }
