@@ -934,7 +934,7 @@ public class LoginManager : MonoBehaviour {
 
         string hashInfo = MUtils.Get16Md5Str(account + password + password + "1SIGN_KEY_PLACEHOLDER").ToUpper();
 
-        url = string.Format(DownloadManager.loginServerInfo + Config.NormalRegistUrl, account, password, password, "1", hashInfo, phoneNumber);
+        url = string.Format(DownloadManager.loginServerInfo + Config.NormalRegistUrl, Uri.EscapeDataString(account), Uri.EscapeDataString(password), Uri.EscapeDataString(password), "1", hashInfo, phoneNumber);
 
         return url;
     }
@@ -1075,7 +1075,7 @@ public class LoginManager : MonoBehaviour {
 
         string hashInfo = MUtils.Get16Md5Str(account+ password + "1SIGN_KEY_PLACEHOLDER").ToUpper();
 
-        url = string.Format(DownloadManager.loginServerInfo + Config.LoginCenterServerUrl, account, password, "1", hashInfo);
+        url = string.Format(DownloadManager.loginServerInfo + Config.LoginCenterServerUrl, Uri.EscapeDataString(account), Uri.EscapeDataString(password), "1", hashInfo);
 
         return url;
     }
