@@ -54,7 +54,7 @@ public class LoopScrollView : MonoBehaviour
                 UIWidget _processMoveWidget = itemList[_processIndex];
                 // flag is -1 or +1; with a cell height of 100 in a vertical grid the offset is (0,
                 // ±100, 0).
-                Vector3 _offset = new Vector3(_processFlag * posParam.x * posParam.z, _processFlag * posParam.y * posParam.w, 0);
+                Vector3 _offset = new Vector3(_processFlag * posParam.x * posParam.z, -_processFlag * posParam.y * posParam.w, 0);
 
                 _processMoveWidget.cachedTransform.localPosition = itemList[_processTargetIndex].cachedTransform.localPosition + _offset;
                 // The list order is rotated to match, so index 0 and Count-1 stay the two ends on
