@@ -1217,22 +1217,21 @@ public static class MUtils
         // The difference is in milliseconds; multiplying by 10000 turns it into ticks. Math.Abs
         // gives the same result for times in the past or the future.
         long rawTime = 10000L * (MUtils.GetUtcDateTimeJAVALong() - javaTime);
-        DateTime destTime = new DateTime(Math.Abs(rawTime));
+        TimeSpan destSpan = new TimeSpan(Math.Abs(rawTime));
 
         switch (type)
         {
             case EmTimeType.DAY:
 
-                // The span is read as a DateTime counted from year 1 day 1, so Day-1 is the whole
-                // days. This wraps once the span passes one month, because months and years are
-                // ignored. Example: a 40-day span gives Day 10, which returns 9.
-                return destTime.Day - 1;// 实际是 当年-1 当月-1 当月-1 当日-1  ；
+                // The span is read as a TimeSpan, so whole days keep counting past one month.
+                // Example: a 40-day span returns 40.
+                return destSpan.Days;// 总天数
             case EmTimeType.HOUR:
-                return (destTime.Day - 1) * 24 + destTime.Hour;
+                return (int)destSpan.TotalHours;
             case EmTimeType.MINUTE:
-                return ((destTime.Day - 1) * 24 * 60 + destTime.Hour * 60 + destTime.Minute);
+                return (int)destSpan.TotalMinutes;
             default:
-                return destTime.Day - 1;// 实际是 当年-1 当月-1 当月-1 当日-1  ；
+                return destSpan.Days;// 总天数
         }
     }
 
