@@ -92,7 +92,8 @@ public class MailDataCenter
     {
         if (mailList == null)
         {
-            mailList = new List<MailData>();
+            EmailCGMessage.CG_Get_EmailList(false);
+            return;
         }
         foreach (Email item in msg.updateEmailList)
         {
@@ -178,9 +179,10 @@ public class MailDataCenter
     {
         if (mailList != null)
         {
-            // The list is cleared, not set to null, so CheckMailList will serve the empty cache
-            // instead of fetching again.
+            // The list is cleared and set to null, so CheckMailList will fetch again
+            // instead of serving an empty cache.
             mailList.Clear();
+            mailList = null;
         }
         DynamicDataCenter.RemoveDataAndRelatedCallBack(EmDataType.GET_MAIL_LIST);
         DynamicDataCenter.RemoveDataAndRelatedCallBack(EmDataType.UPDATE_MAIL_LIST);
