@@ -377,10 +377,16 @@ public class MaterialOriginPanel : UIPanelCtrlBase
 			}
 			break;
 
-			// Unlike the other branches, the template is not null-checked before use.
+			// Like the other branches, the template is null-checked before use.
 			case EItemType.GoodieBag:
 			{
 				ItemTemplateVO curItem=ItemTemplateVODataCenter.GetTemplateVO(itemId, true);
+				
+				if(curItem == null)
+				{
+					return workBundle;
+				}
+				
 				workBundle.iconID = curItem.piture;				
 				workBundle.myName = StormLocalization.Get(curItem.nameID);
 				workBundle.grade = curItem.trait;
