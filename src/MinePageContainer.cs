@@ -121,11 +121,13 @@ public class MinePageContainer : MonoBehaviour
     {
         int childCount = grid.transform.childCount;
 
-        for (int i = 0; i < childCount; i++)
+        for (int i = childCount - 1; i >= 0; i--)
         {
-            // Destroy only takes effect at frame end, so the old items are still children during
-            // this frame's repositioning.
-            Destroy(grid.GetChild(i).gameObject);
+            // Destroy only takes effect at frame end, so the old items are detached first to keep
+            // them out of this frame's repositioning.
+            Transform child = grid.transform.GetChild(i);
+            child.parent = null;
+            Destroy(child.gameObject);
         }
         grid.Reposition();
         scrollview.ResetPosition();
