@@ -34,6 +34,7 @@ public class NeonLampAnimation : MonoBehaviour {
 
 	private EmMyStatus myStatus;
 	private float timer;
+	private float rampTimer;
 	private float twinkleCounter;
 	private int curLightedLamp;
 	private LampData[] lampDataArray;
@@ -175,23 +176,24 @@ public class NeonLampAnimation : MonoBehaviour {
 
 	private void MoveLightPoint() {
 		timer += _deltaTime;
+		rampTimer += _deltaTime;
 
 		// Update curSpeed
 		if(isSpeedUp) {
-			if(timer < speedUpTime) {
+			if(rampTimer < speedUpTime) {
 				// Speed is a time per lamp step, not a rate: it goes linearly from the slow to the
 				// fast value over speedUpTime.
 				curSpeed = lightPointMoveSlowSpeed + (lightPointMoveFastSpeed - lightPointMoveSlowSpeed)
-							* timer / speedUpTime;
+							* rampTimer / speedUpTime;
 			}else{
 				curSpeed = lightPointMoveFastSpeed;
 			}
 		}
 
 		if(isSlowDown) {
-			if(timer < slowDownTime) {
+			if(rampTimer < slowDownTime) {
 				curSpeed = lightPointMoveFastSpeed + (lightPointMoveSlowSpeed - lightPointMoveFastSpeed)
-					* timer / slowDownTime;
+					* rampTimer / slowDownTime;
 			}else{
 				curSpeed = lightPointMoveSlowSpeed;
 			}
@@ -306,12 +308,14 @@ public class NeonLampAnimation : MonoBehaviour {
 		isSpeedUp = true;
 		isSlowDown = false;
 		timer = 0;
+		rampTimer = 0;
 	}
 
 	public void LightPointMoveSlowDown() {
 		isSpeedUp = false;
 		isSlowDown = true;
 		timer = 0;
+		rampTimer = 0;
 	}
 
 	public void PlayTwinkle(VoidDelegate onFinished) {
