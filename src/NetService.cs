@@ -717,9 +717,10 @@ public class NetService : MonoBehaviour
                 if (www.responseHeaders.ContainsKey("SET-COOKIE"))
                 {
                     string surveySession = www.responseHeaders["SET-COOKIE"];
-                    // Only the part before the first ';' is kept. A header with no ';' makes
-                    // Substring throw.
-                    string jsessionId = surveySession.Substring(0, surveySession.IndexOf(";"));
+                    // Only the part before the first ';' is kept. A header with no ';' is
+                    // kept whole.
+                    int semicolonIndex = surveySession.IndexOf(";");
+                    string jsessionId = semicolonIndex < 0 ? surveySession : surveySession.Substring(0, semicolonIndex);
                     if (!heads.ContainsKey("Cookie"))
                     {
                         heads.Add("Cookie", jsessionId);
