@@ -113,7 +113,7 @@ public class NotificationManager {
 			{
 				times = (long)item.freeCdTime;
 			}
-			else if (times > (long)item.freeCdTime)
+			else if ((long)item.freeCdTime > 0 && times > (long)item.freeCdTime)
 			{
 				times = (long)item.freeCdTime;
 			}
@@ -347,7 +347,7 @@ public class NotificationManager {
 	}
 	
 	private void CallMethod(string funcname,params object[] args) {
-		if (EableNotification == false) {
+		if (EableNotification == false && funcname == "SetNotification") {
 			return;
 		}
 		// A new Java class handle is made on every call and is never disposed.
