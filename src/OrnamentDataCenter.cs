@@ -614,6 +614,7 @@ public class OrnamentDataCenter {
                             OrnamentRefineUped(ornamentSlotInBag[i].OrnamentBagInfo, ornamentInfo);
                         }
                         ornamentSlotInBag[i].OrnamentBagInfo = ornamentInfo;
+                        ornamentSlotInBag[i].fight = TurnOrnamentDataType(ornamentInfo).fight;
                         ornamentSlotInBag[i].CalculateProvideExp();
                         break;
                     }
