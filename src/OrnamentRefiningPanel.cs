@@ -133,8 +133,12 @@ public class OrnamentRefiningPanel : MonoBehaviour
             // whether a next level exists.
             refineUpLevel = defaultOpenOrnament.ornamentsTempVO.grade == 3 ? StaticDataCenter.GetConstVO().bluerefiningLimit : StaticDataCenter.GetConstVO().refiningLimit;
             // The ornament is fetched again by key so the view shows the latest refine and enhance
-            // levels. If the key is gone it becomes null, and the next line dereferences it.
+            // levels. If the key is gone it becomes null, and the view is left as it is.
             defaultOpenOrnament = OrnamentDataCenter.GetShiPingByKey(defaultOpenOrnament.OrnamentBagInfo.key);
+            if (defaultOpenOrnament == null)
+            {
+                return;
+            }
 
             refineTmp = StaticDataCenter.GetRefineTemplateData(defaultOpenOrnament.ornamentsTempVO.grade, defaultOpenOrnament.OrnamentBagInfo.lv + 1);
 
