@@ -190,8 +190,8 @@ public class PVPResultPanel : UIPanelCtrlBase
 		{
 			winTitleAnimation.gameObject.SetActive(true);
 
-			// A win with no matching kind (for example world boss, status 31) plays the title with
-			// no follow-up, so no buttons appear.
+			// A win with no matching kind (for example world boss, status 31) plays the title and
+			// then shows the buttons.
 			if (isGrab || isArena || isPvpGrabMine)
 			{
 				winTitleAnimation.Play(ShowAwardCtrlArray);
@@ -211,6 +211,10 @@ public class PVPResultPanel : UIPanelCtrlBase
 				winTitleAnimation.Play(ShowBackBtn);
 				ShowHeroData();
 			}
+			else
+			{
+				winTitleAnimation.Play(ShowBackBtn);
+			}
 		}
 		else
 		{
@@ -222,9 +226,9 @@ public class PVPResultPanel : UIPanelCtrlBase
 				lblPassedPVPCheck.gameObject.SetActive(true);
 				loseTitleAnimation.Play(ShowBackBtn);
 			}
-			// Not chained with the PVP-check branch above, so a PVP-check loss also falls into the
-			// final else and plays the lose title a second time with a different callback.
-			if (isPvpGrabMine)
+			// Chained with the PVP-check branch above, so a PVP-check loss plays the lose title
+			// only once.
+			else if (isPvpGrabMine)
 			{
 				lblPvpGrabMine.text = StormLocalization.Get("Grabmine_PvPCheckLose");
 				lblPvpGrabMine.gameObject.SetActive(true);
