@@ -275,10 +275,10 @@ public class PathMark : InstanceMark
             }
         }
         int tempIndex = arrayCount - 1;//取在该距离位置的前一个路点
-        // Computed before clamping, so distances below 0 or beyond the path give a fraction
-        // outside 0..1 and the curve is extrapolated.
-        float lerpTemp = (dist - pathLengthList[tempIndex]) / (pathLengthList[tempIndex + 1] - pathLengthList[tempIndex]);
         tempIndex = Mathf.Clamp(tempIndex, 1, pathPointList.Length - 3);
+        // Computed after clamping, so distances below 0 or beyond the path give a fraction
+        // outside 0..1 on the end segment and the curve is extrapolated.
+        float lerpTemp = (dist - pathLengthList[tempIndex]) / (pathLengthList[tempIndex + 1] - pathLengthList[tempIndex]);
         Vector3 p0 = pathPointList[tempIndex - 1];//路点索引-1开始取最近的4个路点
         Vector3 p1 = pathPointList[tempIndex];
         Vector3 p2 = pathPointList[tempIndex + 1];
@@ -330,7 +330,7 @@ public class PathMark : InstanceMark
     /// </summary>
     public int GetNextPathPoint(float curDist)
     {
-        int nextPoint = pathLengthList.Length - 3;
+        int nextPoint = pathLengthList.Length - 2;
         int index = 1;
         for (; index < pathLengthList.Length-2; index++)
         {
@@ -501,6 +501,10 @@ public class PathMark : InstanceMark
             isSame = System.Math.Abs(k) > 50;
             if (isSame)
             {
+                if (v2.x < 0)
+                {
+                    w = -w;
+                }
                 v[0].z += w;
                 v[1].z -= w;
 

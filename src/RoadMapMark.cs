@@ -145,6 +145,10 @@ public class RoadMapMark : PathMark {
         bool isSame = Mathf.Abs(k) > 50;
         if (isSame)
         {
+            if (end.x < 0)
+            {
+                w = -w;
+            }
             vectexA.y += w;
             vectexB.y -= w;
         }
