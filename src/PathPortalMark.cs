@@ -4,7 +4,6 @@ using GameResource;
 public class PathPortalMark : MonoBehaviour {
     private Vector3 myPos;
     private EffectData effect1Always;
-    private EffectData effect2Awhile;
     
 	void Start () 
     {
@@ -23,25 +22,12 @@ public class PathPortalMark : MonoBehaviour {
             effect1Always.Release();
             effect1Always = null;
         }
-        if (effect2Awhile != null)
-        {
-            effect2Awhile.Release();
-            effect2Awhile = null;
-        }
     }
 
     public void ShowEffect()
     {
-        if (effect2Awhile == null)
-        {
-            effect2Awhile = EffectController.PlayEffectRelease(70052, myPos);
-        }
-        else
-        {
- 	       effect2Awhile.PlayEffect();
-        }
-       
-        // This one-shot effect is not kept, and is left to release itself.
+        // These timed effects are not kept, and are left to release themselves.
+        EffectController.PlayEffectRelease(70052, myPos);
         EffectController.PlayEffectRelease(70053, myPos);
     }
 }
