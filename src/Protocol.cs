@@ -335,6 +335,10 @@ public class DataHelper
 			temp=0;
 			do
 			{
+				if (eoff >= buffRSize)
+				{
+					return 0;
+				}
 				buffR[eoff] = (byte)v;
 				buffR[eoff]&=63;
 
