@@ -376,7 +376,10 @@ public class PvpHeroAI : ActorAIBase {
     }
     protected override void UpdateAssault() {
         if (CheckTargetAvailable()) {
-            if (!IsTargetInAttackDirection()) {
+            if (!IsTargetInAttackRange()) {
+                LookTo(attackTarget.transform.position);
+                MoveTo(attackTarget.transform.position);
+            } else if (!IsTargetInAttackDirection()) {
                 LookTo(attackTarget.transform.position);
             }else{
                 ChangeState(ActorStatus.Attack);
