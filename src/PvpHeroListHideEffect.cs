@@ -65,15 +65,16 @@ public class PvpHeroListHideEffect : MonoBehaviour
     public void OnBtnClicked()
     {
         isHide = !isHide;
+        bool wasMoving = stateChanged;
         stateChanged = true;
-        movedDistance = 0;
+        movedDistance = wasMoving ? listWidth - movedDistance : 0;
         // Left lists hide by moving left and show by moving right; right lists do the opposite.
         moveLeft = (isLeft && isHide) || (!isLeft && !isHide);
         hideMarkLeft.SetActive(!moveLeft);
         hideMarkRight.SetActive(moveLeft);
-        // The target is computed from the current position, so clicking mid-slide shifts the
-        // target by a full listWidth from wherever the list is now.
-        perfectPostion = transHeroList.localPosition;
+        // The target is computed from the current position, or from the previous target when
+        // clicking mid-slide, so the list always ends at one of its two rest positions.
+        perfectPostion = wasMoving ? perfectPostion : transHeroList.localPosition;
         if (moveLeft)
         {
             perfectPostion.x -= listWidth;
