@@ -65,19 +65,21 @@ public class PvpPanelGodBeast : MonoBehaviour
         {
             SacredTemplateVO sacredVo = SacredTemplateVODataCenter.GetTemplateVO(petId);
 
-            string color = MUtils.GetHeroQualityColor(sacredVo.grade);
-            string strName = StormLocalization.Get(sacredVo.sacredNameID);
-            string strNamePart = color + strName + "[-]";
-
-            // Property values are scaled by 100 before GetPercent and truncated to int for
-            // display.
-            int val1 = (int)(StaticDataCenter.GetPercent(sacredVo.propertyValue1 * 100));
-            int val2 = (int)(StaticDataCenter.GetPercent(sacredVo.propertyValue2 * 100));
-
-            strTips = string.Format(StormLocalization.Get(LANGUAGE_ID_GODBEAST), strNamePart, val1, val2);
+            strTips = string.Empty;
 
             if (sacredVo != null)
             {
+                string color = MUtils.GetHeroQualityColor(sacredVo.grade);
+                string strName = StormLocalization.Get(sacredVo.sacredNameID);
+                string strNamePart = color + strName + "[-]";
+
+                // Property values are scaled by 100 before GetPercent and truncated to int for
+                // display.
+                int val1 = (int)(StaticDataCenter.GetPercent(sacredVo.propertyValue1 * 100));
+                int val2 = (int)(StaticDataCenter.GetPercent(sacredVo.propertyValue2 * 100));
+
+                strTips = string.Format(StormLocalization.Get(LANGUAGE_ID_GODBEAST), strNamePart, val1, val2);
+
                 textureCtrl.SetTexture(sacredVo.model);
             }
 
