@@ -71,6 +71,8 @@ public class RedPointManager
     {
         isFirst = false;
         IsOperationActiviyModeExchange = false;
+        redPointDic.Clear();
+        purpleHeroData.Clear();
         eventDispatcher.Clean();
     }
 
@@ -149,7 +151,9 @@ public class RedPointManager
         }
 
         // The last entry is never compared with a following one, so it is notified here. An empty
-        // redPointsList throws here because the index becomes -1.
+        // redPointsList has no last entry and sends nothing.
+        if (msg.redPointsList.Count == 0)
+            return;
         string lastRedPointKey1 = ((RedPointType)msg.redPointsList[msg.redPointsList.Count - 1].type).ToString();
         if (redPointDic.ContainsKey(lastRedPointKey1) && redPointDic[lastRedPointKey1] != null)
             eventDispatcher.DispatchEvent(lastRedPointKey1, new object[] { redPointDic[lastRedPointKey1] });
