@@ -666,17 +666,17 @@ public class ResourceManager : MonoBehaviour
 			FileStream fsRead = new FileStream(versionpath, FileMode.Open, FileAccess.Read);
 			StreamReader sr = new StreamReader(fsRead);
 			string content = sr.ReadToEnd();
-			// Finds the first substring match, so one path that is a prefix of another can hit the
-			// wrong row.
-			int index = content.IndexOf(md5line.GetFullPath());
+			// Matches the whole path at the start of a row, up to the '@' separator.
+			int index = content.IndexOf("\n" + md5line.GetFullPath() + "@");
 			if (index != -1)
 			{
+				index++;
 				string substring = content.Substring(index);
 				// A matched row with no trailing newline gives -1 here, and Substring then throws.
 				int index2 = substring.IndexOf("\n");
 				string oldcontent = content.Substring(index, index2);
 				string c = md5line.GetFullPath() + "@" + md5line.md5 + "@" + md5line.size.ToString();
-				content = content.Replace(oldcontent, c);
+				content = content.Substring(0, index) + c + content.Substring(index + index2);
 				fsRead.Close();
 				FileStream fsWrite = new FileStream(versionpath, FileMode.Create, FileAccess.Write);
 				StreamWriter writer = new StreamWriter(fsWrite);
@@ -747,12 +747,11 @@ public class ResourceManager : MonoBehaviour
 			}
 			if (!string.IsNullOrEmpty(persistentVersionCode))
 			{
-				int index = content.IndexOf(persistentVersionCode);
+				int index = startIndex == -1 ? -1 : content.IndexOf(persistentVersionCode, startIndex, content.IndexOf('>') - startIndex);
 				if (index != -1)
 				{
-					// Replaces every occurrence of the old code, including any inside paths or
-					// hashes.
-					content = content.Replace(persistentVersionCode, newVersionCode);
+					// Replaces only the old code inside the <> header.
+					content = content.Substring(0, index) + newVersionCode + content.Substring(index + persistentVersionCode.Length);
 					fsRead.Close();
 					FileStream fsWrite = new FileStream(versionpath, FileMode.Create, FileAccess.Write);
 					StreamWriter writer = new StreamWriter(fsWrite);
