@@ -64,7 +64,7 @@ public class RoadMapMark : PathMark {
         //设定顶点
         roadMesh.SetVertices(meshvertexList);
         //给mesh添加三角形面
-        int trianglesLength = meshvertexList.Count - 2;
+        int trianglesLength = Mathf.Max(0, meshvertexList.Count - 2);
         int[] triangles = new int[trianglesLength * 3];//每三个顶点组成一个三角形
         for (int i = 0; i < trianglesLength; ++i)
         {
