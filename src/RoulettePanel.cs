@@ -416,8 +416,8 @@ public class RoulettePanel : UIPanelCtrlBase
     /// </summary>
     private void PlayRotation()
     {
-        // Set before the pause check so the spin, exchange and help buttons are blocked even if no
-        // spin starts.
+        // Set before the pause check so the spin, exchange and help buttons are blocked while a
+        // spin is pending.
         PlayState = -2;
 
         if (isPause)
@@ -433,6 +433,8 @@ public class RoulettePanel : UIPanelCtrlBase
             {
                 isPause = true;
                 desIndex = -1;
+                PlayState = 0;
+                _CloseBtn.GetComponent<BoxCollider>().enabled = true;
                 return;
             }
             // Reads the pool back from the label set by OnShowPlayTurnTable, so the label must
