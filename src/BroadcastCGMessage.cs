@@ -14,6 +14,7 @@ public class BroadcastCGMessage:CGMessage
     public static void CG_Get_FreeTime(bool needWait = true)
     {
         msgWriter = ObtainWriter(10404);
+        msgWriter.writeInt(0);
 
         msgWriter.writeShort(0);
         msgWriter.SendPackage(needWait);

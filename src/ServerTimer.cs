@@ -72,17 +72,18 @@ public class ServerTimer : MonoBehaviour
     }
 
     /// <summary>
-    /// This adds straight into timeDataList instead of the pending list. Calling it from inside a
-    /// callback alters the list while Update is looping over it.
+    /// This adds into the pending list, which Update merges into timeDataList on the next frame,
+    /// so calling it from inside a callback is safe.
     /// </summary>
     public void AddExecuteTimeList(string tempKey, timeDelegate tempTimeDele, DateTime tempExecuteDateTime,double tempDelaySeconds = 0, bool tempIsRemove = true)
     {
         timeData newTimeData = new timeData(tempKey, tempTimeDele, tempExecuteDateTime,tempDelaySeconds, tempIsRemove);
-        ListAddItem(timeDataList, newTimeData);
+        ListAddItem(addTimeDataList, newTimeData);
     }
 
     public void RemoveExecuteTimeKey(string key)
     {
+        ListRemoveItem(addTimeDataList, key);
         deleteKeyList.Add(key);
     }
 
@@ -139,8 +140,12 @@ public class ServerTimer : MonoBehaviour
         }
     }
 
-    class timeData
+    class timeData : IComparable<timeData>
     {
+        public int CompareTo(timeData other)
+        {
+            return executeDateTime.CompareTo(other.executeDateTime);
+        }
         public string key;
         public timeDelegate timedele;
         public DateTime executeDateTime;
