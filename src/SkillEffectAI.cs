@@ -422,7 +422,7 @@ public class SkillEffectAI
         {
             // The active skill's release visual is handed to the battle or mass PVP scene manager.
             EffectData ef = EffectController.PlayEffect(effectId, myActor, EffectPlayType.RELEASE);
-            if (skillType == SkillType.Active)
+            if (skillType == SkillType.Active && ef != null)
             {
                 if (LevelManagerBattle.instance != null)
                     LevelManagerBattle.instance.SetCastSkillEffects(ef.transform);
