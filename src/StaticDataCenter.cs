@@ -24,13 +24,14 @@ public class StaticDataCenter
     /// <summary>
     /// Rebuilds every index from the data-center objects in the manager's list; each object's name
     /// picks the handling. The image dictionary uses Add, so an imageID repeated across the four
-    /// image tables throws here. The nightmare wave dictionary is not cleared at the start, so
-    /// calling this twice appends its wave lists again.
+    /// image tables throws here. Every wave dictionary is cleared at the start, so calling this
+    /// twice rebuilds the wave lists instead of appending to them.
     /// </summary>
     public static void InitDataMap()
 	{
 		battleNormalWaveInEachChapterDic.Clear();
 		battleSpecialWaveInEachChapterDic.Clear();
+		battleNightmareWaveInEachChapterDic.Clear();
 		cardDC = null;
 		cardRangeWeightTotal = 0;
         battleTowerData = null;
