@@ -730,8 +730,7 @@ public class EnemyAI : ActorAIBase
 		}
 	}
     /// <summary>
-    /// Records lifetime: ta adds up total time, tl keeps the longest. Because of the else-if, ts is
-    /// only updated when tl was not.
+    /// Records lifetime: ta adds up total time, tl keeps the longest and ts the shortest.
     /// </summary>
     public override void ReportDie()
     {
@@ -742,7 +741,7 @@ public class EnemyAI : ActorAIBase
         {
             reportMonster.tl = reportTime;
         }
-        else if (reportMonster.ts > reportTime)
+        if (reportMonster.ts > reportTime)
         {
             reportMonster.ts = reportTime;
         }

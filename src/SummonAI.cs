@@ -377,7 +377,8 @@ public class SummonAI : ActorAIBase{
         reportMonster.ta += liveTime;
         if (reportMonster.tl < liveTime) {
             reportMonster.tl = liveTime;
-        } else if (reportMonster.ts > liveTime) {
+        }
+        if (reportMonster.ts > liveTime) {
             reportMonster.ts = liveTime;
         }
     }
