@@ -53,11 +53,15 @@ public class TalkTipItemManager : MonoBehaviour
 		{
 			this.allShowTipsDic = new Queue<GameObject>();
 		}
-		if (this.tipsDic.Count == 0)
+		GameObject gameObject = null;
+		while (gameObject == null && this.tipsDic.Count > 0)
+		{
+			gameObject = this.tipsDic.Dequeue();
+		}
+		if (gameObject == null)
 		{
 			return this.CreateTips(des, pos);
 		}
-		GameObject gameObject = this.tipsDic.Dequeue();
 		gameObject.GetComponent<UITalkTipItem>().SetPosAndDes(des, pos);
 		gameObject.SetActive(true);
 		return gameObject;
