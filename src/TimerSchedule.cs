@@ -93,6 +93,7 @@ public class TimerSchedule : MonoBehaviour {
     }
 
     public void RemoveSchedule(string key) {
+        ListRemoveItem(addTimeDataList, key);
         deleteKeyList.Add(key);
     }
 
