@@ -36,11 +36,12 @@ public class TopHornNoticeBase : MonoBehaviour {
 		for (int i = 0; i < info.paramList.Count; ++i)
 		{
 			// A tag like "<n>" with at most two characters between the brackets carries the badge
-			// level; int.Parse throws if it is not a number.
+			// level; a tag without a number is treated as plain text.
+			int viplv;
 			if (info.paramList[i].param.Contains("<") && info.paramList[i].param.Contains(">") && 
-			    (info.paramList[i].param.IndexOf(">") - info.paramList[i].param.IndexOf("<")) <= 3)
+			    (info.paramList[i].param.IndexOf(">") - info.paramList[i].param.IndexOf("<")) <= 3 &&
+			    int.TryParse(info.paramList[i].param.Split(new char[] { '<', '>' })[1], out viplv))
 			{
-				int viplv = int.Parse(info.paramList[i].param.Split(new char[] { '<', '>' })[1]);
 				if(viplv > 0){
 					Vipshowmark a = new Vipshowmark(i, viplv);
 					vipshow.Add(a);

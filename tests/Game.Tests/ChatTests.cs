@@ -62,4 +62,12 @@ public class ChatTests : IClassFixture<InCity>
         city.Click("useHornTab/bigWindow/itemIcon");
         Assert.Equal("3", city.Text("UseHornPanel/lblFreeTimes"));
     }
+
+    [Fact]
+    public void E_APostWithATagThatHoldsNoVipLevelScrollsAsTyped()
+    {
+        city.Screen.Run("type UseHornPanel/inputWords Hi <b>");
+        city.Click("UseHornPanel/btnSend");
+        city.Until(() => city.Screen.Find("UIPlayerHornPanel/containerPanel/TopPlayerNotice/label")?.GetComponent<UILabel>().text == "玩家1喊道：Hi <b>");
+    }
 }
