@@ -113,8 +113,10 @@ public class TowerCtrl : MonoBehaviour
     public void ShowTowerMark()
     {
         isLockOrHide = false;
-        if(towerShow == null)
+        if(towerShow == null || matAlphaBlend == null)
         {
+            if(towerShow != null)
+                Destroy(towerShow);
             GameObject prefab = (GameObject)Resources.Load("TowerNormalState");
             towerShow = (GameObject)Instantiate(prefab);
             // These materials are only fetched when this call creates the marker; ShowTowerGrade
