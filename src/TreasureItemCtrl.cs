@@ -41,7 +41,7 @@ public class TreasureItemCtrl : MonoBehaviour
             lblConsumeCD.text = MUtils.GetTimeString(freeCDTime / 1000);
             // When the CD expires a refresh is requested once; -1 stops Update from counting
             // further.
-            if (freeCDTime < 0)
+            if (freeCDTime <= 0)
             {
                 TreasureDataCenter.UpdateTreasureCDInfo(treasureItemData.treasureInfo.id);
                 freeCDTime = -1;
