@@ -21,13 +21,13 @@ public class TreasureLogPanel : MonoBehaviour
 	/// <param name="treasurelog"></param>
 	public void ShowTreasureLogList( List<LotteryBroadCastInfo> treasurelog )
 	{
-		// A null or empty log stops the scroll, but the code goes on to bind the data and makes
-		// the panel active again at the end.
+		// A null or empty log stops the scroll and leaves the panel hidden.
 		if( null == treasurelog ||
 		   treasurelog.Count == 0 )
 		{
 			gameObject.SetActive( false );
 			treasureLogItemList.Stop();
+			return;
 		}
 
 		if( null == treasurelog )
