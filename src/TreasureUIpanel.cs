@@ -228,11 +228,14 @@ public class TreasureUIpanel : UIPanelCtrlBase
         // 排序
         this.Rank(ref dataList);
 
-        // Assumes dataList holds at least as many entries as there are controls, or the index
-        // overflows.
+        // Fills controls in order; controls beyond the number of entries in dataList are skipped.
         int i = 0;
         foreach (TreasureItemCtrl treasureItem in treasureItemCollection)
         {
+            if (i >= dataList.Count)
+            {
+                break;
+            }
             treasureItem.SetInfo(dataList[i]);
             treasureItem.SetClickInfo(this.gameObject, "SlectedTreasureItem");
             treasureItem.SetCDShowState(false);
