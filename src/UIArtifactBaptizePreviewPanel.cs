@@ -42,7 +42,7 @@ public class UIArtifactBaptizePreviewPanel : UIPanelCtrlBase
             withAttTemp = null;
 
             // A template with a nonzero display value always makes a new row, so if its stat type
-            // is already in the dictionary, the Add at the end of the loop throws.
+            // is already in the dictionary, it replaces the earlier row at the end of the loop.
             if (item.display != 0)
             {
                 withAttTemp = new ArtifactRefineTemplateVOWithAtt(item.attributeType, item.display, item.displaylist);
@@ -118,7 +118,7 @@ public class UIArtifactBaptizePreviewPanel : UIPanelCtrlBase
             // withAttTemp is null.
             if (withAttTemp != null)
             {
-                infoDic.Add(item.attributeType, withAttTemp);
+                infoDic[item.attributeType] = withAttTemp;
             }
          }
 
