@@ -148,6 +148,9 @@ public class UIArtifactInheritancePanel : UIPanelCtrlBase
 
         currentArtifact = obj;
 
+        baseProNameCur1.text = baseProNameCur4.text = baseProNameCur3.text = baseProNameCur2.text = string.Empty;
+        baseConstNameCur1.text = baseConstNameCur4.text = baseConstNameCur3.text = baseConstNameCur2.text = string.Empty;
+
         artifactCurrent.SetInfo(
             MUtils.GetHeroQualityColor(obj.artifactBagInfo.artifactGrade) + StormLocalization.Get(obj.artifactTempVO.artifactName),
             0,
@@ -224,6 +227,9 @@ public class UIArtifactInheritancePanel : UIPanelCtrlBase
         nextNotHaveArtifact.SetActive(false);
 
         nextArtifact = obj;
+
+        baseProNameNext1.text = baseProNameNext4.text = baseProNameNext3.text = baseProNameNext2.text = string.Empty;
+        baseConstNameNext1.text = baseConstNameNext4.text = baseConstNameNext3.text = baseConstNameNext2.text = string.Empty;
 
         artifactNext.SetInfo( 
             MUtils.GetHeroQualityColor(obj.artifactBagInfo.artifactGrade) + StormLocalization.Get( obj.artifactTempVO.artifactName ),
