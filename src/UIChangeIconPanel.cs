@@ -55,6 +55,7 @@ public class UIChangeIconPanel : UIPanelCtrlBase
                     else
                     {
                         dateIsExist = true;
+                        heroIData.isRoleHave = heroIData.isRoleHave || myHeroDataList.Exists(h => h.heroTmpl.heroID == hTmpl.heroID);
                     }
                     break;
                 }
