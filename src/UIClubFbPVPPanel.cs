@@ -55,6 +55,7 @@ public class UIClubFbPVPPanel : UIPanelCtrlBase
 
     private void SetBtnLabelInfo(params object[] paramsobj)
     {
+        if (clubCastleinfo == null) return;
         // With no PVP lineup, the fight button shows a setup label, and OnFightBtnClicked opens
         // the lineup screen instead.
         if (clubCastleinfo.heroXYInfoPvpList.Count > 0)
