@@ -178,9 +178,11 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
         {
             if (i < heroInList.Count)
             {
-                heroInList[i].key = list[i].rolekey;
+                HeroXYInfo slotInfo = new HeroXYInfo();
+                slotInfo.key = list[i].rolekey;
                 // coordId is 1-based and follows the slot index.
-                heroInList[i].coordId = i + 1;
+                slotInfo.coordId = i + 1;
+                heroInList[i] = slotInfo;
             }
             else
             {
