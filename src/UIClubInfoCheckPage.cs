@@ -57,9 +57,9 @@ public class UIClubInfoCheckPage : MonoBehaviour {
         btnOneKeyRefuseLight.gameObject.SetActive(ClubDataCenter.myJobTempData.refuse == 1);
         btnSetRule.gameObject.gameObject.SetActive(ClubDataCenter.myJobTempData.setup == 1);
         // These two lines decide the light button after the refuse permission line, so the
-        // applicant count sets its final visibility.
+        // applicant count and the refuse permission together set its final visibility.
         btnOneKeyRefuseGray.gameObject.SetActive(ClubDataCenter.applyClubMemberList.Count == 0);
-        btnOneKeyRefuseLight.gameObject.SetActive(ClubDataCenter.applyClubMemberList.Count != 0);
+        btnOneKeyRefuseLight.gameObject.SetActive(ClubDataCenter.myJobTempData.refuse == 1 && ClubDataCenter.applyClubMemberList.Count != 0);
 
         allClubMemberCheckGrid.SetInfoList<ApplyMemberInfoBean>(ClubDataCenter.applyClubMemberList, prefabMemberItem);
     }
