@@ -52,9 +52,9 @@ public class UIClubLimitShopTab : UIShopTab {
 		if (msg.reFreshcdTime <= 0) {
 			System.DateTime serverDateTime = SystemDataCenter.GetServerDateTime();
 			CancelInvoke("ShowShop");
-			// Integer math: a value of 3600 gives 3600/60*60*1000 = 3,600,000, and that is what
-			// gets compared with an hour value from 0 to 23.
-			int ShowTime = ClubConstantTemplateVODataCenter.GetTemplateVO(1,true).clubGrabShopRefreshTime/60*60*1000;
+			// Integer math: the refresh time in milliseconds is converted to an hour value from 0 to
+			// 23 before it is compared with the server hour.
+			int ShowTime = ClubConstantTemplateVODataCenter.GetTemplateVO(1,true).clubGrabShopRefreshTime/(60*60*1000);
 			if (serverDateTime.Hour == ShowTime)
 			{
 				System.Random random= new System.Random();
