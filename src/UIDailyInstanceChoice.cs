@@ -254,7 +254,7 @@ public class UIDailyInstanceChoice : UIPanelCtrlBase
 
     public void OnHelpClick()
     {
-        // curInstanceItem is null until a stage is clicked.
+        // curInstanceItem is set on open: the grid selects its first stage.
         UIPanelManagerGlobal.GetInstance().OpenPanel("UIHelpPanel", StormLocalization.Get(curInstanceItem.instance.battleMode));
     }
 }
