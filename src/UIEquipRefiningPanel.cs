@@ -234,8 +234,9 @@ public class UIEquipRefiningPanel : MonoBehaviour
         if (equip == null)
         {
             // With no equipment passed in, the first item in the refinable list is used. An empty
-            // list throws here.
-            equip = BagDataCenter.GetEquipCanRefine()[0];
+            // list leaves no equipment selected.
+            List<EquipDataInfo> canRefineList = BagDataCenter.GetEquipCanRefine();
+            equip = canRefineList.Count > 0 ? canRefineList[0] : null;
         }
         equipDataInfo = equip;
         if (equipDataInfo != null)
@@ -258,6 +259,10 @@ public class UIEquipRefiningPanel : MonoBehaviour
 
     public void OnClose()
     {
+        if (isAutoRefine)
+        {
+            AutoRefineEnd();
+        }
         gameObject.SetActive(false);
         RequestDataFromDataCenter(false);
     }
