@@ -1363,9 +1363,9 @@ public class UIFbLevelPanel : UIPanelCtrlBase
             chapterInfoData = BattleFieldDataCenter.GetBattleChapterTemplateVO(curChapterID, false);
             lblName.text = StormLocalization.Get(chapterInfoData.chapterInfoName);
 
-            if (RoleDataCenter.isNewSpecialWaveOpened)
+            if (RoleDataCenter.isNewNightmareWaveOpened)
             {
-                // Nightmare reuses the special-wave "new opened" flags, not a nightmare flag. The
+                // Nightmare uses its own "new opened" flag. The
                 // index rule is the same as the elite branch: (maxHardWave / 100) % 10 minus one,
                 // and a 0 digit picks the last item.
                 int maxIndex = (RoleDataCenter.roleInfoData.roleWarBean.maxHardWave / 100) % 10;
@@ -1384,8 +1384,7 @@ public class UIFbLevelPanel : UIPanelCtrlBase
                 {
                     item.OpenNewLevel();
                 }
-                RoleDataCenter.isNewSpecialWaveOpened = false;
-                RoleDataCenter.isNewSpecialWaveOpenedNoticePlay = false;
+                RoleDataCenter.isNewNightmareWaveOpened = false;
             }
             else // 默认箭头指向
             {
@@ -1399,7 +1398,7 @@ public class UIFbLevelPanel : UIPanelCtrlBase
             }
             ShowEmHelpBtnObj(true);
             ShowLevelAwardBoxItemEffect(true);
-            ShowNightmareAlreadyFightTimes(false);
+            ShowNightmareAlreadyFightTimes(true);
             ShowEliteAlreadyFightTimes(false);
         }
         else if (curLevelMark != null)
