@@ -40,9 +40,8 @@ public class UIHornPanelBase : UIPanelCtrlBase
             {
                 if (playNextCDTime > 0)
                 {
-                    // Subtracts Time.timeScale each frame rather than deltaTime, so the cooldown
-                    // counts frames scaled by timeScale, not seconds.
-                    playNextCDTime -= Time.timeScale;
+                    // Subtracts deltaTime each frame, so the cooldown counts scaled seconds.
+                    playNextCDTime -= Time.deltaTime;
                     if (playNextCDTime <= 0)
                     {
                         // Reloads the cooldown before clearing isInCD so the next cycle starts
