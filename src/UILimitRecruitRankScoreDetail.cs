@@ -37,7 +37,7 @@ public class UILimitRecruitRankScoreDetail : UISuperGridItemCtrl
   {
     if (data == null)
       return;
-    UISprite[] componentsInChildren = this.rankNumLabel.gameObject.GetComponentsInChildren<UISprite>();
+    UISprite[] componentsInChildren = this.rankNumLabel.gameObject.GetComponentsInChildren<UISprite>(true);
     // The first child sprite is turned on again each call because the not-ranked case hides it.
     if (componentsInChildren != null && componentsInChildren.Length > 0)
       componentsInChildren[0].gameObject.SetActive(true);
