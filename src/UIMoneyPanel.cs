@@ -50,8 +50,9 @@ public class UIMoneyPanel : UIPanelCtrlBase
     //界面逻辑
     void SetContent(ENoticType noticType ,int costNum)
     {
-        // Each branch adds a delegate to okButton.onClick without removing earlier ones, so one OK
-        // press runs every delegate added while this instance lives.
+        // Delegates from earlier shows are removed first, so one OK press runs only the action for
+        // the current notice type.
+        okButton.onClick.Clear();
         if (noticType == ENoticType.CoinLess)
         {
             //铜钱不足，是否现在获取铜钱
