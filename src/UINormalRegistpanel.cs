@@ -59,8 +59,8 @@ public class UINormalRegistpanel : MonoBehaviour
 
 
     /// <summary>
-    /// Empty fields are checked first, then lengths, then Chinese characters, then the phone
-    /// format, then the agreement. Only the first failing message is shown.
+    /// Empty fields are checked first, then lengths, then Chinese characters, then the password
+    /// confirmation, then the phone format, then the agreement. Only the first failing message is shown.
     /// </summary>
     public void OnRegistClicked()
     {
@@ -68,8 +68,8 @@ public class UINormalRegistpanel : MonoBehaviour
 
         string account = inputAccount.value;
         string password = inputPassword.value;
-        // passwordConfirm is never read, so the confirm field plays no part in the checks.
-        string passwordConfirm = string.Empty;
+        // passwordConfirm must match password before the request is sent.
+        string passwordConfirm = inputPasswordConfirm.value;
         string phoneNumber = string.Empty;
 
         if (string.IsNullOrEmpty(account))
@@ -125,6 +125,12 @@ public class UINormalRegistpanel : MonoBehaviour
         if (MUtils.IsChinese(password))
         {
             lblErrorNotice.text = StormLocalization.Get("Password_Cannot_Chinese");  
+            return;
+        }
+
+        if (password != passwordConfirm)
+        {
+            lblErrorNotice.text = StormLocalization.Get("REGISTER_CONFIRMPASSWORD_DIFFERENT");
             return;
         }
 

@@ -145,6 +145,10 @@ public class SettingTests : IClassFixture<InCity>
         Type("BindAccountRegistpanel(Clone)/normalRegistPanel/inputPhoneNumber", "13800000000");
         city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/toggleAgreenment");
         city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/btnRegist");
+        Assert.Equal(StormLocalization.Get("REGISTER_CONFIRMPASSWORD_DIFFERENT"), city.Text("BindAccountRegistpanel(Clone)/normalRegistPanel/lblErrorNotice"));
+
+        Type("BindAccountRegistpanel(Clone)/normalRegistPanel/inputPasswordConfirm", "secret01");
+        city.Click("BindAccountRegistpanel(Clone)/normalRegistPanel/btnRegist");
         city.Until(() => city.Screen.Tree().Contains(StormLocalization.Get("Login_bindAccountSuccess")));
         Assert.Null(city.Screen.Find("BindAccountRegistpanel(Clone)"));
         Assert.False(LoginManager.isYKLogin);
