@@ -99,9 +99,13 @@ public class UIOpenFunctionPanel : UIPanelCtrlBase
 		if( panelState != PanelState.PanelOpen )
 			return;
 
-		// With no target object the state stays PanelOpen and no effect plays.
+		// With no target object no effect plays and the panel finishes at once.
 		if( targetGo == null )
 		{
+			panelState = PanelState.Over;
+			callback( panelState );
+
+			CloseClick();
 		}
 		else
 		{
