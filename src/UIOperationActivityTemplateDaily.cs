@@ -85,8 +85,8 @@ public class UIOperationActivityTemplateDaily : UIOperationActivityTemplate
         }
         List<RewardData> list = new List<RewardData>();
         // Day markers are spaced evenly across sliderWidth. Example: width 600 and 7 days gives
-        // steps of 85 (integer division). An empty day list divides by zero.
-        int offset = sliderWidth / activityData.activityItemDetail.activityItemBeanList.Count;
+        // steps of 85 (integer division). An empty day list gives an offset of 0.
+        int offset = activityData.activityItemDetail.activityItemBeanList.Count > 0 ? sliderWidth / activityData.activityItemDetail.activityItemBeanList.Count : 0;
         int i = 0;
         for (; i < activityData.activityItemDetail.activityItemBeanList.Count; i++)
         {
