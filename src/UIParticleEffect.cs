@@ -32,6 +32,7 @@ public class UIParticleEffect : MonoBehaviour
 			// Spelled PerLoad here; it instantiates the effect now so the first Play does not pay
 			// for it.
 			PerLoad();
+			UpdateLayerWidget();
 		}
 
 		if(isDefaultPlay)
