@@ -35,7 +35,10 @@ public class UIPriceShopItem : UISuperGridItemCtrl
     public void Refresh(SpecialPriceShopInfo shopData)
     {
         if (shopData == null)
+        {
+            gameObject.SetActive(false);
             return;
+        }
         gameObject.SetActive(true);
 
         this.shopData = shopData;
