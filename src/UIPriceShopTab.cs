@@ -62,10 +62,9 @@ public class UIPriceShopTab : UIShopTab
             DateTime tempNow = SystemDataCenter.GetServerDateTime();
             CancelInvoke("ShowShop");
             int temp1 =  constantTemplateVODataCenter.GetTemplateVO((int)EmTemplateVOType.CONSTANT_TEMPLATEVO,true).onSaleShopTime;
-            // Rounds the constant down to a multiple of 60 and scales it by 60000; for example,
-            // 125 becomes 120 and then 7200000.
-            int strTime = (temp1 / 60) * 60 *1000;
-            // Compares that scaled value with the current hour.
+            // Converts the constant from milliseconds to a whole hour; for example, 43200000 becomes 12.
+            int strTime = temp1 / (60 * 60 * 1000);
+            // Compares that hour with the current hour.
             if (tempNow.Hour == strTime)
             {
                 System.Random r = new System.Random();
