@@ -106,8 +106,7 @@ public class UIRecruitPreviewPanel : UIPanelCtrlBase
     }
 
     /// <summary>
-    /// A template that is not found is only logged. Its HeroData is still added with a null
-    /// heroTmpl, and RefreshHeroData then dereferences it.
+    /// A template that is not found is logged, and that preview entry is skipped.
     /// </summary>
     void GetHeroData()
     {
@@ -118,6 +117,7 @@ public class UIRecruitPreviewPanel : UIPanelCtrlBase
             if (heroTmpl == null)
             {
                 Debug.LogError("heroTmpl is null heroId : " + recruitPreview.heroId);
+                continue;
             }
 
             if (recruitPreview.recruitType == (int)type )
