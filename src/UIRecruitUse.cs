@@ -204,7 +204,7 @@ public class UIRecruitUseDiamondTen : UIRecruitUse
 	{
 		base.SetRecruitInfo(info, panel);
 
-		useDiamondNum.text = pubfreeTmpVO.itmeNum + string.Empty;
+		useDiamondNum.text = pubfreeTmpVO.useDiamond + string.Empty;
 		UpdateItem();
     }
 
