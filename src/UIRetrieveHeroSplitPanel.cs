@@ -53,7 +53,7 @@ public class UIRetrieveHeroSplitPanel : UIRetrieveTab
 
     /// <summary>
     /// Auto-fill takes only heroes of grade 3 or below that are not in a lineup and not marked as
-    /// unsplittable, plus fragments of grade 3 or below. It fills slots in sorted order until the
+    /// unsplittable, plus fragments of grade 3 or below that are not unsplittable. It fills slots in sorted order until the
     /// slots or the candidates run out.
     /// </summary>
     public override void OnAddBtnClick()
@@ -329,7 +329,7 @@ public class UIRetrieveHeroSplitPanel : UIRetrieveTab
 
         foreach (var info in this.autoHeroDebrisList)
         {
-            if (info.grade <= 3)
+            if (info.grade <= 3 && info.heroType != ItemInfo.HeroType.UnSplit)
             {
                 list.Add(info);
             }
