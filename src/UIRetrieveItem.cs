@@ -96,6 +96,12 @@ public class UIRetrieveItem : MonoBehaviour
             {
                 this.num.gameObject.SetActive(false);
             }
+
+            if (this.refineLv != null && this.enhanceLv != null)
+            {
+                this.refineLv.gameObject.SetActive(false);
+                this.enhanceLv.gameObject.SetActive(false);
+            }
         }
     }
 

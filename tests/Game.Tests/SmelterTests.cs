@@ -51,6 +51,15 @@ public class SmelterTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void A_ResetTheEnhancedWeaponLeavesItsSlotEmpty()
+    {
+        // The tab opens again after the reset, its slot empty: no level of the weapon is left on it.
+        city.Until(() => city.Screen.Find("equipReborn/slot0/add") != null);
+        Assert.Null(city.Screen.Find("equipReborn/slot0/enhanceLv"));
+        Assert.Null(city.Screen.Find("equipReborn/slot0/refineLv"));
+    }
+
+    [Fact]
     public void B_BreakDownBothWeapons()
     {
         city.Click("RetrievePanel(Clone)/tabs/equipSplitTab");
