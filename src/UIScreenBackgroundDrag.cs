@@ -380,7 +380,7 @@ public class UIScreenBackgroundDrag : MonoBehaviour
             return;
         }
 
-        ForceInputPanel.ShowForceInputPanel(false);
+        ForceInputPanel.ShowForceInputPanel(true);
 
         delta.x = -delta.x;
         delta.y = -delta.y;
