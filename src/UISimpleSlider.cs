@@ -8,8 +8,7 @@ using UnityEngine;
 public class UISimpleSlider : MonoBehaviour
 {
 	/// <summary>
-	/// Only filled through the Sprite property; ForceUpdate does nothing until Sprite has been read
-	/// once.
+	/// Only filled through the Sprite property, which ForceUpdate reads before each update.
 	/// </summary>
 	protected UISprite mFG;
 	public bool isHorizontal = true;
@@ -29,7 +28,7 @@ public class UISimpleSlider : MonoBehaviour
     private void ForceUpdate()
     {
 
-        if (mFG != null)
+        if (Sprite != null)
         {
             UIBasicSprite sp = mFG;
             // Filled sprites use their fill amount; other sprite types are cropped through
