@@ -661,7 +661,7 @@ public class UISuperGrid : MonoBehaviour
 		{
 			if( isHorizontally )
 			{
-			    float x = -itemInfoList[index].mPosition.x;
+			    float x = itemInfoList[index].mPosition.x;
 				float newCellWidth = cellWidth;
 				if (varyHeight) 
 				{
@@ -672,12 +672,12 @@ public class UISuperGrid : MonoBehaviour
 				if (x < gridOffset) 
 				{
 					float deltaX = x - gridOffset;
-					scrollview.MoveRelative( new Vector3( deltaX, 0, 0 ) );
+					scrollview.MoveRelative( new Vector3( -deltaX, 0, 0 ) );
 			    } 
 				else if (x + newCellWidth > gridOffset + scrollview.panel.finalClipRegion.z) 
 				{
 					float deltaX = x + newCellWidth - gridOffset - scrollview.panel.finalClipRegion.z;
-					scrollview.MoveRelative( new Vector3( deltaX, 0, 0 ) );
+					scrollview.MoveRelative( new Vector3( -deltaX, 0, 0 ) );
 			    }
 
 			}
