@@ -164,8 +164,8 @@ public class UISuperList : MonoBehaviour
 	public void AddItem()
 	{
 		UISuperListItemInfo info = new UISuperListItemInfo();
-		infoList.Add( info );
-		infoCount = infoList.Count;
+		infoList.Insert( infoCount, info );
+		infoCount = infoCount + 1;
 
 		ResetItemCtrl();
 
@@ -185,7 +185,7 @@ public class UISuperList : MonoBehaviour
 		}
 
 		infoList.RemoveAt( infoIndex );
-		infoCount = infoList.Count;
+		infoCount = infoCount - 1;
 
 		// 不继续移动panel了，保持现在的位置就好了，如果这个时候，info数目少于ctrl的数目，会出现克隆的项目，需要重新处理一下
 		ResetItemCtrl();
