@@ -57,10 +57,11 @@ public class UITextureCtrl : MonoBehaviour {
 			return true;
 		myImageId = textureID;
 
-		// With clearBeforeChange the previous texture's reference is returned before the new load.
-		if( clearBeforeChange && texturedata != null ) {
+		// The previous texture's reference is returned before the new load; with clearBeforeChange the texture is also cleared.
+		if( texturedata != null ) {
 			AssetBundleLoader.GetInstance().RemoveAssetRefCount( texturedata.textureName, false );
-			uiTexture.mainTexture = null;
+			if( clearBeforeChange )
+				uiTexture.mainTexture = null;
 		}
 
 		texturedata = TextureDataDataCenter.GetTemplateVO( textureID, true );
