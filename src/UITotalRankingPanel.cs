@@ -360,6 +360,14 @@ public class UITotalRankingPanel : UIPanelCtrlBase
                 selftRankLabel.text = StormLocalization.Get("RankingNoRank");
             }
         }
+
+        // The club board shows the title and club name with no star icon.
+        selftValueTileLabel.gameObject.SetActive(true);
+        selfValueLabel.gameObject.SetActive(true);
+        starImage.SetActive(false);
+        Vector3 localPos = selftValueTileLabel.transform.localPosition;
+        localPos.x += selftValueTileLabel.localSize.x;
+        selfValueLabel.transform.localPosition = localPos;
     }
 
     public static int ClubRankSortFunc(ClubRankInfoBean clubRankA, ClubRankInfoBean clubRankB)

@@ -65,6 +65,18 @@ public class RankTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void BC_AfterTheArenaBoardTheClubBoardShowsTheRolesClubLine()
+    {
+        // The arena board, next to last, shows no value line; the club board shows its own again.
+        int tabs = city.Screen.Find("rankTabListGrid").transform.childCount;
+        city.Click("rankTabListGrid/" + (tabs - 2));
+        city.Until(() => city.Screen.Find("TotalRankingPanel/selfValueLabel") == null);
+        city.Click("rankTabListGrid/5");
+        Assert.Equal("无", city.Text("TotalRankingPanel/selfValueLabel"));
+        Assert.Equal("我的军团：", city.Text("TotalRankingPanel/selftValueTileLabel"));
+    }
+
+    [Fact]
     public void C_AnUnknownPlayersLineupIsRefused()
     {
         ArenaCGMessage.CG_Show_RoleHero(12345);
