@@ -81,7 +81,7 @@ public class UIRetrieveEquipAndOrnamentChoose : MonoBehaviour
             chooseItem = null;
         }
         curCheckItem = chooseItemDetail;
-        chooseItem = curCheckItem.itemInfo;
+        chooseItem = chooseItemDetail.toggle.value ? curCheckItem.itemInfo : null;
     }
 
     public void OnConfirmClick()

@@ -82,7 +82,7 @@ public class UIretrieveHeroChoose : MonoBehaviour
         }
 
         curCheckItem = chooseItem;
-        this.chooseItem = curCheckItem.itemInfo;
+        this.chooseItem = chooseItem.toggle.value ? curCheckItem.itemInfo : null;
     }
 
     public void OnConfirmClick() 

@@ -178,6 +178,24 @@ public class SmelterTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void F_RebornALevelledHeroTickedAndUntickedIsNotTaken()
+    {
+        HeroAttributeBean hero = Heroes.Add(city.Role, 90004);
+        hero.lv = 4;
+        Heroes.Push(city.Role, hero);
+        Flush(() => HeroDataCenter.GetHeroData().Any(h => h.heroServerData.key == hero.key && h.heroServerData.lv == 4));
+        // The slot's chooser: the hero ticked, then unticked again, and the choice confirmed.
+        city.Click("heroReborn/slot0/add");
+        city.Screen.Frames(1);
+        UIChooseHeroItem cell = city.Screen.Find("heroReborn/choose/List/grid").GetComponentsInChildren<UIChooseHeroItem>().Single(i => i.itemInfo.key == hero.key);
+        city.Click("heroReborn/choose/List/grid/" + cell.name + "/toggle");
+        city.Click("heroReborn/choose/List/grid/" + cell.name + "/toggle");
+        city.Click("heroReborn/choose/confirmBtn");
+        Assert.NotNull(city.Screen.Find("heroReborn/slot0/add"));
+        Assert.Equal("0", city.Text("heroReborn/costNum"));
+    }
+
+    [Fact]
     public void G_ResetTheRefinedBlade()
     {
         OrnamentsInfo blade = Ornament.Of(city.Role).List.First(o => o.itemId == 101);
