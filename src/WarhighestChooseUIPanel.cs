@@ -111,7 +111,7 @@ public class WarhighestChooseUIPanel : UIPanelCtrlBase
         List<HeroAttributeBean> lst = WarhighestDataCenter.GetHerolist(leveldata.levelId);
         // Returns without clearing when the list is empty, so any previous heroes stay in the
         // grid.
-        if (lst.Count > 0)
+        if (lst != null && lst.Count > 0)
         {
             herogrid.SetInfoList<HeroAttributeBean>(lst, heroIconPrefab, false, true);
             herogrid.SetCallBackFunction(this.gameObject, "OnHeroIconClick", true);
