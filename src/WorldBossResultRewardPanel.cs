@@ -205,6 +205,7 @@ public class WorldBossResultRewardPanel : MonoBehaviour
 				}
 				else
 				{
+					if (vipPrivilegeData != null)
 					lblLeftBuyTimesGray.text = String.Format("{0}/{1}",
 															vipPrivilegeData.bossBuyCount - WorldBossDataCenter.worldBossInfo.vipbuytimes,
 															vipPrivilegeData.bossBuyCount);
@@ -247,6 +248,7 @@ public class WorldBossResultRewardPanel : MonoBehaviour
 				}
 				else
 				{
+					if (vipPrivilegeData != null)
 					lblLeftBuyTimesGray.text = string.Format("{0}/{1}",
 					                                         vipPrivilegeData.bossBuyCount - WorldBossDataCenter.worldBossInfo.vipbuytimes,
 					                                         vipPrivilegeData.bossBuyCount);
