@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: GameObject, a named node holding a Transform and components.
 // Placeholder objects (made for prefabs and art that have no file, and everything made from them)
-// add a missing component that GetComponent<T> asks for, as PLAN.md says.
+// add a missing component that GetComponent<T> asks for.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Servers.Game;
 using Xunit;
 
-// Activities (job 34): the hub of the activity rows opens each one's panel; the server-run events
+// Activities: the hub of the activity rows opens each one's panel; the server-run events
 // (GC_Show_Activity) show their detail, and a reward whose condition the role meets is claimed once.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ActivityTests : IClassFixture<InCity>

@@ -3,7 +3,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The arena (job 46) and the PvP replay (job 47): the CityArena building, the ranking, the defence
+// The arena and the PvP replay: the CityArena building, the ranking, the defence
 // lineup (reordered by a drag), a challenge fought on the server and replayed to its result, a stored record watched again.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ArenaTests : IClassFixture<InCity>

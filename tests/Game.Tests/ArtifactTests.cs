@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Artifacts (job 9): from the ArtifactBagBtn through the artifact bag to the strengthen page: once
+// Artifacts: from the ArtifactBagBtn through the artifact bag to the strengthen page: once
 // for a strengthen item (luck, or a level), automatically until the level rises, and at once for
 // diamonds; at its grade's last level it advances; then the refusals; last, broken down. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
@@ -125,7 +125,7 @@ public class ArtifactTests : IClassFixture<InCity>
     }
 }
 
-// Artifact baptize, details and inheritance (job 9): from the bag's baptize button a stat slot is
+// Artifact baptize, details and inheritance: from the bag's baptize button a stat slot is
 // drawn from the ArtifactRefine rows for the ArtifactRefineCost row's refine stones, and refused with
 // too few; the detail popup shows the drawn stat; the strengthened sword passes its level and stat
 // to the untouched 盘古斧 for the level row's diamonds. One game serves the class; the tests run in name order.

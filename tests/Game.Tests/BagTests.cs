@@ -3,7 +3,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// The bag (job 13): from the main city's bag button through the item list, using, batch use and
+// The bag: from the main city's bag button through the item list, using, batch use and
 // selling, to what the server gives and what the list shows; then the server's refusals. One game
 // serves the class; the tests run in name order, each going on from the bag the one before left.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

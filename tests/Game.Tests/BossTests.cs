@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The world boss (job 45): the CityGuillotineForMonsters building, attacks replayed as PvP fights
+// The world boss: the CityGuillotineForMonsters building, attacks replayed as PvP fights
 // whose damage comes off the server's boss, the damage ranking, attempts bought, the boss's hours.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class BossTests : IClassFixture<InCity>

@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// Chat and horns (job 27): the chat strip opens to the world channel; a horn post (a free send of
+// Chat and horns: the chat strip opens to the world channel; a horn post (a free send of
 // the day, then a horn item) comes back to every role and scrolls as a player notice; the system's
 // notices scroll too. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

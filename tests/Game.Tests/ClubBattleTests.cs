@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The club battle (job 54): from the club scene's ClubInstance building through the entrance list to
+// The club battle: from the club scene's ClubInstance building through the entrance list to
 // the castles; a hero lent to a castle before the hours (the ClubLevel row's gold), taken down and up
 // again, and in the hours the castle's PVE wave fought by the castle's heroes on the battle engine,
 // whose win opens the castle's boss: its lineup, a challenge bought when none is left, an inspire and

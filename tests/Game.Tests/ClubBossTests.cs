@@ -3,7 +3,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The club boss (job 53): from the club scene's ClubInstance building and its entrance list, attacks
+// The club boss: from the club scene's ClubInstance building and its entrance list, attacks
 // in the boss's hours replayed as PvP fights whose damage comes off the club's boss, the rankings,
 // attempts used up and bought.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

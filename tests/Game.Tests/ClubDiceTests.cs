@@ -3,7 +3,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The club dice (job 56): from the club scene's ClubShakeDice building, a roll of the server's dice,
+// The club dice: from the club scene's ClubShakeDice building, a roll of the server's dice,
 // a free reroll, the third paid one (and one refused for too few diamonds), and banking the ClubDodHero
 // row of the hero faces; then the dice shop paid with the points the banked dice gave. The tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

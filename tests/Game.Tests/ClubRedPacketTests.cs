@@ -3,7 +3,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The club red packets (job 55): from the club scene's ClubRedEnvelope building, grabbing the club's
+// The club red packets: from the club scene's ClubRedEnvelope building, grabbing the club's
 // packet once, sending a packet paid by the role and grabbing its share, and the rankings.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ClubRedPacketTests : IClassFixture<InCity>

@@ -2,7 +2,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The club (jobs 51 and 52): from the CityClub building through the join panel and the create panel
+// The club: from the CityClub building through the join panel and the create panel
 // (the ClubConstant row's diamonds, the join rule's level) into the club scene, its hall, its notice
 // and a donation (the Offer rows); then the refusals they rest on. One game serves the class; the
 // tests run in name order.

@@ -4,7 +4,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// The cross-server contest (job 48) on the game server's clock: the HUD's notice at level 31, the
+// The cross-server contest on the game server's clock: the HUD's notice at level 31, the
 // sign-up with a lineup, a bet, an audition round fought and replayed, its reward, the knockout, the
 // day after's review and ranking, and the contest shop. The tests share one game and run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// The daily instances of the KunLun mirror (job 42): from the city's building to the type and the
+// The daily instances of the KunLun mirror: from the city's building to the type and the
 // stage, a kill-count run on the client's own battle engine, its rewards by the Reward and Bonus rows,
 // the tries a day and the tries bought; then the boss-damage run and the protect-the-NPC runs, kept
 // and lost. The tests share one game and run in name order.

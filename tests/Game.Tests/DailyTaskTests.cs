@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// Daily tasks (job 37): a chore done (the day's sign-in) gives its reward and points once; the point
+// Daily tasks: a chore done (the day's sign-in) gives its reward and points once; the point
 // chests open at their thresholds.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class DailyTaskTests : IClassFixture<InCity>

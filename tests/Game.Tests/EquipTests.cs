@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Equipment enhance and refine (job 8): from the EquipOrnamentBtn's EquipmentBtn through the
+// Equipment enhance and refine: from the EquipOrnamentBtn's EquipmentBtn through the
 // equipment list to the enhance page, once and five at a time, paid in gold by the EquipMoney rows,
 // and to the refine page: a reroll paid in refine stones, kept, and a tier up; then their refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// God beasts (job 12): from the GodBeastBtn through slotting a soul, merging three souls, merging
+// God beasts: from the GodBeastBtn through slotting a soul, merging three souls, merging
 // all, buying the missing ones, and the server's changes; then the mistakes the panels check and
 // the server's refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -4,7 +4,7 @@ using Player;
 using Servers.Game;
 using Xunit;
 
-// The beginners' guide (job 4), on a game server whose new roles start at the guide's first step:
+// The beginners' guide, on a game server whose new roles start at the guide's first step:
 // the newbie battle with its in-battle dialogue and skill drag, the story, the first campaign wave and
 // the guide's dialogues in the city; the server keeps each step the client syncs, so a restart resumes
 // there; the finished guide leaves the role at the level every role starts at.

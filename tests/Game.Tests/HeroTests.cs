@@ -3,7 +3,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// The heroes (jobs 5, 6, 7): the roster and a hero's pages, levelling and trait advance, fragments
+// The heroes: the roster and a hero's pages, levelling and trait advance, fragments
 // and compose, and the gear slots, from the main city's hero button. The tests share one game and
 // run in name order: the first hero is levelled to the role's level, then advanced.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Tribute and ballot (job 30): the gold button opens the tribute panel; a tribute a day (the VIP
+// Tribute and ballot: the gold button opens the tribute panel; a tribute a day (the VIP
 // row's count) for the Impress row's gold and a ballot draw; the draw gives a code and its place
 // among today's codes. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// The infinite tower (job 43): the CityInfiniteTower building's entrance loads the tower's scene with
+// The infinite tower: the CityInfiniteTower building's entrance loads the tower's scene with
 // InfiniteTowerPanel; an attribute is picked, the floor's three stages are fought on the server and
 // replayed, the floor's star rewards shown; the floor reward is claimed once from the ranking panel;
 // the treasure is bought; a lost floor is reset, and the floor cleared with full stars swept.

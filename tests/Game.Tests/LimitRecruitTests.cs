@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Limited-time recruit (job 18): the HUD's time-limited button opens the event; a ten recruit
+// Limited-time recruit: the HUD's time-limited button opens the event; a ten recruit
 // gives points that move the rank board and make a score box ready; a box gives its rewards once,
 // and one above the score stays shut; the demo fight of a featured hero is fought on the server,
 // replayed, and leaves back to the event. The tests share one game and run in name order.

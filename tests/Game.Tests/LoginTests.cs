@@ -4,7 +4,7 @@ using System.Linq;
 using Player;
 using Xunit;
 
-// The rest of the login (job 1): phone registration with the code the login server texts,
+// The rest of the login: phone registration with the code the login server texts,
 // a guest's role bound to a phone the same way (PhoneBindTests), password recovery to the bound phone, and the account
 // saved for the next start.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

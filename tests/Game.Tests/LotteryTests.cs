@@ -3,7 +3,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Treasure draw (job 17): the LookForFairy building opens the treasure panel; a daily free draw,
+// Treasure draw: the LookForFairy building opens the treasure panel; a daily free draw,
 // a ten draw for diamonds that also gives essence, the server-wide log of the announced draws; the
 // server refuses a draw the role can't pay. The tests share one game and run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

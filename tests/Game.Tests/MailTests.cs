@@ -3,7 +3,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// Mail (job 26): the mail button opens the mailbox; a mail is read, its attachments taken into the
+// Mail: the mail button opens the mailbox; a mail is read, its attachments taken into the
 // role once, and the read mails with nothing left to take deleted. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class MailTests : IClassFixture<InCity>
@@ -55,7 +55,7 @@ public class MailTests : IClassFixture<InCity>
     }
 }
 
-// The mailbox's arena report (job 26) replays its fight: the PvP replay of the record the server stored.
+// The mailbox's arena report replays its fight: the PvP replay of the record the server stored.
 public class MailReportTests : IClassFixture<InCity>
 {
     private readonly InCity city;

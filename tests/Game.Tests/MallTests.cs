@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The table-driven shops (job 19): the gold shop of the total shop, its goods from the PvPshop rows.
+// The table-driven shops: the gold shop of the total shop, its goods from the PvPshop rows.
 public class MallTests : IClassFixture<InCity>
 {
     private readonly InCity game;

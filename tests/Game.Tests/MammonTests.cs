@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// Betting (job 38): a stake on the god of wealth's slot machine costs the row's diamonds and pays
+// Betting: a stake on the god of wealth's slot machine costs the row's diamonds and pays
 // a draw of its brackets; the stakes are counted.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class MammonTests : IClassFixture<InCity>

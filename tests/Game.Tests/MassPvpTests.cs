@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// The mass PvP battle (job 50): MassPVPBtn starts the offline lane battle of MassPVPData's fixed
+// The mass PvP battle: MassPVPBtn starts the offline lane battle of MassPVPData's fixed
 // rosters, which the client runs by itself in the BattleMassPVP level to a winner.
 public class MassPvpTests : IClassFixture<InCity>
 {

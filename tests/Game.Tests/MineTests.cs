@@ -3,7 +3,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// The mine war (job 49): the CityGrabField building's entrance opens GrabMinePanle, whose areas
+// The mine war: the CityGrabField building's entrance opens GrabMinePanle, whose areas
 // list the mines that the server's roles hold; an empty mine's detail occupies it, one an area,
 // helps on a held one, sets its hours, gives it up, kicks a helper, or loots it in a replayed fight;
 // the log tells each role what happened to its mines and strikes back.

@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Ornaments (job 10): from the OrnamentBagBtn through the ornament bag, strengthening with fed
+// Ornaments: from the OrnamentBagBtn through the ornament bag, strengthening with fed
 // ornaments and refining with materials, and the server's changes; then the mistakes the panels
 // check and the server's refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

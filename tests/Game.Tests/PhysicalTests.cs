@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Stamina (job 15): a stamina potion bought and used from the buy panel, and the free stamina of the
+// Stamina: a stamina potion bought and used from the buy panel, and the free stamina of the
 // strengthResume rows' hours (12:00-14:00, 18:00-20:00), claimed once, refused outside them; the
 // header's stamina follows. Below the level's cap it comes back a point each 6 minutes (the constant
 // row's physicalRecoverTime) on the server's clock, the role details counting down to the next. The buy

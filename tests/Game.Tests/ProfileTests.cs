@@ -3,8 +3,8 @@ using Servers.Game;
 
 using Xunit;
 
-// Job 2, the role's profile: its details, the naming screen (a random name from the server or a typed
-// one); job 31, invites and shares, whose panels an activity opens by name.
+// The role's profile: its details, the naming screen (a random name from the server or a typed
+// one); invites and shares, whose panels an activity opens by name.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class ProfileTests : IClassFixture<InCity>
 {

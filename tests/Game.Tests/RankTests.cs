@@ -2,7 +2,7 @@ using System.Linq;
 using Servers.Game;
 using Xunit;
 
-// Rankings (job 29): the ranking button opens the boards, ordered by the server from the roles it
+// Rankings: the ranking button opens the boards, ordered by the server from the roles it
 // keeps; a row opens that player's lineup, and a hero of it its details. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class RankTests : IClassFixture<InCity>

@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// Recruit (job 16): the JuXianTai building opens the recruit panel; the free single recruit, the
+// Recruit: the JuXianTai building opens the recruit panel; the free single recruit, the
 // ten-pull for diamonds, the pool preview; the server refuses what the role can't pay.
 // The tests share one game and run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -1,6 +1,6 @@
 using Xunit;
 
-// World red packets (job 28): a red packet in the world channel opens; a role grabs a share of what
+// World red packets: a red packet in the world channel opens; a role grabs a share of what
 // is left once, sees who got what and thanks the best grab. In name order, on one game.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class RedPacketTests : IClassFixture<InCity>

@@ -3,10 +3,10 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// Job 57, the settings: music and sound with the audio they silence, graphics, damage numbers and
+// The settings: music and sound with the audio they silence, graphics, damage numbers and
 // push notices kept in PlayerPrefs, the support links from the login server, the team and the
-// announcement, gift codes (job 32), the reconnect
-// when the game server stops answering, a guest's binding (job 1) and switching account.
+// announcement, gift codes, the reconnect
+// when the game server stops answering, a guest's binding and switching account.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SettingTests : IClassFixture<InCity>
 {

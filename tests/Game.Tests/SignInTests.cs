@@ -2,7 +2,7 @@ using System;
 using Servers.Game;
 using Xunit;
 
-// Sign-in (job 35): the city opens the calendar on the day's first entry; a day is signed once.
+// Sign-in: the city opens the calendar on the day's first entry; a day is signed once.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class SignInTests : IClassFixture<InCity>
 {

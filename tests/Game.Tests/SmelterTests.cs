@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The reincarnation furnace (job 14): from the CityLunHuiFurnase building through the equipment
+// The reincarnation furnace: from the CityLunHuiFurnase building through the equipment
 // break-down and reset tabs, the preview of what comes back, and the server's returns; then its
 // refusals. One game serves the class; the tests run in name order.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]

@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// Tasks (job 36): a finished task is turned in once for its rewards; an unfinished one's "go" opens its panel.
+// Tasks: a finished task is turned in once for its rewards; an unfinished one's "go" opens its panel.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class TaskTests : IClassFixture<InCity>
 {

@@ -1,7 +1,7 @@
 using Servers.Game;
 using Xunit;
 
-// Roulette (job 39): the day's free spin draws a prize of the wheel, gives roulette points and logs
+// Roulette: the day's free spin draws a prize of the wheel, gives roulette points and logs
 // it; a paid spin needs its diamonds.
 [TestCaseOrderer("StartTests+ByName", "Game.Tests")]
 public class TurnTableTests : IClassFixture<InCity>

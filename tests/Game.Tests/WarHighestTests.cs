@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The strongest-hero challenge (job 44): from the CityInfiniteTower building's entrance into its own
+// The strongest-hero challenge: from the CityInfiniteTower building's entrance into its own
 // scene (the week's bosses on the carousel), a boss's waves and heroes, a wave fought on the campaign's
 // battle engine for the score that the game server keeps, and its ranking. The server's clock is set
 // to a Monday: the first boss is open, the second opens on Tuesday, when a swipe on the carousel

@@ -4,7 +4,7 @@ using Servers.Game;
 using UnityEngine;
 using Xunit;
 
-// The PVE campaign and its battles (jobs 40 and 41): from the main city's instance entrance to the
+// The PVE campaign and its battles: from the main city's instance entrance to the
 // campaign map, a wave's detail, the battle that the client's own engine runs to its end, and the
 // settlement that the game server gives for the client's report. The tests share one game and run
 // in name order: wave 101 won, wave 102 won with a heart lost, wave 103 lost (and left for the recruit
