@@ -162,7 +162,7 @@ public class UILimitRecruitPanel : UIPanelCtrlBase
     if (boxList.Count > this.boxScoreList.Count)
       return;
     List<LimitRecruitScoreBoxInfo> scoreBoxInfoList = new List<LimitRecruitScoreBoxInfo>();
-    List<float> numList = new List<float>();
+    List<float> boxFractions = new List<float>();
     foreach (LimitRecruitScoreRewardBean scoreRewardBean in boxList)
     {
       LimitRecruitScoreBoxInfo recruitScoreBoxInfo = new LimitRecruitScoreBoxInfo();
@@ -179,25 +179,25 @@ public class UILimitRecruitPanel : UIPanelCtrlBase
     }
     // Boxes are assumed sorted by rising score; only evenly spaced positions are used, not score
     // values.
-    float num1 = (float) boxList[boxList.Count - 1].score;
+    float topScore = (float) boxList[boxList.Count - 1].score;
     // The usable bar length leaves 40 units of the sprite width free at the end.
-    float num2 = this.expSprit.localSize.x - 40f;
+    float barLength = this.expSprit.localSize.x - 40f;
     for (int index = 0; index < boxList.Count; ++index)
     {
       // Box i sits at (i+1)/count of the bar, e.g. 4 boxes at 0.25, 0.5, 0.75 and 1.0.
-      float num3 = (float) (index + 1) / (float) boxList.Count;
-      numList.Add(num3);
+      float fraction = (float) (index + 1) / (float) boxList.Count;
+      boxFractions.Add(fraction);
     }
     foreach (UILimitRecruitScoreBoxDetail boxDetail in this.boxScoreList)
       boxDetail.gameObject.SetActive(false);
     for (int index = 0; index < scoreBoxInfoList.Count; ++index)
     {
       this.boxScoreList[index].SetInfo(scoreBoxInfoList[index]);
-      float num3 = num2 * numList[index];
-      this.boxScoreList[index].transform.localPosition = new Vector3(num3, 0.0f, 0.0f);
+      float x = barLength * boxFractions[index];
+      this.boxScoreList[index].transform.localPosition = new Vector3(x, 0.0f, 0.0f);
     }
-    float num4 = 0.0f;
-    float num5 = 0.0f;
+    float fill = 0.0f;
+    float lastScore = 0.0f;
     // Fill passes fully through each box below the score, then adds a share of the next segment in
     // proportion to score. E.g. boxes at 100 and 200 placed at 0.5 and 1.0 with score 150 give 0.5
     // + 0.5 * 50/100 = 0.75.
@@ -205,19 +205,19 @@ public class UILimitRecruitPanel : UIPanelCtrlBase
     {
       if ((double) selfSocre > (double) boxList[index].score)
       {
-        num4 = numList[index];
+        fill = boxFractions[index];
       }
       else
       {
-        float num3 = (float) (((double) numList[index] - (double) num4) * (((double) selfSocre - (double) num5) / ((double) boxList[index].score - (double) num5)));
-        num4 += num3;
+        float share = (float) (((double) boxFractions[index] - (double) fill) * (((double) selfSocre - (double) lastScore) / ((double) boxList[index].score - (double) lastScore)));
+        fill += share;
         break;
       }
-      num5 = (float) boxList[index].score;
+      lastScore = (float) boxList[index].score;
     }
     // The fraction is turned into bar length and then back into a fraction of the whole sprite
     // width for the slider.
-    this.scoreValue.value = num4 * num2 / this.expSprit.localSize.x;
+    this.scoreValue.value = fill * barLength / this.expSprit.localSize.x;
   }
 
   public bool IsScoreBoxOpen(int scoreId, List<int> openedBoxId)
@@ -229,11 +229,11 @@ public class UILimitRecruitPanel : UIPanelCtrlBase
   {
     // Splits milliseconds into days, hours, minutes and seconds, e.g. 90061000 shows as 1 day
     // 01:01:01.
-    long num1 = time / 86400000L;
-    long num2 = time % 86400000L / 3600000L;
-    long num3 = time % 3600000L / 60000L;
-    long num4 = time % 60000L / 1000L;
-    timeLabel.text = string.Format("{0}{1} {2:00}:{3:00}:{4:00}", (object) num1, (object) StormLocalization.Get("CommonLabel_daynum"), (object) num2, (object) num3, (object) num4);
+    long days = time / 86400000L;
+    long hours = time % 86400000L / 3600000L;
+    long minutes = time % 3600000L / 60000L;
+    long seconds = time % 60000L / 1000L;
+    timeLabel.text = string.Format("{0}{1} {2:00}:{3:00}:{4:00}", days, StormLocalization.Get("CommonLabel_daynum"), hours, minutes, seconds);
   }
 
   public void SelectHero()
