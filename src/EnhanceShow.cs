@@ -63,12 +63,12 @@ public class EnhanceShow : UnityEngine.MonoBehaviour
 			return;
 		}
 		// Caps the step at 0.05 s, so a single long frame cannot skip most of a turn.
-		float num = 0.05f;
+		float step = 0.05f;
 		if (UnityEngine.Time.deltaTime < 0.05f)
 		{
-			num = UnityEngine.Time.deltaTime;
+			step = UnityEngine.Time.deltaTime;
 		}
-		this.timer += num;
+		this.timer += step;
 		// On the last frame the angle snaps to the exact target, so curve error does not build up
 		// over many turns.
 		if (this.timer >= this.rotateTime)
@@ -99,43 +99,43 @@ public class EnhanceShow : UnityEngine.MonoBehaviour
 	{
 		int count = this.modelList.Count;
 		// Model 0 starts at 270 degrees plus curRotate, and each following model sits 360/count
-		// further on. num holds the angle in degrees and num3 holds the same angle in radians.
-		float num = 270f + this.curRotate;
-		float num2 = 360f / (float)count;
-		float num3 = num * 0.0174532924f;
-		float num4 = 6.28318548f / (float)count;
+		// further on. angle is in degrees and radians is the same angle in radians.
+		float angle = 270f + this.curRotate;
+		float step = 360f / (float)count;
+		float radians = angle * Mathf.Deg2Rad;
+		float radianStep = 6.28318548f / (float)count;
 		for (int i = 0; i < count; i++)
 		{
 			// Wrapping both values together keeps polarlist in [0, 360) and the radian angle in
 			// step with it.
-			if (num >= 360f)
+			if (angle >= 360f)
 			{
-				num -= 360f;
-				num3 -= 6.28318548f;
+				angle -= 360f;
+				radians -= 6.28318548f;
 			}
-			else if (num < 0f)
+			else if (angle < 0f)
 			{
-				num += 360f;
-				num3 += 6.28318548f;
+				angle += 360f;
+				radians += 6.28318548f;
 			}
 			if (this.polarlist.Count > i)
 			{
-				this.polarlist[i] = num;
+				this.polarlist[i] = angle;
 			}
 			else
 			{
-				this.polarlist.Add(num);
+				this.polarlist.Add(angle);
 			}
 			Transform myTrans = this.modelList[i].myTrans;
-			myTrans.localPosition = new Vector3(this.r * Mathf.Cos(num3), 0f, this.r * Mathf.Sin(num3));
+			myTrans.localPosition = new Vector3(this.r * Mathf.Cos(radians), 0f, this.r * Mathf.Sin(radians));
 			myTrans.localEulerAngles = new Vector3(0f, 180f, 0f);
 			// Scale is 1 at the front, where sin(270) is -1, and 1 - perspectiveFactor at the
 			// back, where sin(90) is 1. For example, a factor of 0.4 gives 0.6 at the back.
-			float num5 = Mathf.Sin(num * 0.0174532924f);
-			num5 = 1f - (num5 + 1f) * 0.5f * this.perspectiveFactor;
-			myTrans.localScale = new Vector3(num5, num5, num5);
-			num += num2;
-			num3 += num4;
+			float scale = Mathf.Sin(angle * Mathf.Deg2Rad);
+			scale = 1f - (scale + 1f) * 0.5f * this.perspectiveFactor;
+			myTrans.localScale = new Vector3(scale, scale, scale);
+			angle += step;
+			radians += radianStep;
 		}
 	}
 
@@ -160,9 +160,9 @@ public class EnhanceShow : UnityEngine.MonoBehaviour
 		{
 			EnhanceShow.RotatePoint item;
 			item.index = i;
-			float num = this.polarlist[i] - rotate;
-			item.signal = ((num <= 0f) ? -1 : 1);
-			item.length = Mathf.Abs(num);
+			float offset = this.polarlist[i] - rotate;
+			item.signal = ((offset <= 0f) ? -1 : 1);
+			item.length = Mathf.Abs(offset);
 			list.Add(item);
 		}
 		list.Sort(new Comparison<EnhanceShow.RotatePoint>(EnhanceShow.RotatePoint.Comparer));
@@ -177,10 +177,10 @@ public class EnhanceShow : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		float num = this.polarlist[index];
+		float polar = this.polarlist[index];
 		// Swipe direction is inverted for a model in [180, 360), the half that contains the front
 		// position.
-		if (180f <= num && num < 360f)
+		if (180f <= polar && polar < 360f)
 		{
 			isLeft = !isLeft;
 		}
