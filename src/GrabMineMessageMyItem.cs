@@ -256,35 +256,35 @@ public class GrabMineMessageMyItem : UISuperGridItemCtrl
 	/// </summary>
 	public void OnBtnFightClicked(GameObject go)
 	{
-		bool flag = true;
+		bool canStrikeBack = true;
 		if (GrabMineDataCenter.CurrentMineMsg != null)
 		{
 			mineTemplateVO mineDataByID = StaticDataCenter.GetMineDataByID(this.mineLogDataBean.mineId);
 			List<MyMineInfo> list = GrabMineDataCenter.CurrentMineMsg.infoList;
-			int num = 0;
+			int firstMineId = 0;
 			if (list.Count > 0)
 			{
-				num = list[0].mineId;
+				firstMineId = list[0].mineId;
 			}
-			int num2 = 0;
+			int secondMineId = 0;
 			if (list.Count > 1)
 			{
-				num2 = list[1].mineId;
+				secondMineId = list[1].mineId;
 			}
-			if (num > 0)
+			if (firstMineId > 0)
 			{
-				mineTemplateVO mineDataByID2 = StaticDataCenter.GetMineDataByID(num);
+				mineTemplateVO mineDataByID2 = StaticDataCenter.GetMineDataByID(firstMineId);
 				if (mineDataByID2.areaid == mineDataByID.areaid)
 				{
-					flag = false;
+					canStrikeBack = false;
 				}
 			}
-			if (num2 > 0 && flag)
+			if (secondMineId > 0 && canStrikeBack)
 			{
-				mineTemplateVO mineDataByID3 = StaticDataCenter.GetMineDataByID(num2);
+				mineTemplateVO mineDataByID3 = StaticDataCenter.GetMineDataByID(secondMineId);
 				if (mineDataByID3.areaid == mineDataByID.areaid)
 				{
-					flag = false;
+					canStrikeBack = false;
 				}
 			}
 		}
@@ -311,7 +311,7 @@ public class GrabMineMessageMyItem : UISuperGridItemCtrl
 			UIPanelManagerMainCity.GetInstance().OpenPanel(UIPanelDefine.UIRechargePanel, new object[0]);
 			return;
 		}
-		if (flag)
+		if (canStrikeBack)
 		{
 			// Reset before the fight request, as in OccupyMineAction.
 			GrabMineDataCenter.IsGrabPvpSuccess = false;

@@ -92,24 +92,24 @@ public class UIBattlePanelDaily : MonoBehaviour
 	{
 		// Reward is whole reward steps times item count, e.g. value 2500 with step 1000 and 5
 		// items gives 10.
-		int num = value / this.rewardTemp.rewardValues;
-		num *= this.rewardTemp.itemNum;
-		int num2 = 0;
+		int score = value / this.rewardTemp.rewardValues;
+		score *= this.rewardTemp.itemNum;
+		int bonusIndex = 0;
 		for (int i = 0; i < this.bonusTempList.Count; i++)
 		{
 			// Bonus rows are taken as ascending thresholds; the last row the value exceeds is
 			// used, falling back to row 0, which must exist.
 			if (value > this.bonusTempList[i].bonusValues1)
 			{
-				num2 = i;
+				bonusIndex = i;
 			}
 			else
 			{
 				break;
 			}
 		}
-		num += this.bonusTempList[num2].itemNum;
-		this.labelScore.text = num.ToString();
+		score += this.bonusTempList[bonusIndex].itemNum;
+		this.labelScore.text = score.ToString();
 	}
 	public void SetEnemykilled(int numberKilled, int numberDied)
 	{
@@ -118,8 +118,8 @@ public class UIBattlePanelDaily : MonoBehaviour
 			return;
 		}
 		this.SetScore(numberKilled);
-		int num = LevelManagerBattle.instance.totalMonsterNum - numberDied;
-		this.enemyNumber.text = num.ToString();
+		int enemiesLeft = LevelManagerBattle.instance.totalMonsterNum - numberDied;
+		this.enemyNumber.text = enemiesLeft.ToString();
 	}
 	public void SetNpcHp(long maxHp, long curhp)
 	{
@@ -159,23 +159,23 @@ public class UIBattlePanelDaily : MonoBehaviour
 	}
 	public void ShowCountDownTime(int time, int timeLimit)
 	{
-		int num = timeLimit - time;
-		if (num < 0)
+		int timeLeft = timeLimit - time;
+		if (timeLeft < 0)
 		{
-			num = 0;
+			timeLeft = 0;
 		}
 		this.goLimitTime.SetActive(true);
 		if (Main.isXtreme == BattleXtreme.ELITE)
 		{
 			// Elite stars drain with time left, e.g. 30 of 120 left gives 0.25; a zero limit is
 			// not guarded.
-			this.starProgress.SetProgress((float)num / (float)timeLimit);
+			this.starProgress.SetProgress((float)timeLeft / (float)timeLimit);
 		}
 		// Time is converted by GetTime before being split into minutes and seconds, e.g. 125 shows
 		// 02:05.
-		num = (int)StaticDataCenter.GetTime(num);
-		int num2 = num / 60;
-		int num3 = num % 60;
-		this.labelTime.text = string.Format("{0:00}:{1:00}", num2, num3);
+		timeLeft = (int)StaticDataCenter.GetTime(timeLeft);
+		int minutes = timeLeft / 60;
+		int seconds = timeLeft % 60;
+		this.labelTime.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 	}
 }

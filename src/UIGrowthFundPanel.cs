@@ -139,15 +139,15 @@ public class UIGrowthFundPanel : UIPanelCtrlBase
     public void RefreshBuyNum()
     {
         List<GrowthFundData> growthFundDataList = GrowthFundDataCenter.GetGrowthFundList();
-        int num = 0;
+        int claimed = 0;
         foreach (var item in growthFundDataList)
         {
             if (item.fundRewardInfo != null)
             {
-                num = num + item.growthTmplData.rewardCount;
+                claimed = claimed + item.growthTmplData.rewardCount;
             }
         }
-        if (num > 0)
+        if (claimed > 0)
         {
             getGoldLabel.gameObject.SetActive(true);
             getGoldText.gameObject.SetActive(true);
@@ -157,13 +157,13 @@ public class UIGrowthFundPanel : UIPanelCtrlBase
             getGoldLabel.gameObject.SetActive(false);
             getGoldText.gameObject.SetActive(false);
         }
-        int num2 = 0;
+        int total = 0;
         foreach (var item in growthFundDataList)
         {
-            num2 = num2 + item.growthTmplData.rewardCount;
+            total = total + item.growthTmplData.rewardCount;
         }
 
-        getGoldLabel.text = string.Format("{0}/{1}", num, num2);
+        getGoldLabel.text = string.Format("{0}/{1}", claimed, total);
 
     }
 
