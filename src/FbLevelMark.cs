@@ -19,12 +19,12 @@ public class FbLevelMark : MonoBehaviour
             FbLevelNormalItem item = this.itemMarks[j].item;
             int count = item.roadPointsList.Count;
             float x = item.transform.lossyScale.x;
-            float num3 = PathUtil.pathLengthList[j] - PathUtil.pathLengthList[j - 1];
+            float segmentLength = PathUtil.pathLengthList[j] - PathUtil.pathLengthList[j - 1];
             for (int i = 0; i < count; i++)
             {
                 // A margin of 20 world-scaled units is kept at each end and the points are evenly
                 // spaced in between, e.g. length 200, scale 1, 3 points give t = 60, 100, 140.
-                float t = 20f * x + (i + 1) * (num3 - 40f * x) / ((float) (count + 1));
+                float t = 20f * x + (i + 1) * (segmentLength - 40f * x) / ((float) (count + 1));
                 Vector3 pathPosition = PathUtil.GetPathPosition(j - 1, t);
                 item.roadPointsList[i].transform.position = pathPosition;
             }

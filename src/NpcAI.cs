@@ -65,16 +65,16 @@ public class NpcAI : ActorAIBase
 		BuildActorInfoBase();
 		if (isNpc)
 		{
-			long num = heroTemp.hp;
+			long scaled = heroTemp.hp;
 			// Widening to long before multiplying keeps hp times the percentage ratio from
 			// overflowing int; integer division truncates, e.g. 1005 hp at ratio 150 gives 1507.
-			num = num * LevelManagerBattle.enemyHpRatio / 100;
-			actorInfoBackUp.curHp = (actorInfoBackUp.maxHp = (actorInfo.curHp = (actorInfo.maxHp = num)));
-			num = heroTemp.attack;
+			scaled = scaled * LevelManagerBattle.enemyHpRatio / 100;
+			actorInfoBackUp.curHp = (actorInfoBackUp.maxHp = (actorInfo.curHp = (actorInfo.maxHp = scaled)));
+			scaled = heroTemp.attack;
 			// Attack is scaled the same way and then cast back to int, so a ratio of 100 leaves it
 			// unchanged and 50 halves it, rounding down.
-			num = num * LevelManagerBattle.enemyAttackRatio / 100;
-			actorInfoBackUp.attack = (actorInfo.attack = (int)num);
+			scaled = scaled * LevelManagerBattle.enemyAttackRatio / 100;
+			actorInfoBackUp.attack = (actorInfo.attack = (int)scaled);
 		}
 		else
 		{
@@ -493,38 +493,38 @@ public class NpcAI : ActorAIBase
 
 	public bool GetNewTarget()
 	{
-		ActorAIBase actorAIBase = null;
+		ActorAIBase best = null;
 		List<ActorAIBase> enemyList = LevelManagerBattle.GetEnemyList();
 		if (enemyList.Count == 0)
 		{
 			return false;
 		}
-		int num = 0;
-		int num2 = 0;
+		int bestPriority = 0;
+		int priority = 0;
 		foreach (ActorAIBase current in enemyList)
 		{
 			if (CanAttack(current))
 			{
-				num2 = GetTargetPriority(current);
+				priority = GetTargetPriority(current);
 				// The first attackable enemy is always taken, then only a strictly higher priority
 				// replaces it, so ties keep list order.
-				if (actorAIBase == null || num < num2)
+				if (best == null || bestPriority < priority)
 				{
-					num = num2;
-					actorAIBase = current;
+					bestPriority = priority;
+					best = current;
 				}
 			}
 		}
-		if (actorAIBase == null)
+		if (best == null)
 		{
 			return false;
 		}
-		SetAttackTarget(actorAIBase);
+		SetAttackTarget(best);
 		// The chosen enemy is made to target this hero in return, but only if it could attack this
 		// hero itself.
-		if (actorAIBase.CanAttack(this))
+		if (best.CanAttack(this))
 		{
-			actorAIBase.SetAttackTarget(this);
+			best.SetAttackTarget(this);
 		}
 		return true;
 	}
