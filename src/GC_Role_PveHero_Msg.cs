@@ -26,11 +26,11 @@ public class GC_Role_PveHero_Msg {
         {
         // The count is a 32-bit int. A count of zero or less reads no entries, and the list is
         // appended to, so reusing an instance keeps old heroes.
-        int ____roleHeroListSize = reader.readInt();
-        for (int i = 0; i< ____roleHeroListSize; ++i) {
-            RoleHeroBean ___roleHeroList = new RoleHeroBean();
-            ___roleHeroList.Read(reader);
-            roleHeroList.Add(___roleHeroList);
+        int roleHeroListSize = reader.readInt();
+        for (int i = 0; i< roleHeroListSize; ++i) {
+            RoleHeroBean item = new RoleHeroBean();
+            item.Read(reader);
+            roleHeroList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -45,11 +45,11 @@ public class GC_Role_PveHero_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____roleHeroListSize = roleHeroList.Count;
-        writer.writeInt(____roleHeroListSize);
-        for (int i = 0; i < ____roleHeroListSize; ++i) {
-            RoleHeroBean ___roleHeroList = roleHeroList[i];
-            ___roleHeroList.Write(writer);
+        int roleHeroListSize = roleHeroList.Count;
+        writer.writeInt(roleHeroListSize);
+        for (int i = 0; i < roleHeroListSize; ++i) {
+            RoleHeroBean item = roleHeroList[i];
+            item.Write(writer);
         }
         }
         // The trailer is written only when optionalSize matches the array length. Otherwise a zero

@@ -27,11 +27,11 @@ public class GC_Role_PvpHero_Msg {
         {
         // Entries are appended, not replaced, so reading twice into one instance doubles the list.
         // A count of zero or less yields none.
-        int ____roleHeroListSize = reader.readInt();
-        for (int i = 0; i< ____roleHeroListSize; ++i) {
-            RoleHeroBean ___roleHeroList = new RoleHeroBean();
-            ___roleHeroList.Read(reader);
-            roleHeroList.Add(___roleHeroList);
+        int roleHeroListSize = reader.readInt();
+        for (int i = 0; i< roleHeroListSize; ++i) {
+            RoleHeroBean item = new RoleHeroBean();
+            item.Read(reader);
+            roleHeroList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -45,11 +45,11 @@ public class GC_Role_PvpHero_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____roleHeroListSize = roleHeroList.Count;
-        writer.writeInt(____roleHeroListSize);
-        for (int i = 0; i < ____roleHeroListSize; ++i) {
-            RoleHeroBean ___roleHeroList = roleHeroList[i];
-            ___roleHeroList.Write(writer);
+        int roleHeroListSize = roleHeroList.Count;
+        writer.writeInt(roleHeroListSize);
+        for (int i = 0; i < roleHeroListSize; ++i) {
+            RoleHeroBean item = roleHeroList[i];
+            item.Write(writer);
         }
         }
         // A mismatched or null optionalData is sent as size 0 rather than as a partial buffer.

@@ -25,11 +25,11 @@ public class GC_Search_Club_Msg {
 		feedback = reader.readInt();
         {
         // Reading is append-only. A count of zero or less gives an empty result without error.
-        int ____clubListSize = reader.readInt();
-        for (int i = 0; i< ____clubListSize; ++i) {
-            ClubInfoBean ___clubList = new ClubInfoBean();
-            ___clubList.Read(reader);
-            clubList.Add(___clubList);
+        int clubListSize = reader.readInt();
+        for (int i = 0; i< clubListSize; ++i) {
+            ClubInfoBean item = new ClubInfoBean();
+            item.Read(reader);
+            clubList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -44,11 +44,11 @@ public class GC_Search_Club_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____clubListSize = clubList.Count;
-        writer.writeInt(____clubListSize);
-        for (int i = 0; i < ____clubListSize; ++i) {
-            ClubInfoBean ___clubList = clubList[i];
-            ___clubList.Write(writer);
+        int clubListSize = clubList.Count;
+        writer.writeInt(clubListSize);
+        for (int i = 0; i < clubListSize; ++i) {
+            ClubInfoBean item = clubList[i];
+            item.Write(writer);
         }
         }
         // Write emits the trailer only if optionalData.Length equals optionalSize, keeping the

@@ -48,20 +48,20 @@ public class GC_Show_ActivityDetail_Msg {
         {
         // Each list has its own int count. Counts of zero or less leave the list empty, and
         // reading appends to any existing entries.
-        int ____activityItemBeanListSize = reader.readInt();
-        for (int i = 0; i< ____activityItemBeanListSize; ++i) {
-            ActivityItemBean ___activityItemBeanList = new ActivityItemBean();
-            ___activityItemBeanList.Read(reader);
-            activityItemBeanList.Add(___activityItemBeanList);
+        int activityItemBeanListSize = reader.readInt();
+        for (int i = 0; i< activityItemBeanListSize; ++i) {
+            ActivityItemBean item = new ActivityItemBean();
+            item.Read(reader);
+            activityItemBeanList.Add(item);
         }
         }
         {
         // The global reward list must follow the item list, matching the order in Write.
-        int ____globalRewardListSize = reader.readInt();
-        for (int i = 0; i< ____globalRewardListSize; ++i) {
-            RewardData ___globalRewardList = new RewardData();
-            ___globalRewardList.Read(reader);
-            globalRewardList.Add(___globalRewardList);
+        int globalRewardListSize = reader.readInt();
+        for (int i = 0; i< globalRewardListSize; ++i) {
+            RewardData item = new RewardData();
+            item.Read(reader);
+            globalRewardList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -83,19 +83,19 @@ public class GC_Show_ActivityDetail_Msg {
         {
         // The count is taken from Count at write time, so the prefix always equals the number of
         // entries written.
-        int ____activityItemBeanListSize = activityItemBeanList.Count;
-        writer.writeInt(____activityItemBeanListSize);
-        for (int i = 0; i < ____activityItemBeanListSize; ++i) {
-            ActivityItemBean ___activityItemBeanList = activityItemBeanList[i];
-            ___activityItemBeanList.Write(writer);
+        int activityItemBeanListSize = activityItemBeanList.Count;
+        writer.writeInt(activityItemBeanListSize);
+        for (int i = 0; i < activityItemBeanListSize; ++i) {
+            ActivityItemBean item = activityItemBeanList[i];
+            item.Write(writer);
         }
         }
         {
-        int ____globalRewardListSize = globalRewardList.Count;
-        writer.writeInt(____globalRewardListSize);
-        for (int i = 0; i < ____globalRewardListSize; ++i) {
-            RewardData ___globalRewardList = globalRewardList[i];
-            ___globalRewardList.Write(writer);
+        int globalRewardListSize = globalRewardList.Count;
+        writer.writeInt(globalRewardListSize);
+        for (int i = 0; i < globalRewardListSize; ++i) {
+            RewardData item = globalRewardList[i];
+            item.Write(writer);
         }
         }
         // The trailer is written only when the size and array length agree.

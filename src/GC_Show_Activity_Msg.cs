@@ -21,11 +21,11 @@ public class GC_Show_Activity_Msg {
 		feedback = reader.readInt();
         {
         // Entries are appended. A non-positive count reads nothing.
-        int ____activityListSize = reader.readInt();
-        for (int i = 0; i< ____activityListSize; ++i) {
-            ActivityList ___activityList = new ActivityList();
-            ___activityList.Read(reader);
-            activityList.Add(___activityList);
+        int activityListSize = reader.readInt();
+        for (int i = 0; i< activityListSize; ++i) {
+            ActivityList item = new ActivityList();
+            item.Read(reader);
+            activityList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -40,11 +40,11 @@ public class GC_Show_Activity_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____activityListSize = activityList.Count;
-        writer.writeInt(____activityListSize);
-        for (int i = 0; i < ____activityListSize; ++i) {
-            ActivityList ___activityList = activityList[i];
-            ___activityList.Write(writer);
+        int activityListSize = activityList.Count;
+        writer.writeInt(activityListSize);
+        for (int i = 0; i < activityListSize; ++i) {
+            ActivityList item = activityList[i];
+            item.Write(writer);
         }
         }
         // optionalSize is sent as 0 unless optionalData exists with exactly that length.

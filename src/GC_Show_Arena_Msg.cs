@@ -46,11 +46,11 @@ public class GC_Show_Arena_Msg {
 		clubFlag = reader.readUTF();
         {
         // Opponents are appended to arenaInfoList. A count of zero or less leaves it empty.
-        int ____arenaInfoListSize = reader.readInt();
-        for (int i = 0; i< ____arenaInfoListSize; ++i) {
-            ArenaInfo ___arenaInfoList = new ArenaInfo();
-            ___arenaInfoList.Read(reader);
-            arenaInfoList.Add(___arenaInfoList);
+        int arenaInfoListSize = reader.readInt();
+        for (int i = 0; i< arenaInfoListSize; ++i) {
+            ArenaInfo item = new ArenaInfo();
+            item.Read(reader);
+            arenaInfoList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -69,11 +69,11 @@ public class GC_Show_Arena_Msg {
         // clubFlag is passed to writeUTF as is, and a null value is not replaced here.
         writer.writeUTF(clubFlag);
         {
-        int ____arenaInfoListSize = arenaInfoList.Count;
-        writer.writeInt(____arenaInfoListSize);
-        for (int i = 0; i < ____arenaInfoListSize; ++i) {
-            ArenaInfo ___arenaInfoList = arenaInfoList[i];
-            ___arenaInfoList.Write(writer);
+        int arenaInfoListSize = arenaInfoList.Count;
+        writer.writeInt(arenaInfoListSize);
+        for (int i = 0; i < arenaInfoListSize; ++i) {
+            ArenaInfo item = arenaInfoList[i];
+            item.Write(writer);
         }
         }
         // The trailer falls back to size 0 when the data does not match.

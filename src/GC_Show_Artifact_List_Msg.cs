@@ -25,11 +25,11 @@ public class GC_Show_Artifact_List_Msg {
         {
         // Each ArtifactData reads itself, and a count of zero or less yields an empty list.
         // Entries accumulate across repeated reads.
-        int ____showArtifactListSize = reader.readInt();
-        for (int i = 0; i< ____showArtifactListSize; ++i) {
-            ArtifactData ___showArtifactList = new ArtifactData();
-            ___showArtifactList.Read(reader);
-            showArtifactList.Add(___showArtifactList);
+        int showArtifactListSize = reader.readInt();
+        for (int i = 0; i< showArtifactListSize; ++i) {
+            ArtifactData item = new ArtifactData();
+            item.Read(reader);
+            showArtifactList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -44,11 +44,11 @@ public class GC_Show_Artifact_List_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____showArtifactListSize = showArtifactList.Count;
-        writer.writeInt(____showArtifactListSize);
-        for (int i = 0; i < ____showArtifactListSize; ++i) {
-            ArtifactData ___showArtifactList = showArtifactList[i];
-            ___showArtifactList.Write(writer);
+        int showArtifactListSize = showArtifactList.Count;
+        writer.writeInt(showArtifactListSize);
+        for (int i = 0; i < showArtifactListSize; ++i) {
+            ArtifactData item = showArtifactList[i];
+            item.Write(writer);
         }
         }
         // Bytes are written only when optionalData's length equals optionalSize. Otherwise a zero

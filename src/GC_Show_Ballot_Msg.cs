@@ -39,11 +39,11 @@ public class GC_Show_Ballot_Msg {
 		isBest = reader.readInt();
         {
         // BallotsList is appended to. A non-positive count reads no ballots.
-        int ____BallotsListSize = reader.readInt();
-        for (int i = 0; i< ____BallotsListSize; ++i) {
-            BallotBean ___BallotsList = new BallotBean();
-            ___BallotsList.Read(reader);
-            BallotsList.Add(___BallotsList);
+        int BallotsListSize = reader.readInt();
+        for (int i = 0; i< BallotsListSize; ++i) {
+            BallotBean item = new BallotBean();
+            item.Read(reader);
+            BallotsList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -60,11 +60,11 @@ public class GC_Show_Ballot_Msg {
 		writer.writeInt((int)canBallot);
 		writer.writeInt((int)isBest);
         {
-        int ____BallotsListSize = BallotsList.Count;
-        writer.writeInt(____BallotsListSize);
-        for (int i = 0; i < ____BallotsListSize; ++i) {
-            BallotBean ___BallotsList = BallotsList[i];
-            ___BallotsList.Write(writer);
+        int BallotsListSize = BallotsList.Count;
+        writer.writeInt(BallotsListSize);
+        for (int i = 0; i < BallotsListSize; ++i) {
+            BallotBean item = BallotsList[i];
+            item.Write(writer);
         }
         }
         // optionalSize is sent as zero whenever the array is null or sized differently.

@@ -36,11 +36,11 @@ public class GC_Show_Club_Rank_Msg {
 		myClubRank = reader.readInt();
         {
         // The ranked clubs are appended. A count of zero or less gives none.
-        int ____clubRankListSize = reader.readInt();
-        for (int i = 0; i< ____clubRankListSize; ++i) {
-            ClubRankInfoBean ___clubRankList = new ClubRankInfoBean();
-            ___clubRankList.Read(reader);
-            clubRankList.Add(___clubRankList);
+        int clubRankListSize = reader.readInt();
+        for (int i = 0; i< clubRankListSize; ++i) {
+            ClubRankInfoBean item = new ClubRankInfoBean();
+            item.Read(reader);
+            clubRankList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -57,11 +57,11 @@ public class GC_Show_Club_Rank_Msg {
         writer.writeUTF(myClubName);
 		writer.writeInt((int)myClubRank);
         {
-        int ____clubRankListSize = clubRankList.Count;
-        writer.writeInt(____clubRankListSize);
-        for (int i = 0; i < ____clubRankListSize; ++i) {
-            ClubRankInfoBean ___clubRankList = clubRankList[i];
-            ___clubRankList.Write(writer);
+        int clubRankListSize = clubRankList.Count;
+        writer.writeInt(clubRankListSize);
+        for (int i = 0; i < clubRankListSize; ++i) {
+            ClubRankInfoBean item = clubRankList[i];
+            item.Write(writer);
         }
         }
         // A zero size is written unless optionalData holds exactly optionalSize bytes.

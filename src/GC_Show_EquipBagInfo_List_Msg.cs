@@ -31,11 +31,11 @@ public class GC_Show_EquipBagInfo_List_Msg {
         {
         // The list is appended to, so reusing an instance keeps earlier entries. A non-positive
         // count reads none.
-        int ____showEquipBagListSize = reader.readInt();
-        for (int i = 0; i< ____showEquipBagListSize; ++i) {
-            EquipBagInfo ___showEquipBagList = new EquipBagInfo();
-            ___showEquipBagList.Read(reader);
-            showEquipBagList.Add(___showEquipBagList);
+        int showEquipBagListSize = reader.readInt();
+        for (int i = 0; i< showEquipBagListSize; ++i) {
+            EquipBagInfo item = new EquipBagInfo();
+            item.Read(reader);
+            showEquipBagList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -51,11 +51,11 @@ public class GC_Show_EquipBagInfo_List_Msg {
 		writer.writeInt((int)feedback);
 		writer.writeInt((int)bagType);
         {
-        int ____showEquipBagListSize = showEquipBagList.Count;
-        writer.writeInt(____showEquipBagListSize);
-        for (int i = 0; i < ____showEquipBagListSize; ++i) {
-            EquipBagInfo ___showEquipBagList = showEquipBagList[i];
-            ___showEquipBagList.Write(writer);
+        int showEquipBagListSize = showEquipBagList.Count;
+        writer.writeInt(showEquipBagListSize);
+        for (int i = 0; i < showEquipBagListSize; ++i) {
+            EquipBagInfo item = showEquipBagList[i];
+            item.Write(writer);
         }
         }
         // When the size and array length disagree, only a zero size is written.

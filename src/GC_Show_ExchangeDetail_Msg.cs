@@ -32,11 +32,11 @@ public class GC_Show_ExchangeDetail_Msg {
 		endTime = reader.readLong();
         {
         // Items accumulate across reads. A count of zero or less leaves the list as is.
-        int ____exchangeActivityItemListSize = reader.readInt();
-        for (int i = 0; i< ____exchangeActivityItemListSize; ++i) {
-            ExchangeActivityItemBean ___exchangeActivityItemList = new ExchangeActivityItemBean();
-            ___exchangeActivityItemList.Read(reader);
-            exchangeActivityItemList.Add(___exchangeActivityItemList);
+        int exchangeActivityItemListSize = reader.readInt();
+        for (int i = 0; i< exchangeActivityItemListSize; ++i) {
+            ExchangeActivityItemBean item = new ExchangeActivityItemBean();
+            item.Read(reader);
+            exchangeActivityItemList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -54,11 +54,11 @@ public class GC_Show_ExchangeDetail_Msg {
 		writer.writeLong((long)startTime);
 		writer.writeLong((long)endTime);
         {
-        int ____exchangeActivityItemListSize = exchangeActivityItemList.Count;
-        writer.writeInt(____exchangeActivityItemListSize);
-        for (int i = 0; i < ____exchangeActivityItemListSize; ++i) {
-            ExchangeActivityItemBean ___exchangeActivityItemList = exchangeActivityItemList[i];
-            ___exchangeActivityItemList.Write(writer);
+        int exchangeActivityItemListSize = exchangeActivityItemList.Count;
+        writer.writeInt(exchangeActivityItemListSize);
+        for (int i = 0; i < exchangeActivityItemListSize; ++i) {
+            ExchangeActivityItemBean item = exchangeActivityItemList[i];
+            item.Write(writer);
         }
         }
         // The trailer falls back to size 0 unless optionalData has exactly optionalSize bytes.

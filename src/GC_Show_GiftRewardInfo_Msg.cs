@@ -21,11 +21,11 @@ public class GC_Show_GiftRewardInfo_Msg {
 		feedback = reader.readInt();
         {
         // Each entry reads itself in turn. A non-positive count yields no entries.
-        int ____clubGiftRewardListSize = reader.readInt();
-        for (int i = 0; i< ____clubGiftRewardListSize; ++i) {
-            ClubGiftRewardBean ___clubGiftRewardList = new ClubGiftRewardBean();
-            ___clubGiftRewardList.Read(reader);
-            clubGiftRewardList.Add(___clubGiftRewardList);
+        int clubGiftRewardListSize = reader.readInt();
+        for (int i = 0; i< clubGiftRewardListSize; ++i) {
+            ClubGiftRewardBean item = new ClubGiftRewardBean();
+            item.Read(reader);
+            clubGiftRewardList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -40,11 +40,11 @@ public class GC_Show_GiftRewardInfo_Msg {
 		
 		writer.writeInt((int)feedback);
         {
-        int ____clubGiftRewardListSize = clubGiftRewardList.Count;
-        writer.writeInt(____clubGiftRewardListSize);
-        for (int i = 0; i < ____clubGiftRewardListSize; ++i) {
-            ClubGiftRewardBean ___clubGiftRewardList = clubGiftRewardList[i];
-            ___clubGiftRewardList.Write(writer);
+        int clubGiftRewardListSize = clubGiftRewardList.Count;
+        writer.writeInt(clubGiftRewardListSize);
+        for (int i = 0; i < clubGiftRewardListSize; ++i) {
+            ClubGiftRewardBean item = clubGiftRewardList[i];
+            item.Write(writer);
         }
         }
         // A zero size goes out when the optional data is null or has a different length.

@@ -27,11 +27,11 @@ public class GC_Show_ItemBagInfo_List_Msg {
 		bagType = reader.readInt();
         {
         // Entries are appended to showItemBagList, and a count of zero or less reads nothing.
-        int ____showItemBagListSize = reader.readInt();
-        for (int i = 0; i< ____showItemBagListSize; ++i) {
-            ItemBagInfo ___showItemBagList = new ItemBagInfo();
-            ___showItemBagList.Read(reader);
-            showItemBagList.Add(___showItemBagList);
+        int showItemBagListSize = reader.readInt();
+        for (int i = 0; i< showItemBagListSize; ++i) {
+            ItemBagInfo item = new ItemBagInfo();
+            item.Read(reader);
+            showItemBagList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -47,11 +47,11 @@ public class GC_Show_ItemBagInfo_List_Msg {
 		writer.writeInt((int)feedback);
 		writer.writeInt((int)bagType);
         {
-        int ____showItemBagListSize = showItemBagList.Count;
-        writer.writeInt(____showItemBagListSize);
-        for (int i = 0; i < ____showItemBagListSize; ++i) {
-            ItemBagInfo ___showItemBagList = showItemBagList[i];
-            ___showItemBagList.Write(writer);
+        int showItemBagListSize = showItemBagList.Count;
+        writer.writeInt(showItemBagListSize);
+        for (int i = 0; i < showItemBagListSize; ++i) {
+            ItemBagInfo item = showItemBagList[i];
+            item.Write(writer);
         }
         }
         // optionalSize is replaced by 0 on the wire when optionalData does not match it.

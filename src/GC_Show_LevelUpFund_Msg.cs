@@ -34,11 +34,11 @@ public class GC_Show_LevelUpFund_Msg {
 		activeCount = reader.readInt();
         {
         // Rewards are appended. A non-positive count leaves the list empty.
-        int ____fundRewardListSize = reader.readInt();
-        for (int i = 0; i< ____fundRewardListSize; ++i) {
-            FundRewardInfo ___fundRewardList = new FundRewardInfo();
-            ___fundRewardList.Read(reader);
-            fundRewardList.Add(___fundRewardList);
+        int fundRewardListSize = reader.readInt();
+        for (int i = 0; i< fundRewardListSize; ++i) {
+            FundRewardInfo item = new FundRewardInfo();
+            item.Read(reader);
+            fundRewardList.Add(item);
         }
         }
         optionalSize = reader.readShort();
@@ -55,11 +55,11 @@ public class GC_Show_LevelUpFund_Msg {
 		writer.writeInt((int)isActive);
 		writer.writeInt((int)activeCount);
         {
-        int ____fundRewardListSize = fundRewardList.Count;
-        writer.writeInt(____fundRewardListSize);
-        for (int i = 0; i < ____fundRewardListSize; ++i) {
-            FundRewardInfo ___fundRewardList = fundRewardList[i];
-            ___fundRewardList.Write(writer);
+        int fundRewardListSize = fundRewardList.Count;
+        writer.writeInt(fundRewardListSize);
+        for (int i = 0; i < fundRewardListSize; ++i) {
+            FundRewardInfo item = fundRewardList[i];
+            item.Write(writer);
         }
         }
         // Optional bytes are sent only when their length equals optionalSize.

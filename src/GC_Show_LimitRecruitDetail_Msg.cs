@@ -58,43 +58,43 @@ public class GC_Show_LimitRecruitDetail_Msg {
         {
         // Each list carries its own count. For example, 2 ids take 4 bytes of count plus 8 bytes
         // of ints.
-        int ____rewardScoreIdListSize = reader.readInt();
-        for (int i = 0; i < ____rewardScoreIdListSize; ++i) {
+        int rewardScoreIdListSize = reader.readInt();
+        for (int i = 0; i < rewardScoreIdListSize; ++i) {
             rewardScoreIdList.Add(reader.readInt());
         }
         }
         {
         // heroId is read right after rewardScoreIdList. Swapping the two would mix up their
         // contents silently.
-        int ____heroIdSize = reader.readInt();
-        for (int i = 0; i < ____heroIdSize; ++i) {
+        int heroIdSize = reader.readInt();
+        for (int i = 0; i < heroIdSize; ++i) {
             heroId.Add(reader.readInt());
         }
         }
         {
         // The bean lists follow in order: rank rewards, rank list, score rewards. Each is appended
         // to, and a count of zero or less reads none.
-        int ____limitRecruitRankRewardListSize = reader.readInt();
-        for (int i = 0; i< ____limitRecruitRankRewardListSize; ++i) {
-            LimitRecruitRankRewardBean ___limitRecruitRankRewardList = new LimitRecruitRankRewardBean();
-            ___limitRecruitRankRewardList.Read(reader);
-            limitRecruitRankRewardList.Add(___limitRecruitRankRewardList);
+        int limitRecruitRankRewardListSize = reader.readInt();
+        for (int i = 0; i< limitRecruitRankRewardListSize; ++i) {
+            LimitRecruitRankRewardBean item = new LimitRecruitRankRewardBean();
+            item.Read(reader);
+            limitRecruitRankRewardList.Add(item);
         }
         }
         {
-        int ____limitRecruitRankListSize = reader.readInt();
-        for (int i = 0; i< ____limitRecruitRankListSize; ++i) {
-            LimitRecruitRankBean ___limitRecruitRankList = new LimitRecruitRankBean();
-            ___limitRecruitRankList.Read(reader);
-            limitRecruitRankList.Add(___limitRecruitRankList);
+        int limitRecruitRankListSize = reader.readInt();
+        for (int i = 0; i< limitRecruitRankListSize; ++i) {
+            LimitRecruitRankBean item = new LimitRecruitRankBean();
+            item.Read(reader);
+            limitRecruitRankList.Add(item);
         }
         }
         {
-        int ____limitRecruitScoreRewardListSize = reader.readInt();
-        for (int i = 0; i< ____limitRecruitScoreRewardListSize; ++i) {
-            LimitRecruitScoreRewardBean ___limitRecruitScoreRewardList = new LimitRecruitScoreRewardBean();
-            ___limitRecruitScoreRewardList.Read(reader);
-            limitRecruitScoreRewardList.Add(___limitRecruitScoreRewardList);
+        int limitRecruitScoreRewardListSize = reader.readInt();
+        for (int i = 0; i< limitRecruitScoreRewardListSize; ++i) {
+            LimitRecruitScoreRewardBean item = new LimitRecruitScoreRewardBean();
+            item.Read(reader);
+            limitRecruitScoreRewardList.Add(item);
         }
         }
         // The player's rank bean comes after all the lists and is filled in place, since it is
@@ -117,41 +117,41 @@ public class GC_Show_LimitRecruitDetail_Msg {
         {
         // Each prefix comes from Count, so the written counts always match the entries that
         // follow.
-        int ____rewardScoreIdListSize = rewardScoreIdList.Count;
-        writer.writeInt(____rewardScoreIdListSize);
-        for (int i = 0; i < ____rewardScoreIdListSize; ++i) {
+        int rewardScoreIdListSize = rewardScoreIdList.Count;
+        writer.writeInt(rewardScoreIdListSize);
+        for (int i = 0; i < rewardScoreIdListSize; ++i) {
             writer.writeInt(rewardScoreIdList[i]);
         }
         }
         {
-        int ____heroIdSize = heroId.Count;
-        writer.writeInt(____heroIdSize);
-        for (int i = 0; i < ____heroIdSize; ++i) {
+        int heroIdSize = heroId.Count;
+        writer.writeInt(heroIdSize);
+        for (int i = 0; i < heroIdSize; ++i) {
             writer.writeInt(heroId[i]);
         }
         }
         {
-        int ____limitRecruitRankRewardListSize = limitRecruitRankRewardList.Count;
-        writer.writeInt(____limitRecruitRankRewardListSize);
-        for (int i = 0; i < ____limitRecruitRankRewardListSize; ++i) {
-            LimitRecruitRankRewardBean ___limitRecruitRankRewardList = limitRecruitRankRewardList[i];
-            ___limitRecruitRankRewardList.Write(writer);
+        int limitRecruitRankRewardListSize = limitRecruitRankRewardList.Count;
+        writer.writeInt(limitRecruitRankRewardListSize);
+        for (int i = 0; i < limitRecruitRankRewardListSize; ++i) {
+            LimitRecruitRankRewardBean item = limitRecruitRankRewardList[i];
+            item.Write(writer);
         }
         }
         {
-        int ____limitRecruitRankListSize = limitRecruitRankList.Count;
-        writer.writeInt(____limitRecruitRankListSize);
-        for (int i = 0; i < ____limitRecruitRankListSize; ++i) {
-            LimitRecruitRankBean ___limitRecruitRankList = limitRecruitRankList[i];
-            ___limitRecruitRankList.Write(writer);
+        int limitRecruitRankListSize = limitRecruitRankList.Count;
+        writer.writeInt(limitRecruitRankListSize);
+        for (int i = 0; i < limitRecruitRankListSize; ++i) {
+            LimitRecruitRankBean item = limitRecruitRankList[i];
+            item.Write(writer);
         }
         }
         {
-        int ____limitRecruitScoreRewardListSize = limitRecruitScoreRewardList.Count;
-        writer.writeInt(____limitRecruitScoreRewardListSize);
-        for (int i = 0; i < ____limitRecruitScoreRewardListSize; ++i) {
-            LimitRecruitScoreRewardBean ___limitRecruitScoreRewardList = limitRecruitScoreRewardList[i];
-            ___limitRecruitScoreRewardList.Write(writer);
+        int limitRecruitScoreRewardListSize = limitRecruitScoreRewardList.Count;
+        writer.writeInt(limitRecruitScoreRewardListSize);
+        for (int i = 0; i < limitRecruitScoreRewardListSize; ++i) {
+            LimitRecruitScoreRewardBean item = limitRecruitScoreRewardList[i];
+            item.Write(writer);
         }
         }
         // The nested bean is written after the lists, mirroring Read. Moving it shifts the

@@ -36,9 +36,9 @@ public class GC_Show_Lottery_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                LotteryInfo nv_0 = new LotteryInfo();
-                nv_0.Read(reader);
-                lotteryList.Add(nv_0);
+                LotteryInfo item = new LotteryInfo();
+                item.Read(reader);
+                lotteryList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -35,9 +35,9 @@ public class GC_Show_Mall_List_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                MallInfo nv_0 = new MallInfo();
-                nv_0.Read(reader);
-                mallInfoList.Add(nv_0);
+                MallInfo item = new MallInfo();
+                item.Read(reader);
+                mallInfoList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -32,9 +32,9 @@ public class GC_Show_MonthCard_Info_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                MonthCardInfo nv_0 = new MonthCardInfo();
-                nv_0.Read(reader);
-                monthCardList.Add(nv_0);
+                MonthCardInfo item = new MonthCardInfo();
+                item.Read(reader);
+                monthCardList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -35,9 +35,9 @@ public class GC_Show_Rank_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                RankInfo nv_0 = new RankInfo();
-                nv_0.Read(reader);
-                rankInfoList.Add(nv_0);
+                RankInfo item = new RankInfo();
+                item.Read(reader);
+                rankInfoList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -35,9 +35,9 @@ public class GC_Show_Ranks_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                BallotRankBean nv_0 = new BallotRankBean();
-                nv_0.Read(reader);
-                BallotsList.Add(nv_0);
+                BallotRankBean item = new BallotRankBean();
+                item.Read(reader);
+                BallotsList.Add(item);
             }
         }
         optionalSize = reader.readShort();

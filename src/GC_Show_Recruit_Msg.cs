@@ -47,9 +47,9 @@ public class GC_Show_Recruit_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                RecruitInfo nv_0 = new RecruitInfo();
-                nv_0.Read(reader);
-                recruitList.Add(nv_0);
+                RecruitInfo item = new RecruitInfo();
+                item.Read(reader);
+                recruitList.Add(item);
             }
         }
         optionalSize = reader.readShort();

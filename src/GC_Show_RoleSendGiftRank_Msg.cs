@@ -45,9 +45,9 @@ public class GC_Show_RoleSendGiftRank_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                ClubGiftRankBean nv_0 = new ClubGiftRankBean();
-                nv_0.Read(reader);
-                clubGiftRankList.Add(nv_0);
+                ClubGiftRankBean item = new ClubGiftRankBean();
+                item.Read(reader);
+                clubGiftRankList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -31,9 +31,9 @@ public class GC_Show_SignIn_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                SignInInfo nv_0 = new SignInInfo();
-                nv_0.Read(reader);
-                signInList.Add(nv_0);
+                SignInInfo item = new SignInInfo();
+                item.Read(reader);
+                signInList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -40,9 +40,9 @@ public class GC_Show_SpecialPriceShop_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                SpecialPriceShopInfo nv_0 = new SpecialPriceShopInfo();
-                nv_0.Read(reader);
-                specialPriceShopInfoList.Add(nv_0);
+                SpecialPriceShopInfo item = new SpecialPriceShopInfo();
+                item.Read(reader);
+                specialPriceShopInfoList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -87,9 +87,9 @@ public class GC_Show_TurnTable_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                TurnTableRewardData nv_0 = new TurnTableRewardData();
-                nv_0.Read(reader);
-                personRecordList.Add(nv_0);
+                TurnTableRewardData item = new TurnTableRewardData();
+                item.Read(reader);
+                personRecordList.Add(item);
             }
         }
 
@@ -99,9 +99,9 @@ public class GC_Show_TurnTable_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                TurnTableRewardData nv_0 = new TurnTableRewardData();
-                nv_0.Read(reader);
-                serverRecordList.Add(nv_0);
+                TurnTableRewardData item = new TurnTableRewardData();
+                item.Read(reader);
+                serverRecordList.Add(item);
             }
         }
 
@@ -111,9 +111,9 @@ public class GC_Show_TurnTable_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                RewardItemData nv_0 = new RewardItemData();
-                nv_0.Read(reader);
-                rewardItemDataList.Add(nv_0);
+                RewardItemData item = new RewardItemData();
+                item.Read(reader);
+                rewardItemDataList.Add(item);
             }
         }
         optionalSize = reader.readShort();

@@ -34,9 +34,9 @@ public class GC_Smelter_Show_Recover_Msg
             int cnt = reader.readInt();
             for (int i = 0; i < cnt; ++i)
             {
-                RewardData nv_0 = new RewardData();
-                nv_0.Read(reader);
-                rewardList.Add(nv_0);
+                RewardData item = new RewardData();
+                item.Read(reader);
+                rewardList.Add(item);
             }
         }
         optionalSize = reader.readShort();
