@@ -4,7 +4,8 @@ using System.Collections.Generic;
 #region 消息构造类
 
 /// <summary>
-/// Ornament requests use even ids from 12400 upward, and their replies use the next odd id.
+/// Ornament requests use ids from 12400 upward: the list requests are 12400 and 12403, the rest
+/// use even ids, and their replies use the next odd id.
 /// </summary>
 public  class OrnamentCGMessage : CGMessage
 {
