@@ -53,7 +53,7 @@ public class WorldBossResultPanel : UIPanelCtrlBase
 		}
 		
 		//世界BOSS结算：0----自己击杀	1-----自己没有击杀
-		if (PvpDataCenter.worldBossBattleResult.lastkill == 0)
+		if (PvpDataCenter.worldBossBattleResult.lastkill != 0)
 		{
 			rewardPanel.OnOpenPanel();
 			killPanel.OnClosePanel();

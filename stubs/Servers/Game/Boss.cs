@@ -3,7 +3,7 @@
 // out between the constant row's opening and closing hours (the server's local time) while it lives.
 // An attack (CG_Boss_battle) is a PvpBattle fight of the role's arena lineup against the boss's hero
 // row with the boss's attack and its hp left; the damage comes off the boss and pays a tenth of it in
-// gold (GC_Boss_battle_reward), the killing blow also the constant row's kill gift (lastkill). Attempts
+// gold (GC_Boss_battle_reward), the killing blow also the constant row's kill gift (lastkill 0, as the client reads it; 1 for any other blow). Attempts
 // a day are the constant row's, more bought (CG_Buy_BattleCount) up to the VIP row's count at the
 // WorldBossBuy rows' prices. The ranking (CG_Get_BossRanking) is by damage, type 1 today's, type 2 the
 // last day's. The other roles attack it too through its hours (OthersAttack), so it falls by the close.
@@ -134,7 +134,7 @@ namespace Servers.Game
                 Items.Give(role, (int)EItemType.GoodieBag, s.Server.Tables.Rows<constantTemplateVO>().First().worldBossKillgift, 1);
             PvpBattle.Store(role, record);
             s.Send(NetMessageType.GC_Boss_battle, new GC_Boss_battle_Msg());
-            s.Send(NetMessageType.GC_Boss_battle_reward, new GC_Boss_battle_reward_Msg { gold = gold, hurt = hurt, lastkill = kill ? 1 : 0 });
+            s.Send(NetMessageType.GC_Boss_battle_reward, new GC_Boss_battle_reward_Msg { gold = gold, hurt = hurt, lastkill = kill ? 0 : 1 });
             s.Send(NetMessageType.GC_Get_BossList, Info(role));
             s.Send(NetMessageType.GC_PVP_Battle, record);
         }
