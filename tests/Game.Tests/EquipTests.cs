@@ -31,7 +31,8 @@ public class EquipTests : IClassFixture<InCity>
         {
             int times = Equip.Of(city.Role).Drawn.TryGetValue(Sword.key, out EquipCurSuccinct last) ? last.succinctTimes : 0;
             city.Click(Refine + "objRefineAtt/objectRefineBtn/btnRefine");
-            city.Until(() => Equip.Of(city.Role).Drawn.TryGetValue(Sword.key, out EquipCurSuccinct drawn) && drawn.succinctTimes > times);
+            // The client's copy, not the server's: the server counts the reroll before its reply reaches the panel.
+            city.Until(() => BagDataCenter.GetEquipRefineInfoByKey(Sword.key)?.equipCurSuccinct?.succinctTimes > times);
             city.Idle();
             city.Screen.Frames(1);
             rerolls++;
