@@ -124,7 +124,8 @@ public class ClubDiceTests : IClassFixture<InCity>
         city.Click("ClubShakeDice");
         city.Click("ShakeDicePanel(Clone)/btnShop");
         city.Click("ShakeDiceShopPanel(Clone)/tab1/ScrollView/shopItemGrid/0/buyBtn");
-        city.Until(() => me.Cur == points - 10);
+        // The server pays on its own thread: the points come off before the gold goes in.
+        city.Until(() => me.Cur == points - 10 && city.Role.Res.gold != gold);
         Assert.Equal(gold + 10000, city.Role.Res.gold);
 
         // Its one purchase gone from the list, the next row costs more points than are left: nothing is bought.
