@@ -878,13 +878,12 @@ public class Main : MonoBehaviour
 
         BattleFieldDataCenter.IsExistLevelInfo(Main.levelID);
 
-        // battleVO is read before the null check below, so the map loads only when a template
-        // exists. The isXtreme and gameMode fields depend on it too.
+        // The map loads, and isXtreme and gameMode are set from it, only when a template exists.
         BattleNormalSetVO battleVO = StaticDataCenter.GetBattleNormalTemplate(waveID);
-        isXtreme = (BattleXtreme)battleVO.isXtreme;
-        gameMode = (EBattleGameMode)battleVO.gameMode;
         if (battleVO != null)
         {
+            isXtreme = (BattleXtreme)battleVO.isXtreme;
+            gameMode = (EBattleGameMode)battleVO.gameMode;
             LoadingManager.GetInstance().StartLoad(battleVO.mapID);
         }
     }
@@ -933,10 +932,10 @@ public class Main : MonoBehaviour
         Main.levelID = waveID / 100;
         Main.battleType = BattleType.CLUB_BATTLE;
         BattleNormalSetVO battleVO = StaticDataCenter.GetBattleNormalTemplate(waveID);
-        isXtreme = (BattleXtreme)battleVO.isXtreme;
-        gameMode = (EBattleGameMode)battleVO.gameMode;
         if (battleVO != null)
         {
+            isXtreme = (BattleXtreme)battleVO.isXtreme;
+            gameMode = (EBattleGameMode)battleVO.gameMode;
             LoadingManager.GetInstance().StartLoad(battleVO.mapID);
         }
     }
@@ -989,11 +988,11 @@ public class Main : MonoBehaviour
         HeroDataCenter.SetHeroHelpListInWarhighest(heroBean);
 
         BattleNormalSetVO battleVO = StaticDataCenter.GetBattleNormalTemplate(waveID);
-        isXtreme = (BattleXtreme)battleVO.isXtreme;
-        gameMode = (EBattleGameMode)battleVO.gameMode;
         
         if (battleVO != null)
         {
+            isXtreme = (BattleXtreme)battleVO.isXtreme;
+            gameMode = (EBattleGameMode)battleVO.gameMode;
             // The map comes from curEnterWaveData, not from battleVO.mapID as in the other PVE
             // entries.
             LoadingManager.GetInstance().StartLoad(WarhighestDataCenter.curEnterWaveData.mapId);
