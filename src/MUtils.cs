@@ -1293,20 +1293,20 @@ public static class MUtils
     /// <summary>
     /// 通用cd时间然减
     /// </summary>
-    public static void UpdateCDTime(long cdTime, float lastUpdateTime)
+    public static void UpdateCDTime(ref long cdTime, ref float lastUpdateTime)
     {
         float now = Time.time;
 
         // 可能客户端帧停顿太久
         if (cdTime > 0)
         {
-            // The elapsed time is cast to long before multiplying by 1000, so fractions of a
-            // second are dropped. Example: 1.9 s subtracts 1000.
-            cdTime -= ((long)(now - lastUpdateTime) * 1000);
+            // The elapsed time is turned into milliseconds before the cast to long, so fractions of
+            // a second count. Example: 1.9 s subtracts 1900.
+            cdTime -= (long)((now - lastUpdateTime) * 1000);
             if (cdTime < 0)
                 cdTime = 0;
         }
-        // Both parameters are passed by value, so the caller sees neither the new cdTime nor
+        // Both parameters are passed by reference, so the caller sees the new cdTime and
         // lastUpdateTime.
         lastUpdateTime = now;
     }
