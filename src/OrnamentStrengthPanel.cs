@@ -102,25 +102,12 @@ public class OrnamentStrengthPanel : MonoBehaviour
     private void SetTargetData(OrnamentDataInfo data)
     {
         defaultOpenOrnament = data;
-
-        // The next-level template is looked up only below both the global limit and the role-based
-        // cap; at the cap the current level's entry is used so the exp bar still has a target.
-        if (defaultOpenOrnament.OrnamentBagInfo.lv < StaticDataCenter.GetConstVO().upperLimit
-            && defaultOpenOrnament.OrnamentBagInfo.lv < maxStrengthLev)
-        {
-            nextStrengthUpData = StaticDataCenter.GetOrnamentsUpTemplateData(defaultOpenOrnament.ornamentsTempVO.grade, defaultOpenOrnament.OrnamentBagInfo.lv + 1);
-        }
-        else
-        {
-            nextStrengthUpData = StaticDataCenter.GetOrnamentsUpTemplateData(defaultOpenOrnament.ornamentsTempVO.grade, defaultOpenOrnament.OrnamentBagInfo.lv);
-        }
+        if (defaultOpenOrnament == null) return;
 
         targetOrnament.SetOrnamentWithOutName(defaultOpenOrnament);
         lblEnhanceLev.text = string.Format("Lv.{0}", defaultOpenOrnament.OrnamentBagInfo.lv);
         lblStarLev.text = defaultOpenOrnament.OrnamentBagInfo.refinelv.ToString();
 
-        // The cap is recomputed here, after the check above has already used it, so that check
-        // reads the cap of the ornament shown before.
         maxStrengthLev = 0;
         // The cap is the highest level of this grade whose LimitLv the role's level has reached,
         // clamped to the global upper limit below.
@@ -136,6 +123,18 @@ public class OrnamentStrengthPanel : MonoBehaviour
         if (maxStrengthLev > StaticDataCenter.GetConstVO().upperLimit)
         {
             maxStrengthLev = StaticDataCenter.GetConstVO().upperLimit;
+        }
+
+        // The next-level template is looked up only below both the global limit and the role-based
+        // cap; at the cap the current level's entry is used so the exp bar still has a target.
+        if (defaultOpenOrnament.OrnamentBagInfo.lv < StaticDataCenter.GetConstVO().upperLimit
+            && defaultOpenOrnament.OrnamentBagInfo.lv < maxStrengthLev)
+        {
+            nextStrengthUpData = StaticDataCenter.GetOrnamentsUpTemplateData(defaultOpenOrnament.ornamentsTempVO.grade, defaultOpenOrnament.OrnamentBagInfo.lv + 1);
+        }
+        else
+        {
+            nextStrengthUpData = StaticDataCenter.GetOrnamentsUpTemplateData(defaultOpenOrnament.ornamentsTempVO.grade, defaultOpenOrnament.OrnamentBagInfo.lv);
         }
 
         lbltOrnamentLev.text = "Lv." + defaultOpenOrnament.OrnamentBagInfo.lv + "/" + maxStrengthLev;
@@ -519,6 +518,7 @@ public class OrnamentStrengthPanel : MonoBehaviour
 
     public void OnQiangHuaClicked()
     {
+        if (defaultOpenOrnament == null || defaultOpenOrnament.OrnamentBagInfo == null) return;
         if (defaultOpenOrnament.OrnamentBagInfo.lv >= maxStrengthLev)
         {
             MUtils.ShowNoticeWithoutCancel(StormLocalization.Get("OrnamentEnhanceReachMax"));

@@ -50,6 +50,28 @@ public class OrnamentTests : IClassFixture<InCity>
     }
 
     [Fact]
+    public void B_TheStrengthPanelOpensOnNoOrnamentAndBrowsesToTheFirst()
+    {
+        city.Click(Bag + "/btnQiangHua");
+        var errors = new System.Collections.Generic.List<string>();
+        UnityEngine.Application.LogCallback onLog = (condition, stackTrace, type) =>
+        {
+            if (type == UnityEngine.LogType.Error || type == UnityEngine.LogType.Exception)
+                errors.Add(condition);
+        };
+        UnityEngine.Application.logMessageReceived += onLog;
+        // The panel's default argument: no ornament, so 强化 has nothing to strengthen.
+        OrnamentStrengthAndRefiningPanel.instance.strengthPanel.OpenAndSetData();
+        city.Click("strengthPanel/btnQiangHua");
+        city.Screen.Frames(1);
+        UnityEngine.Application.logMessageReceived -= onLog;
+        Assert.Empty(errors);
+        city.Click("strengthPanel/btnNextOrnament");
+        Assert.Equal("Lv.2", city.Text("strengthPanel/lblEnhanceLev"));
+        city.Click("OrnamentStrengthAndRefiningPanel(Clone)/btnClose");
+    }
+
+    [Fact]
     public void C_RefineTheBladeWithItsCopy()
     {
         city.Screen.Frames(1);
