@@ -84,9 +84,9 @@ public class FbStarAwardUIpanel : UIPanelCtrlBase
         {
             if (isElite)
             {
-                // Elite mode listens on BATTLE_FIELD_LEVEL_INFO, while normal mode listens on the
-                // special wave gift type; both then read their data in UpdateAward.
-                DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_LEVEL_INFO, UpdateAward, true);
+                // Elite mode listens on the special wave gift type, while normal mode listens on
+                // BATTLE_FIELD_LEVEL_INFO; both then read their data in UpdateAward.
+                DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_SPECIAL_WAVE_GIFT, UpdateAward, true);
 
             }
             else if (isNightmare)
@@ -95,7 +95,7 @@ public class FbStarAwardUIpanel : UIPanelCtrlBase
             }
             else
             {
-                DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_SPECIAL_WAVE_GIFT, UpdateAward, true);
+                DynamicDataCenter.RequestData(EmDataType.BATTLE_FIELD_LEVEL_INFO, UpdateAward, true);
             }
         }
         else
