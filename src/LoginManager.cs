@@ -991,7 +991,7 @@ public class LoginManager : MonoBehaviour {
 
         string hashInfo = MUtils.Get16Md5Str(phoneNumber + password + varifyCode + "1SIGN_KEY_PLACEHOLDER").ToUpper();
 
-        url = string.Format(DownloadManager.loginServerInfo + Config.newPhoneRegisterUrl, phoneNumber, password, varifyCode, "1", hashInfo);
+        url = string.Format(DownloadManager.loginServerInfo + Config.newPhoneRegisterUrl, phoneNumber, Uri.EscapeDataString(password), varifyCode, "1", hashInfo);
 
         return url;
     }
@@ -1125,7 +1125,7 @@ public class LoginManager : MonoBehaviour {
 
         string hashInfo = MUtils.Get16Md5Str(account+phoneNumber + "1SIGN_KEY_PLACEHOLDER").ToUpper();
 
-        url = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordVarifyCodeUrl, account, phoneNumber, "1", hashInfo);
+        url = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordVarifyCodeUrl, Uri.EscapeDataString(account), phoneNumber, "1", hashInfo);
 
         return url;
     }
@@ -1174,7 +1174,7 @@ public class LoginManager : MonoBehaviour {
 
         string hashInfo = MUtils.Get16Md5Str(account+phoneNumber + identifyCode + "1SIGN_KEY_PLACEHOLDER").ToUpper();
 
-        url = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordUrl, account, phoneNumber, identifyCode, "1", hashInfo);
+        url = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordUrl, Uri.EscapeDataString(account), phoneNumber, identifyCode, "1", hashInfo);
 
         return url;
     }

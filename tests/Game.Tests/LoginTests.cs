@@ -87,6 +87,36 @@ public class LoginTests : IDisposable
     }
 
     [Fact]
+    public void PasswordRecoveryFindsAnAccountNamedWithAnAmpersand()
+    {
+        boot.Login.Accounts.Register("tom&jerry", "secret3", "13900006789");
+        Click("ChooseLoginTypePanel/btnAccountLogin");
+        Click("uiTab/tabLogin");
+        Click("normalLoginPanel/objForgetPassword/btnForgetPassword");
+        UICamera.Type(screen.Find("FindPasswordpanel/inputAccount"), "tom&jerry");
+        UICamera.Type(screen.Find("FindPasswordpanel/inputPhoneNumber"), "13900006789");
+        Click("FindPasswordpanel/btnFindPassword");
+        Assert.True(screen.Until("UILogPanel"), screen.Tree());
+        Assert.NotNull(boot.Login.Accounts.Login("tom&jerry", boot.Login.TextMessages.Single(m => m.Key == "13900006789").Value));
+    }
+
+    [Fact]
+    public void PhoneRegistrationKeepsAPasswordWithAnAmpersand()
+    {
+        Click("ChooseLoginTypePanel/btnAccountLogin");
+        Click("uiTab/tabPhone");
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPhoneNumber"), "13800003333");
+        Click("phoneRegistPanel/btnSendMsg");
+        screen.Frames(30);
+        UICamera.Type(screen.Find("phoneRegistPanel/inputPassword"), "se&cret12");
+        Click("phoneRegistPanel/toggleAgreenment");
+        UICamera.Type(screen.Find("phoneRegistPanel/inputVarifyCode"), boot.Login.TextMessages.Single(m => m.Key == "13800003333").Value);
+        Click("phoneRegistPanel/btnRegist");
+        Assert.True(screen.Until("LoginGamePanel/btnEnterGame"), screen.Tree());
+        Assert.NotNull(boot.Login.Accounts.Login("13800003333", "se&cret12"));
+    }
+
+    [Fact]
     public void AnAccountRegisteredLogsInAgainAfterARestart()
     {
         Click("ChooseLoginTypePanel/btnAccountLogin");
