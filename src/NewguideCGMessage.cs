@@ -6,7 +6,8 @@ public  class NewguideCGMessage : CGMessage
 {
 
 	/// <summary>
-	/// Sends step and detailedStep in that order, as two ints.
+	/// Sends step and detailedStep in that order, as two ints, then the size of an empty optional block
+	/// (a short 0), as CG_Sync_Newguide_Msg.Read reads them.
 	/// </summary>
 	public  static void CG_Sync_Newguide(int step , int detailedStep , bool needWait = true)
 	{
