@@ -67,10 +67,12 @@ public class EndPointAI : ActorAIBase
     {
         var pathList = LevelManagerBattle.GetEnemyList();
         //检测怪物碰撞结束点
-        foreach (EnemyAI pAI in pathList)
+        foreach (ActorAIBase actor in pathList)
         {
+            // A hero tempted to the enemy side is in the list too; it walks no path.
+            EnemyAI pAI = actor as EnemyAI;
             //检测到怪物 则调用伤害
-            if (pAI.IsMoving() && CheckPointInRange(pAI.transform.position, this.transform.position, END_POINT_RANGE))
+            if (pAI != null && pAI.IsMoving() && CheckPointInRange(pAI.transform.position, this.transform.position, END_POINT_RANGE))
             {
                 pAI.ReachEndPoint(this);
             }

@@ -227,9 +227,9 @@ public class InfiniteTowerDataCenter
         }
         ClimbCGMessage.CG_Dekaron_Pass(difficulty);
         isGoingToFight = true;
-        // difficulty is 1-based; difficulty 1 reads passRoleList[0], and the first hero's fight
-        // force stands for the enemy power.
-        PvpDataCenter.enemyPower = floorInfo.passRoleList[difficulty - 1].passHeroList[0].fightForce;
+        // difficulty is 1-based; the current stage's entry for that difficulty gives the enemy
+        // power, as the difficulty panel shows it.
+        PvpDataCenter.enemyPower = floorInfo.passRoleList[climbInfo.pass - 1].passHeroList[difficulty - 1].fightForce;
         PvpDataCenter.pvpType = EmPVPType.Tower;
         challengeFloor = floorInfo.steps;
         challengeLevel = climbInfo.pass;

@@ -941,9 +941,8 @@ public class LevelManagerBattle : LevelManagerBase
     {
         GameObject monsterObject = null;
         LevelInfo li = LevelInfo.instance;
-        // Reuse a pooled object for this monster ID when one exists. Only a newly built object
-        // gets its parent and layer set, so a pooled object keeps the ones it was first built
-        // with.
+        // Reuse a pooled object for this monster ID when one exists. The pool is shared by both
+        // sides, so parent and layer are set for this side on every object, new or pooled.
         if (monsterObjectQueue.ContainsKey(monsterId) && monsterObjectQueue[monsterId].Count > 0)
         {
             monsterObject = monsterObjectQueue[monsterId].Dequeue();
@@ -954,17 +953,17 @@ public class LevelManagerBattle : LevelManagerBase
             monsterObject = new GameObject();
 
             monsterObject.transform.localScale = Vector3.one;
+        }
 
-            if (isCampHero)
-            {
-                monsterObject.transform.parent = li == null ? null : li.transform;
-                monsterObject.layer = LayerMask.NameToLayer("Hero");
-            }
-            else
-            {
-                monsterObject.transform.parent = li == null ? null : li.enemyRoot;
-                monsterObject.layer = LayerMask.NameToLayer("Enemy");
-            }
+        if (isCampHero)
+        {
+            monsterObject.transform.parent = li == null ? null : li.transform;
+            monsterObject.layer = LayerMask.NameToLayer("Hero");
+        }
+        else
+        {
+            monsterObject.transform.parent = li == null ? null : li.enemyRoot;
+            monsterObject.layer = LayerMask.NameToLayer("Enemy");
         }
 
         if (isCampHero)
@@ -1085,9 +1084,10 @@ public class LevelManagerBattle : LevelManagerBase
 
     private GameObject CheckIfHasEnemy(int id)
     {
-        foreach (EnemyAI m in enemyList)
+        foreach (ActorAIBase a in enemyList)
         {
-            if (m.enemyTemp.monsterID == id)
+            EnemyAI m = a as EnemyAI;
+            if (m != null && m.enemyTemp.monsterID == id)
             {
                 return m.gameObject;
             }
@@ -1216,13 +1216,14 @@ public class LevelManagerBattle : LevelManagerBase
 
     private void DeactiveAllEnmey()
     {
-        // DestoryMonster removes the first entry every time, so the loop drains the list. Each
-        // entry must be an EnemyAI for Clear to work.
+        // DestoryMonster removes the first entry every time, so the loop drains the list. A hero
+        // tempted to the enemy side is in it too: Clear ends its temptation, which moves it back
+        // to the heroes.
         while (enemyList.Count > 0)
         {
-            EnemyAI m = enemyList[0] as EnemyAI;
+            ActorAIBase m = enemyList[0];
             m.Clear();
-            DestoryMonster(m);
+            DestoryMonster(m as EnemyAI);
         }
     }
 
@@ -1744,8 +1745,10 @@ public class LevelManagerBattle : LevelManagerBase
 
     public static bool IsMonsterCloseToEnd(int dist)
     {
-        foreach (EnemyAI m in instance.enemyList)
+        foreach (ActorAIBase a in instance.enemyList)
         {
+            // A hero tempted to the enemy side is in the list too; it walks no path.
+            EnemyAI m = a as EnemyAI;
             if (m != null)
             {
                 if (m.RemainPathDistance() < dist)

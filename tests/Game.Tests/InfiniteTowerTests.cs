@@ -19,8 +19,11 @@ public class InfiniteTowerTests : IClassFixture<InCity>
     {
         game.Until(() => game.Screen.Find("levelCtrlGroup/level" + stage + "/canChallenge") != null);
         game.Click("levelCtrlGroup/level" + stage);
+        string power = game.Text("InfiniteTowerChooseDifficultyPanel/" + difficulty + "/" + difficulty.ToLower() + "RecommondPower");
         game.Click("InfiniteTowerChooseDifficultyPanel/" + difficulty + "/btnChallenge");
         Assert.True(game.Screen.Until("PVPResultPanel/backBtn", 120), game.Screen.Tree());
+        // The enemy power of the fight is the one the panel showed for this stage and difficulty.
+        Assert.Equal(power, PvpDataCenter.enemyPower.ToString());
     }
 
     private void Back()
