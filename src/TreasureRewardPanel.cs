@@ -197,9 +197,9 @@ public class TreasureRewardPanel : UIPanelCtrlBase
     public void SetInfo(List<RewardData> rewardInfo)
     {
         InitUI();
-        // This overload fills commonResultMsg, but the later stages read resultMsg, which keeps
-        // whatever was set before.
+        // The later stages read resultMsg, so the list goes there as lottery reward entries.
         commonResultMsg = rewardInfo;
+        resultMsg = rewardInfo.Select(r => new LotteryRewardInfo { itemType = r.rewardKind, itemId = r.rewardId, itemCount = r.rewardCount }).ToList();
         ShowTitle();
     }
 

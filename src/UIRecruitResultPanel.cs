@@ -125,6 +125,14 @@ public class UIRecruitResultPanel : UIPanelCtrlBase
   protected override void _OnClose()
   {
     base._OnClose();
+    // The closed panel only moves off screen: a card's effects, timers and slides would play on
+    // there, and a slide would undo the position resets below.
+    getCardEffect.Stop(false);
+    rarePartcleGo.Stop(false);
+    TimerSchedule.GetInstance().RemoveSchedule(ScheduleKey1);
+    TimerSchedule.GetInstance().RemoveSchedule(ScheduleKey2);
+    foreach (TweenPosition slide in GetComponentsInChildren<TweenPosition>(true))
+      slide.enabled = false;
     DestroyAllCard();
     curHeroIndex = 0;
     DisplayModelManager.Release();

@@ -189,4 +189,33 @@ public class RecruitTests : IClassFixture<InCity>
         Assert.Equal("已拥有该武将，转化为" + synthesis + "个碎片", city.Text("RecruitResultUIpanel/lblFragment"));
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
+
+    [Fact]
+    public void G_ARareHeroClosedBeforeItsCardEndsPlaysNoMoreAndTheNextRecruitPlaysItsOwn()
+    {
+        // The fifth diamond draw of a cycle comes from the purple box, here as a hero the role has not got.
+        Heroes.Of(city.Role).List.RemoveAll(h => h.heroId == 90005 || h.heroId == 90006);
+        Recruit.Of(city.Role).Draws[2] = 4;
+        city.Role.Res.diamond = 5000;
+        OpenRecruit();
+        if (city.Screen.Find("RecruitUIpanel/DiamondBack") != null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne");
+        // A tap skips to OK while the card's effects still run; OK closes the panel.
+        city.Click("RecruitResultUIpanel");
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+        var panel = (UIRecruitResultPanel)UIPanelManagerMainCity.GetInstance().panelMap["RecruitResultUIpanel"];
+        city.Screen.Frames(90);
+        Assert.False(DisplayModelManager.instance.showModelRoot.activeSelf);
+        Assert.Equal(0f, panel.heroGo.transform.localPosition.x);
+
+        if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
+        city.Click("RecruitResultUIpanel");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+        Assert.NotNull(city.Screen.Find("RecruitResultUIpanel/grid/card9"));
+        city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
+    }
 }
