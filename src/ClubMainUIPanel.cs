@@ -202,18 +202,14 @@ public class ClubMainUIPanel : UIPanelCtrlBase
         bottomGroup.SetBtnStatusWithOpenedFunctionData();
     }
 
-    /// <summary>
-    /// ResetLeftBtnGroup resets rightGroup and ResetRightBtnGroup resets leftGrup, so callers get
-    /// the opposite side to the method name.
-    /// </summary>
     public void ResetLeftBtnGroup()
     {
-        rightGroup.SetBtnStatusWithOpenedFunctionData();
+        leftGrup.SetBtnStatusWithOpenedFunctionData();
     }
 
     public void ResetRightBtnGroup()
     {
-        leftGrup.SetBtnStatusWithOpenedFunctionData();
+        rightGroup.SetBtnStatusWithOpenedFunctionData();
     }
 
     public void ResetEquipOrnamentGroup()

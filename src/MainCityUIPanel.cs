@@ -219,20 +219,14 @@ public class MainCityUIPanel : UIPanelCtrlBase
 		bottomGroup.SetBtnStatusWithOpenedFunctionData ();
 	}
 
-	/// <summary>
-	/// This refreshes rightGroup despite the method name.
-	/// </summary>
 	public void ResetLeftBtnGroup()
 	{
-		rightGroup.SetBtnStatusWithOpenedFunctionData ();
+		leftGrup.SetBtnStatusWithOpenedFunctionData ();
 	}
 
-	/// <summary>
-	/// This refreshes leftGrup despite the method name.
-	/// </summary>
 	public void ResetRightBtnGroup()
 	{
-		leftGrup.SetBtnStatusWithOpenedFunctionData ();
+		rightGroup.SetBtnStatusWithOpenedFunctionData ();
 	}
 
 	public void ResetEquipOrnamentGroup()
