@@ -155,10 +155,6 @@ public static class DialogueLogic
 
     public static void FinishDialogImmediatly(bool callback)
     {
-        // PlayEnd clears curDialogue before the callback runs, so the callback may start a new
-        // dialogue.
-        PlayEnd(callback);
-
         // The game is resumed only if this dialogue was set to pause it.
         if (pauseGame)
         {
@@ -166,6 +162,10 @@ public static class DialogueLogic
         }
 
         UIPanelManagerGlobal.GetInstance().ClosePanel("DialoguePanel", false);
+
+        // PlayEnd clears curDialogue before the callback runs, so the callback may start a new
+        // dialogue.
+        PlayEnd(callback);
     }
 
     public static bool IsPlaying()
