@@ -133,10 +133,11 @@ public class UIPriceShopItem : UISuperGridItemCtrl
         {
             SpecialPriceShopCGMessage.CG_Buy_SpecialPriceShop(shopData.shopId, tmpl.shopType);
 
-            // Both tabs' static fields point at this cell, so the one that handles the reply can
-            // refresh it.
+            // The tabs' and the panel's static fields point at this cell, so the one that handles
+            // the reply can refresh it.
             UIPriceShopTab.buyShopItem = this;
             UIClubLimitShopTab.buyShopItem = this;
+            UIPriceShopPanel.buyShopItem = this;
         }
     }
 }
