@@ -24,6 +24,17 @@ public class RecruitTests : IClassFixture<InCity>
 
     private string HeroName(int heroId) => StormLocalization.Get("Hero_Name_" + heroId);
 
+    /// <summary>A diamond ten-pull, its reveal skipped by a tap, up to the result's OK.</summary>
+    private void TenPull()
+    {
+        if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
+            city.Click("RecruitUIpanel/DiamondBack");
+        city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
+        city.Click("RecruitResultUIpanel");
+        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+    }
+
     [Fact]
     public void A_FreeRecruitDrawsAHeroAndStartsTheTimer()
     {
@@ -61,12 +72,7 @@ public class RecruitTests : IClassFixture<InCity>
     {
         OpenRecruit();
         int diamonds = city.Role.Res.diamond, heroes = Heroes.Of(city.Role).List.Count;
-        if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
-            city.Click("RecruitUIpanel/DiamondBack");
-        city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
-        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
-        city.Click("RecruitResultUIpanel");
-        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+        TenPull();
 
         Assert.Equal(diamonds - 2500, city.Role.Res.diamond);
         // A card shows a hero new to the role, or the fragments of one it holds (a draw repeats within ten).
@@ -209,12 +215,7 @@ public class RecruitTests : IClassFixture<InCity>
         Assert.False(DisplayModelManager.instance.showModelRoot.activeSelf);
         Assert.Equal(0f, panel.heroGo.transform.localPosition.x);
 
-        if (city.Screen.Find("RecruitUIpanel/DiamondOne/DiamondTen") == null)
-            city.Click("RecruitUIpanel/DiamondBack");
-        city.Click("RecruitUIpanel/DiamondOne/DiamondTen");
-        city.Until(() => city.Screen.Find("RecruitResultUIpanel") != null);
-        city.Click("RecruitResultUIpanel");
-        city.Until(() => city.Screen.Find("RecruitResultUIpanel/funcCtrl/btnOk") != null);
+        TenPull();
         Assert.NotNull(city.Screen.Find("RecruitResultUIpanel/grid/card9"));
         city.Click("RecruitResultUIpanel/funcCtrl/btnOk");
     }
